@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+using CYVETO.WinControls.Custom;
+
+namespace CYVETO.EDS.Ciselniky
+{
+    public partial class CiselnikKodyDruhoveTrideniTree : CiselnikKodyDruhoveTrideni
+    {
+    }
+}

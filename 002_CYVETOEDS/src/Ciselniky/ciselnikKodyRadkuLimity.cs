@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using CYVETO.WinControls.Custom;
+using CYVETO.EDS.Akce;
+
+namespace CYVETO.EDS.Ciselniky
+{
+    ///Výdajvý rámec
+    public partial class CiselnikKodyRadkuLimity
+    {
+    }
+ }

@@ -1,0 +1,9 @@
+namespace CYVETO.Sys.EkonomickeJadro
+{
+	internal class cOznaceniZaevidZaznamu
+	{
+		public cOznaceniZaevidZaznamu()
+		{
+		}
+	}
+}

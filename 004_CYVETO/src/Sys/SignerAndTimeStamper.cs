@@ -1,0 +1,16 @@
+using System.Security.Cryptography.Xml;
+using CYVETO.Sys;
+using CYVETO.Sys.Requests;
+
+namespace CYVETO.Sys
+{
+    /// <summary>
+    /// Holds no members; creating it does nothing.
+    /// </summary>
+    class SignerAndTimeStamper
+    {
+        public SignerAndTimeStamper()
+        {
+        }
+    }
+}
