@@ -440,3 +440,53 @@ namespace CYVETO.WinControls.Basic{
 	}//konec AvTabControl
 
 }//konec namespace CYVETO.WinControls.Basic
+
+namespace CYVETO.WinControls.Basic
+{
+	/// <summary>
+	/// Tlačítko s identifikátorem (UID, ParentUID); TriTecky zkracuje dlouhý text třemi tečkami.
+	/// </summary>
+	[MDAName("CYVETOBasic:CYVETOButton")]
+	public class AvButton : Button, IUID, IDeveloperToolTip
+	{
+		private string uid;
+		private string parentUID;
+		private string textProDeveloperToolTip;
+
+		public AvButton()
+		{
+		}
+
+		[DefaultValue(null)]
+		public string UID
+		{
+			get { return uid; }
+			set { uid = value; }
+		}
+
+		[DefaultValue(null)]
+		public string ParentUID
+		{
+			get { return parentUID; }
+			set { parentUID = value; }
+		}
+
+		/// <summary>
+		/// Text, který se do tlačítka nevejde, končí třemi tečkami.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool TriTecky
+		{
+			get { return AutoEllipsis; }
+			set { AutoEllipsis = value; }
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string TextProDeveloperToolTip
+		{
+			get { return textProDeveloperToolTip; }
+			set { textProDeveloperToolTip = value; }
+		}
+	}//konec AvButton
+}

@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+
+namespace CYVETO.WinControls.Basic
+{
+	/// <summary>
+	/// Okno se zprávou pro uživatele (nad System.Windows.Forms.MessageBox).
+	/// </summary>
+	public class AvMessageBox
+	{
+		public static DialogResult Show(string text)
+		{
+			return MessageBox.Show(text);
+		}
+
+		public static DialogResult Show(string text, string caption)
+		{
+			return MessageBox.Show(text, caption);
+		}
+
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+		{
+			return MessageBox.Show(text, caption, buttons);
+		}
+
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+		{
+			return MessageBox.Show(text, caption, buttons, icon);
+		}
+
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+		{
+			return MessageBox.Show(text, caption, buttons, icon, defaultButton);
+		}
+
+		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+		{
+			return MessageBox.Show(owner, text, caption, buttons, icon);
+		}
+	}//konec AvMessageBox
+}
