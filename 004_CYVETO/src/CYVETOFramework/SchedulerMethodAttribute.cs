@@ -5,7 +5,7 @@ namespace CYVETO.CYVETOFramework {
     /// Atribut pro označen metod vhodných pro scheduler.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method , Inherited = false, AllowMultiple = false)]
-    public class SchedulerMethodAttribute : Attribute {
+    public class SchedulerMethodAttribute : System.Attribute {
         /// <summary>
         /// Klíč metody. Volátelný ze schedueleru.
         /// </summary>

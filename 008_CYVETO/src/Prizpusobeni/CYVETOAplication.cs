@@ -563,7 +563,11 @@ namespace CYVETO.Prizpusobeni
             /// <summary>
             /// jeste se zatim nevyuziva
             /// </summary>
-            Xaml = 2
+            Xaml = 2,
+            CYVETO = 3,
+            CYVETOSluzby = 4,
+            SocketCYVETOApl = 5,
+            WebServiceCYVETOApl = 6
         }
 
         /// <summary>
@@ -578,8 +582,11 @@ namespace CYVETO.Prizpusobeni
             /// <summary>
             /// tabControl se strucnymi ikonami
             /// </summary>
-            FlatTabControl = 1
-
+            FlatTabControl = 1,
+            Mobil = 2,
+            Internet = 3,
+            OfficeXP = 4,
+            ZdelenaBarevnost = 5
         }
 
         /// <summary>
@@ -597,7 +604,48 @@ namespace CYVETO.Prizpusobeni
             VIS = 5,
             SMVS = 6,
             SMVSForm = 7,
-            CI = 8
+            CI = 8,
+            Aldevia = 9,
+            AsvlsS31 = 10,
+            BelroRix = 11,
+            BradaTo = 12,
+            Broker = 13,
+            CDB = 14,
+            DOTACE_URM = 15,
+            EDSClient = 16,
+            EDSReadOnly = 17,
+            EDSiSKKOV = 18,
+            FONROV = 19,
+            FondSoudrznosti = 20,
+            GINIS = 21,
+            INGZ_EDS = 22,
+            INGZ_VZ_EDS = 23,
+            IPRO = 24,
+            IPROCZU = 25,
+            ISPROFIN_SOFTWARE_URM = 26,
+            ISPROFIN_SOFTWARE_URM_PROJEKTY_TEST = 27,
+            ISPROFIN_SOFTWARE_URM_TEST_AKCE = 28,
+            IndentifierAppLanbeVanME = 29,
+            Ipo = 30,
+            LanbeVan = 31,
+            LanbeVanIsProfin = 32,
+            Neziskova = 33,
+            PeltaVan = 34,
+            Profiss = 35,
+            RenteNex = 36,
+            SMP_OPPI = 37,
+            SMP_OPTP = 38,
+            SMVSiSKKOV = 39,
+            SVMSForm = 40,
+            Test = 41,
+            UhrnnaNespecifikovana = 42,
+            UhrnnaPrava = 43,
+            Zafir = 44,
+            edsKM = 45,
+            edsNabizeneAkce = 46,
+            edsPozadavky = 47,
+            edsPrioritizace = 48,
+            edsUspesnovani = 49
         }
 
     }

@@ -12,22 +12,31 @@ namespace CYVETO.Sys
 {
 	public class AvTrace
 	{
-        public enum TypNacitaniDatEnum { SqlDataReader = 0, DataSet = 1};
+        public enum TypNacitaniDatEnum { SqlDataReader = 0, DataSet = 1, Serializace = 2, SQLReader = SqlDataReader};
 
-        public enum TypSerializaceNactenychDatServerEnum { StringBuilder = 0, MemoryStream = 1 };
+        public enum TypSerializaceNactenychDatServerEnum { StringBuilder = 0, MemoryStream = 1, Class = 2, Normalni = 3, dataSetBezSchemat = 4, KompromovaneUdaje = 5 };
 
 		public enum TraceSubType 
 		{
 			Unknown = 0, 
 			SQLCommands = 1, 
-			RemotingCall = 2
+			RemotingCall = 2,
+			Begin = 3
 		}
 
 		public enum TraceType
 		{
 			Info = 0,
 			Warning = 1,
-			Error = 2
+			Error = 2,
+			ERROR = Error,
+			Information = Info,
+			databaseOperation = 3,
+			Zvetseny = 4,
+			Obycejny = 5,
+			Pomaly = 6,
+			WebMethodException = 7,
+			TraceOn = 8
 		}
 
 		public enum UserTypeEnum
@@ -36,7 +45,28 @@ namespace CYVETO.Sys
 			Tester = 1,
 			User = 2,
 			Automat = 3,
-			Administrator = 4
+			Administrator = 4,
+			developer = Developer,
+			tester = Tester,
+			Vyvojar = Developer,
+			OnlyDeveloper = Developer,
+			TypeProgramator = Developer,
+			DEBUG = Developer,
+			Uzivatel = User,
+			Normal = User,
+			ProUsera = User,
+			Test = Tester,
+			testerGUI = 5,
+			CYVETOTestingUser = 6,
+			Superadmin = 7,
+			Power = 8,
+			Builder = 9,
+			BuilderPlus = 10,
+			BuildIn = 11,
+			INTERNAL = 12,
+			Bart = 13,
+			Seneca = 14,
+			RobotneUcetnictviFakturace = 15
 		}
 
 		public enum OddelovacRadkuSloupcuSerializaceServerEnum { String = 0, Char = 1 };
@@ -249,7 +279,7 @@ namespace CYVETO.Sys
 
 		public class AutomatProperties
 		{
-			public enum TypAutomatuEnum { Standard = 0, LowLevelSingle = 1, LowLevelInGroup = 2, Dokumentace = 3};
+			public enum TypAutomatuEnum { Standard = 0, LowLevelSingle = 1, LowLevelInGroup = 2, Dokumentace = 3, LowLevelNajednou = 4, LowLevelPostupne = 5};
 
 			#region fields
 			private DateTime casSpusteniApplikace = DateTime.MinValue;
@@ -713,6 +743,9 @@ namespace CYVETO.Sys
                     if (n.Attributes["onlyOneProxyWS"].Value.Trim().ToLower() == "true")
                         oneProxyWS = true;
 
+                if (n.Attributes["bezimBezDatabaze"] != null)
+                    SetBezimBezDatabaze(n.Attributes["bezimBezDatabaze"].Value.Trim().ToLower() == "true");
+
                 // This value is not reset at the start of the load, so it keeps its last value
                 // when the attribute is removed.
                 if (n.Attributes[cUncAdresarNemazat] != null)
@@ -1076,6 +1109,16 @@ namespace CYVETO.Sys
 			}
         }
 
+		public static void WriteToTrace(string text)
+		{
+			WriteToTrace(text, null, TraceType.Info, null);
+		}
+
+		public static void WriteToTrace(string text, string sId)
+		{
+			WriteToTrace(text, null, TraceType.Info, sId);
+		}
+
 		public static void WriteToTrace(string text, object o, TraceType type, string sId)
 		{
 			WriteToTrace(text, o, type, sId, TraceSubType.Unknown);
@@ -1088,13 +1131,10 @@ namespace CYVETO.Sys
 		}
 
 		/// <summary>
-		/// The first trace call does the one-time setup: it loads the config via zmenaConfig(null,
-		/// null) and then starts watching that file, so tracing settings are unknown until
-		/// something has been written to the trace once.
+		/// One-time setup: loads the config via zmenaConfig(null, null) and then starts watching that file.
 		/// </summary>
-		private static void innerWriteToTrace(string text, object o, TraceType type, string sId, TraceSubType _subType)
+		private static void nactiConfigPoprve()
 		{
-			if (CYVETOAplication.Instance.CYVETORozhrani != CYVETOAplication.CYVETOTypRozhrani.Xaml)
 			if (zapnutiFSWProbehlo == false)
 			{
 				// The flag is set before loading so that a trace write made while the config loads
@@ -1119,7 +1159,17 @@ namespace CYVETO.Sys
                     catch {}
 				}
 			}
+		}
 
+		/// <summary>
+		/// The first trace call does the one-time setup: it loads the config via zmenaConfig(null,
+		/// null) and then starts watching that file, so tracing settings are unknown until
+		/// something has been written to the trace once.
+		/// </summary>
+		private static void innerWriteToTrace(string text, object o, TraceType type, string sId, TraceSubType _subType)
+		{
+			if (CYVETOAplication.Instance.CYVETORozhrani != CYVETOAplication.CYVETOTypRozhrani.Xaml)
+				nactiConfigPoprve();
 
 			// With the subtype Unknown configured, every subtype is traced. Otherwise only
 			// matching lines are traced.
@@ -1369,6 +1419,9 @@ namespace CYVETO.Sys
 		{
 			get
 			{
+				// The setting comes from the config file, so it is loaded first if nothing has
+				// been traced yet.
+				nactiConfigPoprve();
 				return bezimBezDatabaze;
 			}
 		}

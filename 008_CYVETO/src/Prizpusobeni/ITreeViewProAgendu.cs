@@ -1,0 +1,9 @@
+namespace CYVETO.Prizpusobeni
+{
+    /// <summary>
+    /// Stromovy seznam agendy (jeho vlastnosti nese ITreeViewSeVsemaVlastnostma).
+    /// </summary>
+    public interface ITreeViewProAgendu
+    {
+    }
+}
