@@ -5,7 +5,6 @@ using System.Resources;
 using System.Windows.Forms;
 
 using CYVETO.Sys;
-using CYVETO.Sys.ProxyObj;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.CYVETOFramework

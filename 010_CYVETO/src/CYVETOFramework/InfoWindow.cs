@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 
 using CYVETO.Sys;
-using CYVETO.Sys.ProxyObj;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.CYVETOFramework

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.IO;
 using CYVETO.XAMLControls.Basic;
 using CYVETO.WinControls.BasicForms;
-using CYVETO.Prizpusobeni.CYVETOAplication;
 using CYVETO.WinControls.Basic;
 
 namespace CYVETO.PseudoTridyXaml

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 
-using CYVETO.Sys.Common;
-using CYVETO.WinControls.Common;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Tree;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Report;
 using CYVETO.WinControls.Prizpusobeni;

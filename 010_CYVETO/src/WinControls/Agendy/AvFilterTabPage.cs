@@ -10,8 +10,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Filter;
 using CYVETO.WinControls.Prizpusobeni;
-using CYVETO.WinControls.Storage;
-using CYVETO.CYVETOFramework.Base;
 using CYVETO.WinControls.Interfaces;
 using System.Data;
 

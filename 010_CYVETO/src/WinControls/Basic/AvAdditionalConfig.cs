@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
-using CYVETO.Sys.Dialogue.MessageBox;
 using CYVETO.Prizpusobeni;
 
 namespace CYVETO.WinControls.Basic{

@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using CYVETO.CYVETOFramework;
-using CYVETO.Sys.Primitives;
 using CYVETO.WinControls.Interfaces;
-using CYVETO.WinControls.Basic.PrintAgenda;
 using CYVETO.Sys.XamlPrizpusobeni;
 
 namespace CYVETO.WinControls.Basic{

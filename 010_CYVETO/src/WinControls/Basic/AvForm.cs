@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CYVETO.WinControls.Prizpusobeni;
-using CYVETO.WinControls.NeGraficke;
 using System.Reflection;
 using CYVETO.CYVETOFramework;
 

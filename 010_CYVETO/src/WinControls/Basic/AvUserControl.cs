@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using CYVETO.Sestavy;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Dialogs.Basic;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Utils;
-using CYVETO.WinControls.XtraGrid;
 using System.Reflection;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Utils.InvokeDelegates;

@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CYVETO.WinControls.Prizpusobeni;
-using CYVETO.WinControls.XAMLControls.Agendy;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
-using CYVETO.Dictionary;
 
-using CYVETOControls = CYVETO.WinControls.XAMLControls;
 using cyveto2 = CYVETO.CYVETOFramework;
 
 namespace CYVETO.WinControls.BasicForms

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CYVETO.Sys.XamlPrizpusobeni;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Popisky;
 using CYVETO.WinControls.Report;
 using CYVETO.WinControls.Interfaces;
 

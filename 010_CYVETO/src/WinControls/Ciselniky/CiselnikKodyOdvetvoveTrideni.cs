@@ -5,7 +5,6 @@ namespace CYVETO.WinControls.Ciselniky
 	using CYVETO.WinControls.Basic;
 	using CYVETO.WinControls.Custom;
 	using CYVETO.WinControls.Interfaces;
-	using CYVETO.WinControls.Dialogy;
 	using CYVETO.WinControls.Prizpusobeni;
 	using CYVETO.WinControls.CiselnikyVyber;
 	using CYVETO.CYVETOFramework;

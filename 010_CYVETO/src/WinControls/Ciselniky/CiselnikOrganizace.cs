@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Custom;
-using CYVETO.Pomucky.Basic;
 using CYVETO.CYVETOFramework;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
 
-using CYVETO.XMLTransform;
 
 namespace CYVETO.WinControls.Ciselniky
 {

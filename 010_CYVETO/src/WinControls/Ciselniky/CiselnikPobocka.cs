@@ -2,13 +2,10 @@ using System;
 using CYVETO.WinControls.Custom;
 using System.Data;
 using System.Windows.Forms;
-using CYVETO.Pomucky.Basic.Exceptions;
 using CYVETO.WinControls.Basic;
-using CYVETO.Static.Zasobnik;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
-using CYVETO.DBComp.AgTransakce;
 
 namespace CYVETO.WinControls.Ciselniky
 {

@@ -4,14 +4,9 @@ using System.Data;
 using System.Windows.Forms;
 
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Dialogy;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.CiselnikyWhere;
-using CYVETO.CYVETOGlobals;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Datastora;
-using CYVETO.WinControls.Vse;
-using CYVETO.WinControls.MelbenoForms;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
 

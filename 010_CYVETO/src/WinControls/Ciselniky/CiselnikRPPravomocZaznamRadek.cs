@@ -8,7 +8,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
 using CYVETO.CYVETOFramework;
-using CYVETO.WinControls.Controls;
 
 namespace CYVETO.WinControls.Ciselniky
 {

@@ -2,7 +2,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
 
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Sys.SqlDatabase;
 using System.Windows.Forms;
 
 namespace CYVETO.WinControls.Ciselniky

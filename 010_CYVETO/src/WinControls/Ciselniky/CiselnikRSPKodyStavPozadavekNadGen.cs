@@ -1,7 +1,6 @@
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
 using DevExpress.XtraGrid;
-using CYVETO.CYVETOClasses;
 
 namespace CYVETO.WinControls.Ciselniky
 {

@@ -2,12 +2,10 @@ using System.Windows.Forms;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Agendy;
-using CYVETO.WinControls.Popisky;
 using CYVETO.Sys.XamlPrizpusobeni;
 using CYVETO.WinControls.Report;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 

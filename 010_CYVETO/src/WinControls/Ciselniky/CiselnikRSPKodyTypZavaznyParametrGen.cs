@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Base;
 using CYVETO.WinControls.Ciselniky;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
-using Framework.DBObjects;
 using CYVETO.WinControls.Filter;
 using CYVETO.Prizpusobeni;
 using CYVETO.WinControls.Prizpusobeni;

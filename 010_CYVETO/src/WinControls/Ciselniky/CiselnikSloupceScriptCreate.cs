@@ -3,7 +3,6 @@ using System.ComponentModel;
 using CYVETO.WinControls.Custom;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
-using CYVETO.Prizpusobeni.CYVETOAplication;
 
 namespace CYVETO.WinControls.Ciselniky
 {

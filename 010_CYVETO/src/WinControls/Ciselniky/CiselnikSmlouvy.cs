@@ -1,11 +1,8 @@
 using System;
 using CYVETO.WinControls.Custom;
 using System.Windows.Forms;
-using CYVETO.Pomucky.Basic.Exceptions;
 using CYVETO.WinControls.Basic;
-using CYVETO.Static.Zasobnik;
 using CYVETO.Sys;
-using CYVETO.DBComp;
 using CYVETO.WinControls.Interfaces;
 
 namespace CYVETO.WinControls.Ciselniky

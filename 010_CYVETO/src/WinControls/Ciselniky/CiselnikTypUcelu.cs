@@ -2,12 +2,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.DBCommunication;
-using CYVETO.CYVETOFramework.ProxyObjects;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Controls;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Definice;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Prizpusobeni;
 

@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.DBCommunication;
-using CYVETO.CYVETOFramework.ProxyObjects;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Controls;
 using CYVETO.WinControls.Custom;
 
 

@@ -7,7 +7,6 @@ using CYVETO.WinControls.Custom;
 using DevExpress.XtraEditors;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
-using CYVETO.WinControls.SAP.Controls;
 using CYVETO.CYVETOFramework;
 
 namespace CYVETO.WinControls.Ciselniky

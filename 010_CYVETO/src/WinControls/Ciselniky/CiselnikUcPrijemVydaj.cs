@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
-using CYVETO.Prizpusobeni.CYVETOAplication;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 

@@ -6,7 +6,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
-using CYVETO.WinControls.Grids;
 
 namespace CYVETO.WinControls.Ciselniky
 {

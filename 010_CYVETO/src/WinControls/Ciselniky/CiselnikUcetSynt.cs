@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using CYVETO.WinControls.Custom;
 using System.Windows.Forms;
-using CYVETO.Pomucky.Basic.Exceptions;
 using CYVETO.WinControls.Basic;
-using CYVETO.Static.Zasobnik;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
 

@@ -4,8 +4,6 @@ using CYVETO.WinControls.Custom;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using System.Data.SqlClient;
-using CYVETO.Prizpusobeni.CYVETOAplication;
-using CYVETO.Sys.Extensions;
 using CYVETO.WinControls.Basic;
 using CYVETO.Prizpusobeni;
 using CYVETO.Sys.XamlPrizpusobeni;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.DataGridTemplate;
 using CYVETO.CYVETOFramework;
 
 namespace CYVETO.WinControls.Ciselniky

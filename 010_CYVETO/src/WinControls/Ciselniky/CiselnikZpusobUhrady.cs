@@ -8,11 +8,9 @@ namespace CYVETO.WinControls.Ciselniky
 	using CYVETO.WinControls.Basic;
 	using CYVETO.WinControls.Custom;
 	using CYVETO.WinControls.Interfaces;
-	using CYVETO.WinControls.Dialogy;
 	using CYVETO.WinControls.Prizpusobeni;
 	using CYVETO.CYVETOFramework;
 	using CYVETO.CYVETOFramework.Security;
-	using CYVETO.CYVETOFramework.Collections;
 	using CYVETO.Rights;
 
 	/// <summary>

@@ -8,7 +8,6 @@ namespace CYVETO.WinControls.Ciselniky
 	using CYVETO.WinControls.Custom;
 	using CYVETO.CYVETOFramework;
 	using CYVETO.CYVETOFramework.Security;
-	using CYVETO.WinControls.Dialogy;
 	using CYVETO.WinControls.Interfaces;
 	using CYVETO.Sys;
 

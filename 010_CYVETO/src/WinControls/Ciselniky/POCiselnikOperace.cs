@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Controls;
 using CYVETO.CYVETOFramework;
 
 namespace CYVETO.WinControls.Ciselniky

@@ -2,14 +2,10 @@ using System;
 using System.Data;
 using System.Collections;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.XMLPomocneMetody;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.CiselnikyWhere;
-using CYVETO.CYVETOFramework.Datastora;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Agendy;
-using CYVETO.WinControls.Vse;
-using CYVETO.WinControls.MelbenoForms;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.WinControls.CiselnikyVyber

@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using CYVETO.WinControls.Agendy;
-using CYVETO.CYVETOFramework.Utils;
 
 
 namespace CYVETO.WinControls.CiselnikyVyber

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Custom.DropDownSeznam;
 using CYVETO.WinControls.Filter;
 using CYVETO.WinControls.Agendy;
 using CYVETO.CYVETOFramework;

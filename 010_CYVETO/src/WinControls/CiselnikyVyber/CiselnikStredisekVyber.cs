@@ -14,7 +14,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.BasicForms;
-using CYVETO.CYVETOFramework.Configuration;
 using CYVETO.CYVETOFramework.Interfaces;
 
 namespace CYVETO.WinControls.CiselnikyVyber {

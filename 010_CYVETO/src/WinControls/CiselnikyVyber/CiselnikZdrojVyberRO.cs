@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Database;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Basic;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using CYVETO.CYVETOFramework;
 using System.Xml.Serialization;
 
-using CYVETO.WinControls.Definice;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Basic;
 

@@ -8,7 +8,6 @@ using CYVETO.Prizpusobeni;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
-using CYVETO.CYVETOFramework.IO;
 using CYVETO.CYVETOFramework.Security;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Basic;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Ciselniky;
 using CYVETO.CYVETOFramework;
-using CYVETO.WinControls.Grids;
 
 namespace CYVETO.WinControls.Custom
 {

@@ -1,6 +1,4 @@
-using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;

@@ -6,7 +6,6 @@ namespace CYVETO.WinControls.Custom
     using System.Windows.Forms;
     using CYVETO.WinControls.Basic;
     using CYVETO.WinControls.Interfaces;
-    using CYVETO.WinControls.Interfaces.Sql;
     using CYVETO.CYVETOFramework.Security;
 
     /// <summary> An adapter that turns a <code>DropDownSeznam</code>

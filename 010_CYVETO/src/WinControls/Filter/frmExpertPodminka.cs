@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using System.Data ;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Filter;
-using CYVETO.CYVETOFramework.Interface ;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.CYVETOFramework;
 using SecCore.CYVETOSecurity;
-using CYVETO.WinControls.XAMLControls ;
 
 namespace CYVETO.WinControls.Filter
 {

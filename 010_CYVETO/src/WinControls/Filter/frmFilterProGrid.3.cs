@@ -7,12 +7,7 @@ using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.CiselnikyWhere;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Agendy;
-using CYVETO.WinControls.Zalozky;
-using CYVETO.WinControls.Grid.BindingFilter;
-using CYVETO.WinControls.Grid.Definitions;
-using CYVETO.WinControls.NV;
 using DevExpress.XtraGrid.Columns;
-using CYVETO.SharedClasses.BasicClasses;
 
 namespace CYVETO.WinControls.Filter
 {

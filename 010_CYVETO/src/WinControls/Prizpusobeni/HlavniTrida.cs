@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.DBCommunication;
-using CYVETO.CYVETOFramework.Enviroment;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.Prizpusobeni;

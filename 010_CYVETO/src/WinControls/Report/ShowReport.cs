@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.ReportUtility;
 using CYVETO.Sestavy;
 using CYVETO.WinControls.Prizpusobeni;
 

@@ -9,7 +9,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.Utils;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Utils;
 using CYVETO.Sestavy;
 using CrystalDecisions.CrystalReports.Engine;
 using CYVETO.WinControls.Custom;

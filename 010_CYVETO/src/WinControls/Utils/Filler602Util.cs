@@ -8,7 +8,6 @@ using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.WinControls.Basic;
-using CYVETO.Sys.Common;
 
 namespace CYVETO.WinControls.Utils {
 	/// <summary>

@@ -8,9 +8,7 @@ using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Basic;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.CYVETOFramework.Exceptions;
-using CYVETO.Sys.Common;
 
 namespace CYVETO.WinControls.Utils {
 	/// <summary>

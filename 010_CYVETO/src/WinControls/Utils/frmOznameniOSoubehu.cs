@@ -11,7 +11,6 @@ using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Prizpusobeni ;
 using CYVETO.WinControls.Utils ;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOClasses;
 
 namespace CYVETO.WinControls.Utils
 {

@@ -5,7 +5,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Custom;
-using CYVETO.CYVETOFramework.Sys;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework.Security;
 

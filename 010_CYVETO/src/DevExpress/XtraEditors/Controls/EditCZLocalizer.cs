@@ -2,7 +2,6 @@ using System.Windows.Forms ;
 using System.Resources;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls ; 
-using DevExpress.XtraEditors.Filtering ;
 
 namespace DevExpress.XtraEditors.Controls
 {

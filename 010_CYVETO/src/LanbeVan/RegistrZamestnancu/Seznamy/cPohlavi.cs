@@ -1,7 +1,6 @@
 using System.Windows.Forms ;
 using CYVETO.WinControls.Custom ;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Interface;
 using CYVETO.WinControls.Basic ;
 using CYVETO.WinControls.BasicForms;
 

@@ -2,7 +2,6 @@ using System.Data ;
 using System.Windows.Forms ;
 using CYVETO.WinControls.Custom ;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Interface;
 using CYVETO.WinControls.Basic ;
 using CYVETO.WinControls.BasicForms;
 

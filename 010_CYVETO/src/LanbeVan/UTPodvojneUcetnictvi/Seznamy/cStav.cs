@@ -2,14 +2,12 @@ using System.Windows.Forms;
 using CYVETO.Prizpusobeni;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Base;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Ciselniky;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Prizpusobeni;
-using CYVETO.LanbeVan.UTPodvojneUcetnictvi.Ciselniky;
 
 namespace CYVETO.LanbeVan.UTPodvojneUcetnictvi.Seznamy
 {

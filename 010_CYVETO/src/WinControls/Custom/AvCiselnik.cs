@@ -1,0 +1,632 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.Security;
+using CYVETO.Sys;
+using CYVETO.WinControls.Basic;
+using CYVETO.WinControls.Interfaces;
+
+namespace CYVETO.WinControls.Custom
+{
+	/// <summary>
+	/// Číselník (look-up): pole s kódem (DisplayField), tlačítko, které otevře seznam hodnot (BasePopupFormGrid),
+	/// a popisek s názvem (DetailField). Klíčem vybrané položky je KeyField (Key). Data se čtou ze serverového
+	/// objektu dsp_&lt;Init&gt;_select přes cache číselníků (CiselnikCacheTabulky) pod IDProCache.
+	/// </summary>
+	public class AvCiselnik : AvUserControlProPrvky, AvICiselnik, ICheckable, ISecurityWinControl, IUID,
+		IDeveloperToolTip, CYVETO.CYVETOFramework.Interfaces.ISourceProFiltry
+	{
+		public delegate void KeyChangeEventHandler(object sender, string newKey);
+
+		/// <summary>Typ masky pole s kódem.</summary>
+		public enum MaskTypes
+		{
+			None,
+			Regular
+		}
+
+		#region atributy
+		private readonly AvTextBox txtDisplay = new AvTextBox();
+		private readonly AvButton btnCiselnik = new AvButton();
+		private readonly AvLabel lblDetail = new AvLabel();
+		private readonly Hashtable additionalParms = new Hashtable();
+		/// <summary>Sloupce seznamu: pole → {popis, šířka}.</summary>
+		private readonly NameValueCollection popupColumns = new NameValueCollection();
+		private readonly ArrayList poradiSloupcu = new ArrayList();
+
+		private string keyField = "id";
+		private string displayField;
+		private string detailField;
+		private string idProCache;
+		private string sqlObjectName;
+		private string where;
+		private string sortStr;
+		private string key;
+		private string uid;
+		private string guidProXML;
+		private string guidProPravo;
+		private string textProDeveloperToolTip;
+		private bool aktual;
+		private bool autoWidth = true;
+		private bool povinne;
+		private bool popisekVisible;
+		private bool readLookupsProbehlo;
+		private bool threadingRead;
+		private bool noWait;
+		private bool nactenoRucne;
+		private bool doplnovatHodnotuProPovinnePriJednomZaznamu;
+		private int displayWidth = 60;
+		private DataView currentDataView;
+		private Pristupnosti pristup = Pristupnosti.Zapis;
+		private ConditionList condList;
+		private CYVETO.CYVETOFramework.Interfaces.VyplneneHodnoty objektVyplneneHodnoty;
+		private DateTime? startReadTime;
+		private DateTime? endReadTime;
+		private bool nastavujiKlic;
+		#endregion
+
+		public event KeyChangeEventHandler AfterKeyChangeEvent;
+		public event EventHandler AfterTextChanged;
+		public event EventHandler ButtonCaptionPressed;
+
+		public AvCiselnik()
+		{
+			txtDisplay.Location = new Point(0, 0);
+			txtDisplay.Width = displayWidth;
+			txtDisplay.Leave += new EventHandler(txtDisplay_Leave);
+			txtDisplay.TextChanged += delegate(object s, EventArgs e) { if (AfterTextChanged != null) AfterTextChanged(this, e); };
+			txtDisplay.KeyDown += new KeyEventHandler(txtDisplay_KeyDown);
+			btnCiselnik.Text = "...";
+			btnCiselnik.Width = 22;
+			btnCiselnik.TabStop = false;
+			btnCiselnik.Click += delegate { ZobrazSeznam(); };
+			lblDetail.AutoSize = false;
+			lblDetail.TextAlign = ContentAlignment.MiddleLeft;
+			lblDetail.Visible = false;
+			Controls.Add(txtDisplay);
+			Controls.Add(btnCiselnik);
+			Controls.Add(lblDetail);
+			Height = txtDisplay.Height;
+			Resize += delegate { rozmistiPrvky(); };
+			rozmistiPrvky();
+		}
+
+		#region nastaveni
+		[DefaultValue("id")]
+		public string KeyField { get { return keyField; } set { keyField = value; } }
+
+		[DefaultValue(null)]
+		public string DisplayField { get { return displayField; } set { displayField = value; } }
+
+		[DefaultValue(null)]
+		public string DetailField { get { return detailField; } set { detailField = value; } }
+
+		/// <summary>Klíč, pod nímž se data číselníku drží v cache.</summary>
+		[DefaultValue(null)]
+		public string IDProCache { get { return idProCache; } set { idProCache = value; } }
+
+		/// <summary>Šířka pole s kódem.</summary>
+		[DefaultValue(60)]
+		public int DisplayWidth
+		{
+			get { return displayWidth; }
+			set { displayWidth = value; rozmistiPrvky(); }
+		}
+
+		/// <summary>Jen platné (aktuální) položky.</summary>
+		[DefaultValue(false)]
+		public bool Aktual { get { return aktual; } set { aktual = value; } }
+
+		public void NastavAktual(bool aktual)
+		{
+			this.aktual = aktual;
+			if (currentDataView != null) currentDataView.RowFilter = VratRowFilter();
+		}
+
+		[DefaultValue(true)]
+		public bool AutoWidth { get { return autoWidth; } set { autoWidth = value; } }
+
+		[DefaultValue(false)]
+		public bool PopisekVisible
+		{
+			get { return popisekVisible; }
+			set { popisekVisible = value; lblDetail.Visible = value; rozmistiPrvky(); }
+		}
+
+		/// <summary>Podmínka (SQL) pro načtení dat číselníku.</summary>
+		[DefaultValue(null)]
+		public string Where { get { return where; } set { where = value; } }
+
+		[DefaultValue(null)]
+		public string WHEre { get { return where; } set { where = value; } }
+
+		/// <summary>Řazení seznamu ("sloupec ASC, sloupec2 DESC").</summary>
+		[DefaultValue(null)]
+		public string SortStr { get { return sortStr; } set { sortStr = value; } }
+
+		[DefaultValue(null)]
+		public string GuidProXML { get { return guidProXML ?? idProCache ?? Name; } set { guidProXML = value; } }
+
+		[DefaultValue(false)]
+		public bool UseMaskBox { get; set; }
+		[DefaultValue(MaskTypes.None)]
+		public MaskTypes MaskType { get; set; }
+		[DefaultValue(null)]
+		public string EditMask { get; set; }
+		[DefaultValue(null)]
+		public string Blank { get; set; }
+		[DefaultValue(false)]
+		public bool SaveLiteral { get; set; }
+		[DefaultValue(true)]
+		public bool FillText { get; set; } = true;
+		[DefaultValue(null)]
+		public string LookupText { get; set; }
+		[DefaultValue(false)]
+		public bool JsemVeFiltru { get; set; }
+		[DefaultValue(null)]
+		public AvContextMenu PolozkaContextMenu { get; set; }
+		[DefaultValue(null)]
+		public object ParametryProAgendu { get; set; }
+		[DefaultValue(null)]
+		public string[] SeznamZavislychCiselnikuProSpusteniAgendyZCiselniku { get; set; }
+		[DefaultValue(null)]
+		public object MultiCiselnikVSestave { get; set; }
+		[DefaultValue(false)]
+		public bool NenastavovatNahodnouHodnotu { get; set; }
+		[DefaultValue(false)]
+		public bool HromadneNenastavovatNePovinneVSetReadOnly { get; set; }
+
+		/// <summary>Povinný číselník s jedinou položkou ji doplní sám.</summary>
+		[DefaultValue(false)]
+		public bool DoplnovatHodnotuProPovinnePriJednomZaznamu
+		{
+			get { return doplnovatHodnotuProPovinnePriJednomZaznamu; }
+			set { doplnovatHodnotuProPovinnePriJednomZaznamu = value; }
+		}
+
+		[DefaultValue(32767)]
+		public int MaxLength { get { return txtDisplay.MaxLength; } set { txtDisplay.MaxLength = value; } }
+
+		/// <summary>Přidá sloupec do seznamu hodnot.</summary>
+		public void AddPopupColumn(string pole, string popis, int sirka)
+		{
+			if (popupColumns[pole] == null) poradiSloupcu.Add(pole);
+			popupColumns.Remove(pole);
+			popupColumns.Add(pole, popis);
+			popupColumns.Add(pole, sirka.ToString());
+		}
+
+		/// <summary>Sloupce seznamu: pole → {popis, šířka}.</summary>
+		public NameValueCollection PopupColumns { get { return popupColumns; } }
+
+		public string[] DataSetNames
+		{
+			get { return (string[])poradiSloupcu.ToArray(typeof(string)); }
+		}
+
+		public string[] PublicNames
+		{
+			get
+			{
+				string[] names = new string[poradiSloupcu.Count];
+				for (int i = 0; i < names.Length; i++)
+					names[i] = popupColumns.GetValues((string)poradiSloupcu[i])[0];
+				return names;
+			}
+		}
+
+		/// <summary>Text druhého tlačítka (vedle tlačítka seznamu); stisk vyvolá ButtonCaptionPressed.</summary>
+		public void AddButtonCaption(string text)
+		{
+			AvButton btn = new AvButton();
+			btn.Text = text;
+			btn.Width = 18;
+			btn.TabStop = false;
+			btn.Dock = DockStyle.Right;
+			btn.Click += delegate(object s, EventArgs e) { if (ButtonCaptionPressed != null) ButtonCaptionPressed(this, e); };
+			Controls.Add(btn);
+			rozmistiPrvky();
+		}
+		#endregion
+
+		#region parametry
+		public Hashtable AdditionalParms { get { return additionalParms; } }
+
+		public void PridejAdditionalParms(string nazev, object hodnota)
+		{
+			additionalParms[nazev] = hodnota;
+		}
+
+		public void SmazAdditionalParms(string nazev)
+		{
+			additionalParms.Remove(nazev);
+		}
+
+		protected DBGuid GetAdditionalParmsValue_DBGuid(string nazev)
+		{
+			object o = additionalParms[nazev];
+			if (o == null) return new DBGuid();
+			if (o is DBGuid) return (DBGuid)o;
+			return new DBGuid(o.ToString());
+		}
+
+		protected void SetAdditionalParmsValue_DBGuid(string nazev, DBGuid hodnota)
+		{
+			if (hodnota == null || hodnota.IsNull)
+				additionalParms.Remove(nazev);
+			else
+				additionalParms[nazev] = hodnota.ToString();
+		}
+		#endregion
+
+		#region data
+		/// <summary>Serverový objekt, z něhož se číselník čte.</summary>
+		public string SqlObjectName { get { return sqlObjectName; } set { sqlObjectName = value; } }
+
+		public DateTime? StartReadTime { get { return startReadTime; } }
+		public DateTime? EndReadTime { get { return endReadTime; } }
+		public TimeSpan ReadDuration
+		{
+			get { return (startReadTime.HasValue && endReadTime.HasValue) ? endReadTime.Value - startReadTime.Value : TimeSpan.Zero; }
+		}
+
+		/// <summary>
+		/// Nastaví serverový objekt a načte data (pokud se nečtou až ve vlákně formuláře).
+		/// </summary>
+		public void Init(string sqlObject)
+		{
+			this.sqlObjectName = sqlObject;
+			if (!threadingRead)
+				LoadSeznam(sqlObject);
+		}
+
+		/// <summary>Načte data ze zadaného serverového objektu.</summary>
+		public void LoadSeznam(string sqlObject)
+		{
+			this.sqlObjectName = sqlObject;
+			startReadTime = DateTime.Now;
+			DataTable table = GetCacheNew();
+			if (table == null)
+			{
+				table = nactiZeServeru(sqlObject);
+				SetCacheNew(table);
+			}
+			endReadTime = DateTime.Now;
+			AfterLoad(table);
+			readLookupsProbehlo = true;
+		}
+
+		/// <summary>Načte data znovu ze serveru.</summary>
+		public void RefreshDataSet()
+		{
+			if (sqlObjectName == null) return;
+			DataTable table = nactiZeServeru(sqlObjectName);
+			SetCacheNew(table);
+			AfterLoad(table);
+		}
+
+		public void NactiRucneData()
+		{
+			nactenoRucne = true;
+			RefreshDataSet();
+		}
+
+		private DataTable nactiZeServeru(string sqlObject)
+		{
+			if (Enviroment.BezimBezDatabaze)
+				return prazdnaTabulka();
+			Hashtable parms = new Hashtable(additionalParms);
+			PridejAddParams(ref parms, false);
+			return cBaseDataCommunication.VratTabulkuZSQL(sqlObject, Session.Current.ID, where, parms);
+		}
+
+		/// <summary>Bez databáze: prázdná tabulka se sloupci číselníku.</summary>
+		private DataTable prazdnaTabulka()
+		{
+			DataTable t = new DataTable(sqlObjectName);
+			foreach (string pole in new string[] { keyField, displayField, detailField })
+				if (pole != null && !t.Columns.Contains(pole)) t.Columns.Add(pole, typeof(string));
+			return t;
+		}
+
+		/// <summary>Data z cache číselníků (null, když tam nejsou).</summary>
+		public virtual DataTable GetCacheNew()
+		{
+			if (idProCache == null) return null;
+			return CiselnikCacheTabulky.VratZCache(idProCache, null, where, additionalParms);
+		}
+
+		/// <summary>Uloží data do cache číselníků.</summary>
+		public virtual void SetCacheNew(DataTable table)
+		{
+			if (idProCache != null && table != null)
+				CiselnikCacheTabulky.UlozDoCache(idProCache, null, table, where, additionalParms);
+		}
+
+		/// <summary>Po načtení: z tabulky se udělá aktuální pohled s filtrem VratRowFilter.</summary>
+		protected virtual void AfterLoad(DataTable table)
+		{
+			DataView dv = new DataView(table);
+			if (displayField != null && table.Columns.Contains(displayField)) dv.Sort = displayField;
+			CurrentDataView = dv;
+			CurrentDataView.RowFilter = VratRowFilter();
+		}
+
+		/// <summary>Filtr pohledu; s Aktual jen platné položky (sloupec aktual).</summary>
+		public virtual string VratRowFilter()
+		{
+			if (aktual && currentDataView != null && currentDataView.Table.Columns.Contains("aktual"))
+				return "aktual = 1";
+			return "";
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DataView CurrentDataView
+		{
+			get { return currentDataView; }
+			set { currentDataView = value; }
+		}
+
+		/// <summary>Řádek vybrané položky (null, když není vybraná).</summary>
+		[Browsable(false)]
+		public DataRow CurrentDataRow
+		{
+			get
+			{
+				if (key == null || currentDataView == null || !currentDataView.Table.Columns.Contains(keyField)) return null;
+				foreach (DataRow r in currentDataView.Table.Rows)
+					if (r.RowState != DataRowState.Deleted && r[keyField].ToString() == key) return r;
+				return null;
+			}
+		}
+
+		public virtual DataView DataProCiselnik { get { return currentDataView; } }
+		public virtual bool Multiselect { get { return false; } }
+		public virtual bool UseTempTable { get { return false; } }
+
+		/// <summary>Filtr seznamu zadaný v okně seznamu.</summary>
+		public void SetPopupFilter(Form popup, string filtr)
+		{
+			if (currentDataView == null) return;
+			string zaklad = VratRowFilter();
+			if (string.IsNullOrEmpty(filtr))
+				currentDataView.RowFilter = zaklad;
+			else
+				currentDataView.RowFilter = string.IsNullOrEmpty(zaklad) ? filtr : "(" + zaklad + ") AND (" + filtr + ")";
+		}
+
+		/// <summary>Tlačítko obnovení v seznamu; false: obnoví se standardně (RefreshDataSet).</summary>
+		public virtual bool OnRefreshButtonClick()
+		{
+			return false;
+		}
+		#endregion
+
+		#region hodnota
+		/// <summary>Klíč vybrané položky.</summary>
+		[DefaultValue(null)]
+		public string Key
+		{
+			get { return key; }
+			set
+			{
+				string stary = key;
+				key = (value == null || value.Length == 0) ? null : value;
+				zobrazHodnotu();
+				if (stary != key && AfterKeyChangeEvent != null)
+					AfterKeyChangeEvent(this, key);
+			}
+		}
+
+		/// <summary>Zobrazený kód vybrané položky.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual string Display
+		{
+			get
+			{
+				DataRow r = CurrentDataRow;
+				if (r != null && displayField != null && r.Table.Columns.Contains(displayField)) return r[displayField].ToString();
+				return txtDisplay.Text;
+			}
+			set { nastavPodleDisplay(value); }
+		}
+
+		/// <summary>Název vybrané položky (DetailField).</summary>
+		[Browsable(false)]
+		public string DisplayDetail
+		{
+			get
+			{
+				DataRow r = CurrentDataRow;
+				if (r != null && detailField != null && r.Table.Columns.Contains(detailField)) return r[detailField].ToString();
+				return null;
+			}
+		}
+
+		/// <summary>Text, který pole zobrazí pro daný řádek.</summary>
+		public virtual string GetValueToDisplay(DataRow r)
+		{
+			return (displayField != null && r.Table.Columns.Contains(displayField)) ? r[displayField].ToString() : "";
+		}
+
+		/// <summary>ID agendy, kterou lze z číselníku spustit (null: žádná).</summary>
+		public virtual string GetIdProAgenduNaCudliku()
+		{
+			return null;
+		}
+
+		private void zobrazHodnotu()
+		{
+			nastavujiKlic = true;
+			try
+			{
+				DataRow r = CurrentDataRow;
+				txtDisplay.Text = r == null ? "" : GetValueToDisplay(r);
+				lblDetail.Text = r == null ? "" : DisplayDetail;
+			}
+			finally
+			{
+				nastavujiKlic = false;
+			}
+		}
+
+		/// <summary>Vyhledá položku podle zadaného kódu.</summary>
+		private void nastavPodleDisplay(string text)
+		{
+			if (string.IsNullOrEmpty(text)) { Key = null; return; }
+			if (currentDataView == null || displayField == null || !currentDataView.Table.Columns.Contains(displayField))
+			{
+				txtDisplay.Text = text;
+				return;
+			}
+			foreach (DataRowView rv in currentDataView)
+				if (string.Equals(rv[displayField].ToString(), text, StringComparison.CurrentCultureIgnoreCase))
+				{
+					Key = rv[keyField].ToString();
+					return;
+				}
+			Key = null;
+			txtDisplay.Text = text;
+		}
+
+		/// <summary>Povinný číselník s jedinou položkou ji vybere.</summary>
+		public void DoplnHodnotuProPovinnePriJednomZaznamu()
+		{
+			if (povinne && key == null && currentDataView != null && currentDataView.Count == 1)
+				Key = currentDataView[0][keyField].ToString();
+		}
+
+		public bool NastavSiNahodnouHodnotu()
+		{
+			if (NenastavovatNahodnouHodnotu || currentDataView == null || currentDataView.Count == 0) return false;
+			Key = currentDataView[new Random().Next(currentDataView.Count)][keyField].ToString();
+			return true;
+		}
+
+		private void txtDisplay_Leave(object sender, EventArgs e)
+		{
+			if (!nastavujiKlic && txtDisplay.Text != (CurrentDataRow == null ? "" : GetValueToDisplay(CurrentDataRow)))
+				nastavPodleDisplay(txtDisplay.Text);
+		}
+
+		private void txtDisplay_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down))
+			{
+				ZobrazSeznam();
+				e.Handled = true;
+			}
+		}
+
+		/// <summary>Otevře seznam hodnot a převezme vybranou položku.</summary>
+		public void ZobrazSeznam()
+		{
+			if (pristup != Pristupnosti.Zapis || !Enabled || currentDataView == null) return;
+			BasePopupFormGrid popup = new BasePopupFormGrid();
+			popup.ObjektCiselnik = this;
+			string vybrany = popup.ShowPopup(this, key);
+			if (vybrany != null) Key = vybrany;
+		}
+		#endregion
+
+		#region vzhled
+		private void rozmistiPrvky()
+		{
+			int sirkaTlacitek = 0;
+			foreach (Control c in Controls)
+				if (c is AvButton && c != btnCiselnik) sirkaTlacitek += c.Width;
+			txtDisplay.SetBounds(0, 0, Math.Max(10, popisekVisible ? displayWidth : Width - btnCiselnik.Width - sirkaTlacitek), txtDisplay.Height);
+			btnCiselnik.SetBounds(txtDisplay.Right, 0, btnCiselnik.Width, txtDisplay.Height);
+			lblDetail.SetBounds(btnCiselnik.Right + 4, 0, Math.Max(0, Width - btnCiselnik.Right - 4 - sirkaTlacitek), txtDisplay.Height);
+		}
+
+		public new bool Enabled
+		{
+			get { return base.Enabled; }
+			set { base.Enabled = value; }
+		}
+		#endregion
+
+		#region ICheckable
+		[DefaultValue(false)]
+		public bool Povinne { get { return povinne; } set { povinne = value; } }
+
+		public virtual bool IsValid()
+		{
+			return !povinne || key != null;
+		}
+		#endregion
+
+		#region ISecurityWinControl
+		[DefaultValue(null)]
+		public string GuidProPravo { get { return guidProPravo; } set { guidProPravo = value; } }
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ConditionList CondList { get { return condList; } set { condList = value; } }
+
+		[DefaultValue(Pristupnosti.Zapis)]
+		public Pristupnosti Pristup
+		{
+			get { return pristup; }
+			set
+			{
+				pristup = value;
+				txtDisplay.ReadOnly = value != Pristupnosti.Zapis;
+				btnCiselnik.Enabled = value == Pristupnosti.Zapis;
+				txtDisplay.Visible = btnCiselnik.Visible = value != Pristupnosti.Zakaz;
+			}
+		}
+
+		public void RefreshSecurityStatus()
+		{
+			Pristup = pristup;
+		}
+		#endregion
+
+		#region IUID, IDeveloperToolTip, ISourceProFiltry
+		[DefaultValue(null)]
+		public string UID { get { return uid; } set { uid = value; } }
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string TextProDeveloperToolTip { get { return textProDeveloperToolTip; } set { textProDeveloperToolTip = value; } }
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public CYVETO.CYVETOFramework.Interfaces.VyplneneHodnoty ObjektVyplneneHodnoty
+		{
+			get { return objektVyplneneHodnoty; }
+			set { objektVyplneneHodnoty = value; }
+		}
+		#endregion
+
+		#region AvICiselnik
+		/// <summary>Identifikace čtení (serverový objekt a klíč cache).</summary>
+		public string IdentString { get { return sqlObjectName + "|" + idProCache; } }
+
+		/// <summary>Formulář na načtení dat nečeká.</summary>
+		[DefaultValue(false)]
+		public bool NoWait { get { return noWait; } set { noWait = value; } }
+
+		/// <summary>Data se čtou ve vlákně formuláře (DoReadData), ne v Init.</summary>
+		[DefaultValue(false)]
+		public bool ThreadingRead { get { return threadingRead; } set { threadingRead = value; } }
+
+		public bool ReadLookupsProbehlo { get { return readLookupsProbehlo; } }
+
+		public void SetReadLookupsProbehlo()
+		{
+			readLookupsProbehlo = true;
+		}
+
+		public void DoReadData()
+		{
+			if (sqlObjectName != null) LoadSeznam(sqlObjectName);
+		}
+		#endregion
+	}
+}

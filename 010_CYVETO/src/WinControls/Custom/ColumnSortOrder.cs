@@ -1,0 +1,12 @@
+namespace CYVETO.WinControls.Custom
+{
+	/// <summary>
+	/// How a grid column is sorted.
+	/// </summary>
+	public enum ColumnSortOrder
+	{
+		None,
+		Ascending,
+		Descending
+	}
+}
