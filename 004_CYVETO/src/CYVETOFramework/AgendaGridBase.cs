@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using CYVETO.Runtime;
 using CYVETO.WinControls;
 using CYVETO.Sys;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Agendy;
 using AvSeznamMenu = CYVETO.WinControls.Custom.AvSeznamMenu;
-using CYVETO.XAMLControls.Utils;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.Prizpusobeni;
 

@@ -1,4 +1,3 @@
-using CYVETO.Prizpusobeni.Interfaces2017;
 using System.Windows.Forms;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Prizpusobeni;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using CYVETO.CYVETOFramework.AgendyObjektu;
 
 using CYVETO.CYVETOFramework.Exceptions;
 

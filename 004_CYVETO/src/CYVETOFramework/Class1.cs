@@ -9,7 +9,6 @@ using System.Xml.XPath;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.XmlData;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -9,14 +9,12 @@ using System.Windows.Forms;
 using System.IO;  
 using System.Security.Cryptography;
 
-using CYVETO.Upgrade;
 using System.DirectoryServices;
 using System.DirectoryServices.ActiveDirectory;
 using System.Security.Principal;
 
 using System.Security.Cryptography.X509Certificates;
 using CYVETO.Servis;
-using CYVETO.v2;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.Sys;

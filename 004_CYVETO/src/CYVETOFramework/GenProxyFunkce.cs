@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.DirectoryServices;
-using CYVETO.Parametry;
 using CYVETO.Rights;
 using CYVETO.Sys;
 using CYVETO.Servis;

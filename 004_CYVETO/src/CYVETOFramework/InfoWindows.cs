@@ -5,7 +5,6 @@ using System.Data;
 using System.Collections;
 using System.Security.Principal;
 using CYVETO.Sys;
-using CYVETO.Formulare;
 using CYVETO.CYVETOFramework;
 
 namespace CYVETO.CYVETOFramework

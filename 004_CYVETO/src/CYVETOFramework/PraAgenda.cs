@@ -10,8 +10,6 @@ using CYVETO.WinControls.Agendy;
 using CYVETO.XAMLControls.Agendy;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.Prizpusobeni;
-using CYVETO.Prizpusobeni.Interfaces2017;
-using CYVETO.XAMLControls.Reporting;
 using System.Web.Services;
 using System.Web;
 using System.Reflection;

@@ -10,7 +10,6 @@ using CYVETO.CYVETOFramework.Exceptions;
 
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.Distribution;
 using CYVETO.Sys.Obj;
 
 using CrystalDecisions.CrystalReports.Engine;

@@ -4,7 +4,6 @@ using System.Data;
 using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.CYVETOFramework.Exceptions;
 using System.Security;
-using CYVETO.Sys.Security;
 
 namespace CYVETO.CYVETOFramework
 {

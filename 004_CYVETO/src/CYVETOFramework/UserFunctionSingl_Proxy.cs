@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Web.Services.Protocols;
 using CYVETO.Sys;
-using CYVETO.Servis.Security;
-using CYVETO.Servis.Security.Views;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Timers;
 using System.Web;
 using CYVETO.Sys;
-using CYVETO.OznameniAPromenne;
 using CYVETO.Sys.Obj;
 using CYVETO.Sys.Data;
 using CYVETO.CYVETOFramework;

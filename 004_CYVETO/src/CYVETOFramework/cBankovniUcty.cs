@@ -4,9 +4,7 @@ using System.Data.SqlClient;
 
 using CYVETO;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.Security;
 
-using CYVETO.Cryptography;
 
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
@@ -23,7 +21,6 @@ using Org.BouncyCastle.Asn1.X509;
 
 using Org.BouncyCastle.Crypto.Prng;
 using Org.BouncyCastle.Asn1.Pkcs;
-using CYVETO.Sys.Security.Cryptography;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Web.Services.Protocols;
 using CYVETO.Sys;
-using CYVETO.Servis.Security;
-using CYVETO.Servis.Security.Views;
 
 namespace CYVETO.CYVETOFramework
 {

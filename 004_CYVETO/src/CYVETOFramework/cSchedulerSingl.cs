@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 using CYVETO.Sys;
-using CYVETO.Sys.Logy;
 using System.Data.SqlClient;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.Sys.Data;
-using CYVETO.CYVETOFramework.Attributies;
-using CYVETO.Sys.Funkce;
 using System.Security.Cryptography.X509Certificates;
-using CYVETO.Sys.Odber;
 using CYVETO.CYVETOFramework.Security;
-using CYVETO.Sys.Xml;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -6,7 +6,6 @@ using CYVETO.Sys.Data;
 using CYVETO.Sys.Obj;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
-using CYVETO.CYVETOFramework.ProxyObj;
 using CYVETO.CYVETOFramework.Security;
 
 

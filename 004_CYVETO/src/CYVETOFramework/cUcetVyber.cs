@@ -8,7 +8,6 @@ namespace CYVETO.CYVETOFramework
 				using CYVETO.Sys;
 				using CYVETO.Sys.Data;
 				using CYVETO.CYVETOFramework.Exceptions;
-				using CYVETO.LanbeVan.Compatibility;
 			
 	/// <summary>
 	/// Persisted account selection; every field read or write goes through the per-column access

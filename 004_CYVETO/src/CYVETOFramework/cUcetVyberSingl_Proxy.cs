@@ -2,8 +2,6 @@ using System;
 using System.Web.Services.Protocols;
 using System.Data;
 using CYVETO.Sys;
-using CYVETO.Servis.Security;
-using CYVETO.Servis.Security.Views;
 
 namespace CYVETO.CYVETOFramework
 {

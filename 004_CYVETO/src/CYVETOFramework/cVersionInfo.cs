@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
-using CYVETO.Runtime;
 using CYVETO.Sys;
-using CYVETO.XMLTools;
 using System.Diagnostics;
 using System.IO;
 using CYVETO.WinControls;

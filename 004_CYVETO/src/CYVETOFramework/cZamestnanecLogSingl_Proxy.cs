@@ -1,7 +1,5 @@
 using System.Web.Services.Protocols;
 using CYVETO.Sys;
-using CYVETO.Servis.Security;
-using CYVETO.Servis.Security.Views;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -1,6 +1,5 @@
 using System.Security.Cryptography.Xml;
 using CYVETO.Sys;
-using CYVETO.Sys.Requests;
 
 namespace CYVETO.Sys
 {

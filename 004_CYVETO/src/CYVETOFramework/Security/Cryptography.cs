@@ -5,8 +5,6 @@ using System.Collections;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.IO;
-using CYVETO.Utils.WordFactory;
-using CYVETO.Utils;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Net;

@@ -8,7 +8,6 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				using CYVETO.Sys;
 				using CYVETO.Sys.Data;
 				using CYVETO.CYVETOFramework.Exceptions;
-				using CYVETO.LanbeVan.Compatibility;
 				using CYVETO.CYVETOFramework;
 			
 	/// <summary>

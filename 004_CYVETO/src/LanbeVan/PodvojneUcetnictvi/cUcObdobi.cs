@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Attributies;
 using CYVETO.Sys.Data;
 
 namespace CYVETO.LanbeVan.PodvojneUcetnictvi

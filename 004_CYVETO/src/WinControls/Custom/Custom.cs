@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using CYVETO.XAMLControls.Controls;
 using CYVETO.WinControls.Interfaces;
 
 

@@ -1,17 +1,13 @@
 using System;
 using System.Data;
 using CYVETO.WinControls.Agendy;
-using CYVETO.WinControls.Hlavicka;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
 using CYVETO.XAMLControls.Interfaces;
 using SecCore.Bezpecnost;
-using CYVETO.WinControls.Help;
 using Cudlik = CYVETO.WinControls.Agendy.Cudlik;
-using CYVETO.CYVETOFramework.UpdateTab;
-using CYVETO.WinControls.DarkneNo.Odkazy;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls;
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Timers;
-using CYVETO.Sys.Util;
 using CYVETO.Sys.Data;
 using CYVETO.Sys.Obj;
 

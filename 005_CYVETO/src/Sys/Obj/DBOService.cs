@@ -7,10 +7,8 @@ using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Remoting;
 
 using CYVETO.Sys.Data;
-using CYVETO.DataObject;
 
 using CYVETO.DBCore;
-using CYVETO.DBCore.DbMssql;
 using CYVETO.DBCore.DbSvr;
 
 namespace CYVETO.Sys.Obj

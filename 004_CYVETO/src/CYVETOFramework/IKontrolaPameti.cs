@@ -1,0 +1,9 @@
+namespace CYVETO.CYVETOFramework
+{
+    /// <summary>
+    /// Znacka objektu, jejichz uvolnovani sleduje KontrolaPameti.
+    /// </summary>
+    public interface IKontrolaPameti
+    {
+    }
+}

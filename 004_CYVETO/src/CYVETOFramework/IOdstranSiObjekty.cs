@@ -1,0 +1,10 @@
+namespace CYVETO.CYVETOFramework
+{
+    /// <summary>
+    /// Objekt, ktery pri zavreni agendy uvolni sve podrizene objekty.
+    /// </summary>
+    public interface IOdstranSiObjekty
+    {
+        void OdstranSiObjekty();
+    }
+}
