@@ -78,7 +78,7 @@ namespace CYVETO.EDS.Base
 			string sLogin = ZamknoutSchvalenaAkceUctem(sId);
             // Apostrophes are stripped from the login before it is built into the filter, so a
             // login containing one will not match its stored row.
-            DataTable dt = IsDataComunication.GetTable("cUzivatel",  sId, "login='" + sLogin.Replace("'", "") + "'");
+            DataTable dt = IsDataComunication.GetTable("cUzivatel",  sId, "login='" + sLogin.Replace("'", "") + "'", null);
 			// A missing lock account is treated as a configuration error, not as "no lock".
 			if(dt.Rows.Count == 0)
 				throw new Exception("V tabulce uživatelů není uživatel " + sLogin + ", Který je nezbytný pro funkci systému");

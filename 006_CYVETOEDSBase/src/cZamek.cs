@@ -176,6 +176,10 @@ namespace CYVETO.EDS.Base
         Formular,
         EDS,
         SMVS,
-        UkonceniProjektu
+        UkonceniProjektu,
+        ISPROFIN_SOFTWARE_URM,
+        ISPROFIN_SOFTWARE_URM_TEST_AKCE,
+        ISPROFIN_SOFTWARE_URM_PROJEKTY_TEST,
+        DOTACE_URM
     }
 }

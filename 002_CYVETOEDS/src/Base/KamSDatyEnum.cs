@@ -13,6 +13,14 @@ namespace CYVETO.EDS.Base
 			Neurceno=-1,
 			Databaze=0, 
 			Soubor=1, 
-			Webservice=2
+			Webservice=2,
+			/// <summary>
+			/// Odeslání na centrální server (EC): totéž místo jako Webservice.
+			/// </summary>
+			EC=Webservice,
+			/// <summary>
+			/// Databáze bez dřívějších dat projektu: ukládá se vše.
+			/// </summary>
+			CistaDB=3
 		}
 }
