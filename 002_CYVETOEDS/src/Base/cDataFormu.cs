@@ -849,11 +849,8 @@ namespace CYVETO.EDS.Base
             dssProj.Tables.Add(indikatoryTable.Copy());
             dssProj.Tables.Add(poznamkyTable.Copy());
             dssProj.Tables.Add(options.VratDT());
-            if (CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPPI ||
-                    CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPTP)
-                dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(),"E");
-            else
-                dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(),"S");
+            // The same letter that jeSouborVPoradku requires on reopening: the first letter of the application identifier.
+            dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(), CYVETOAplication.Instance.ApplicationIdentifier.ToString().Substring(0, 1));
             // Dates are written with a fixed pattern such as "2024/05/31 23:59:59".
             // jeSouborVPoradku reads the expiry back with Convert.ToDateTime.
             dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.DatumExportu.ToString(),DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
