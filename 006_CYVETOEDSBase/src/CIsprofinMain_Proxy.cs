@@ -1,8 +1,6 @@
 using System;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.Runtime.Serialization;
-using CYVETO.Sys.Security;
 using CYVETO.EDS.Base;
 
 namespace CYVETO.EDS.Base

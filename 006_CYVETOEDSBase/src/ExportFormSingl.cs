@@ -2,16 +2,8 @@ using System;
 using System.IO;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Attribute;
-using CYVETO.CYVETOFramework.Compression;
-using CYVETO.CYVETOFramework.Report;
-using CYVETO.CYVETOFramework.Report.Exceptions;
 using CYVETO.Sys.Compression.Zip;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.IO;
-using CYVETO.Sys.Report;
-using CYVETO.Sys.Report.Exceptions;
-using CYVETO.Sys.Runtime.Serialization;
-using CYVETO.Sys.Security;
 
 namespace CYVETO.EDS.Base
 {

@@ -1,12 +1,7 @@
 using System;
-using CYVETO.CYVETOFramework.Validator;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Data;
-using CYVETO.CYVETOFramework.DataSetType;
-using CYVETO.CYVETOFramework.Forms;
-using CYVETO.EDS.Base.DataSetType;
 
 namespace CYVETO.EDS.Base
 {

@@ -1,18 +1,10 @@
 using System.Data;
-using CYVETO.EDS.Base.DataSetType;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Data;
-using CYVETO.CYVETOFramework.DataSetType;
-using CYVETO.CYVETOFramework.DataTableType;
-using CYVETO.CYVETOFramework.DataTypes;
 using CYVETO.CYVETOFramework.Security;
-using CYVETO.CYVETOFramework.Utility;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
 using System.Collections;
-using CYVETO.CYVETOFramework.Communication;
 using CYVETO.CYVETOFramework.Exceptions;
-using CYVETO.Sys.Communication;
 
 namespace CYVETO.EDS.Base
 {

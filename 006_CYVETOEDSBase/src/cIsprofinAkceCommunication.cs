@@ -1,6 +1,5 @@
 using System;
 using CYVETO.CYVETOFramework;
-using CYVETO.EDS.Base.DataSetType;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
 

@@ -1,14 +1,9 @@
 using System;
 using System.Data;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Data;
-using CYVETO.CYVETOFramework.DataSetType;
-using CYVETO.CYVETOFramework.Forms;
 using CYVETO.Sys.Data;
-using CYVETO.EDS.Base.DataSetType;
 using CYVETO.CYVETOFramework.Security;
 using CYVETO.CYVETOFramework.Exceptions;
-using CYVETO.CYVETOFramework.Utility;
 using Microsoft.Win32;
 using System.Security;
 using System.ComponentModel;
@@ -16,7 +11,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using CYVETO.Sys;
 
-using CYVETO.CYVETOFramework.Collections.Simple;
 
 namespace CYVETO.EDS.Base
 {

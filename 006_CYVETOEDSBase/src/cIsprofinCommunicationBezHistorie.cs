@@ -1,6 +1,5 @@
 using System;
 using CYVETO.CYVETOFramework;
-using CYVETO.Sys.Web;
 
 namespace CYVETO.EDS.Base
 {

@@ -4,8 +4,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.Runtime.Serialization;
-using CYVETO.Sys.Security;
 using CYVETO.EDS.Base;
 
 namespace CYVETO.EDS.Base

@@ -1,5 +1,4 @@
 using System;
-using CYVETO.EDS.Base.DataSetType;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;

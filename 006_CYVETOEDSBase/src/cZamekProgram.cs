@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
-using CYVETO.CYVETOFramework.Validator;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Forms;
 using CYVETO.CYVETOFramework.Security;
 
 namespace CYVETO.EDS.Base

@@ -5,7 +5,6 @@ using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Report;
 using CYVETO.WinControls.Prizpusobeni;
-using CYVETO.WinControls.Listy;
 
 namespace CYVETO.EDS.Base 
 {

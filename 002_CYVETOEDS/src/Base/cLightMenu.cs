@@ -8,7 +8,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.CYVETOFramework;
 
 using CYVETO.Client;
-using CYVETO.WinControls.Util;
 using CYVETO.Sys;
 
 

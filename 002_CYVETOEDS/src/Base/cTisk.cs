@@ -4,12 +4,10 @@ using CYVETO.Sys;
 using CYVETO.Sestavy;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Prizpusobeni;
-using CYVETO.WinControls.Listy;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Report;
 using System.Windows.Forms;
-using CYVETO.WinControls.DockingForms;
 using System.Data;
 
 namespace CYVETO.EDS.Base

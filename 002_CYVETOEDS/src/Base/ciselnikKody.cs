@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
-using CYVETO.WinControls.Util;
 using CYVETO.WinControls.Prizpusobeni;
 
 using CYVETO.WinControls.Custom;

@@ -3,7 +3,6 @@ using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Util;
 using System.Windows.Forms;
 
 namespace CYVETO.EDS.Base 

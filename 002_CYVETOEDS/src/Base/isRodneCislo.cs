@@ -4,7 +4,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Basic;
 using System.Windows.Forms;
-using CYVETO.WinControls.Util;
 
 namespace CYVETO.EDS.Base 
 {

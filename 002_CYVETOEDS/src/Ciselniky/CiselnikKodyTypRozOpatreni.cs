@@ -7,9 +7,7 @@ using CYVETO.CYVETOFramework;
 
 using System.Data.SqlClient;
 using CYVETO.WinControls.Basic;
-using CYVETO.Sestavy.OleDB;
 using CYVETO.CYVETOFramework.Interfaces;
-using CYVETO.WS;
 
 namespace CYVETO.EDS.Ciselniky
 {

@@ -3,7 +3,6 @@ using CYVETO.Sys;
 using CYVETO.CYVETOFramework.Interfaces;
 using CYVETO.WinControls.CiselnikyWhere;
 using CYVETO.WinControls.Interfaces;
-using CYVETO.WinControls.Listing;
 namespace CYVETO.EDS.Ciselniky
 {
   /// <summary>

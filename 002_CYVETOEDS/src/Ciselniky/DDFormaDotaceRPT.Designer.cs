@@ -9,7 +9,6 @@ using CYVETO.WinControls.CiselnikyWhere;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.Sestavy;
 using System.Data;
-using CYVETO.WinControls.Listing.ListingXML;
 
 namespace CYVETO.EDS.Ciselniky
 {
