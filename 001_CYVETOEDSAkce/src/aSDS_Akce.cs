@@ -567,7 +567,7 @@ namespace CYVETO.EDS.Akce
 	/// </summary>
 	public class cRidiciDokumentaceSingl_Proxy
 	{
-		public static string UlozRidiciDokumentaci(CYVETO.EDS.Base.cProjekt _cProjekt, CYVETO.EDS.Akce.cRidiciDokumentace _cRidiciDokumentace, CYVETO.EDS.Akce.cRidiciDokumentaceIdentifikace _cRidiciDokumentaceIdentifikace, CYVETO.EDS.Akce.cRidiciDokumentaceCil[] pole_Cil, CYVETO.EDS.Akce.cRidiciDokumentaceIndikator[] pole_Identifikator, CYVETO.EDS.Akce.cRidiciDokumentaceParametr[] pole_Parametr, CYVETO.EDS.Akce.cRidiciDokumentaceTerminy[] pole_Termin, CYVETO.EDS.Akce.cRidiciDokumentaceBilance[] pole_Bilance)
+		public static string UlozRidiciDokumentaci(CYVETO.EDS.Akce.cProjekt _cProjekt, CYVETO.EDS.Akce.cRidiciDokumentace _cRidiciDokumentace, CYVETO.EDS.Akce.cRidiciDokumentaceIdentifikace _cRidiciDokumentaceIdentifikace, CYVETO.EDS.Akce.cRidiciDokumentaceCil[] pole_Cil, CYVETO.EDS.Akce.cRidiciDokumentaceIndikator[] pole_Identifikator, CYVETO.EDS.Akce.cRidiciDokumentaceParametr[] pole_Parametr, CYVETO.EDS.Akce.cRidiciDokumentaceTerminy[] pole_Termin, CYVETO.EDS.Akce.cRidiciDokumentaceBilance[] pole_Bilance)
 		{
 			// The eight arguments are passed by position under the method name string, so their
 			// order must stay the same as the parameters of UlozRidiciDokumentaci.
@@ -582,7 +582,7 @@ namespace CYVETO.EDS.Akce
 		/// Same routing as the save above, but returns nothing, so any result of the routed call is
 		/// dropped.
 		/// </summary>
-		public static void OpravDatumSchvaleni(CYVETO.EDS.Akce.cRidiciDokumentace _cRidiciDokumentace, CYVETO.EDS.Base.cProjekt _cProjekt)
+		public static void OpravDatumSchvaleni(CYVETO.EDS.Akce.cRidiciDokumentace _cRidiciDokumentace, CYVETO.EDS.Akce.cProjekt _cProjekt)
 		{
 			// The argument order is documentation first, then project, as in the target method's
 			// signature.

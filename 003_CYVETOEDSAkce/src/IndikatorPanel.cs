@@ -22,7 +22,7 @@ namespace CYVETO.EDS.Akce
             gridTlacitka1.Init(null, gridIndikator1);
         }
 
-        public override void Init(EDSBase.cSynchroDataFormu objDataZalozek)
+        public override void Init(cSynchroDataFormu objDataZalozek)
         {
             base.ObjDataZalozek = objDataZalozek;
             // Init must run before Nacti, since the grid gets the form data only here.

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using CYVETO.EDSBase;
 using CYVETO.EDS.Form;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Basic;
@@ -20,7 +19,7 @@ namespace CYVETO.EDS.Akce
     /// <summary>
     /// Form panel Základní identifikační údaje o projektu
     /// </summary>
-    public partial class ProjektPanel : CYVETO.EDSBase.EDSFormPanel
+    public partial class ProjektPanel : EDSFormPanel
     {
         /// <summary>
         /// Builds the three group boxes with layout suspended until every control is added. Most

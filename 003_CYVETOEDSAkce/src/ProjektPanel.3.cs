@@ -34,7 +34,6 @@ namespace CYVETO.EDS.Akce
     public partial class ProjektPanel : EDSFormPanel
     {
 
-        private CiselnikKodyFunkceStatuTree cisUrovenVydaje;
 
         /// <summary>
         /// A panel with no loaded project never reports changes.

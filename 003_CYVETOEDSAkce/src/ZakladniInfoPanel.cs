@@ -12,7 +12,7 @@ namespace CYVETO.EDS.Akce
     /// Read-only panel that fills its text boxes from a single DataRow. It does not load or return
     /// a business object itself.
     /// </summary>
-    public class ZakladniInfoPanel : CYVETO.EDS.Base.EDSFormPanel
+    public class ZakladniInfoPanel : EDSFormPanel
 	{
         private CYVETO.WinControls.Basic.AvGroupBox avGroupBox1;
         private IsTextBox txtVykonovaStruktura;

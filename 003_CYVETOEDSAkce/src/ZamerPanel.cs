@@ -16,7 +16,7 @@ namespace CYVETO.EDS.Akce
 	/// <summary>
 	/// Summary description for ZamerPanel.
 	/// </summary>
-	public class ZamerPanel : CYVETO.EDS.Base.EDSFormPanel
+	public class ZamerPanel : EDSFormPanel
 	{
 		private CYVETO.WinControls.Basic.AvTextBox txtZamer;
 		private System.Data.DataTable tabulkaProGrid;
