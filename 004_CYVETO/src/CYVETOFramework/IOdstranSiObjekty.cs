@@ -1,10 +1,11 @@
 namespace CYVETO.CYVETOFramework
 {
-    /// <summary>
-    /// Objekt, ktery pri zavreni agendy uvolni sve podrizene objekty.
-    /// </summary>
-    public interface IOdstranSiObjekty
-    {
-        void OdstranSiObjekty();
-    }
+	/// <summary>
+	/// An object that releases what it holds (handlers, data, child controls) before it is thrown away.
+	/// </summary>
+	public interface IOdstranSiObjekty
+	{
+		void OdstranSiObjekty();
+		bool OdstranSiObjektyVolano { get; }
+	}
 }
