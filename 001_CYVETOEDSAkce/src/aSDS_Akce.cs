@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using CYVETO.Sys.Data;
 using System.Collections;
-using CYVETO.Sys.Service;
 using CYVETO.EDS.Base;
 using System.Xml.Serialization;
 using System.Xml.Schema;

@@ -2,10 +2,7 @@ using System;
 using System.Data;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Helper;
-using CYVETO.CYVETOFramework.Type;
 using CYVETO.CYVETOFramework.Attribute;
-using CYVETO.CYVETOFramework.Wizard;
 
 
 namespace CYVETO.EDS.Akce

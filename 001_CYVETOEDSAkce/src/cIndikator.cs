@@ -3,7 +3,6 @@ using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using CYVETO.EDS.Ciselniky;
-using CYVETO.EDS.Bezny;
 using CYVETO.Sys.Data;
 
 namespace CYVETO.EDS.Akce

@@ -3,7 +3,6 @@ using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys.Data;
 using CYVETO.EDS;
-using CYVETO.EDS.Akty;
 using CYVETO.EDS.Base;
 
 namespace CYVETO.EDS.Akce

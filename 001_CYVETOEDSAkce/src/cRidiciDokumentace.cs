@@ -3,7 +3,7 @@ using CYVETO.CYVETOFramework;
 using CYVETO.Sys.Data;
 using CYVETO.EDS.Akce;
 using System.Data;
-using Attribute;
+using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.EDS.Base;
 
 namespace CYVETO.EDS.Akce

@@ -4,8 +4,6 @@ namespace CYVETO.EDS.Akce
 
 	using System;
 	using System.Data;
-	using System.EnterpriseServices;
-	using CYVETO.Reflection;
 	using CYVETO.CYVETOFramework;
 	using CYVETO.Sys;
 	using CYVETO.Sys.Data;

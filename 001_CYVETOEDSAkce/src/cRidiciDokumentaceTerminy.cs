@@ -1,9 +1,6 @@
 using System;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys.Data;
-using CYVETO.CYVETOFramework.Support;
-using CYVETO.CYVETOFramework.Support.Exceptions;
-using CYVETO.CYVETOFramework.Base;
 using CYVETO.EDS.Base;
 using CYVETO.EDS.Ciselniky;
 using System.Data;
