@@ -6,8 +6,6 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.CYVETOFramework;
-using CYVETO.WinControls.Util;
-using CYVETO.WinControls.Print;
 
 using CYVETO.WinControls.Ciselniky;
 using CYVETO.WinControls.Custom;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.IO;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Basic;
 using SharedClasses;

@@ -1,6 +1,5 @@
 namespace CYVETO.DMS
 {
-    using History;
     using CYVETOFramework.Security;
     using CYVETOFramework;
     using System;

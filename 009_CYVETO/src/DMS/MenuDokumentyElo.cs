@@ -4,23 +4,15 @@ using System.Data;
 using System.Windows.Forms;
 
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.AgendaDataCalls;
-using CYVETO.CYVETOFramework.VazbyTabulek;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Basic;
-using CYVETO.CYVETOFramework.SessionEvidence;
 using CYVETO.Prizpusobeni;
 using CYVETO.Sys;
-using CYVETO.CYVETOFramework.MesstageAgend;
-using CYVETO.CYVETOFramework.SmallObjecty;
 
-using CYVETO.DMS.FormsElo;
 using CYVETO.LanbeVan.SpisovaSluzba;
-using CYVETO.SpisovaSluzba;
-using CYVETO.DMS.cls;
 
 namespace CYVETO.DMS
 {

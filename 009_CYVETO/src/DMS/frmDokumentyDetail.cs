@@ -1,14 +1,10 @@
 using System;
 using System.Data;
-using CYVETO.DMS.Properties;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Enumy;
 using CYVETO.CYVETOFramework.Interfaces;
-using CYVETO.Sestavy.Enumy;
 using CYVETO.WinControls;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Helper;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.Prizpusobeni;
 namespace CYVETO.DMS

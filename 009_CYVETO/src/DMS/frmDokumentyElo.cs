@@ -10,7 +10,6 @@ using CYVETO.WinControls.Agendy;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.CYVETOFramework.Interfaces;
-using CYVETO.CYVETOFramework.WSProxy;
 
 namespace CYVETO.DMS
 {

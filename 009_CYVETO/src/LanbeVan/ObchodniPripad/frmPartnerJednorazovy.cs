@@ -9,7 +9,7 @@ using CYVETO.WinControls.Ciselniky;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.CYVETOFramework;
-using CYVETO.LanbeVan.SharedClasses.AgendaPartner;
+using static CYVETO.LanbeVan.SharedClasses.AgendaPartner;
 using CYVETO.LanbeVan.SharedClasses;
 
 

@@ -1,26 +1,17 @@
 using System;
 using System.Collections;
 using System.Data;
-using ELO.Utils.OpenTwain;
 using CYVETO.LanbeVan.GlobalniCiselniky;
 using CYVETO.LanbeVan.PodvojneUcetnictvi;
 using CYVETO.LanbeVan.Pokladna;
-using CYVETO.LanbeVan.SkladoveHospodarstvi;
-using CYVETO.LanbeVan.SkladoveHospodarstvi.SkladoveHospodarstvi;
 using CYVETO.LanbeVan.SpisovaSluzba;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.WinControls.Agendy;
-using CYVETO.LanbeVan.GlobalniCiselniky.GlobalniCiselniky;
 using CYVETO.LanbeVan.PKPokladna;
-using CYVETO.LanbeVan.PKPokladna.PKPokladna;
-using CYVETO.LanbeVan.PodvojneUcetnictvi.PodvojneUcetnictvi;
 using CYVETO.LanbeVan.RegistrZamestnancu;
 using CYVETO.LanbeVan.RPRozpocet;
 using CYVETO.LanbeVan.RTRozpocet;
-using CYVETO.LanbeVan.CYVETOScannerWrapper.CYVETOScannerWrapper;
-using CYVETO.LanbeVan.Stykovac;
-using CYVETO.LanbeVan.Stykovac.Stykovac;
 
 namespace CYVETO.LanbeVan.PKPokladna
 {

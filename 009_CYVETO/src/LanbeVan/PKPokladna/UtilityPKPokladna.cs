@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using CYVETO.LanbeVan.RegistrZamestnancu;
 using CYVETO.LanbeVan.GlobalniCiselniky;
-using CYVETO.LanbeVan.PKPokladna.Business.ServicedCompDataTierNLib;
 using CYVETO.CYVETOFramework;
 
 namespace CYVETO.LanbeVan.PKPokladna

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.DataFields;
 using System.Windows.Forms;
 using CYVETO.LanbeVan;
-using CYVETO.Kasartu.CacheData;
 
 namespace CYVETO.LanbeVan.RTRozpocet
 {

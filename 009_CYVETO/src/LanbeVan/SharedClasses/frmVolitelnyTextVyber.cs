@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.BasicToolBarTableLayout;
 #endregion
 
 namespace CYVETO.LanbeVan.SharedClasses

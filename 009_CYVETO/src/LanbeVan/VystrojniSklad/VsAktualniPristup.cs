@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using CYVETO.Client;
 using CYVETO.CYVETOFramework;
-using CYVETO.VSSProxyLib;
 using CYVETO.WinControls.Basic;
 
 namespace CYVETO.LanbeVan.VystrojniSklad

@@ -10,7 +10,6 @@ using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Basic;
 
 using CYVETO.LanbeVan;
-using CYVETO.CYVETOFramework.Utils;
 using CYVETO.LanbeVan.VystrojniSklad;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using CYVETO.WinControls.Custom.Comparers;
 using CYVETO.CYVETOFramework;
 namespace CYVETO.WinControls.Custom {
 

@@ -4,15 +4,11 @@ using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using CYVETO.Harddata;
 using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
-using CYVETO.UserManagement.Interfaces;
-using CYVETO.Utils;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Command;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
 

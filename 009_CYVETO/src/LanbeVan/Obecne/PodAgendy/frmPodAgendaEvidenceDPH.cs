@@ -14,7 +14,7 @@ using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Interfaces;
 using CYVETO.LanbeVan.PodvojneUcetnictvi;
-using CYVETO.LanbeVan.SharedClasses.AgEvidenceDPH;
+using static CYVETO.LanbeVan.SharedClasses.AgEvidenceDPH;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.BasicForms;
 
