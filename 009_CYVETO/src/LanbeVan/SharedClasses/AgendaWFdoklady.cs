@@ -15,7 +15,7 @@ using CYVETO.WinControls.Agendy;
 
 using AvForm = CYVETO.WinControls.Custom.AvFormBasedOnUserControl;
 using AvFormAsForm = CYVETO.WinControls.Custom.AvFormBasedOnForm;
-using AvItem = CYVETO.WinControls.Agendy.AvItem;
+using AvItem = CYVETO.XAMLControls.Agendy.AvItem;
 using CYVETO.WinControls.Basic;
 using CYVETO.XAMLControls.Agendy;
 

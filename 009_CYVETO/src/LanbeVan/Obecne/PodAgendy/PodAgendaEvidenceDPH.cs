@@ -8,6 +8,7 @@ using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
 using CYVETO.WinControls.Agendy;
+using CYVETO.XAMLControls.Agendy;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
@@ -19,7 +20,7 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 	/// <summary>
 	/// Evidence DPH.
 	/// </summary>
-	public class PodAgendaEvidenceDPH : CYVETO.CYVETOFramework.PraAgenda, CYVETO.WinControls.Agendy.IUniqueColumns
+	public class PodAgendaEvidenceDPH : CYVETO.CYVETOFramework.PraAgenda, CYVETO.XAMLControls.Agendy.IUniqueColumns
 	{
 		private CYVETO.WinControls.Prizpusobeni.ISeznamSCudlySeVsemaVlastnostma m_SeznamSCudly;
 		private CYVETO.CYVETOFramework.PraAgenda m_MainAgenda;
