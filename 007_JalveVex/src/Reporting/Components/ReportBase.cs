@@ -4,7 +4,6 @@ using System.Drawing.Printing;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Rendering;
 using JalveVex.Reporting.Components.Design;
-using JalveVex.Reporting.Export.Paginated.EMF;
 
 namespace JalveVex.Reporting.Components {
 	/// <summary>

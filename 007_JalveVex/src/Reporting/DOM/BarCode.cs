@@ -2,7 +2,6 @@ namespace JalveVex.Reporting.DOM
 {
 	using System.Drawing ;
 	using System.ComponentModel ;
-	using JalveVex.Reporting.Outputs ;
 	using JalveVex.Reporting.Rendering ;
 	using JalveVex.Basics;
 	using Drawing = JalveVex.Basics.Drawing ;

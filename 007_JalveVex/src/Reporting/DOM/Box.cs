@@ -1,8 +1,8 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using JalveVex.Basics;
 using JalveVex.Reporting.DOM.Design;
-using JalveVex.Reporting.CommandReceivers;
 using JalveVex.Basics.Drawing;
 using RectangleF=System.Drawing.RectangleF;
 using Point=System.Drawing.Point;

@@ -3,6 +3,7 @@ namespace JalveVex.Reporting.DOM
 	using System ;
 	using System.Collections ;
 	using JalveVex.Reporting.Data ;
+	using JalveVex.Reporting.Rendering ;
 	using JalveVex.Basics;
 	using System.ComponentModel ;
 	using System.Drawing ;
@@ -12,7 +13,7 @@ namespace JalveVex.Reporting.DOM
 	#region class DataBand
 
 	[ToolboxBitmap( typeof( DataBand ) )]
-	public class DataBand : RegularBand
+	public class DataBand : RegularBand, IDataBand
 	{
 		private int columnsCount = 0 ;
 		private float columnsGap = 0 ;

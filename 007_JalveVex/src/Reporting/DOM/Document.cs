@@ -6,7 +6,6 @@ namespace JalveVex.Reporting.DOM
 	using Serialization = JalveVex.Basics.Serialization ;
 	using JalveVex.Reporting.Rendering ;
 	using JalveVex.Reporting.Data ;
-	using Design = JalveVex.Reporting.DOM.Design ;
 	using Drawing = JalveVex.Basics.Drawing ;
 	using JalveVex.Basics;
 

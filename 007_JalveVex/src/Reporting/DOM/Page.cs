@@ -3,13 +3,11 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 
-using JalveVex.Reporting.Rendering.Formatting;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using JalveVex.Reporting.Rendering;
 using System.Drawing.Design;
 using JalveVex.Basics;
-using JalveVex.Basics.Data;
 using JalveVex.Reporting.View;
 using JalveVex.Basics.Drawing;
 
@@ -359,7 +357,7 @@ namespace JalveVex.Reporting.DOM
     protected override void OnPaint(PaintArguments args) {
       base.OnPaint(args);
 
-      if (Register.Version == ProductVersion.Trial) {
+      if (JalveVex.Reporting.Register.Version == ProductVersion.Trial) {
         Graphics g=args.Graphics;
         g.DrawString("Report Sharp-Shooter - Unregistered", new Font("Arial", 12), Brushes.Red, 100, 100);
       }

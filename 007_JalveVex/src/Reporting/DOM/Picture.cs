@@ -5,11 +5,9 @@ using System.ComponentModel;
 using System.Drawing.Design;
 
 using JalveVex.Basics;
-using JalveVex.Basics.Data;
 using JalveVex.Basics.Drawing;
 using JalveVex.Reporting.View;
 using JalveVex.Reporting.Rendering;
-using JalveVex.Reporting.Rendering.Formatting;
 using JalveVex.Reporting.DOM;
 
 namespace JalveVex.Reporting.DOM {

@@ -7,7 +7,6 @@ using JalveVex.Basics.Drawing;
 using JalveVex.Basics;
 using JalveVex.Reporting.Rendering;
 using JalveVex.Reporting.Data;
-using JalveVex.Reporting.Interpretation;
 using JalveVex.Reporting.View;
 using System.Drawing.Design;
 

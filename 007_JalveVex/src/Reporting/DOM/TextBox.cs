@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
@@ -6,7 +7,6 @@ using JalveVex.Basics;
 using JalveVex.Basics.Text;
 using JalveVex.Reporting.DOM.Design;
 using JalveVex.Basics.Drawing;
-using JalveVex.Reporting.CommandReceivers;
 using RectangleF=System.Drawing.RectangleF;
 using FontFamily=System.Drawing.FontFamily;
 using FontStyle=System.Drawing.FontStyle;

@@ -6,8 +6,6 @@ using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Text;
 using System.ComponentModel;
 using JalveVex.Reporting.View;
-using CommandReceiver = JalveVex.Reporting.CommandReceivers.CommandReceiver;
-using DataBinding = JalveVex.Reporting.CommandReceivers.DataBinding;
 
 namespace JalveVex.Reporting.DOM{
   /// <summary>

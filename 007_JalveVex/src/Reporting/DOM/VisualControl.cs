@@ -4,7 +4,6 @@ using System.ComponentModel;
 using JalveVex.Reporting.DOM.Design;
 using JalveVex.Basics.Drawing;
 using JalveVex.Basics;
-using JalveVex.Reporting.VIewers;
 using RectangleF=System.Drawing.RectangleF;
 using Rectangle=System.Drawing.Rectangle;
 using PointF=System.Drawing.PointF;

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using JalveVex.Reporting.Data;
-using JalveVex.Reporting.Script;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.DOM.Design;
 

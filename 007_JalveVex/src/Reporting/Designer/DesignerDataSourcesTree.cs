@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using JalveVex.Reporting.Controls;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Data;
 

@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using JalveVex.Reporting.Editors;
 using JalveVex.Reporting.DOM;
+using IContainerControl = JalveVex.Reporting.DOM.IContainerControl;
 
 namespace JalveVex.Reporting.Designer
 {

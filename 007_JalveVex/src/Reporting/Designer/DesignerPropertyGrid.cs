@@ -3,6 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 using JalveVex.Reporting.DOM;
+using System.ComponentModel;
+using Design = JalveVex.Reporting.DOM.Design;
+using IContainerControl = JalveVex.Reporting.DOM.IContainerControl;
 
 namespace JalveVex.Reporting.Designer
 {

@@ -7,7 +7,6 @@ using JalveVex.Basics.Drawing;
 using Rect = System.Drawing.Rectangle;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.View;
-using JalveVex.Reporting.Tools;
 
 namespace JalveVex.Reporting.Designer
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using JalveVex.Reporting.View;
-using JalveVex.Reporting.SMA;
 using JalveVex.Reporting.DOM;
 
 namespace JalveVex.Reporting.Designer

@@ -1,7 +1,6 @@
 namespace JalveVex.Reporting.Designer 
 {
 	using JalveVex.Reporting.DOM ;
-	using JalveVex.Reporting.Utils ;
 	using JalveVex.Basics;
 
 	/// <summary>

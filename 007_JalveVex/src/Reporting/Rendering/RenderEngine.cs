@@ -8,7 +8,6 @@ using System.Threading;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Data;
 using JalveVex.Reporting.Components;
-using JalveVex.Reporting.Interpretation;
 using JalveVex.Basics.Serialization;
 using JalveVex.Basics.Drawing;
 

@@ -11,6 +11,7 @@ namespace JalveVex.Reporting.View{
   /// </summary>
   internal abstract class StandardViewController:ViewController{
 		//---Fiedls-----------------------------------------
+		protected const int BORDER_WIDTH=MinMargin;
 		private ZoomMode zoomMode=ZoomMode.PageWidth;
 		private float zoomScale=1f;
 		private Size clientSize;

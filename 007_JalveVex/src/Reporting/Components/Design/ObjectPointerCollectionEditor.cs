@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using JalveVex.Reporting.Components.Design;
-using JalveVex.Reporting.Controls;
 
 namespace JalveVex.Reporting.Components.Design
 {

@@ -5,10 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms.ComponentModel;
-using JalveVex.Reporting.DOM.Aspects;
-using JalveVex.Reporting.View.Design;
 using JalveVex.Reporting.Data;
-using JalveVex.Reporting.Script;
 
 namespace JalveVex.Reporting.DOM.Design
 {

@@ -1,7 +1,5 @@
 using System.Drawing.Imaging;
 using JalveVex.Reporting.DOM;
-using JalveVex.Basics.Units;
-using JalveVex.Reporting.SMA;
 namespace JalveVex.Reporting.Export.CSV
 {
 	/// <summary>

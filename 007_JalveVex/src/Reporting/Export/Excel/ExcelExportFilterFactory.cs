@@ -1,9 +1,6 @@
 using System.Drawing.Imaging;
 using JalveVex.Reporting.Data;
 using JalveVex.Reporting.DOM;
-using JalveVex.Basics.Units;
-using JalveVex.Reporting.SMA;
-using JalveVex.Reporting.Export.Excel.Internal;
 
 namespace JalveVex.Reporting.Export.Excel
 {

@@ -11,6 +11,9 @@ using JalveVex.Reporting;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Export;
 using JalveVex.Reporting.Export.Html.Adapters;
+using JalveVex.Basics.Drawing;
+using Page = JalveVex.Reporting.DOM.Page;
+using TextBox = JalveVex.Reporting.DOM.TextBox;
 
 
 namespace JalveVex.Reporting.Export.Html {

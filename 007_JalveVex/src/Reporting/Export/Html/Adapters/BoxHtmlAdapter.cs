@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Web.UI;
 using JalveVex.Reporting.Data;
 using JalveVex.Reporting.DOM;
-using JalveVex.Reporting.Data.Aggregates;
 using JalveVex.Basics.Drawing;
 
 namespace JalveVex.Reporting.Export.Html.Adapters

@@ -1,7 +1,6 @@
 using System.Web.UI;
 using JalveVex.Reporting.Data;
 using JalveVex.Reporting.DOM;
-using JalveVex.Reporting.Data.Aggregates;
 
 namespace JalveVex.Reporting.Export.Html.Adapters
 {

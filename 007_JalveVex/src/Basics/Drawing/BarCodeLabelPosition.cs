@@ -1,0 +1,12 @@
+namespace JalveVex.Basics.Drawing
+{
+	public enum BarCodeLabelPosition
+	{
+		TopLeft,
+		TopCenter,
+		TopRight,
+		BottomLeft,
+		BottomCenter,
+		BottomRight
+	}
+}

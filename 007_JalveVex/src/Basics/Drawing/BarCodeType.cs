@@ -1,0 +1,7 @@
+namespace JalveVex.Basics.Drawing
+{
+	public enum BarCodeType
+	{
+		Code39
+	}
+}

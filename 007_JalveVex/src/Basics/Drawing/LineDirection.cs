@@ -1,0 +1,8 @@
+namespace JalveVex.Basics.Drawing
+{
+	public enum LineDirection
+	{
+		Slash,
+		BackSlash
+	}
+}

@@ -1,0 +1,12 @@
+namespace JalveVex.Basics.Drawing
+{
+	public enum LineStyle
+	{
+		None,
+		Solid,
+		Dash,
+		Dot,
+		DashDot,
+		DashDotDot
+	}
+}

@@ -1,0 +1,10 @@
+namespace JalveVex.Basics.Drawing
+{
+	public enum ShapeDirection
+	{
+		Up,
+		Down,
+		Left,
+		Right
+	}
+}

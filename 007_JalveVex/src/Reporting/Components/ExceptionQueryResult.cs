@@ -1,0 +1,9 @@
+namespace JalveVex.Reporting.Components
+{
+	public enum ExceptionQueryResult
+	{
+		Abort,
+		Ignore,
+		IgnoreAll
+	}
+}

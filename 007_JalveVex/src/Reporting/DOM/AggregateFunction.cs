@@ -1,0 +1,11 @@
+namespace JalveVex.Reporting.DOM
+{
+	public enum AggregateFunction
+	{
+		Sum,
+		Count,
+		Avg,
+		Min,
+		Max
+	}
+}

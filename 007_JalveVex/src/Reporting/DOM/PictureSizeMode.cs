@@ -1,0 +1,8 @@
+namespace JalveVex.Reporting.DOM
+{
+	public enum PictureSizeMode
+	{
+		Normal,
+		Stretch
+	}
+}

@@ -1,0 +1,9 @@
+namespace JalveVex.Reporting.DOM
+{
+	public enum ScriptLanguage
+	{
+		VisualBasicNET,
+		CSharp,
+		Custom
+	}
+}

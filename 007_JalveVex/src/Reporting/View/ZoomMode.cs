@@ -1,0 +1,9 @@
+namespace JalveVex.Reporting.View
+{
+	public enum ZoomMode
+	{
+		Scale,
+		PageWidth,
+		WholePage
+	}
+}

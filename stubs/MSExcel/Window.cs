@@ -1,0 +1,8 @@
+// Stand-in for the Excel interop assembly: a workbook window.
+namespace MSExcel
+{
+	public class Window
+	{
+		public bool DisplayGridlines { get; set; }
+	}
+}
