@@ -4,15 +4,12 @@ using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using CYVETO.Harddata;
 using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
-using CYVETO.UserManagement.Interfaces;
-using CYVETO.Utils;
 using CYVETO.WinControls.Agendy;
+using CYVETO.XAMLControls.Agendy;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Command;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
 
@@ -23,7 +20,7 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 	/// <summary>
 	/// Evidence DPH.
 	/// </summary>
-	public class PodAgendaEvidenceDPH : CYVETO.CYVETOFramework.PraAgenda, CYVETO.WinControls.Agendy.IUniqueColumns
+	public class PodAgendaEvidenceDPH : CYVETO.CYVETOFramework.PraAgenda, CYVETO.XAMLControls.Agendy.IUniqueColumns
 	{
 		private CYVETO.WinControls.Prizpusobeni.ISeznamSCudlySeVsemaVlastnostma m_SeznamSCudly;
 		private CYVETO.CYVETOFramework.PraAgenda m_MainAgenda;
