@@ -258,7 +258,7 @@ namespace CYVETO.WinControls.Custom
 
 		protected void SetAdditionalParmsValue_DBGuid(string nazev, DBGuid hodnota)
 		{
-			if (hodnota == null || hodnota.IsNull)
+			if (hodnota.IsNull)
 				additionalParms.Remove(nazev);
 			else
 				additionalParms[nazev] = hodnota.ToString();
@@ -583,9 +583,20 @@ namespace CYVETO.WinControls.Custom
 			}
 		}
 
+		/// <summary>
+		/// Přístup podle práv uživatele k GuidProPravo (s podmínkami CondList, jsou-li zadány); bez GuidProPravo se nemění.
+		/// </summary>
 		public void RefreshSecurityStatus()
 		{
-			Pristup = pristup;
+			if (guidProPravo == null) return;
+			var prava = Session.Current.Rights;
+			bool sPodminkami = CYVETO.WinControls.Utils.Utils.PravaSPodminkama(condList);
+			if (sPodminkami ? prava.IsAccessWrite(guidProPravo, condList) : prava.IsAccessWrite(guidProPravo))
+				Pristup = Pristupnosti.Zapis;
+			else if (sPodminkami ? prava.IsAccessRead(guidProPravo, condList) : prava.IsAccessRead(guidProPravo))
+				Pristup = Pristupnosti.Cteni;
+			else if (sPodminkami ? prava.IsAccessDeny(guidProPravo, condList) : prava.IsAccessDeny(guidProPravo))
+				Pristup = Pristupnosti.Zakaz;
 		}
 		#endregion
 
