@@ -53,8 +53,8 @@ namespace CYVETO.CYVETOFramework
         public static implicit operator DBBool(bool b) { return new DBBool(b); }
         public static implicit operator bool(DBBool b) { return b.IsTrue; }
 
-        public static bool operator ==(DBBool a, DBBool b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
-        public static bool operator !=(DBBool a, DBBool b) { return !(a == b); }
+        public static DBBool operator ==(DBBool a, DBBool b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
+        public static DBBool operator !=(DBBool a, DBBool b) { return !(a == b); }
         public static DBBool operator !(DBBool a) { return a.IsNull ? a : new DBBool(!a.value); }
         public static DBBool operator &(DBBool a, DBBool b) { return a.IsFalse || b.IsFalse ? False : (a.IsNull || b.IsNull ? Null : True); }
         public static DBBool operator |(DBBool a, DBBool b) { return a.IsTrue || b.IsTrue ? True : (a.IsNull || b.IsNull ? Null : False); }

@@ -55,11 +55,11 @@ namespace CYVETO.CYVETOFramework
         public static implicit operator DBDateTime(DateTime v) { return new DBDateTime(v); }
         public static explicit operator DateTime(DBDateTime v) { return v.ToDateTime(); }
 
-        public static bool operator ==(DBDateTime a, DBDateTime b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
-        public static bool operator !=(DBDateTime a, DBDateTime b) { return !(a == b); }
-        public static bool operator <(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value < b.value; }
-        public static bool operator >(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value > b.value; }
-        public static bool operator <=(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value <= b.value; }
-        public static bool operator >=(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value >= b.value; }
+        public static DBBool operator ==(DBDateTime a, DBDateTime b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
+        public static DBBool operator !=(DBDateTime a, DBDateTime b) { return !(a == b); }
+        public static DBBool operator <(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value < b.value; }
+        public static DBBool operator >(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value > b.value; }
+        public static DBBool operator <=(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value <= b.value; }
+        public static DBBool operator >=(DBDateTime a, DBDateTime b) { return a.notNull && b.notNull && a.value >= b.value; }
     }
 }

@@ -55,12 +55,12 @@ namespace CYVETO.CYVETOFramework
         public static implicit operator DBDecimal(decimal v) { return new DBDecimal(v); }
         public static explicit operator decimal(DBDecimal v) { return v.ToDecimal(); }
 
-        public static bool operator ==(DBDecimal a, DBDecimal b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
-        public static bool operator !=(DBDecimal a, DBDecimal b) { return !(a == b); }
-        public static bool operator <(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value < b.value; }
-        public static bool operator >(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value > b.value; }
-        public static bool operator <=(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value <= b.value; }
-        public static bool operator >=(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value >= b.value; }
+        public static DBBool operator ==(DBDecimal a, DBDecimal b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
+        public static DBBool operator !=(DBDecimal a, DBDecimal b) { return !(a == b); }
+        public static DBBool operator <(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value < b.value; }
+        public static DBBool operator >(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value > b.value; }
+        public static DBBool operator <=(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value <= b.value; }
+        public static DBBool operator >=(DBDecimal a, DBDecimal b) { return a.notNull && b.notNull && a.value >= b.value; }
         public static DBDecimal operator +(DBDecimal a, DBDecimal b) { return a.IsNull || b.IsNull ? Null : new DBDecimal(a.value + b.value); }
         public static DBDecimal operator -(DBDecimal a, DBDecimal b) { return a.IsNull || b.IsNull ? Null : new DBDecimal(a.value - b.value); }
         public static DBDecimal operator *(DBDecimal a, DBDecimal b) { return a.IsNull || b.IsNull ? Null : new DBDecimal(a.value * b.value); }

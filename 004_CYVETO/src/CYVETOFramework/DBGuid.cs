@@ -52,7 +52,7 @@ namespace CYVETO.CYVETOFramework
         public static explicit operator string(DBGuid g) { return g.IsNull ? null : g.ToString(); }
         public static explicit operator DBGuid(DBString s) { return s.IsAccessDeny ? AccessDeny : Parse(s); }
 
-        public static bool operator ==(DBGuid a, DBGuid b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
-        public static bool operator !=(DBGuid a, DBGuid b) { return !(a == b); }
+        public static DBBool operator ==(DBGuid a, DBGuid b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
+        public static DBBool operator !=(DBGuid a, DBGuid b) { return !(a == b); }
     }
 }

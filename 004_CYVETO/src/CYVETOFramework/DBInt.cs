@@ -55,12 +55,12 @@ namespace CYVETO.CYVETOFramework
         public static implicit operator DBInt(int v) { return new DBInt(v); }
         public static explicit operator int(DBInt v) { return v.ToInt32(); }
 
-        public static bool operator ==(DBInt a, DBInt b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
-        public static bool operator !=(DBInt a, DBInt b) { return !(a == b); }
-        public static bool operator <(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value < b.value; }
-        public static bool operator >(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value > b.value; }
-        public static bool operator <=(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value <= b.value; }
-        public static bool operator >=(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value >= b.value; }
+        public static DBBool operator ==(DBInt a, DBInt b) { return a.notNull == b.notNull && a.accessDeny == b.accessDeny && (!a.notNull || a.value == b.value); }
+        public static DBBool operator !=(DBInt a, DBInt b) { return !(a == b); }
+        public static DBBool operator <(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value < b.value; }
+        public static DBBool operator >(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value > b.value; }
+        public static DBBool operator <=(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value <= b.value; }
+        public static DBBool operator >=(DBInt a, DBInt b) { return a.notNull && b.notNull && a.value >= b.value; }
         public static DBInt operator +(DBInt a, DBInt b) { return a.IsNull || b.IsNull ? Null : new DBInt(a.value + b.value); }
         public static DBInt operator -(DBInt a, DBInt b) { return a.IsNull || b.IsNull ? Null : new DBInt(a.value - b.value); }
     }

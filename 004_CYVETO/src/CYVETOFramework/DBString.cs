@@ -54,8 +54,8 @@ namespace CYVETO.CYVETOFramework
         public static explicit operator DBString(DBDateTime d) { return d.IsNull ? Null : new DBString(d.ToString()); }
         public static explicit operator DBString(DBBool b) { return b.IsNull ? Null : new DBString(b.ToString()); }
 
-        public static bool operator ==(DBString a, DBString b) { return a.IsNull == b.IsNull && a.accessDeny == b.accessDeny && (a.IsNull || a.value == b.value); }
-        public static bool operator !=(DBString a, DBString b) { return !(a == b); }
+        public static DBBool operator ==(DBString a, DBString b) { return a.IsNull == b.IsNull && a.accessDeny == b.accessDeny && (a.IsNull || a.value == b.value); }
+        public static DBBool operator !=(DBString a, DBString b) { return !(a == b); }
         public static DBString operator +(DBString a, DBString b) { return a.IsNull && b.IsNull ? Null : new DBString(a.ToString() + b.ToString()); }
     }
 }

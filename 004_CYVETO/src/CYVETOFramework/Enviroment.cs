@@ -161,14 +161,14 @@ namespace CYVETO.CYVETOFramework
                 return cServerInfo_Proxy.GetDbCollection();
             }
 
-            public static void GetUserDbInfo(DBGuid sessionId, ref string dbServerName, ref string dbName)
+            public static void GetUserDbInfo(DBGuid sessionId, ref DBString dbServerName, ref DBString dbName)
             {
                 NH_DBString_DBString_ServerDBName nh = cServerInfo_Proxy.GetUserDbInfo(sessionId);
                 dbServerName = nh.DBServerName;
                 dbName = nh.DBName;
             }
 
-            public static string GetDefaultDbInfo(ref string dbServerName, ref string dbName)
+            public static string GetDefaultDbInfo(ref DBString dbServerName, ref DBString dbName)
             {
                 NH_String_String_String_ServerDBName nh = cServerInfo_Proxy.GetDefaultDbInfo();
                 dbServerName = nh.DBServerName;

@@ -766,7 +766,6 @@ namespace CYVETO.LanbeVan.SpisovaSluzba {
 namespace CYVETO.CYVETOFramework {
     using System;
     using System.Text;
-    using CYVETO.Data;
 
 
 public class SQLDataObject {
@@ -894,7 +893,6 @@ using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using CYVETO.CYVETOFramework;
-using SecCore;
 using System.Reflection;
 
 public class cOverHesloSingl_Proxy {

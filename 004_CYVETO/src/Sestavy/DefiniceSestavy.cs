@@ -8,8 +8,7 @@ namespace CYVETO.Sestavy {
 	using CYVETO.CYVETOFramework;
 	using CYVETO.CYVETOFramework.Interfaces;
 	using CYVETO.CYVETOFramework.Exceptions;
-	using CYVETO.CYVETOFramework.ReportUtility;
-	using CYVETO.CYVETOFramework.Collections;
+	using static CYVETO.CYVETOFramework.ReportUtility;
 
 	using CYVETO.Sys;
 	using CYVETO.Sys.Data;

@@ -9,7 +9,6 @@ using CYVETO.WinControls.Custom;
 using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
-using SecCore.Bezpecnost;
 using CYVETO.XAMLControls.Interfaces;
 
 namespace CYVETO.WinControls.Prizpusobeni

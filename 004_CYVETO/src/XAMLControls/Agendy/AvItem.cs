@@ -3,9 +3,9 @@ using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using CYVETO.Prizpusobeni;
-using CYVETO.Prizpusobeni.CYVETOAplication;
+using static CYVETO.Prizpusobeni.CYVETOAplication;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.AvSeznamMenu;
+using static CYVETO.CYVETOFramework.AvSeznamMenu;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.WinControls.Interfaces;
 namespace CYVETO.XAMLControls.Agendy

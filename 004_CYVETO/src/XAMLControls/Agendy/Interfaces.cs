@@ -6,7 +6,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
 using CYVETO.XAMLControls.Interfaces;
-using SecCore.Bezpecnost;
 using Cudlik = CYVETO.WinControls.Agendy.Cudlik;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls;
