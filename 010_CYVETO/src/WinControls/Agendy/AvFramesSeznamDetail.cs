@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Utils;
 using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.Sys;
 using CYVETO.Prizpusobeni;
 using CYVETO.WinControls.Custom;

@@ -6,6 +6,7 @@ using System.Data;
 using System.Reflection;
 using CYVETO.WinControls.Basic;
 using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.WinControls.Interfaces;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 

@@ -635,7 +635,7 @@ namespace CYVETO.WinControls.Custom
 				default: funkce = "Sum"; break;
 			}
 			object hodnota = dataView.Table.Compute(funkce + "(" + sloupec + ")", dataView.RowFilter);
-			return text + (hodnota is IFormattable ? ((IFormattable)hodnota).ToString("N2", null) : Convert.ToString(hodnota));
+			return text + (hodnota is IFormattable ? ((IFormattable)hodnota).ToString(f == SummaryType.Count ? "N0" : "N2", null) : Convert.ToString(hodnota));
 		}
 
 		private void prepocitejSoucty()

@@ -3,6 +3,7 @@ namespace CYVETO.WinControls.Filter
 	using System;
 	using System.Windows.Forms;
 	using CYVETO.WinControls.Utils;
+	using CYVETO.CYVETOFramework.TransparentProxy;
 	using System.Collections.Generic;
 
     /// <summary>

@@ -10,6 +10,7 @@ using System.Drawing.Printing;
 using System.Threading;
 using System.Reflection;
 using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Report;
 using CYVETO.WinControls.Basic;

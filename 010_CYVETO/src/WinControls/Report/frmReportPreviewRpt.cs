@@ -13,6 +13,7 @@ using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.CYVETOFramework.Security;
+using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.Sestavy;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;

@@ -8,6 +8,7 @@ using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Basic;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.CYVETOFramework.Exceptions;
 
 namespace CYVETO.WinControls.Utils {

@@ -1,0 +1,62 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using CYVETO.CYVETOFramework;
+using CYVETO.Prizpusobeni;
+using CYVETO.WinControls.BasicForms;
+using CYVETO.WinControls.Prizpusobeni;
+
+namespace CYVETO.Client
+{
+	static partial class Program
+	{
+		/// <summary>
+		/// Přizpůsobení aplikace, konfigurace klienta (client.config), služby pro CYVETOAplication, úvodní okno
+		/// a hlavní okno aplikace.
+		/// </summary>
+		static partial void spustKlienta()
+		{
+			MainMdiContainer.NTaSpustenaInstanceApp = InstanceApp;
+			MainMdiContainer.NTaRestartApp = RestartApp;
+
+			// Nastaví identifikátor aplikace; podle něj se hledá client.config.<identifikátor>.
+			HlavniTrida.Instance = new ViditelnePrvky();
+			bool bezDatabaze = Enviroment.BezimBezDatabaze;
+
+			registrujSluzby();
+			Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
+
+			SplashScreen.ShowForm(null, null, HlavniTrida.Instance.NazevAplikaceDoSplashScreen);
+			if (!bezDatabaze)
+				HlavniTrida.Instance.GetServerInfo();
+
+			MainMdiContainer hlavniOkno = new MainMdiContainer();
+			CYVETOAplication.Instance.SetMainAppFormObject(hlavniOkno);
+			hlavniOkno.Shown += delegate { if (SplashScreen.IsShowed) SplashScreen.HideForm(); };
+			Application.Run(hlavniOkno);
+		}
+
+		/// <summary>
+		/// Služby, přes které rámec (CYVETOAplication) volá okna klienta.
+		/// </summary>
+		internal static void registrujSluzby()
+		{
+			CYVETOAplication app = CYVETOAplication.Instance;
+			app.SetMessageBoxObject(new WinMessageBox());
+			app.SetCYVETOErrorsObject(new WinCYVETOErrors());
+			app.SetCekaciOknoObject(new WinCekaciOkno());
+			app.SetInfoWindowObject(new WinInfoWindow());
+			app.SetShowReportObject(new WinShowReport());
+			WinSeznamyAgend seznamy = new WinSeznamyAgend();
+			app.SetDataGridAgenda(seznamy);
+			app.SetTreeViewAgenda(seznamy);
+			app.SetStateServerObject(new CYVETO.Sys.StateServer());
+		}
+
+		private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+		{
+			if (!(e.Exception is CYVETO.CYVETOFramework.Exceptions.InvisibleException))
+				CYVETOErrors.UserErrors(e.Exception);
+		}
+	}
+}
