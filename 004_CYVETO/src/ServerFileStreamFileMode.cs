@@ -5,5 +5,6 @@ using System.IO;
 /// </summary>
 public enum ServerFileStreamFileMode {
 	CreateNew = System.IO.FileMode.CreateNew,
-	Create	  = System.IO.FileMode.Create
+	Create	  = System.IO.FileMode.Create,
+	fsForgetClient = System.IO.FileMode.OpenOrCreate
 }

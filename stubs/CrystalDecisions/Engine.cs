@@ -93,6 +93,7 @@ namespace CrystalDecisions.CrystalReports.Engine
     public class FormulaFieldDefinition
     {
         public string Name { get; set; }
+        public string FormulaName { get { return "{@" + Name + "}"; } }
         public string Text { get; set; }
     }
 

@@ -207,8 +207,8 @@ namespace CYVETO.CYVETOFramework
 				{
 					databaseVUrl = null;
 					databaseAlias = null;
-					CYVETO.Sys.Enviroment.ServerInfo.GetUserDbInfo(session, ref databaseVUrl, ref databaseAlias);
-					Hashtable collection = CYVETO.Sys.Enviroment.ServerInfo.GetDbCollection();
+					CYVETO.CYVETOFramework.Enviroment.ServerInfo.GetUserDbInfo(session, ref databaseVUrl, ref databaseAlias);
+					Hashtable collection = CYVETO.CYVETOFramework.Enviroment.ServerInfo.GetDbCollection();
 					foreach (DictionaryEntry entry in collection)
 					{
 						ArrayList list = (ArrayList)entry.Value;
@@ -1086,11 +1086,11 @@ namespace CYVETO.CYVETOFramework
 			// is instantiated directly.
 			if (AvTrace.OnlyOneProxy)
 			{
-				return (String)CallProcedure.Invoke(typeof(CYVETOServerClasses.cServerGuid), "GetCurrentID", new object[] { });
+				return (String)CallProcedure.Invoke(typeof(cServerGuid), "GetCurrentID", new object[] { });
 			}
 			else
 			{
-				CYVETOServerClasses.cServerGuid server = new CYVETOServerClasses.cServerGuid();
+				cServerGuid server = new cServerGuid();
 				return server.GetCurrentID();
 			}
 		}

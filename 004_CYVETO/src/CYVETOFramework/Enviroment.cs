@@ -36,6 +36,11 @@ namespace CYVETO.CYVETOFramework
             return SharedFramework.GetAppPath();
         }
 
+        public static string GetAppPath(bool cestaKBinarkam)
+        {
+            return SharedFramework.GetAppPath(cestaKBinarkam);
+        }
+
         public static string GetTempPath()
         {
             return System.IO.Path.GetTempPath();

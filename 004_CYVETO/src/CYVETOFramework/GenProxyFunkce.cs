@@ -369,19 +369,6 @@ namespace CYVETO.CYVETOFramework {
 			return _Object.SeznamAgend(appIdentifier);
 		}
 	}
-	public class cOverHesloSingl_Proxy {
-		/// <summary>
-		/// Login and password travel as DBString values. The result is cast to System.Boolean, so a
-		/// null return throws on unboxing.
-		/// </summary>
-		public static bool Zkontroluj(DBString login, DBString heslo, string cUzivatel_id, DBGuid sId) {
-			if (AvTrace.OnlyOneProxy) {
-				return (System.Boolean)CallProcedure.Invoke(typeof(cOverHesloSingl), "Zkontroluj", new object[] { (DBString)login, (DBString)heslo, (string)cUzivatel_id, (DBGuid)sId });
-			}
-			cOverHesloSingl _Object = new cOverHesloSingl();
-			return _Object.Zkontroluj(login, heslo, cUzivatel_id, sId);
-		}
-	}
 	public class cHlUradovaHLSingl_Proxy {
 		public static void DeleteHotline(cHlUradovaHL _cHlUradovaHL, string uid) {
 			if (AvTrace.OnlyOneProxy) {

@@ -7,6 +7,8 @@ namespace CYVETO.CYVETOFramework
     {
         DBDateTime PlatnostOd { get; set; }
         DBDateTime PlatnostDo { get; set; }
+        string ID { get; set; }
+        string SQLObjectName { get; }
         DBGuid SessionId { get; set; }
     }
 }

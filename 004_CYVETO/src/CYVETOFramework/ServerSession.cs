@@ -1,4 +1,5 @@
 using System;
+using CYVETO.Sys;
 using System.Collections.Generic;
 using System.Data;
 using CYVETO.CYVETOFramework.Attribute;

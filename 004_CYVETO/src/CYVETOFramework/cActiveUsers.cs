@@ -99,8 +99,9 @@ namespace CYVETO.CYVETOFramework
 		private bool getUserInfo(string sessionid, out string login, out string username, 
 			out string zamestnanec, out string computer, out string domain)
 		{
-			if (!cActiveUsersStack.GetUserInfo(sessionid, out login, out username, 
-				out zamestnanec, out computer, out domain))
+			login = username = zamestnanec = computer = domain = null;
+			if (!cActiveUsersStack.GetUserInfo(sessionid, ref login, ref username, 
+				ref zamestnanec, ref computer, ref domain))
 			{
 				username = "Nezjištěno";
 				computer = "Nezjištěno";

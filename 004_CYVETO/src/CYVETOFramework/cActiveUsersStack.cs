@@ -662,7 +662,7 @@ namespace CYVETO.CYVETOFramework
                                      File.AppendAllText(System.IO.Path.Combine(Enviroment.GetAppPath(), "odhlasovani.txt"),
                                       string.Format("deleteInactiveUsers sid: {0} | now: {1} | lastActivity: {2} | inactiveTime: {3} | delmin: {4} | inactmin: {5} | i: {6} | loginName: {7} | cZamestnanec_id: {8} | MachineName: {9} | UserName: {10} | GetAppPath: {11} | CurrentDirectory: {12}\r\n",
                                       session, DateTime.Now, dLast, inactiveTime, minutesInactive, minuteActiveMax, i, deleteuserlogin, deleteusercZamestnanec_id,
-                                      System.Environment.MachineName, System.Environment.UserName, CYVETO.Sys.Enviroment.GetAppPath(), System.Environment.CurrentDirectory));
+                                      System.Environment.MachineName, System.Environment.UserName, CYVETO.CYVETOFramework.Enviroment.GetAppPath(), System.Environment.CurrentDirectory));
                                 }
                                 catch
                                 {
@@ -672,7 +672,7 @@ namespace CYVETO.CYVETOFramework
                                             File.AppendAllText(System.IO.Path.Combine(Enviroment.GetAppPath(), "odhlasovani.txt"),
                                              string.Format("deleteInactiveUsers sid: {0} | now: {1} | lastActivity: {2} | inactiveTime: {3} | delmin: {4} | inactmin: {5} | i: {6} | MachineName: {7} | UserName: {8} | GetAppPath: {9} | CurrentDirectory: {10}\r\n",
                                              session, DateTime.Now, dLast, inactiveTime, minutesInactive, minuteActiveMax, i,
-                                             System.Environment.MachineName, System.Environment.UserName, CYVETO.Sys.Enviroment.GetAppPath(), System.Environment.CurrentDirectory));                                        
+                                             System.Environment.MachineName, System.Environment.UserName, CYVETO.CYVETOFramework.Enviroment.GetAppPath(), System.Environment.CurrentDirectory));                                        
                                     }
                                     catch
                                     {
@@ -681,7 +681,7 @@ namespace CYVETO.CYVETOFramework
 
                                 string deleteUserPrno = System.Environment.MachineName;
                                 deleteUserPrno += ", " + System.Environment.UserName; 
-                                deleteUserPrno += ", " + CYVETO.Sys.Enviroment.GetAppPath();
+                                deleteUserPrno += ", " + CYVETO.CYVETOFramework.Enviroment.GetAppPath();
 
                                 Hashtable htPrAktivniUzivatelDelete = new Hashtable();
                                 htPrAktivniUzivatelDelete.Add("id_2", session);
@@ -748,7 +748,7 @@ namespace CYVETO.CYVETOFramework
                         if (Enviroment.LogujOdhlasovani)
                             File.AppendAllText(System.IO.Path.Combine(Enviroment.GetAppPath(), "odhlasovani.txt"),
                              string.Format("UpdateUser now: {0} | sessionid: {1} | MachineName: {2} | UserName: {3} | GetAppPath: {4} | CurrentDirectory: {5}\r\n",
-                              DateTime.Now, sessionid, System.Environment.MachineName, System.Environment.UserName, CYVETO.Sys.Enviroment.GetAppPath(), System.Environment.CurrentDirectory));
+                              DateTime.Now, sessionid, System.Environment.MachineName, System.Environment.UserName, CYVETO.CYVETOFramework.Enviroment.GetAppPath(), System.Environment.CurrentDirectory));
                     }
                     catch
                     {

@@ -415,6 +415,11 @@ namespace CYVETO.CYVETOFramework
 		{
 			return VratPocetRadkuZSQL(null, nazevProcedury, sId, null, null);
 		}
+		public static int VratPocetRadkuZSQL(string nazevProcedury, DBGuid sId, string where)
+		{
+			return VratPocetRadkuZSQL(null, nazevProcedury, sId, where, null);
+		}
+
 		public static int VratPocetRadkuZSQL(string nazevProcedury, DBGuid sId, string where, Hashtable additionalParms)
 		{
 			return VratPocetRadkuZSQL(null, nazevProcedury, sId, where,additionalParms);

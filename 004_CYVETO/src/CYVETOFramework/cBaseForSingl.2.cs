@@ -85,7 +85,7 @@ namespace CYVETO.CYVETOFramework
             return new CallProcedure().inner_Invoke(Type, Method, Parameters, PokusCislo, IdAkce);
         }
 
-        public static object Invoke(Type _typ, string metoda, object[] _params)
+        public static object Invoke(Type _typ, string metoda, params object[] _params)
         {
             cActiveUsersStack.Initialize();
             int pokusCislo = 1;

@@ -17,7 +17,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void UlozHodnotu(string klic,DBGuid sId,string novaHodnota) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"UlozHodnotu",new object[]{klic,sId,novaHodnota});
+				CallProcedure.Invoke(typeof(cParametrySingl),"UlozHodnotu",new object[]{klic,sId,novaHodnota});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -32,7 +32,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void UlozHodnotu(bool crypt,string klic,DBGuid sId,string novaHodnota) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"UlozHodnotu",new object[]{crypt,klic,sId,novaHodnota});
+				CallProcedure.Invoke(typeof(cParametrySingl),"UlozHodnotu",new object[]{crypt,klic,sId,novaHodnota});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -46,7 +46,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void UlozHodnotu(string klic,DBGuid sId,string novaHodnota,string idStrediska) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"UlozHodnotu",new object[]{klic,sId,novaHodnota,idStrediska});
+				CallProcedure.Invoke(typeof(cParametrySingl),"UlozHodnotu",new object[]{klic,sId,novaHodnota,idStrediska});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -57,7 +57,7 @@ namespace CYVETO.CYVETOFramework
 		}
 		public static void UlozHodnotu(bool crypt,string klic,DBGuid sId,string novaHodnota,string idStrediska) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"UlozHodnotu",new object[]{crypt,klic,sId,novaHodnota,idStrediska});
+				CallProcedure.Invoke(typeof(cParametrySingl),"UlozHodnotu",new object[]{crypt,klic,sId,novaHodnota,idStrediska});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -71,7 +71,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void UlozHodnotu(string klic,DBGuid sId,string novaHodnota,string idStrediska,Boolean ulozDoDefault) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"UlozHodnotu",new object[]{klic,sId,novaHodnota,idStrediska,ulozDoDefault});
+				CallProcedure.Invoke(typeof(cParametrySingl),"UlozHodnotu",new object[]{klic,sId,novaHodnota,idStrediska,ulozDoDefault});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -86,7 +86,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void UlozHodnotu(bool crypt,string klic,DBGuid sId,string novaHodnota,string idStrediska,bool ulozDoDefault) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"UlozHodnotu",new object[]{crypt,klic,sId,novaHodnota,idStrediska,ulozDoDefault});
+				CallProcedure.Invoke(typeof(cParametrySingl),"UlozHodnotu",new object[]{crypt,klic,sId,novaHodnota,idStrediska,ulozDoDefault});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -100,7 +100,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static String DejHodnotu(String klic,DBGuid sId) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{klic,sId});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{klic,sId});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -114,7 +114,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static String DejHodnotu(Boolean decrypt,String klic,DBGuid sId) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -128,7 +128,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static String DejHodnotu(String klic,DBGuid sId,Boolean dejDefault) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{klic,sId,dejDefault});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{klic,sId,dejDefault});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -139,7 +139,7 @@ namespace CYVETO.CYVETOFramework
 		}
 		public static String DejHodnotu(Boolean decrypt,string klic,DBGuid sId,bool dejDefault) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId,dejDefault});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId,dejDefault});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -154,7 +154,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static String DejHodnotu(String klic,DBGuid sId,String idStrediska) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{klic,sId,idStrediska});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{klic,sId,idStrediska});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -165,7 +165,7 @@ namespace CYVETO.CYVETOFramework
 		}
 		public static String DejHodnotu(Boolean decrypt,String klic,DBGuid sId,String idStrediska) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId,idStrediska});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId,idStrediska});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -180,7 +180,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static String DejHodnotu(String klic,DBGuid sId,Boolean dejDefault,String idStrediska) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{klic,sId,dejDefault,idStrediska});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{klic,sId,dejDefault,idStrediska});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();
@@ -191,7 +191,7 @@ namespace CYVETO.CYVETOFramework
 		}
 		public static String DejHodnotu(Boolean decrypt,string klic,DBGuid sId,bool dejDefault,String idStrediska) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId,dejDefault,idStrediska});
+				return (String)CallProcedure.Invoke(typeof(cParametrySingl),"DejHodnotu",new object[]{decrypt,klic,sId,dejDefault,idStrediska});
 			}
 			else{
 				cParametrySingl _cParametrySingl = new cParametrySingl();

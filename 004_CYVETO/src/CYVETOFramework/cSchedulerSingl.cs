@@ -335,7 +335,7 @@ namespace CYVETO.CYVETOFramework
                             foreach (MethodInfo mI in mInfo)
                             {
                                 var atributy = mI.GetCustomAttributes(true);
-                                foreach (Attribute atribut in atributy)
+                                foreach (System.Attribute atribut in atributy)
                                 {
                                     SchedulerMethodAttribute sma = atribut as SchedulerMethodAttribute;
 

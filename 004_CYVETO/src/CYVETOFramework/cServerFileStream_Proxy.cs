@@ -16,7 +16,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static String GetServerFilePath(String filePath,Boolean temp) {
 			if(AvTrace.OnlyOneProxy){
-				return (String)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cServerFileStream),"GetServerFilePath",new object[]{filePath,temp});
+				return (String)CallProcedure.Invoke(typeof(cServerFileStream),"GetServerFilePath",new object[]{filePath,temp});
 			}
 			else{
 				cServerFileStream _cServerFileStream = new cServerFileStream();
@@ -28,7 +28,7 @@ namespace CYVETO.CYVETOFramework
 		public static Int64 GetLength(String serverFilePath) {
 			if(AvTrace.OnlyOneProxy){
 				// Unboxing to Int64 throws if the remote side returns an Int32 or null.
-				return (Int64)CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cServerFileStream),"GetLength",new object[]{serverFilePath});
+				return (Int64)CallProcedure.Invoke(typeof(cServerFileStream),"GetLength",new object[]{serverFilePath});
 			}
 			else{
 				cServerFileStream _cServerFileStream = new cServerFileStream();
@@ -45,7 +45,7 @@ namespace CYVETO.CYVETOFramework
 			if(AvTrace.OnlyOneProxy){
 				// The argument order in the array must match the service signature exactly, since
 				// it is matched by name and values only.
-				return (Byte[])CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cServerFileStream),"Read",new object[]{serverFilePath,mode,position,count});
+				return (Byte[])CallProcedure.Invoke(typeof(cServerFileStream),"Read",new object[]{serverFilePath,mode,position,count});
 			}
 			else{
 				cServerFileStream _cServerFileStream = new cServerFileStream();
@@ -60,7 +60,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void Write(String serverFilePath,FileMode mode,Byte[] array,Int64 position) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cServerFileStream),"Write",new object[]{serverFilePath,mode,array,position});
+				CallProcedure.Invoke(typeof(cServerFileStream),"Write",new object[]{serverFilePath,mode,array,position});
 			}
 			else{
 				cServerFileStream _cServerFileStream = new cServerFileStream();
@@ -71,7 +71,7 @@ namespace CYVETO.CYVETOFramework
 		}
 		public static void DeleteFile(String serverFilePath) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cServerFileStream),"DeleteFile",new object[]{serverFilePath});
+				CallProcedure.Invoke(typeof(cServerFileStream),"DeleteFile",new object[]{serverFilePath});
 			}
 			else{
 				cServerFileStream _cServerFileStream = new cServerFileStream();

@@ -42,10 +42,10 @@ namespace CYVETO.CYVETOFramework
 			return ht;
 		}
 
-		private void getUserDbInfo(DBGuid sessionid, out string dbServerName, out string dbName)
+		private void getUserDbInfo(DBGuid sessionid, ref string dbServerName, ref string dbName)
 		{
 			Sys.Obj.DBInfo di = new Sys.Obj.DBInfo();
-			di.GetUserDbInfo(sessionid.ToString(), out dbServerName, out dbName);
+			di.GetUserDbInfo(sessionid.ToString(), ref dbServerName, ref dbName);
 			di = null;
 		}
 
@@ -54,18 +54,18 @@ namespace CYVETO.CYVETOFramework
 		{
 			string dbName = null;
 			string dbServerName = null;
-			getUserDbInfo(sessionid, out dbServerName, out dbName);
+			getUserDbInfo(sessionid, ref dbServerName, ref dbName);
 			NH_DBString_DBString_ServerDBName ret = new NH_DBString_DBString_ServerDBName();
 			ret.DBName = dbName;
 			ret.DBServerName = dbServerName;
 			return ret;
 		}
 
-		private string getDefaultDbInfo(out string dbServerName, out string dbName)
+		private string getDefaultDbInfo(ref string dbServerName, ref string dbName)
 		{
 			string defConn = null;
 			Sys.Obj.DBInfo di = new Sys.Obj.DBInfo();
-			defConn =  di.GetDefaultDbInfo(out dbServerName, out dbName);
+			defConn =  di.GetDefaultDbInfo(ref dbServerName, ref dbName);
 			di = null;
 			return defConn;
 		}
@@ -76,7 +76,7 @@ namespace CYVETO.CYVETOFramework
 			string dbServerName = null;
 			string dbName = null;
 			NH_String_String_String_ServerDBName reDef = new NH_String_String_String_ServerDBName();
-			reDef.RetValue = getDefaultDbInfo(out dbServerName, out dbName);
+			reDef.RetValue = getDefaultDbInfo(ref dbServerName, ref dbName);
 			reDef.DBServerName = dbServerName;
 			reDef.DBName = dbName;
 			return reDef;

@@ -13,7 +13,7 @@ namespace CYVETO.CYVETOFramework
 		/// </summary>
 		public static void SaveSelectedUcet(DBGuid sId,DataTable tmpDataTable,String sestava,Boolean ok) {
 			if(AvTrace.OnlyOneProxy){
-				CallProcedure.Invoke(typeof(CYVETO.Servis.Security.cUcetVyberSingl),"SaveSelectedUcet",new object[]{sId,tmpDataTable,sestava,ok});
+				CallProcedure.Invoke(typeof(cUcetVyberSingl),"SaveSelectedUcet",new object[]{sId,tmpDataTable,sestava,ok});
 			}
 			else{
 				cUcetVyberSingl _cUcetVyberSingl = new cUcetVyberSingl();

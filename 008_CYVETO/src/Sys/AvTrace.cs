@@ -1119,6 +1119,16 @@ namespace CYVETO.Sys
 			WriteToTrace(text, null, TraceType.Info, sId);
 		}
 
+		public static void WriteToTrace(string text, object o)
+		{
+			WriteToTrace(text, o, TraceType.Info, null);
+		}
+
+		public static void WriteToTrace(string text, object o, TraceType type)
+		{
+			WriteToTrace(text, o, type, null);
+		}
+
 		public static void WriteToTrace(string text, object o, TraceType type, string sId)
 		{
 			WriteToTrace(text, o, type, sId, TraceSubType.Unknown);

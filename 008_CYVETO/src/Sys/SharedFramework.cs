@@ -39,6 +39,16 @@ namespace CYVETO.Sys
         }
 
         /// <summary>
+        /// Adresar aplikace; s cestaKBinarkam adresar jejich knihoven (pod IIS podadresar bin).
+        /// </summary>
+        public static string GetAppPath(bool cestaKBinarkam)
+        {
+            if (cestaKBinarkam && !string.IsNullOrEmpty(AppDomain.CurrentDomain.RelativeSearchPath))
+                return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppDomain.CurrentDomain.RelativeSearchPath).TrimEnd('\\', '/');
+            return GetAppPath();
+        }
+
+        /// <summary>
         /// Adresar, ktery se pri aktualizaci aplikace nemaze; vytvori se, kdyz chybi.
         /// </summary>
         public static string GetAndCreatePermanentDirectory

@@ -152,7 +152,7 @@ namespace CYVETO.CYVETOFramework.Security
 		private DataSetMain vratDataSet()
 		{
 			DataSetMain ds = new DataSetMain();
-			ds.Tables.Add(cBaseDataCommunication.VratTabulkuZSQL(sessionId.ToString(),procname,sessionId.ToString(), null));
+			ds.Tables.Add(cBaseDataCommunication.VratTabulkuZSQL(sessionId.ToString(),procname,sessionId.ToString(), (string)null));
 			ds.Tables[0].TableName = "Table";
 			return ds;
 		 }

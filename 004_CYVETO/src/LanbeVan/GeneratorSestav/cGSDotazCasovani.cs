@@ -68,7 +68,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBString.AccessDeny;
+					return DBGuid.AccessDeny;
 				}
 
 
@@ -96,7 +96,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBString.AccessDeny;
+					return DBGuid.AccessDeny;
 				}
 
 
@@ -124,7 +124,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBString.AccessDeny;
+					return DBGuid.AccessDeny;
 				}
 
 

@@ -138,7 +138,7 @@ namespace CYVETO.Sys.Obj
 				if (sessionid != null)
 				{
 					string dbServerName = null, dbName = null;
-					ConnectionStack.GetConnectionInfo(sessionid, out dbServerName, out dbName);
+					ConnectionStack.GetConnectionInfo(sessionid, ref dbServerName, ref dbName);
 					rc = new DbServer(dbServerName, dbName);
 				}
 			}
@@ -162,7 +162,7 @@ namespace CYVETO.Sys.Obj
 
 					string sDefDbServer = null;
 					string sDefDbName = null;
-					dbInfo.GetDefaultDbInfo(out sDefDbServer, out sDefDbName);
+					dbInfo.GetDefaultDbInfo(ref sDefDbServer, ref sDefDbName);
 					// With a null session PermanentConnection is false, so this overload always
 					// builds a new DbServer on the default server and database.
 					rc = getDbServer(null, sDefDbServer, sDefDbName);
@@ -182,7 +182,7 @@ namespace CYVETO.Sys.Obj
 
 					string sDefDbServer = null;
 					string sDefDbName = null;
-					dbInfo.GetDefaultDbInfo(out sDefDbServer, out sDefDbName);
+					dbInfo.GetDefaultDbInfo(ref sDefDbServer, ref sDefDbName);
 					// Reached only when the session-based lookup returned null for a non-null
 					// session.
 					rc = getDbServer(sessionid, sDefDbServer, sDefDbName);
@@ -211,7 +211,7 @@ namespace CYVETO.Sys.Obj
 				if (sessionid != null)
 				{
 					string server = null, db = null;
-					ConnectionStack.GetConnectionInfo(sessionid, out server, out db);
+					ConnectionStack.GetConnectionInfo(sessionid, ref server, ref db);
 					rc = new DbServer(server, db);
 				}
 			}
@@ -375,12 +375,12 @@ namespace CYVETO.Sys.Obj
 		/// <param name="pocetRadek">pocet radek v datove tabulce</param>
 		/// <param name="callFromClient">ZANECHAT FALSE!</param>
 		/// <returns>Object jako string [] - StringType - Bytearray a nebo string, [1] StringType</returns>
-		public object[] GetTableStringFromSrvInArray(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, bool komprimovat, int odJakeVelikosti, int rozdelitNaVelikosti, out int pocetRadek, bool callFromClient)
+		public object[] GetTableStringFromSrvInArray(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, bool komprimovat, int odJakeVelikosti, int rozdelitNaVelikosti, ref int pocetRadek, bool callFromClient)
 		{
 			// pocetRadek is filled by DbServer. The compression and splitting options are passed
 			// through unchanged.
 			DbServer db = getDbServer(sessionid);
-			object[] retval = db.GetTableStringFromSrvInArray(sessionid, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, out pocetRadek, callFromClient);
+			object[] retval = db.GetTableStringFromSrvInArray(sessionid, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek, callFromClient);
 			return retval;
 		}
 
@@ -398,10 +398,10 @@ namespace CYVETO.Sys.Obj
 		/// <param name="callFromClient">ZANECHAT FALSE!</param>
 		/// <returns>ArrayList v metode GetDataSet ... InArray</returns>
 		public System.Collections.ArrayList GetDataSetStringFromSrvInArray(string sessionid, string dataSetName, string id, string where,
-            Hashtable additionalParms, bool komprimovat, int odJakeVelikosti, int rozdelitNaVelikosti, out int pocetRadek, bool callFromClient)
+            Hashtable additionalParms, bool komprimovat, int odJakeVelikosti, int rozdelitNaVelikosti, ref int pocetRadek, bool callFromClient)
 		{
 			DbServer db = getDbServer(sessionid);
-			var retval = db.GetDataSetStringFromSrvInArray(sessionid, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, out pocetRadek, callFromClient);
+			var retval = db.GetDataSetStringFromSrvInArray(sessionid, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek, callFromClient);
 			return retval;
 		}
 
@@ -415,10 +415,10 @@ namespace CYVETO.Sys.Obj
 		/// <param name="additionalParms">ZANECHAT NULL! Dalsi kontext parametry</param>
 		/// <param name="callFromClient">ZANECHAT FALSE!</param>
 		/// <returns>DataTable</returns>
-		public DataTable GetTableFromSrv(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, out int pocetRadek, bool callFromClient)
+		public DataTable GetTableFromSrv(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, ref int pocetRadek, bool callFromClient)
 		{
 			DbServer db = getDbServer(sessionid);
-			DataTable retval = db.GetTableFromSrv(sessionid, dataSetName, id, where, additionalParms, out pocetRadek, callFromClient);
+			DataTable retval = db.GetTableFromSrv(sessionid, dataSetName, id, where, additionalParms, ref pocetRadek, callFromClient);
 			return retval;
 		}
 
@@ -432,10 +432,10 @@ namespace CYVETO.Sys.Obj
 		/// <param name="additionalParms">ZANECHAT NULL! Dalsi kontext parametry</param>
 		/// <param name="callFromClient">ZANECHAT FALSE!</param>
 		/// <returns>DataSetMain</returns>
-		public DataSet GetDataSetFromSrv(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, out int pocetRadek, bool callFromClient)
+		public DataSet GetDataSetFromSrv(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, ref int pocetRadek, bool callFromClient)
 		{
 			DbServer db = getDbServer(sessionid);
-			DataSet retval = db.GetDataSetFromSrv(sessionid, dataSetName, id, where, additionalParms, out pocetRadek, callFromClient);
+			DataSet retval = db.GetDataSetFromSrv(sessionid, dataSetName, id, where, additionalParms, ref pocetRadek, callFromClient);
 			return retval;
 		}
 
@@ -449,10 +449,10 @@ namespace CYVETO.Sys.Obj
 		/// <param name="additionalParms">ZANECHAT NULL! Dalsi kontext parametry</param>
 		/// <param name="callFromClient">ZANECHAT FALSE!</param>
 		/// <returns>DataSetMain</returns>
-		public DataSet GetExecuteDataSetFromSrv(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, out int pocetRadek, bool callFromClient)
+		public DataSet GetExecuteDataSetFromSrv(string sessionid, string dataSetName, string id, string where, Hashtable additionalParms, ref int pocetRadek, bool callFromClient)
 		{
 			DbServer db = getDbServer(sessionid);
-			DataSet retval = db.GetExecuteDataSetFromSrv(sessionid, dataSetName, id, where, additionalParms, out pocetRadek, callFromClient);
+			DataSet retval = db.GetExecuteDataSetFromSrv(sessionid, dataSetName, id, where, additionalParms, ref pocetRadek, callFromClient);
 			return retval;
 		}
 
@@ -471,10 +471,10 @@ namespace CYVETO.Sys.Obj
 		/// <param name="callFromClient">ZANECHAT FALSE!</param>
 		/// <returns>ArrayList v metode GetDataSet ... InArray</returns>
 		public System.Collections.ArrayList GetExecuteDataSetStringFromSrvInArray(string sessionid, string dataSetName, string id, string where,
-            Hashtable additionalParms, bool komprimovat, int odJakeVelikosti, int rozdelitNaVelikosti, out int pocetRadek, bool callFromClient)
+            Hashtable additionalParms, bool komprimovat, int odJakeVelikosti, int rozdelitNaVelikosti, ref int pocetRadek, bool callFromClient)
 		{
 			DbServer db = getDbServer(sessionid);
-            var retval = db.GetExecuteDataSetStringFromSrvInArray(sessionid, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, out pocetRadek, callFromClient);
+            var retval = db.GetExecuteDataSetStringFromSrvInArray(sessionid, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek, callFromClient);
 			return retval;
 		}
 
