@@ -14,8 +14,8 @@ namespace CYVETO.EDS.Ciselniky
 {
     public partial class DDFormaDotaceRPT : DropDownComboBox, ISourceProFiltry, IWhereAbleControl, ICloneable
     {
-        [DefaultValue(FilterRezim.SIMPLE)]
-        private FilterRezim rezim=FilterRezim.SIMPLE;
+        [DefaultValue(FilterRezim.Simple)]
+        private FilterRezim rezim=FilterRezim.Simple;
         private string[] povoleneOperatory;
         private string prednastavitOperator;
         private string hodnotaKPredvyplneni;
