@@ -20,6 +20,7 @@ using CYVETO.Text.UI;
 using CYVETO.Utils.WordFactory;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using InfoWindow = CYVETO.Text.UI.InfoWindow;
 
 namespace CYVETO.Text.PrinterSupport
 {
