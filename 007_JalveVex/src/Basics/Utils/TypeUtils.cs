@@ -52,7 +52,7 @@ namespace JalveVex.Basics.Utils
 			// Failed lookups are not cached, so a type from an assembly loaded later can still be
 			// found.
 			if(t!=null)
-				typesList.Add(typeName,t);
+				typesList[typeName]=t;
 
 			return t;
 		}
@@ -63,7 +63,7 @@ namespace JalveVex.Basics.Utils
 				return (MetaType)metaTypes[type];
 			 
 			MetaType t=new MetaType(type);
-			metaTypes.Add(type,t);
+			metaTypes[type]=t;
 
 			return t;
 		}

@@ -87,16 +87,16 @@ namespace JalveVex.Reporting.DOM
       // The table is indexed by the PaperKind value. Every listed kind must be below 10, and
       // Custom has no entry because PageSize reads customSize for it.
       pageSizes = new Vector[10];
-      pageSizes[(int)PaperKind.A0] = new Vector(420, 594).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.A1] = new Vector(297, 420).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.A2] = new Vector(210, 297).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.A3] = new Vector(148, 210).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.A4] = new Vector(105, 148).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.A0] = new Vector(841, 1189).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.A1] = new Vector(594, 841).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.A2] = new Vector(420, 594).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.A3] = new Vector(297, 420).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.A4] = new Vector(210, 297).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
       pageSizes[(int)PaperKind.d6_4X6_2] = new Vector(250, 353).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
       pageSizes[(int)PaperKind.d6_6X9_3] = new Vector(176, 250).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.Letter] = new Vector(215.9F, 355.6F).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.Legal] = new Vector(215.9F, 279.4F).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
-      pageSizes[(int)PaperKind.Tabloid] = new Vector(215.9F, 330.19998F).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.Letter] = new Vector(215.9F, 279.4F).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.Legal] = new Vector(215.9F, 355.6F).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
+      pageSizes[(int)PaperKind.Tabloid] = new Vector(279.4F, 431.8F).ConvertUnits(Unit.Millimeter, Unit.InternalUnit);
     }
     private static Vector[] pageSizes;
 

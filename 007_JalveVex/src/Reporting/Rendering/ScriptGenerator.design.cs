@@ -412,10 +412,10 @@ namespace JalveVex.Reporting.Rendering
 				}
 				
 				
-				// Any error, warnings included since they are counted too, aborts with a
-				// ScriptException carrying all results.
+				// Any error aborts with a ScriptException carrying all results; warnings (such as
+				// the unused control fields every script has) do not.
 				CompilerResults results = compiler.CompileAssemblyFromDom(param, scriptDOM);
-				if ( results != null && results.Errors.Count > 0 )
+				if ( results != null && results.Errors.HasErrors )
 				{
 					throw new ScriptException(results);
 				}

@@ -1,0 +1,55 @@
+using System.IO;
+using JalveVex.Reporting.Components;
+using JalveVex.Reporting.DOM;
+using JalveVex.Reporting.Export;
+using JalveVex.Reporting.Export.CSV;
+using JalveVex.Reporting.Export.Excel;
+using JalveVex.Reporting.Export.ExcelXML;
+using JalveVex.Reporting.Export.Graph;
+using JalveVex.Reporting.Export.Html;
+using JalveVex.Reporting.Export.PDF;
+using Xunit;
+
+namespace CYVETO.Tests.Part007
+{
+    public class ExportTests
+    {
+        static Document Rendered()
+        {
+            var generator = new ReportGenerator { Template = SampleReport.Template() };
+            generator.DataSources = new ObjectPointerCollection(new[] { "DataSource" }, new object[] { SampleReport.People(30) });
+            return generator.RenderDocument();
+        }
+
+        public static TheoryData<ExportFilter, string, string> Filters()
+        {
+            return new TheoryData<ExportFilter, string, string>
+            {
+                { new CSVExportFilter(), "out.csv", "Osoba 30" },
+                { new HtmlExportFilter(), "out.html", "Osoba 30" },
+                { new ExcelXMLExportFilter(), "out.xml", "Osoba 30" },
+                { new ExcelExportFilter(), "out.xls", "Osoba 30" },
+                { new PDFExportFilter(), "out.pdf", "(Osoba 30) Tj" },
+                { new EmfExportFilter(), "out.emf", null },
+                { new BitmapExportFilter(), "out.tif", null },
+                { new GifExportFilter(), "out.gif", null },
+                { new JpgExportFilter(), "out.jpg", null },
+            };
+        }
+
+        [Theory]
+        [MemberData(nameof(Filters))]
+        public void RenderedDocumentExportsToFile(ExportFilter filter, string name, string expected)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName;
+            var doc = Rendered();
+            string file = Path.Combine(dir, name);
+            filter.Export(doc, file);
+            name = "out." + filter.GetFilterFileExtension();
+            if (expected != null)
+                Assert.Contains(expected, File.ReadAllText(file));
+            else
+                Assert.Equal(doc.Pages.Count, Directory.GetFiles(dir, "out_*" + Path.GetExtension(name)).Length);
+        }
+    }
+}
