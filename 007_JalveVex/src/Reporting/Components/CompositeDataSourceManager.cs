@@ -19,6 +19,11 @@ namespace JalveVex.Reporting.Components
 			this.template = template;
 		}
 
+		/// <summary>
+		/// The objects handed to the generator.
+		/// </summary>
+		public ObjectPointerCollection Objects { get { return objects; } }
+
 		public string[] DataSourceNames
 		{
 			get

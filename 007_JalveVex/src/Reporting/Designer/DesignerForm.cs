@@ -78,6 +78,8 @@ namespace JalveVex.Reporting.Designer
 			file.MenuItems.Add("&Uložit", delegate { SaveTemplate(false); });
 			file.MenuItems.Add("Uložit &jako...", delegate { SaveTemplate(true); });
 			file.MenuItems.Add("-");
+			file.MenuItems.Add("Ná&hled", delegate { Preview(); });
+			file.MenuItems.Add("-");
 			file.MenuItems.Add("&Konec", delegate { Close(); });
 
 			MenuItem edit = menu.MenuItems.Add("Úp&ravy");
@@ -151,6 +153,37 @@ namespace JalveVex.Reporting.Designer
 			pasteItem.Enabled = designer.CanPaste;
 			string name = designer.FileName == string.Empty ? "(nová sestava)" : System.IO.Path.GetFileName(designer.FileName);
 			Text = "Návrhář sestav - " + name + (designer.Modified ? " *" : string.Empty);
+		}
+
+		/// <summary>
+		/// Renders the template with the data sources of the designer and shows the result.
+		/// </summary>
+		private void Preview()
+		{
+			ReportGenerator generator = new ReportGenerator();
+			generator.Template = designer.Document;
+			CompositeDataSourceManager manager = designer.DataSourceManager as CompositeDataSourceManager;
+			if (manager != null)
+				generator.DataSources = manager.Objects;
+			Document result;
+			try
+			{
+				result = generator.RenderDocument();
+			}
+			catch (Exception ex)
+			{
+				designer.CheckScripts();
+				MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			Form form = new Form();
+			form.Text = "Náhled";
+			form.ClientSize = new Size(800, 600);
+			ReportViewer viewer = new ReportViewer();
+			viewer.Dock = DockStyle.Fill;
+			form.Controls.Add(viewer);
+			viewer.Document = result;
+			form.Show(this);
 		}
 
 		private void OpenTemplate()
