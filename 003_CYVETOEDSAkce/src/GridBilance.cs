@@ -11,7 +11,6 @@ using CYVETO.Prizpusobeni;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
 
-using CYVETO.EDS.Base.ListaDatGrid;
 using CYVETO.EDS.Base;
 using CYVETO.EDS.Ciselniky;
 using CYVETO.EDS.Base.DDDW;

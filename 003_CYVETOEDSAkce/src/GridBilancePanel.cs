@@ -8,7 +8,6 @@ using CYVETO.EDS.Base;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
-using CYVETO.WinControls.Logic;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.EDS.Akce

@@ -6,10 +6,8 @@ using CYVETO.EDS.Base;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
 using CYVETO.CYVETOFramework;
-using CYVETO.EDS.Base.Mapping;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.Prizpusobeni;
-using CYVETO.CYVETOFramework.EnterpriseTools;
 
 namespace CYVETO.EDS.Akce
 {

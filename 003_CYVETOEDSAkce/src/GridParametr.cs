@@ -8,7 +8,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Basic;
 using JalveVex;
 using CYVETO.Prizpusobeni;
-using CYVETO.EDS.Base.Funkce;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.EDS.Akce

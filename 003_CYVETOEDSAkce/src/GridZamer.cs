@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Drawing;
-using CYVETO.WinControls.Tables.Grid;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Design;
 
 namespace CYVETO.EDS.Akce
 {

@@ -2,10 +2,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Tables.Grid;
-using CYVETO.WinControls.Design;
-using CYVETO.WinControls.Miscellaneous;
-using CYVETO.WinControls.Combo;
 using CYVETO.EDS.Base;
 
 using CYVETO.CYVETOFramework;

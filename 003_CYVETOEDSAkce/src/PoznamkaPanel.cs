@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CYVETO.EDS.Base;
-using CYVETO.EDS.Base.Funkce;
 using CYVETO.CYVETOFramework.Interfaces;
 using System.Data;
 using CYVETO.Prizpusobeni;

@@ -1,16 +1,12 @@
 using System;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using CYVETO.EDS.Form;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Data;
 using CYVETO.WinControls.CiselnikyWhere;
-using CYVETO.CYVETOFramework.Classes;
 using CYVETO.EDS.Base;
 using CYVETO.EDS.Ciselniky;
-using NRWin;
 
 
 

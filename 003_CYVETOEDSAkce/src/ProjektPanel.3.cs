@@ -6,24 +6,17 @@ using System.Windows.Forms;
 
 using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.DataAccess;
-using CYVETO.CYVETOFramework.DataValidation;
 using CYVETO.WinControls;
 using CYVETO.WinControls.Interfaces;
 
-using CYVETO.CYVETOFramework.DataAccess.Databazove_Objekty.eds.Aplikace;
 using CYVETO.EDS.Ciselniky;
 using CYVETO.WinControls.Ciselniky;
 using CYVETO.EDS.Base;
 
 
-using CYVETO.EDS.ProjektEDS;
-using CYVETO.EDS.EdsForm;
-using CYVETO.IpedAgent;
 
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
-using CYVETO.WinControls.Layout;
 using CYVETO.WinControls.Interfaces;
 
 using CYVETO.EDS.Base;

@@ -11,13 +11,8 @@ using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.CiselnikyWhere;
-using CYVETO.WinControls.Exceptions;
-using CYVETO.WinControls.ReportsModels;
 using CYVETO.WinControls.Ciselniky;
-using CYVETO.WinControls.DomainSpecific;
-using CYVETO.WinControls.Reports;
 using CYVETO.WinControls.Utils;
-using CYVETO.WinControls.Utils.Files;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 namespace CYVETO.EDS.Akce

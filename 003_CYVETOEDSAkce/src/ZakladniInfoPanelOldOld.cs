@@ -2,11 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using CYVETO.EDS.Base;
-using CYVETO.EDS.Base.Data.EDS;
-using CYVETO.EDS.Base.Data.Akce;
-using CYVETO.EDS.Base.UserControls;
 using CYVETO.CYVETOFramework;
-using CYVETOAppCom.Interfaces;
 
 namespace CYVETO.EDS.Akce
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data;
 
-using CYVETO.WinControls.Tables.Grid;
 using CYVETO.EDS.Base;
 using CYVETO.WinControls.Basic;
 using CYVETO.CYVETOFramework;

@@ -3,18 +3,9 @@ using CYVETO.EDS.Base;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Basic;
-using CYVETO.EDS.Base.Funkce;
 using CYVETO.Prizpusobeni;
-using EDSFormTable;
-using CYVETO.EDS.Akce.Dsc;
 using CYVETO.EDS.Base.DDDW;
-using CYVETO.EDS.Base.Report;
 using JalveVex;
-using CYVETO.EDS.Akce.ReporterData;
-using CYVETO.EDS.Base.Funkce.Rule;
-using CYVETO.EDS.Akce.Dsc.ChybyDsc;
-using CYVETO.Utilities;
-using CYVETO.EDS.Base.Funkce.Import;
 #endregion.
 
 namespace CYVETO.EDS.Akce

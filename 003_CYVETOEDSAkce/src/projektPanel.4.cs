@@ -6,13 +6,8 @@ using CYVETO.WinControls.Custom;
 using CYVETO.EDS.Base;
 using CYVETO.EDS.Ciselniky;
 using CYVETO.CYVETOFramework;
-using CYVETO.CYVETOFramework.Data;
 using CYVETO.WinControls.Basic;
-using CYVETO.WinControls.Standard;
 using CYVETO.Sys;
-using CYVETO.EDS.EDSCastka.Data;
-using CYVETO.EDS.Akce.Data;
-using CYVETO.EDS.Sparovanie.Data;
 
 namespace CYVETO.EDS.Akce
 {
