@@ -1413,7 +1413,7 @@ namespace CYVETO.EDS.Akce
             if (kontrolaVyplneni())
             {
             	KamSDatyEnum dtsuvodni = objDataZalozek.dataFormu.KamUkladamData;
-                objDataZalozek.dataFormu.KamUkladamData = KamSDatyEnum.EC;
+                objDataZalozek.dataFormu.KamUkladamData = KamSDatyEnum.Webservice;
                 foreach (EDSFormPanel efp in _panely)
                 {
                     efp.NastavZmeneno(true);

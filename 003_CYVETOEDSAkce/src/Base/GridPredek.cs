@@ -53,11 +53,18 @@ namespace CYVETO.EDS.Base
             smazatRadek();
         }
 
-        /// <summary>Smaže aktuální řádek (nový řádek zmizí, uložený zůstane jako smazaný pro uložení).</summary>
+        /// <summary>
+        /// Smaže aktuální řádek: nový řádek zmizí, uložený dostane deleteRow = true (ukládání ho
+        /// podle něj smaže) a grid ho skryje.
+        /// </summary>
         protected void smazatRadek()
         {
             DataRow dr = CurrentDataRow;
-            if (dr != null) dr.Delete();
+            if (dr == null) return;
+            if (dr.RowState == DataRowState.Added || !dr.Table.Columns.Contains("deleteRow"))
+                dr.Table.Rows.Remove(dr);
+            else
+                dr["deleteRow"] = true;
         }
 
         /// <summary>Doplní do protokolu chyby řádků; vrací true, je-li protokol prázdný.</summary>
@@ -85,6 +92,8 @@ namespace CYVETO.EDS.Base
             sledovana = GetDataTable();
             if (sledovana != null)
             {
+                if (sledovana.Columns.Contains("deleteRow"))
+                    sledovana.DefaultView.RowFilter = "ISNULL(deleteRow, false) = false";
                 sledovana.RowChanged += tabulka_Zmena;
                 sledovana.RowDeleted += tabulka_Zmena;
             }
