@@ -8,5 +8,7 @@ namespace CYVETO.CYVETOFramework.Interfaces
 		CYVETO.Sestavy.DefiniceSestavy DefiniceSestavy { get; set; }
 		VyplneneHodnoty ObjektVyplneneHodnoty { get; set; }
 		bool UseTempTable { get; }
+		/// <summary>Reacts to the values filled in so far (ObjektVyplneneHodnoty).</summary>
+		void ZpracujZmenuPriZadani();
 	}
 }

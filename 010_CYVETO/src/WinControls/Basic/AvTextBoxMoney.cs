@@ -176,7 +176,9 @@ namespace CYVETO.WinControls.Basic
         {
             PouzeKladna,
             PouzeZaporna,
-            Oboji
+            Oboji,
+            kladneIZaporne = Oboji,
+            Pouze_Kladne = PouzeKladna
         }
 
         public KladneZaporneOboji RozsahHodnot

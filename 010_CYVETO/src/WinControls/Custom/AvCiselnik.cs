@@ -613,6 +613,11 @@ namespace CYVETO.WinControls.Custom
 			get { return objektVyplneneHodnoty; }
 			set { objektVyplneneHodnoty = value; }
 		}
+
+		/// <summary>Reakce na hodnoty vyplněné ve filtru sestavy (potomci).</summary>
+		public virtual void ZpracujZmenuPriZadani()
+		{
+		}
 		#endregion
 
 		#region AvICiselnik

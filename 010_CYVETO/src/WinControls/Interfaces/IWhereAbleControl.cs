@@ -10,6 +10,5 @@ namespace CYVETO.WinControls.Interfaces
 		string VratVyrazWhere(bool cesky);
 		void RozeberVyraz(string vyraz);
 		void Smaz();
-		void ZpracujZmenuPriZadani();
 	}
 }
