@@ -1,4 +1,4 @@
-// Stand-in for the eFilter expression-filter control (EP_Solution), which can't be had: a list of conditions, each with
+// Stand-in for the eFilter expression-filter control (CYVETO.Where.EP_Solution), which can't be had: a list of conditions, each with
 // the text shown to the user, its SQL form and its column, joined into a WHERE text by their logic operators.
 // Only the members the client calls.
 using System;
@@ -13,7 +13,7 @@ namespace CYVETO.Where
 	public enum EPSLook { Standard, SystemClasic }
 }
 
-namespace eFilter
+namespace CYVETO.Where
 {
 	/// <summary>
 	/// The conditions of an expert filter: InsertNextCondition adds one, EditCondition replaces one, PerformDropOperation

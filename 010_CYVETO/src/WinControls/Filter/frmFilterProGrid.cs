@@ -15,6 +15,7 @@ using CYVETO.WinControls.Filter;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.CYVETOFramework.Exceptions;
 using CYVETO.WinControls.Utils;
+using CYVETO.Where;
 using C = CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.CYVETOFramework.Interfaces;

@@ -1,0 +1,12 @@
+namespace CYVETO.WinControls.Custom
+{
+	/// <summary>
+	/// Okno průběhu, které se ukáže a zavře samo (místo čekacího okna).
+	/// </summary>
+	public interface IProgressForm
+	{
+		void ShowMe();
+		void HideMe();
+		void CloseMe();
+	}
+}

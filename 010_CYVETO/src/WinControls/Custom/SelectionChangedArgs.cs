@@ -1,0 +1,11 @@
+using System;
+
+namespace CYVETO.WinControls.Custom
+{
+	/// <summary>
+	/// Změnil se výběr řádků gridu.
+	/// </summary>
+	public class SelectionChangedArgs : EventArgs
+	{
+	}
+}
