@@ -71,6 +71,11 @@ namespace CrystalDecisions.CrystalReports.Engine
         public void Dispose() { Close(); }
     }
 
+    public class OutOfLicenseException : Exception
+    {
+        public OutOfLicenseException(string message) : base(message) { }
+    }
+
     public class LoadSaveReportException : Exception
     {
         public LoadSaveReportException(string message) : base(message) { }

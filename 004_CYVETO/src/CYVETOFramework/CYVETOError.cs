@@ -974,7 +974,7 @@ namespace CYVETO.CYVETOFramework
 				string logBeforeServerGuid = Guid.NewGuid().ToString();
 				try
 				{
-					logBeforeServerGuid = CYVETO.Sys.Session.Current.ServerID.ToString();
+					logBeforeServerGuid = CYVETO.CYVETOFramework.Session.Current.ServerID.ToString();
 				}
 				catch { }
 

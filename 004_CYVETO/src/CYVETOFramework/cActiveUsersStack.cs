@@ -157,10 +157,10 @@ namespace CYVETO.CYVETOFramework
         public static string UdelejNazevProInstanciPerformanceCounteru()
         {
             string vratit = DateTime.Now.ToShortTimeString();
-            if (File.Exists(Sys.Enviroment.GetAppPath() + "\\server.config"))
+            if (File.Exists(Enviroment.GetAppPath() + "\\server.config"))
             {
                 XmlDataDocument xdoc = new XmlDataDocument();
-                xdoc.Load(Sys.Enviroment.GetAppPath() + "\\server.config");
+                xdoc.Load(Enviroment.GetAppPath() + "\\server.config");
 
                 if (xdoc.GetElementsByTagName("servisConfiguration").Count > 0)
                 {

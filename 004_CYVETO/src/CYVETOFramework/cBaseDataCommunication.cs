@@ -636,7 +636,7 @@ namespace CYVETO.CYVETOFramework
 				Hashtable colsNames = new Hashtable();
 				colsNames.Add("sloupec", "Sloupec");
 				colsNames.Add("pocetOpakovani", "Počet opakování");
-				CYVETO.WinControls.InfoWindows.UserInfo("Výsledek SQL procedury obsahuje více sloupců se stejným názvem.", msg, msg + msgStr, duplDT, colsNames, Session.Current.ID);
+				CYVETO.CYVETOFramework.InfoWindows.UserInfo("Výsledek SQL procedury obsahuje více sloupců se stejným názvem.", msg, msg + msgStr, duplDT, colsNames, Session.Current.ID);
 			}
 
 			radek = null;

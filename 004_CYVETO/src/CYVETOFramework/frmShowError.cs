@@ -187,6 +187,15 @@ namespace CYVETO.CYVETOFramework
         }
 
         /// <summary>
+        /// Zobrazi okno s danou vyskou oblasti podrobnosti (v bodech).
+        /// </summary>
+        public void ZobrazSe(bool modalni, int vyskaPodrobnosti)
+        {
+            Height = Height - tabs.Height + vyskaPodrobnosti;
+            ZobrazSe(modalni);
+        }
+
+        /// <summary>
         /// Navrzene jmeno souboru pro ulozeni chyby.
         /// </summary>
         public static string exceptionFileName()

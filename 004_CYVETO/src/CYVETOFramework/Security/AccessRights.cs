@@ -215,7 +215,7 @@ namespace CYVETO.CYVETOFramework.Security
 
 						AvTrace.WriteToTrace("Potrebuje prenacist - Start prenacitani" , this, sessionId.ToString());
 						DataTable dtb = cBaseDataCommunication.VratTabulkuZSQL(sessionId.ToString(),
-							procname,sessionId.ToString(), null);
+							procname,sessionId.ToString(), (string)null);
 						objectsOdLocal = new object[2];
 					
 						objectsOdLocal[0] = cBaseDataCommunication.GetStringFromSchemaTable(dtb, true);

@@ -1,6 +1,7 @@
 using System;
 
 using CYVETO.CYVETOFramework;
+using CYVETO.Sys;
 using System.Data;
 
 using CYVETO.LanbeVan;

@@ -96,7 +96,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBGuid.AccessDeny;
+					return DBString.AccessDeny;
 				}
 
 
@@ -124,7 +124,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBGuid.AccessDeny;
+					return DBString.AccessDeny;
 				}
 
 
