@@ -518,12 +518,12 @@ namespace CYVETO.Sys
                 // The client file is preferred: if both a client and a server file exist, the
                 // program counts as running on the client.
                 clientVsServer = "";
-                if (File.Exists(SharedFramework.GetAppPath() + "\\" + FileNameClientConfigApplicationIdentifier))
+                if (File.Exists(Path.Combine(SharedFramework.GetAppPath(), FileNameClientConfigApplicationIdentifier)))
                 {
                 	clientVsServer = FileNameClientConfigApplicationIdentifier;
                     _jsemNaKlientu = true;
                 }
-                else if (File.Exists(SharedFramework.GetAppPath() + "\\server.config"))
+                else if (File.Exists(Path.Combine(SharedFramework.GetAppPath(), "server.config")))
                 {
                     clientVsServer = "server.config";
                     _jsemNaKlientu = false;
@@ -533,7 +533,7 @@ namespace CYVETO.Sys
                 {
                     XmlDataDocument myXmlDocument = new XmlDataDocument();
                     myXmlDocument.XmlResolver = null;
-                    myXmlDocument.Load(SharedFramework.GetAppPath() + "\\" + clientVsServer);
+                    myXmlDocument.Load(Path.Combine(SharedFramework.GetAppPath(), clientVsServer));
                     // The raw XML is cached before parsing, so the cache holds the new text even
                     // when parsing the settings fails below.
                     CYVETOAplication.ClientConfigCache = myXmlDocument.InnerXml;

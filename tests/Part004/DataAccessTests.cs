@@ -1,0 +1,54 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using CYVETO.Sys;
+using CYVETO.Sys.Obj;
+using Xunit;
+
+namespace CYVETO.Tests.Part004
+{
+    [CollectionDefinition("AvTrace settings", DisableParallelization = true)]
+    public class AvTraceSettingsCollection
+    {
+    }
+
+    /// <summary>
+    /// Local mode comes from the shipped client.config; the server path reaches SqlConnection with the
+    /// database named in server.config. Both change AvTrace's process-wide settings, so they run in one class.
+    /// </summary>
+    [Collection("AvTrace settings")]
+    public class DataAccessTests
+    {
+        [Fact]
+        public void ShippedConfigRunsWithoutDatabaseAndDataLayerRefuses()
+        {
+            Assert.True(AvTrace.BezimBezDatabaze);
+            Exception ex = Assert.Throws<Exception>(() => new DBOService(false));
+            Assert.Contains("není podporováno", ex.Message);
+        }
+
+        [Fact]
+        public void ConnectUsesDatabaseFromServerConfigUpToSqlConnection()
+        {
+            string config = Path.Combine(SharedFramework.GetAppPath(), "server.config");
+            bool lokalne = AvTrace.BezimBezDatabaze;
+            File.WriteAllText(config, "<configuration><database alias=\"Test\" server=\"localhost,1\" name=\"CYVETO_TEST\" commandTimeout=\"5\" /></configuration>");
+            try
+            {
+                AvTrace.SetBezimBezDatabaze(false);
+                DBOService db = new DBOService(false);
+                ArgumentException neznama = Assert.Throws<ArgumentException>(() => db.Connect(Guid.NewGuid().ToString(), "localhost,1", "JINA"));
+                Assert.Contains("JINA", neznama.Message);
+                Exception spojeni = Record.Exception(() => db.Connect(Guid.NewGuid().ToString(), "localhost,1", "CYVETO_TEST"));
+                while (spojeni != null && !(spojeni is SqlException) && spojeni.InnerException != null)
+                    spojeni = spojeni.InnerException;
+                Assert.IsType<SqlException>(spojeni);
+            }
+            finally
+            {
+                AvTrace.SetBezimBezDatabaze(lokalne);
+                File.Delete(config);
+            }
+        }
+    }
+}
