@@ -126,8 +126,12 @@ namespace CYVETO.CYVETOFramework
 
 		public PraAgenda Agenda { get { return agenda; } set { agenda = value; } }
 
-		/// <summary>Seznam, nad nímž menu pracuje.</summary>
-		public ISeznamProMenu SeznamProMenu { get { return seznamProMenu; } set { seznamProMenu = value; } }
+		/// <summary>Seznam, nad nímž menu pracuje (nenastavený: seznam agendy).</summary>
+		public ISeznamProMenu SeznamProMenu
+		{
+			get { return seznamProMenu ?? (agenda == null ? null : agenda.Seznam as ISeznamProMenu); }
+			set { seznamProMenu = value; }
+		}
 
 		/// <summary>Popisky tlačítek panelu nástrojů se zobrazují vždy.</summary>
 		public bool PopiskyToolbarVzdy { get; set; }

@@ -302,6 +302,15 @@ namespace CYVETO.WinControls.Custom
 			readLookupsProbehlo = true;
 		}
 
+		/// <summary>Převezme data, která volající už načetl.</summary>
+		public void LoadSeznam(DataTable table)
+		{
+			startReadTime = DateTime.Now;
+			endReadTime = startReadTime;
+			AfterLoad(table);
+			readLookupsProbehlo = true;
+		}
+
 		/// <summary>Načte data znovu ze serveru.</summary>
 		public void RefreshDataSet()
 		{
