@@ -6,11 +6,6 @@ namespace CYVETO.WinControls.Filter
 	public partial class frmFilterProGrid: CYVETO.WinControls.BasicForms.frmUlozAPridej {
 		#region Deklarace kontrol
 
-		private TabPage tpgSimple;
-		private TabPage tpgDetail;
-		private TextBox txtFilter;
-		private TabControl tabFilter;
-		private TabPage tpgKriteria;
 
 		#endregion
 
@@ -90,7 +85,6 @@ namespace CYVETO.WinControls.Filter
 			eP_Sol_Exp.PerformDropOperation();
 		}
 
-		private CYVETO.WinControls.Prizpusobeni.ISeznamSCudlySeVsemaVlastnostma seznamSCudly;
 		/// <summary>
 		/// Poskytuje mi seznam s cudly (zajisti jiny formular) - nutne pro scudlovaci sorty
 		/// </summary>
@@ -106,8 +100,6 @@ namespace CYVETO.WinControls.Filter
 			}
 		}
 
-		private cDefiniceFiltru predanaDefinice { get; set; }
-		public Int32 ExpertMode { get; set; }
 
 		#region Expert_tab
 
@@ -177,10 +169,6 @@ namespace CYVETO.WinControls.Filter
 
 		#endregion
 		#region History_tab
-		eFilter.EP_Solution eP_Sol_Exp;
-		eFilter.EP_Solution eP_Sol_Hist;
-		private string filterDB;
-		private Int32 histMode;
 		private static string[] columnNamesHist = { "poradoveCisloZmeny",
 										  "property",
 										  "staraHodnota",
@@ -205,7 +193,6 @@ namespace CYVETO.WinControls.Filter
 		public static string OddelovacHistWheru = "@#$historie$#@";
 		#endregion
 		#region FilterButtony
-		private Boolean loadRun;
 		#endregion
 	}
 }

@@ -66,10 +66,6 @@ namespace CYVETO.WinControls.Filter
         private bool pannaROFXG = true;
         private string addParamVyraz = null;
         public string FilterExpression;
-        private static string[] columnNamesHist;
-        private static string[] publicNamesHist;
-        private static string[] columnTypesHist;
-        public static string OddelovacHistWheru;
         private bool open = true;
         private int rozdil = 2;
         private bool filterProPodSeznam = false;
@@ -79,8 +75,6 @@ namespace CYVETO.WinControls.Filter
         private object anyObject = null;
         private bool pannaDetailFiltr = true;
         private bool nahoditWorkingOkno = false;
-        public static Font bold;
-        public static Font nonbold;
         private int maxLeftForWControl = 0;
         private int maxHeightForWControl = 0;
         private bool NoCount = false;
