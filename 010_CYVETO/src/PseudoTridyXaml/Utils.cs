@@ -9,6 +9,7 @@ using System.Reflection;
 using System.IO;
 using CYVETO.XAMLControls.Basic;
 using CYVETO.WinControls.BasicForms;
+using static CYVETO.Prizpusobeni.CYVETOAplication;
 using CYVETO.WinControls.Basic;
 
 namespace CYVETO.PseudoTridyXaml

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using CYVETO.WinControls.Custom;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
+using static CYVETO.Prizpusobeni.CYVETOAplication;
 
 namespace CYVETO.WinControls.Ciselniky
 {

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.Sys;
+using static CYVETO.Prizpusobeni.CYVETOAplication;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Interfaces;
 

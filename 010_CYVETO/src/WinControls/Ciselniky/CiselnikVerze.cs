@@ -4,6 +4,7 @@ using CYVETO.WinControls.Custom;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using System.Data.SqlClient;
+using static CYVETO.Prizpusobeni.CYVETOAplication;
 using CYVETO.WinControls.Basic;
 using CYVETO.Prizpusobeni;
 using CYVETO.Sys.XamlPrizpusobeni;

@@ -3,6 +3,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using CYVETO.WinControls.Agendy;
+using static CYVETO.CYVETOFramework.Utils;
 
 
 namespace CYVETO.WinControls.CiselnikyVyber

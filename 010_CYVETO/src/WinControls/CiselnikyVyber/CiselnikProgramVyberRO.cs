@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
+using static CYVETO.WinControls.Custom.DropDownSeznam;
 using CYVETO.WinControls.Filter;
 using CYVETO.WinControls.Agendy;
 using CYVETO.CYVETOFramework;

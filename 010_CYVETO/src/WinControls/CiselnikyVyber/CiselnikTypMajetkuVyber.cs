@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
+using static CYVETO.WinControls.Custom.DropDownSeznam;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Agendy;
 

@@ -5,6 +5,7 @@ using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.Prizpusobeni;
+using static CYVETO.CYVETOFramework.Enviroment;
 
 namespace CYVETO.WinControls.Prizpusobeni
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using CYVETO.CYVETOFramework;
+using static CYVETO.CYVETOFramework.ReportUtility;
 using CYVETO.Sestavy;
 using CYVETO.WinControls.Prizpusobeni;
 

@@ -9,6 +9,7 @@ using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.Utils;
 using CYVETO.CYVETOFramework;
+using static CYVETO.CYVETOFramework.Utils;
 using CYVETO.Sestavy;
 using CrystalDecisions.CrystalReports.Engine;
 using CYVETO.WinControls.Custom;
