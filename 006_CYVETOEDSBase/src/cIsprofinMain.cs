@@ -4,8 +4,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.Sys;
 using CYVETO.Sys.Data;
-using CYVETO.Sys.Runtime.Serialization;
-using CYVETO.Sys.Security;
 using CYVETO.EDS.Base;
 
 namespace CYVETO.EDS.Base
@@ -78,7 +76,7 @@ namespace CYVETO.EDS.Base
 			string sLogin = ZamknoutSchvalenaAkceUctem(sId);
             // Apostrophes are stripped from the login before it is built into the filter, so a
             // login containing one will not match its stored row.
-            DataTable dt = IsDataComunication.GetTable("cUzivatel",  sId, "login='" + sLogin.Replace("'", "") + "'");
+            DataTable dt = IsDataComunication.GetTable("cUzivatel",  sId, "login='" + sLogin.Replace("'", "") + "'", null);
 			// A missing lock account is treated as a configuration error, not as "no lock".
 			if(dt.Rows.Count == 0)
 				throw new Exception("V tabulce uživatelů není uživatel " + sLogin + ", Který je nezbytný pro funkci systému");

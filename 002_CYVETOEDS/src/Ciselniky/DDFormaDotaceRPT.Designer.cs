@@ -9,14 +9,13 @@ using CYVETO.WinControls.CiselnikyWhere;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.Sestavy;
 using System.Data;
-using CYVETO.WinControls.Listing.ListingXML;
 
 namespace CYVETO.EDS.Ciselniky
 {
     public partial class DDFormaDotaceRPT : DropDownComboBox, ISourceProFiltry, IWhereAbleControl, ICloneable
     {
-        [DefaultValue(FilterRezim.SIMPLE)]
-        private FilterRezim rezim=FilterRezim.SIMPLE;
+        [DefaultValue(FilterRezim.Simple)]
+        private FilterRezim rezim=FilterRezim.Simple;
         private string[] povoleneOperatory;
         private string prednastavitOperator;
         private string hodnotaKPredvyplneni;

@@ -9,14 +9,12 @@ using System.Windows.Forms;
 using System.IO;  
 using System.Security.Cryptography;
 
-using CYVETO.Upgrade;
 using System.DirectoryServices;
 using System.DirectoryServices.ActiveDirectory;
 using System.Security.Principal;
 
 using System.Security.Cryptography.X509Certificates;
 using CYVETO.Servis;
-using CYVETO.v2;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.Sys;
@@ -768,7 +766,6 @@ namespace CYVETO.LanbeVan.SpisovaSluzba {
 namespace CYVETO.CYVETOFramework {
     using System;
     using System.Text;
-    using CYVETO.Data;
 
 
 public class SQLDataObject {
@@ -896,7 +893,6 @@ using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using CYVETO.CYVETOFramework;
-using SecCore;
 using System.Reflection;
 
 public class cOverHesloSingl_Proxy {

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.DirectoryServices;
-using CYVETO.Parametry;
 using CYVETO.Rights;
 using CYVETO.Sys;
 using CYVETO.Servis;
@@ -368,19 +367,6 @@ namespace CYVETO.CYVETOFramework {
 			}
 			AgendyXMLFile _Object = new AgendyXMLFile();
 			return _Object.SeznamAgend(appIdentifier);
-		}
-	}
-	public class cOverHesloSingl_Proxy {
-		/// <summary>
-		/// Login and password travel as DBString values. The result is cast to System.Boolean, so a
-		/// null return throws on unboxing.
-		/// </summary>
-		public static bool Zkontroluj(DBString login, DBString heslo, string cUzivatel_id, DBGuid sId) {
-			if (AvTrace.OnlyOneProxy) {
-				return (System.Boolean)CallProcedure.Invoke(typeof(cOverHesloSingl), "Zkontroluj", new object[] { (DBString)login, (DBString)heslo, (string)cUzivatel_id, (DBGuid)sId });
-			}
-			cOverHesloSingl _Object = new cOverHesloSingl();
-			return _Object.Zkontroluj(login, heslo, cUzivatel_id, sId);
 		}
 	}
 	public class cHlUradovaHLSingl_Proxy {

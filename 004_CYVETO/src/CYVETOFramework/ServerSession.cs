@@ -1,10 +1,10 @@
 using System;
+using CYVETO.Sys;
 using System.Collections.Generic;
 using System.Data;
 using CYVETO.CYVETOFramework.Attribute;
 using CYVETO.CYVETOFramework.Exceptions;
 using System.Security;
-using CYVETO.Sys.Security;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -8,7 +8,6 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				using CYVETO.Sys;
 				using CYVETO.Sys.Data;
 				using CYVETO.CYVETOFramework.Exceptions;
-				using CYVETO.LanbeVan.Compatibility;
 				using CYVETO.CYVETOFramework;
 			
 	/// <summary>
@@ -69,7 +68,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBString.AccessDeny;
+					return DBGuid.AccessDeny;
 				}
 
 
@@ -97,7 +96,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBString.AccessDeny;
+					return DBGuid.AccessDeny;
 				}
 
 
@@ -125,7 +124,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 				}
 				else
 				{
-					return DBString.AccessDeny;
+					return DBGuid.AccessDeny;
 				}
 
 

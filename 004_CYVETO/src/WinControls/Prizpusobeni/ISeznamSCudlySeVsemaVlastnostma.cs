@@ -4,14 +4,11 @@ using System.Data;
 using System.Windows.Forms;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
-using CYVETO.XAMLControls.Help;
 using CYVETO.XAMLControls.Agendy;
-using CYVETO.WinControls.Help;
 using CYVETO.WinControls.Custom;
 using CYVETO.Prizpusobeni;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
-using SecCore.Bezpecnost;
 using CYVETO.XAMLControls.Interfaces;
 
 namespace CYVETO.WinControls.Prizpusobeni
