@@ -17,14 +17,23 @@ namespace CYVETO.Tests.Part007
             };
         }
 
-        /// <summary>The property grid and the template files carry these values as text through their converters.</summary>
+        /// <summary>The template files carry these values as text through their converters, whatever the user's culture.</summary>
         [Theory]
         [MemberData(nameof(Values))]
         public void ConverterTurnsValueToTextAndBack(object value)
         {
-            TypeConverter converter = TypeDescriptor.GetConverter(value.GetType());
-            string text = converter.ConvertToInvariantString(value);
-            Assert.Equal(value, converter.ConvertFromInvariantString(text));
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ");
+            try
+            {
+                TypeConverter converter = TypeDescriptor.GetConverter(value.GetType());
+                string text = converter.ConvertToInvariantString(value);
+                Assert.Equal(value, converter.ConvertFromInvariantString(text));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace JalveVex.Basics.Drawing.Design
 
 			// With no measurement service the text is in internal units. With one it is converted
 			// to the service's unit and rounded to 3 decimals, so it may not parse back to exactly
-			// the same value. The numbers use the current culture, not the culture argument.
+			// the same value. The numbers use the culture argument, as ConvertFrom reads them.
 			if (destinationType == typeof(string))
 			{
                 IMeasureUnitService measureService = null;
@@ -46,14 +46,14 @@ namespace JalveVex.Basics.Drawing.Design
                 }
                 if (measureService == null)
                 {
-                    return vector.X.ToString() + "; " + vector.Y.ToString();
+                    return vector.X.ToString(culture) + "; " + vector.Y.ToString(culture);
                 }
                 else
                 {
                     Vector newVector = vector.ConvertUnits(Unit.InternalUnit, measureService.MeasureUnit);
                     newVector.X = (float)Math.Round(newVector.X, 3);
                     newVector.Y = (float)Math.Round(newVector.Y, 3);
-                    return newVector.X.ToString() + "; " + newVector.Y.ToString();
+                    return newVector.X.ToString(culture) + "; " + newVector.Y.ToString(culture);
                 }
 			}
 			else if (destinationType == typeof (InstanceDescriptor))
