@@ -7,7 +7,7 @@ using CYVETO.Sys;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Agendy;
-using AvSeznamMenu = CYVETO.WinControls.Custom.AvSeznamMenu;
+using AvSeznamMenu = CYVETO.CYVETOFramework.AvSeznamMenu;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.Prizpusobeni;
 

@@ -10,6 +10,7 @@ using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Crypto.Parameters;
+using Org.BouncyCastle.Crypto.Operators;
 
 using Org.BouncyCastle.Utilities.Encoders;
 using Org.BouncyCastle.Asn1.X509;
@@ -161,7 +162,8 @@ namespace CYVETO.CYVETOFramework.Security
 
 			// The first alias that has a private key is taken as the authority; if there is none,
 			// alias ends up as the last alias, or null for an empty store.
-			Pkcs12Store loadStore = new Pkcs12Store(new FileStream(PathToAuthorityPfx, FileMode.Open, FileAccess.Read), Password.ToCharArray());
+			Pkcs12Store loadStore = new Pkcs12StoreBuilder().Build();
+			loadStore.Load(new FileStream(PathToAuthorityPfx, FileMode.Open, FileAccess.Read), Password.ToCharArray());
 			string alias = null;
 			foreach (object obj in loadStore.Aliases)
 			{
@@ -193,14 +195,13 @@ namespace CYVETO.CYVETOFramework.Security
 			certGen.SetNotAfter(ValidityEndsAt);
 			certGen.SetPublicKey(ClientPublicKey);
 			certGen.SetSubjectDN(SubjectName);
-			certGen.SetSignatureAlgorithm("SHA1WithRSAEncryption");
 			certGen.SetSerialNumber(GenerateSerialNumber());
 
 			// Key usage is limited to signing and data encryption, and the key identifiers tie the
 			// client certificate to the authority key.
 			privateModifyAuthorityForClientIdentifier(ref certGen, ClientPublicKey, authorityCertificate);
 
-			X509Certificate cert = certGen.Generate(authorityPrivateKey.Key);
+			X509Certificate cert = certGen.Generate(new Asn1SignatureFactory("SHA1WithRSAEncryption", authorityPrivateKey.Key));
 
             return new X509Certificate2(cert.GetEncoded());
 
@@ -221,8 +222,7 @@ namespace CYVETO.CYVETOFramework.Security
 			gen1.SetIssuerDN(issuer);
 			gen1.SetThisUpdate(DateTime.Now);
 			gen1.SetNextUpdate(DateTime.Now.AddYears(1));
-			gen1.SetSignatureAlgorithm("SHA1WithRSAEncryption");
-			return gen1.Generate(PrivateKey);
+			return gen1.Generate(new Asn1SignatureFactory("SHA1WithRSAEncryption", PrivateKey));
 		}
 
 		/// <summary>
@@ -250,7 +250,6 @@ namespace CYVETO.CYVETOFramework.Security
 			// Issuer and subject are the same, so this certificate is self-signed.
 			certGeneracache.SetSubjectDN(Issuer);
 			certGeneracache.SetPublicKey(PublicKey);
-			certGeneracache.SetSignatureAlgorithm("SHA1WithRSAEncryption");
 			certGeneracache.SetSerialNumber(GenerateSerialNumber());
 
 			//Chci udelat primarni CRL do vlastni firmy.
@@ -275,7 +274,7 @@ namespace CYVETO.CYVETOFramework.Security
 
 			privateModifyForCaExtensions(ref certGeneracache, PublicKey);
 			// Generate the certificate
-			X509Certificate cert = certGeneracache.Generate(PrivateKey);
+			X509Certificate cert = certGeneracache.Generate(new Asn1SignatureFactory("SHA1WithRSAEncryption", PrivateKey));
 			// Before returning, the result is checked to be valid now and to verify against its
 			// own public key; a validity window that does not cover the current time throws here.
 			cert.CheckValidity();

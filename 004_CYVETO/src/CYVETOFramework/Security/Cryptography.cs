@@ -591,7 +591,7 @@ namespace CYVETO.CYVETOFramework.Security
 
 			byte[] signature = signedCms.Encode();
 			CmsSignedData signedCmsData = new CmsSignedData(signature);
-			ArrayList tokenArray = new System.Collections.ArrayList();
+			System.Collections.Generic.List<SignerInformation> tokenArray = new System.Collections.Generic.List<SignerInformation>();
 			#endregion
 			#region Timestamp the signature
 			foreach (SignerInformation signerInfo in signedCmsData.GetSignerInfos().GetSigners())
@@ -637,7 +637,7 @@ namespace CYVETO.CYVETOFramework.Security
 					}
 					TimeStampToken tsToken = tsResponse.TimeStampToken;
 					
-					Hashtable eTable = new Hashtable();
+					System.Collections.Generic.Dictionary<DerObjectIdentifier, object> eTable = new System.Collections.Generic.Dictionary<DerObjectIdentifier, object>();
 
 					Asn1Object attr = new Asn1InputStream(tsToken.GetEncoded()).ReadObject();
 					DerSet dsTimeStampToken = new DerSet(attr);
@@ -646,9 +646,9 @@ namespace CYVETO.CYVETOFramework.Security
 					Org.BouncyCastle.Asn1.Cms.Attribute unsignedAttr =
 						new Org.BouncyCastle.Asn1.Cms.Attribute(new DerObjectIdentifier(ID_TIME_STAMP_TOKEN),
 																dsTimeStampToken);
-					eTable.Add(ID_TIME_STAMP_TOKEN, unsignedAttr);
+					eTable.Add(new DerObjectIdentifier(ID_TIME_STAMP_TOKEN), unsignedAttr);
 
-					AttributeTable unsignedAttrs = new Org.BouncyCastle.Asn1.Cms.AttributeTable(eTable);
+					Org.BouncyCastle.Asn1.Cms.AttributeTable unsignedAttrs = new Org.BouncyCastle.Asn1.Cms.AttributeTable(eTable);
 					tokenArray.Add((Org.BouncyCastle.Cms.SignerInformation.ReplaceUnsignedAttributes(signerInfo, unsignedAttrs)));
 				}
 			}
@@ -683,9 +683,9 @@ namespace CYVETO.CYVETOFramework.Security
 					PdfStamper signer = PdfStamper.CreateSignature(pr, outputStream, '4');
 					PdfSignatureAppearance appearance = signer.SignatureAppearance;
 
-					PdfSignature dic = new PdfSignature(PdfName.ADOBE_PPKMS, PdfName.ADBE_PKCS7_SHA1);
+					PdfSignature dic = new PdfSignature(PdfName.AdobePpkms, PdfName.AdbePkcs7Sha1);
 					dic.Date = new PdfDate(appearance.SignDate);
-					dic.Name = PdfPKCS7.GetSubjectFields(chain[0]).GetField("CN");
+					dic.Name = PdfPkcs7.GetSubjectFields(chain[0]).GetField("CN");
 					dic.Reason = reason;
 					dic.Location = location;
 					appearance.SetCrypto(null, chain, null, null);
@@ -700,8 +700,8 @@ namespace CYVETO.CYVETOFramework.Security
 					appearance.Location = location;
 
 					int signersize = 6000;
-					Hashtable exc = new Hashtable();
-					exc[PdfName.CONTENTS] = signersize * 2 + 2;
+					System.util.NullValueDictionary<PdfName, int> exc = new System.util.NullValueDictionary<PdfName, int>();
+					exc[PdfName.Contents] = signersize * 2 + 2;
 					appearance.PreClose(exc);
 					#endregion
 					#region Retrieve hash
@@ -725,7 +725,7 @@ namespace CYVETO.CYVETOFramework.Security
 					byte[] signature = new byte[signersize];
 					PdfDictionary outputDic = new PdfDictionary();
 					System.Array.Copy(hash, 0, signature, 0, hash.Length);
-					outputDic.Put(PdfName.CONTENTS, new PdfString(signature).SetHexWriting(true));
+					outputDic.Put(PdfName.Contents, new PdfString(signature).SetHexWriting(true));
 					appearance.Close(outputDic);
 					#endregion
 					// return PDF signed
@@ -745,9 +745,9 @@ namespace CYVETO.CYVETOFramework.Security
 					PdfStamper signer = PdfStamper.CreateSignature(pr, outputStream, '4');
 					PdfSignatureAppearance appearance = signer.SignatureAppearance;
 
-					PdfSignature dic = new PdfSignature(PdfName.ADOBE_PPKMS, PdfName.ADBE_PKCS7_SHA1);
+					PdfSignature dic = new PdfSignature(PdfName.AdobePpkms, PdfName.AdbePkcs7Sha1);
 					dic.Date = new PdfDate(appearance.SignDate);
-					dic.Name = PdfPKCS7.GetSubjectFields(chain[0]).GetField("CN");
+					dic.Name = PdfPkcs7.GetSubjectFields(chain[0]).GetField("CN");
 					dic.Reason = reason;
 					dic.Location = location;
 					appearance.SetCrypto(null, chain, null, null);
@@ -760,8 +760,8 @@ namespace CYVETO.CYVETOFramework.Security
 					appearance.SetVisibleSignature(new iTextSharp.text.Rectangle(100, 100, 200, 150), pageForSignature, null);
 					appearance.Reason = reason;
 					appearance.Location = location;
-					Hashtable exc = new Hashtable();
-					exc[PdfName.CONTENTS] = signersize * 2 + 2; // because of capacity has to be double of real size + 2
+					System.util.NullValueDictionary<PdfName, int> exc = new System.util.NullValueDictionary<PdfName, int>();
+					exc[PdfName.Contents] = signersize * 2 + 2; // because of capacity has to be double of real size + 2
 					appearance.PreClose(exc);
 					#endregion
 					#region Retrieve hash
@@ -792,7 +792,7 @@ namespace CYVETO.CYVETOFramework.Security
 					byte[] output = new byte[signersize];
 					PdfDictionary outputDic = new PdfDictionary();
 					System.Array.Copy(signature, 0, output, 0, signature.Length);
-					outputDic.Put(PdfName.CONTENTS, new PdfString(output).SetHexWriting(true));
+					outputDic.Put(PdfName.Contents, new PdfString(output).SetHexWriting(true));
 					appearance.Close(outputDic);
 					#endregion
 					// return PDF signed
