@@ -13,5 +13,7 @@ namespace CYVETO.Prizpusobeni
         void Requery();
         void RequeryVeVlakne();
         void RefreshRow(string uid);
+        CYVETO.WinControls.Interfaces.AvISynchronize ObjektProSynchronizaci { get; set; }
+        event CYVETO.WinControls.Interfaces.SynchronizeDelegate SynchronizeEvent;
     }
 }
