@@ -766,7 +766,7 @@ namespace CYVETO.WinControls.Custom
 		#endregion
 
 		#region IOdstranSiObjekty
-		public void OdstranSiObjekty()
+		public virtual void OdstranSiObjekty()
 		{
 			odstranSiObjektyVolano = true;
 			grid.DataSource = null;
