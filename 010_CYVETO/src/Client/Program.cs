@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CYVETO.Tests")]
+
 namespace CYVETO.Client
 {
 	/// <summary>
