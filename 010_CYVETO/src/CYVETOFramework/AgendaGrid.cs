@@ -9,7 +9,6 @@ using CYVETO.WinControls.Utils;
 using CYVETO.XAMLControls.Agendy;
 using CYVETO.Prizpusobeni;
 using CYVETO.WinControls.Prizpusobeni;
-using SecCore.CYVETOSecurity;
 
 namespace CYVETO.CYVETOFramework
 {

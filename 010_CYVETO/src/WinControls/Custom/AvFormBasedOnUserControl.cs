@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using NS_CoreSecurity;
 using CYVETO.Prizpusobeni;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;

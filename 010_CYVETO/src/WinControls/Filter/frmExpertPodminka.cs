@@ -7,7 +7,6 @@ using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Filter;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.CYVETOFramework;
-using SecCore.CYVETOSecurity;
 
 namespace CYVETO.WinControls.Filter
 {
