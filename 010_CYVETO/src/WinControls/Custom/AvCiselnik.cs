@@ -20,7 +20,7 @@ namespace CYVETO.WinControls.Custom
 	/// objektu dsp_&lt;Init&gt;_select přes cache číselníků (CiselnikCacheTabulky) pod IDProCache.
 	/// </summary>
 	public class AvCiselnik : AvUserControlProPrvky, AvICiselnik, ICheckable, ISecurityWinControl, IUID,
-		IDeveloperToolTip, CYVETO.CYVETOFramework.Interfaces.ISourceProFiltry
+		IDeveloperToolTip, CYVETO.CYVETOFramework.Interfaces.ISourceProFiltry, IDataGridViewEditingControl
 	{
 		public delegate void KeyChangeEventHandler(object sender, string newKey);
 
@@ -428,8 +428,12 @@ namespace CYVETO.WinControls.Custom
 				string stary = key;
 				key = (value == null || value.Length == 0) ? null : value;
 				zobrazHodnotu();
-				if (stary != key && AfterKeyChangeEvent != null)
-					AfterKeyChangeEvent(this, key);
+				if (stary != key)
+				{
+					editingControlValueChanged = true;
+					if (editingControlDataGridView != null) editingControlDataGridView.NotifyCurrentCellDirty(true);
+					if (AfterKeyChangeEvent != null) AfterKeyChangeEvent(this, key);
+				}
 			}
 		}
 
@@ -626,6 +630,49 @@ namespace CYVETO.WinControls.Custom
 		/// <summary>Reakce na hodnoty vyplněné ve filtru sestavy (potomci).</summary>
 		public virtual void ZpracujZmenuPriZadani()
 		{
+		}
+		#endregion
+
+		#region IDataGridViewEditingControl
+		private DataGridView editingControlDataGridView;
+		private int editingControlRowIndex;
+		private bool editingControlValueChanged;
+
+		[Browsable(false)]
+		public DataGridView EditingControlDataGridView { get { return editingControlDataGridView; } set { editingControlDataGridView = value; } }
+		[Browsable(false)]
+		public object EditingControlFormattedValue { get { return Display; } set { Display = value == null ? null : value.ToString(); } }
+		[Browsable(false)]
+		public int EditingControlRowIndex { get { return editingControlRowIndex; } set { editingControlRowIndex = value; } }
+		[Browsable(false)]
+		public bool EditingControlValueChanged { get { return editingControlValueChanged; } set { editingControlValueChanged = value; } }
+		public Cursor EditingPanelCursor { get { return Cursors.Default; } }
+		public bool RepositionEditingControlOnValueChange { get { return false; } }
+
+		public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context)
+		{
+			return Display;
+		}
+
+		public void ApplyCellStyleToEditingControl(DataGridViewCellStyle dataGridViewCellStyle)
+		{
+			txtDisplay.Font = dataGridViewCellStyle.Font;
+		}
+
+		public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
+		{
+			switch (keyData & Keys.KeyCode)
+			{
+				case Keys.Left: case Keys.Right: case Keys.Home: case Keys.End: case Keys.F4:
+					return true;
+				default:
+					return !dataGridViewWantsInputKey;
+			}
+		}
+
+		public void PrepareEditingControlForEdit(bool selectAll)
+		{
+			if (selectAll) txtDisplay.SelectAll();
 		}
 		#endregion
 
