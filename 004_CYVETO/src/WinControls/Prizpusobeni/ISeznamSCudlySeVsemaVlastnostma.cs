@@ -21,6 +21,11 @@ namespace CYVETO.WinControls.Prizpusobeni
     public interface ISeznamSCudlySeVsemaVlastnostma : ISeznamSCudly, ISeznamProMenu, IDataGridProAgendu
     {
         /// <summary>
+        /// Tataz udalost je v ISeznamSCudly i IDataGridProAgendu; zde je jednou.
+        /// </summary>
+        new event CYVETO.WinControls.Interfaces.SynchronizeDelegate SynchronizeEvent;
+
+        /// <summary>
         /// Filter types are kept per column name, either as a Type or as an object, so each column
         /// is looked up by its name in one of the two maps.
         /// </summary>

@@ -6,7 +6,6 @@ using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Interfaces;
 using CYVETO.WinControls.Custom;
 using CYVETO.XAMLControls.Interfaces;
-using Cudlik = CYVETO.WinControls.Agendy.Cudlik;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls;
 
@@ -53,6 +52,11 @@ namespace CYVETO.XAMLControls.Agendy
         /// Všechny agendy bez ohledu na prefixes 
         /// </summary>
         All = 8,
+
+        /// <summary>
+        /// Kontrola typu databaze se u polozky neprovadi
+        /// </summary>
+        Ignorovat = 16,
     }
 
     #endregion Výčtové typy
