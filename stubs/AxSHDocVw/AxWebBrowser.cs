@@ -94,6 +94,12 @@ namespace AxSHDocVw
 			dokonceno();
 		}
 
+		/// <summary>Stops loading the page.</summary>
+		public void Stop()
+		{
+			if (prohlizec != null) prohlizec.Stop();
+		}
+
 		/// <summary>Runs a browser command; printing opens the print dialog.</summary>
 		public void ExecWB(SHDocVw.OLECMDID cmdID, SHDocVw.OLECMDEXECOPT cmdexecopt, ref object pvaIn, ref object pvaOut)
 		{

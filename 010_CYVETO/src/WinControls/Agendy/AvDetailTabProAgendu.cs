@@ -74,6 +74,8 @@ namespace CYVETO.WinControls.Agendy
         private string guid = System.Guid.NewGuid().ToString();
 
         private bool probihaDisposing = false;
+        /// <summary>Objekty detailu se uvolňují (OdstranSiObjekty); synchronizace se už neprovádí.</summary>
+        private bool g = false;
 
         #region Konstruktory
         public AvDetailTabProAgendu() : base()

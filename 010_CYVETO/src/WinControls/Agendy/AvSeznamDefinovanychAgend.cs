@@ -19,7 +19,7 @@ namespace CYVETO.WinControls.Agendy
 		public static AvSeznamAgend.Item[] VratDefiniceAgend()
 		{
 			List<AvSeznamAgend.Item> seznam = new List<AvSeznamAgend.Item>();
-			XmlDocument katalog = Agendy.GetAgendyXMLFileZCache();
+			XmlDocument katalog = CYVETO.Client.Agendy.GetAgendyXMLFileZCache();
 			if (katalog == null || katalog.DocumentElement == null) return seznam.ToArray();
 			foreach (XmlNode modul in katalog.DocumentElement.ChildNodes)
 			{

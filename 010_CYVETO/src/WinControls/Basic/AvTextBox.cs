@@ -420,7 +420,7 @@ namespace CYVETO.WinControls.Basic
 			set { this.guidProPravo = value; }
 		}
 
-		CYVETO.CYVETOFramework.Security.ConditionList condList = null;
+		CYVETO.CYVETOFramework.Security.ConditionList condList = CYVETO.CYVETOFramework.Security.ConditionList.Test;
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public CYVETO.CYVETOFramework.Security.ConditionList CondList

@@ -236,7 +236,16 @@ namespace CYVETO.WinControls.Custom
 		#endregion
 
 		#region parametry
-		public Hashtable AdditionalParms { get { return additionalParms; } }
+		public Hashtable AdditionalParms
+		{
+			get { return additionalParms; }
+			set
+			{
+				additionalParms.Clear();
+				if (value != null)
+					foreach (DictionaryEntry de in value) additionalParms[de.Key] = de.Value;
+			}
+		}
 
 		public void PridejAdditionalParms(string nazev, object hodnota)
 		{
@@ -318,6 +327,21 @@ namespace CYVETO.WinControls.Custom
 			DataTable table = nactiZeServeru(sqlObjectName);
 			SetCacheNew(table);
 			AfterLoad(table);
+		}
+
+		/// <summary>Načte data znovu ze serveru a zachová vybranou položku.</summary>
+		public void RefreshClasic()
+		{
+			string vybrany = key;
+			RefreshDataSet();
+			Key = vybrany;
+		}
+
+		/// <summary>Načtená data číselníku.</summary>
+		[Browsable(false)]
+		public DataTable Data
+		{
+			get { return currentDataView == null ? null : currentDataView.Table; }
 		}
 
 		public void NactiRucneData()

@@ -1,14 +1,10 @@
 namespace CYVETO.WinControls.Interfaces
 {
 	/// <summary>
-	/// A list as the agenda's menu sees it: its data source, its rows and the current row.
+	/// A list as the agenda's menu sees it: the list (its source, rows and current row) and whether several rows can be selected.
 	/// </summary>
-	public interface ISeznamProMenu
+	public interface ISeznamProMenu : ISeznamSCudly
 	{
-		CYVETO.CYVETOFramework.IDataSource ObjektProLoad { get; set; }
-		System.Data.DataRow CurrentDataRow { get; }
 		bool IsMultiSelect { get; set; }
-		System.Data.DataTable GetDataTable();
-		void RefreshDataset();
 	}
 }
