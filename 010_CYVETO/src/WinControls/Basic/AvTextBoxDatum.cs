@@ -134,6 +134,16 @@ namespace CYVETO.WinControls.Basic
 			if (txtDatum.Text.Trim().Length == 0) return !povinne;
 			return !Datum.IsNull;
 		}
+
+		private static readonly Random nahoda = new Random();
+
+		/// <summary>Fills in a random date within about a year of today; false when read-only.</summary>
+		public virtual bool NastavSiNahodnouHodnotu()
+		{
+			if (readOnly) return false;
+			Datum = (DBDateTime)DateTime.Today.AddDays(nahoda.Next(-365, 366));
+			return true;
+		}
 		#endregion
 
 		#region ISecurityWinControl, IUID

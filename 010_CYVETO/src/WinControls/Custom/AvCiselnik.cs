@@ -97,6 +97,30 @@ namespace CYVETO.WinControls.Custom
 			rozmistiPrvky();
 		}
 
+		#region filtr sestavy
+		private string[] povoleneOperatory;
+		private string prednastavitOperator;
+		private string hodnotaKPredvyplneni;
+
+		/// <summary>
+		/// Číselník jako pole filtru sestavy: povolené operátory (oddělené '|'), předvolený operátor a hodnota
+		/// k předvyplnění; "null" (v libovolné velikosti písmen) znamená nezadáno.
+		/// </summary>
+		public AvCiselnik(string _povoleneOperatory, string _prednastavitOperator, string _hodnotaKPredvyplneni) : this()
+		{
+			if (_povoleneOperatory.ToLower() != "null")
+				povoleneOperatory = _povoleneOperatory.Split('|');
+			if (_prednastavitOperator.ToLower() != "null")
+				prednastavitOperator = _prednastavitOperator;
+			if (_hodnotaKPredvyplneni.ToLower() != "null")
+				hodnotaKPredvyplneni = _hodnotaKPredvyplneni;
+		}
+
+		public string[] PovoleneOperatory { get { return povoleneOperatory; } }
+		public string PrednastavitOperator { get { return prednastavitOperator; } }
+		public string HodnotaKPredvyplneni { get { return hodnotaKPredvyplneni; } }
+		#endregion
+
 		#region nastaveni
 		[DefaultValue("id")]
 		public string KeyField { get { return keyField; } set { keyField = value; } }

@@ -23,6 +23,8 @@ namespace CYVETO.WinControls.Custom
 		/// To je vhodne,pokud na all-in zalozce je treba odchytavat EventHandlery jako anyvalidformchanged. 
 		/// </summary>
 		private bool prvniSynchronizaceProbehla = false;
+		// Set while the tab is being disposed; handlers and Synchronize then do nothing.
+		private bool limbec = false;
 		/// <summary>
 		/// Zda se maji taby neplnene odsychronizaci schovavat (pokud v nedostupnem pluginu zustava jako detail.obecnyDetail==true).
 		/// </summary>

@@ -493,6 +493,55 @@ namespace CYVETO.WinControls.Custom
 			}
 		}
 
+		/// <summary>
+		/// Selects the rows whose value in the column lies in the range od..do of partly typed
+		/// numbers: od is padded with '0' and do with '9' to maxLen characters. Mode 1 makes the
+		/// first selected row current, mode 2 the last one.
+		/// </summary>
+		public void SelectRows(string sColumn, string od, string @do, int mode, int maxLen)
+		{
+			if (dataView == null || sColumn == null || !dataView.Table.Columns.Contains(sColumn)) return;
+			od = od ?? ""; @do = @do ?? "";
+			if (maxLen <= 0) maxLen = Math.Max(od.Length, @do.Length);
+			string dolni = od.PadRight(maxLen, '0');
+			string horni = @do.PadRight(maxLen, '9');
+			grid.ClearSelection();
+			int prvni = -1, posledni = -1;
+			for (int i = 0; i < grid.Rows.Count; i++)
+			{
+				DataRowView rv = grid.Rows[i].DataBoundItem as DataRowView;
+				if (rv == null) continue;
+				string v = rv[sColumn].ToString().PadRight(maxLen, '0');
+				if (string.CompareOrdinal(v, dolni) >= 0 && string.CompareOrdinal(v, horni) <= 0)
+				{
+					grid.Rows[i].Selected = true;
+					if (prvni < 0) prvni = i;
+					posledni = i;
+				}
+			}
+			int aktualni = mode == 2 ? posledni : prvni;
+			if (aktualni >= 0)
+			{
+				// Scrolling needs a shown grid; a hidden one only keeps the selection.
+				if (grid.IsHandleCreated && grid.Visible) grid.FirstDisplayedScrollingRowIndex = aktualni;
+			}
+		}
+
+		/// <summary>
+		/// Value of resultColumn in the first row whose searchColumn starts with the text
+		/// (ignoring case); null when there is none.
+		/// </summary>
+		public string FindRecord(string searchColumn, string resultColumn, string text)
+		{
+			if (dataView == null || string.IsNullOrEmpty(text)) return null;
+			DataColumnCollection sl = dataView.Table.Columns;
+			if (!sl.Contains(searchColumn) || !sl.Contains(resultColumn)) return null;
+			foreach (DataRowView rv in dataView)
+				if (rv[searchColumn].ToString().StartsWith(text, StringComparison.CurrentCultureIgnoreCase))
+					return rv[resultColumn].ToString();
+			return null;
+		}
+
 		public void SelectRows(int[] radky)
 		{
 			grid.ClearSelection();

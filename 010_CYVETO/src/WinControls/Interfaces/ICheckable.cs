@@ -7,6 +7,8 @@ namespace CYVETO.WinControls.Interfaces
 	{
 		bool Povinne { get; set; }
 		bool IsValid();
+		/// <summary>Fills in a random valid value (for test data); false when it could not.</summary>
+		bool NastavSiNahodnouHodnotu();
 		string ErrorMessageProNevyplneny { get; }
 		string ErrorMessageToolTipNadVykricnikemProNevyplneny { get; }
 		CYVETO.WinControls.Basic.AvPictureBox PictureBoxProNevyplneny { get; set; }

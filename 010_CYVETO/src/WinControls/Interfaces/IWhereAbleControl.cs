@@ -10,5 +10,10 @@ namespace CYVETO.WinControls.Interfaces
 		string VratVyrazWhere(bool cesky);
 		void RozeberVyraz(string vyraz);
 		void Smaz();
+		/// <summary>Podmínka, kterou prvek přidá k WHERE (null: žádná).</summary>
+		string DalsiWhere { get; }
+		/// <summary>Prvek přidává své hodnoty jako parametry dotazu (PridejAddParams).</summary>
+		bool ModAddParams { get; }
+		string PridejAddParams(ref System.Collections.Hashtable addp, bool cesky);
 	}
 }

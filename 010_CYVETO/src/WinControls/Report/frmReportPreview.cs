@@ -15,6 +15,9 @@ namespace CYVETO.WinControls.Report
 		private string reportFileName;
 		private PraAgenda agenda;
 
+		/// <summary>Nápovědy tlačítek náhledu.</summary>
+		public System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+
 		/// <summary>Data sestavy.</summary>
 		public DataSet DataSource { get { return dataSource; } set { dataSource = value; } }
 
