@@ -478,7 +478,7 @@ namespace CYVETO.Text.PrinterSupport
 
 
                             // Dictionary
-                            PdfSignature dic = new PdfSignature(PdfName.ADOBE_PPKMS, PdfName.ADBE_PKCS7_SHA1);
+                            PdfSignature dic = new PdfSignature(PdfName.AdobePpkms, PdfName.AdbePkcs7Sha1);
 
                             dic.Name = certificate.GetNameInfo(X509NameType.SimpleName, false);
                             dic.Date = new PdfDate(DateTime.Now);
@@ -491,8 +491,8 @@ namespace CYVETO.Text.PrinterSupport
                             appearance.CryptoDictionary = dic;
 
                             int csize = 6000;
-                            Hashtable exc = new Hashtable();
-                            exc[PdfName.CONTENTS] = csize * 2 + 2;
+                            System.util.NullValueDictionary<PdfName, int> exc = new System.util.NullValueDictionary<PdfName, int>();
+                            exc[PdfName.Contents] = csize * 2 + 2;
                             appearance.PreClose(exc);
 
                             HashAlgorithm sha1 = new SHA1CryptoServiceProvider();
@@ -547,7 +547,7 @@ namespace CYVETO.Text.PrinterSupport
 
                                 PdfDictionary dic2 = new PdfDictionary();
                                 Array.Copy(pk, 0, outc, 0, pk.Length);
-                                dic2.Put(PdfName.CONTENTS, new PdfString(outc).SetHexWriting(true));
+                                dic2.Put(PdfName.Contents, new PdfString(outc).SetHexWriting(true));
 
                                 appearance.Close(dic2);
 
