@@ -32,6 +32,8 @@ namespace CYVETO.CYVETOFramework
 				StandardToolBar = 8,
 				ToolBar = StandardToolBar,
 				SmallIconOnly = 16,
+				/// <summary>A separator follows the item in the file menu only.</summary>
+				KonecPouzeSepFile = 32,
 				Misc = Menu | Context | Buttons | StandardToolBar,
 				NewOne = 64,
 				SEPARATOR = NewOne
@@ -169,6 +171,13 @@ namespace CYVETO.CYVETOFramework
 		{
 			if (SetEnableOnMenuItemEvent != null)
 				SetEnableOnMenuItemEvent(agenda == null ? null : agenda.ID, uid, enable);
+		}
+
+		/// <summary>Ohlásí změnu dostupnosti položky v agendě s daným ID.</summary>
+		public void SetEnableOnMenuItem(string agendaID, string uid, bool enable)
+		{
+			if (SetEnableOnMenuItemEvent != null)
+				SetEnableOnMenuItemEvent(agendaID, uid, enable);
 		}
 
 		/// <summary>Před otevřením kontextového menu seznamu.</summary>

@@ -168,7 +168,7 @@ namespace CYVETO.WinControls.Basic
 		{
 			// An empty string means the key maps to no stored value; otherwise the value is
 			// inserted before the key is passed to the base.
-			string clipBoardValue = CYVETO.WinControls.Utils.usrClipBoard.VratUsrClipFromKey(keyData);
+			string clipBoardValue = CYVETO.WinControls.Basic.usrClipBoard.VratUsrClipFromKey(keyData);
 
 			if (clipBoardValue != "")
 				this.nastavSiHodnotu(clipBoardValue);

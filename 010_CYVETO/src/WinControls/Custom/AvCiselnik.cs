@@ -245,6 +245,123 @@ namespace CYVETO.WinControls.Custom
 			}
 		}
 
+		/// <summary>What the code list gives to a filter condition, and which end of a range it is.</summary>
+		public enum CoMamVracetDoFiltruEnum
+		{
+			/// <summary>The displayed code (default).</summary>
+			Display,
+			/// <summary>The key (id) of the item.</summary>
+			ID,
+			/// <summary>The list is the "from" box of a range.</summary>
+			VeFiltruJsemOd,
+			/// <summary>The list is the "to" box of a range.</summary>
+			VeFiltruJsemDo
+		}
+
+		[DefaultValue(CoMamVracetDoFiltruEnum.Display)]
+		public CoMamVracetDoFiltruEnum CoMamVracetDoFiltru { get; set; } = CoMamVracetDoFiltruEnum.Display;
+
+		/// <summary>True when the list serves as the "from" box of a filter range.</summary>
+		protected bool VeFiltruJsemOd { get { return CoMamVracetDoFiltru == CoMamVracetDoFiltruEnum.VeFiltruJsemOd; } }
+
+		/// <summary>How a hierarchical code list is shown as a tree by AddTreeViewButton.</summary>
+		public class AddTreeViewButtonParams
+		{
+			/// <summary>Column with the key of the row.</summary>
+			public string Column_id;
+			/// <summary>Column with the key of the parent row (empty or null at the root).</summary>
+			public string Column_parent_id;
+			/// <summary>Column with the text of the node; the display column when null.</summary>
+			public string Column_text;
+			/// <summary>Column that says whether the node may be chosen ("A"/"1"/true); all may when null.</summary>
+			public string Column_isSelectAllowed;
+			/// <summary>Column with the index into Pictures of the node's icon.</summary>
+			public string Column_imageIndexField;
+			/// <summary>Icon files (relative to the program directory) of the nodes.</summary>
+			public string[] Pictures;
+			/// <summary>Kept for the callers; the tree always reads the rows that pass the list's filter.</summary>
+			public bool UseRowFilter;
+			/// <summary>Width of the tree window.</summary>
+			public int Width = 400;
+		}
+
+		/// <summary>Adds a button that picks the item from the code list shown as a tree.</summary>
+		public void AddTreeViewButton(AddTreeViewButtonParams p)
+		{
+			AvButton btn = new AvButton();
+			btn.Text = "T";
+			btn.Width = 18;
+			btn.TabStop = false;
+			btn.Dock = DockStyle.Right;
+			btn.Click += delegate { VyberZeStromu(p); };
+			Controls.Add(btn);
+			rozmistiPrvky();
+		}
+
+		/// <summary>True when the row may be chosen under the tree's rules.</summary>
+		private static bool lzeVybrat(DataRow r, AddTreeViewButtonParams p)
+		{
+			if (p.Column_isSelectAllowed == null || !r.Table.Columns.Contains(p.Column_isSelectAllowed)) return true;
+			string v = r[p.Column_isSelectAllowed].ToString().Trim().ToUpperInvariant();
+			return v == "A" || v == "1" || v == "TRUE";
+		}
+
+		/// <summary>Builds the tree nodes of the code list's rows: parents before children, roots where the parent is missing.</summary>
+		public static TreeNode[] SestavStrom(DataTable data, AddTreeViewButtonParams p, string displayField)
+		{
+			var uzly = new System.Collections.Generic.Dictionary<string, TreeNode>();
+			string textCol = p.Column_text != null && data.Columns.Contains(p.Column_text) ? p.Column_text : displayField;
+			foreach (DataRow r in data.Rows)
+			{
+				TreeNode n = new TreeNode(textCol != null && data.Columns.Contains(textCol) ? r[textCol].ToString() : r[p.Column_id].ToString());
+				n.Tag = r;
+				if (!lzeVybrat(r, p)) n.ForeColor = SystemColors.GrayText;
+				if (p.Column_imageIndexField != null && data.Columns.Contains(p.Column_imageIndexField) && int.TryParse(r[p.Column_imageIndexField].ToString(), out int img))
+					n.ImageIndex = n.SelectedImageIndex = img;
+				uzly[r[p.Column_id].ToString()] = n;
+			}
+			var koreny = new System.Collections.Generic.List<TreeNode>();
+			foreach (TreeNode n in uzly.Values)
+			{
+				DataRow r = (DataRow)n.Tag;
+				string rodic = p.Column_parent_id != null && data.Columns.Contains(p.Column_parent_id) ? r[p.Column_parent_id].ToString() : "";
+				if (rodic.Length > 0 && uzly.TryGetValue(rodic, out TreeNode rn) && rn != n) rn.Nodes.Add(n);
+				else koreny.Add(n);
+			}
+			return koreny.ToArray();
+		}
+
+		private void VyberZeStromu(AddTreeViewButtonParams p)
+		{
+			DataTable data = Data;
+			if (data == null || p.Column_id == null || !data.Columns.Contains(p.Column_id)) return;
+			using (Form f = new Form())
+			{
+				f.Text = Text;
+				f.StartPosition = FormStartPosition.CenterParent;
+				f.Size = new Size(Math.Max(p.Width, 200), 450);
+				TreeView tv = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
+				if (p.Pictures != null)
+				{
+					tv.ImageList = new ImageList();
+					foreach (string soubor in p.Pictures)
+					{
+						string cesta = System.IO.Path.Combine(Application.StartupPath, soubor.TrimStart('\\', '/').Replace('\\', System.IO.Path.DirectorySeparatorChar));
+						try { tv.ImageList.Images.Add(System.IO.File.Exists(cesta) ? new Icon(cesta).ToBitmap() : new Bitmap(16, 16)); }
+						catch (Exception) { tv.ImageList.Images.Add(new Bitmap(16, 16)); }
+					}
+				}
+				tv.Nodes.AddRange(SestavStrom(data, p, DisplayField));
+				tv.NodeMouseDoubleClick += delegate(object s, TreeNodeMouseClickEventArgs e)
+				{
+					DataRow r = e.Node.Tag as DataRow;
+					if (r != null && lzeVybrat(r, p)) { Key = r[p.Column_id].ToString(); f.DialogResult = DialogResult.OK; }
+				};
+				f.Controls.Add(tv);
+				f.ShowDialog(FindForm());
+			}
+		}
+
 		/// <summary>Text druhého tlačítka (vedle tlačítka seznamu); stisk vyvolá ButtonCaptionPressed.</summary>
 		public void AddButtonCaption(string text)
 		{

@@ -494,6 +494,9 @@ namespace CYVETO.WinControls.Custom
       }
     }
 
+    // Set when the form tears down its objects; nothing reloads afterwards.
+    private bool g = false;
+
     public override void OdstranSiObjekty()
     {
       g = true;

@@ -253,6 +253,15 @@ namespace CYVETO.WinControls.Custom
 					col.DefaultCellStyle.Format = "N" + numericFormats[s[0]];
 				grid.Columns.Add(col);
 			}
+			PoVytvoreniSloupcu();
+		}
+
+		/// <summary>The inner grid, for subclasses that edit (AvRWGrid).</summary>
+		protected DataGridView VnitrniGrid { get { return grid; } }
+
+		/// <summary>Called after the columns were built again; subclasses adjust them here.</summary>
+		protected virtual void PoVytvoreniSloupcu()
+		{
 		}
 
 		private static bool obsahuje(string[] pole, string hodnota)

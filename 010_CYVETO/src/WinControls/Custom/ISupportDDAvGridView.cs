@@ -8,5 +8,7 @@ namespace CYVETO.WinControls.Custom
 	public interface ISupportDDAvGridView
 	{
 		Dictionary<string, string> DDDItems { get; }
+		/// <summary>Key of the chosen item; the grid sets it from the cell value when editing starts.</summary>
+		object DDKey { get; set; }
 	}
 }

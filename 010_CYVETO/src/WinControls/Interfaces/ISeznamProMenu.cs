@@ -6,5 +6,9 @@ namespace CYVETO.WinControls.Interfaces
 	public interface ISeznamProMenu : ISeznamSCudly
 	{
 		bool IsMultiSelect { get; set; }
+		/// <summary>Index of the current row (-1: none).</summary>
+		int CurrentRowNumber { get; set; }
+		/// <summary>The selected rows as a table (null when none).</summary>
+		System.Data.DataTable GetSelectedRows();
 	}
 }

@@ -8,7 +8,7 @@ namespace CYVETO.WinControls.Report
 	/// Základ náhledu sestavy (Crystal Reports nebo prohlížeč): definice sestavy, data, připravený objekt sestavy
 	/// a agenda, z níž se tiskne. Potomek sestavu ukáže (ShowReport) a umí vyměnit data (ZmenDataSource).
 	/// </summary>
-	public class frmReportPreview : AvFormBasedOnUserControl
+	public class frmReportPreview : CYVETO.WinControls.BasicForms.frmOkZrus
 	{
 		private DataSet dataSource;
 		private object reportObject;
