@@ -52,5 +52,26 @@ namespace CYVETO.Tests.Part010
             g.SetAggregateColumns(new[] { "castka" }, new[] { funkce }, new[] { "castka" }, new[] { "" });
             Assert.Equal(ocekavano, g.GetSummaryItem()[0].Replace(",", ".").Replace("\u00a0", ""));
         }
-    }
+    
+        // Range pickers (středisko od-do) type partial numbers: "1" to "2" must cover 10..29 of a
+        // four-digit list, and a name typed in part finds the code beside it.
+        [Fact]
+        public void RozsahCastecneZadanychCiselAHledaniPodleNazvu()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("cislo", typeof(string));
+            t.Columns.Add("nazev", typeof(string));
+            foreach (string c in new[] { "0999", "1000", "1500", "2999", "3000" }) t.Rows.Add(c, "Středisko " + c);
+            AvROGrid g = new AvROGrid();
+            g.SetDataTable(t);
+            Form f = new Form();
+            f.Controls.Add(g);
+            f.CreateControl();
+            g.IsMultiSelect = true;
+            g.SelectRows("cislo", "1", "2", 1, 4);
+            Assert.Equal(3, g.GetSelectedRowsCount());
+            Assert.Equal("1500", g.FindRecord("nazev", "cislo", "středisko 15"));
+            Assert.Null(g.FindRecord("nazev", "cislo", "sklad"));
+        }
+}
 }
