@@ -39,7 +39,10 @@ namespace CYVETO.Tests.Part004
                 DBOService db = new DBOService(false);
                 ArgumentException neznama = Assert.Throws<ArgumentException>(() => db.Connect(Guid.NewGuid().ToString(), "localhost,1", "JINA"));
                 Assert.Contains("JINA", neznama.Message);
-                Exception spojeni = Record.Exception(() => db.Connect(Guid.NewGuid().ToString(), "localhost,1", "CYVETO_TEST"));
+                string sid = Guid.NewGuid().ToString();
+                Exception spojeni = Record.Exception(() => db.Connect(sid, "localhost,1", "CYVETO_TEST"));
+                Assert.DoesNotContain(sid, ConnectionStack.GetSessionIds());
+                Assert.False(ConnectionStack.IsInTransaction(sid));
                 while (spojeni != null && !(spojeni is SqlException) && spojeni.InnerException != null)
                     spojeni = spojeni.InnerException;
                 Assert.IsType<SqlException>(spojeni);
