@@ -97,6 +97,30 @@ namespace CYVETO.WinControls.Custom
 			rozmistiPrvky();
 		}
 
+		#region filtr sestavy
+		private string[] povoleneOperatory;
+		private string prednastavitOperator;
+		private string hodnotaKPredvyplneni;
+
+		/// <summary>
+		/// Číselník jako pole filtru sestavy: povolené operátory (oddělené '|'), předvolený operátor a hodnota
+		/// k předvyplnění; "null" (v libovolné velikosti písmen) znamená nezadáno.
+		/// </summary>
+		public AvCiselnik(string _povoleneOperatory, string _prednastavitOperator, string _hodnotaKPredvyplneni) : this()
+		{
+			if (_povoleneOperatory.ToLower() != "null")
+				povoleneOperatory = _povoleneOperatory.Split('|');
+			if (_prednastavitOperator.ToLower() != "null")
+				prednastavitOperator = _prednastavitOperator;
+			if (_hodnotaKPredvyplneni.ToLower() != "null")
+				hodnotaKPredvyplneni = _hodnotaKPredvyplneni;
+		}
+
+		public string[] PovoleneOperatory { get { return povoleneOperatory; } }
+		public string PrednastavitOperator { get { return prednastavitOperator; } }
+		public string HodnotaKPredvyplneni { get { return hodnotaKPredvyplneni; } }
+		#endregion
+
 		#region nastaveni
 		[DefaultValue("id")]
 		public string KeyField { get { return keyField; } set { keyField = value; } }
@@ -236,7 +260,16 @@ namespace CYVETO.WinControls.Custom
 		#endregion
 
 		#region parametry
-		public Hashtable AdditionalParms { get { return additionalParms; } }
+		public Hashtable AdditionalParms
+		{
+			get { return additionalParms; }
+			set
+			{
+				additionalParms.Clear();
+				if (value != null)
+					foreach (DictionaryEntry de in value) additionalParms[de.Key] = de.Value;
+			}
+		}
 
 		public void PridejAdditionalParms(string nazev, object hodnota)
 		{
@@ -318,6 +351,21 @@ namespace CYVETO.WinControls.Custom
 			DataTable table = nactiZeServeru(sqlObjectName);
 			SetCacheNew(table);
 			AfterLoad(table);
+		}
+
+		/// <summary>Načte data znovu ze serveru a zachová vybranou položku.</summary>
+		public void RefreshClasic()
+		{
+			string vybrany = key;
+			RefreshDataSet();
+			Key = vybrany;
+		}
+
+		/// <summary>Načtená data číselníku.</summary>
+		[Browsable(false)]
+		public DataTable Data
+		{
+			get { return currentDataView == null ? null : currentDataView.Table; }
 		}
 
 		public void NactiRucneData()
