@@ -17,7 +17,6 @@ using CYVETO.LanbeVan.SpisovaSluzba;
 using CYVETO.CYVETOFramework;
 using CYVETO.Text.PostScript;
 using CYVETO.Text.UI;
-using CYVETO.Utils.WordFactory;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using InfoWindow = CYVETO.Text.UI.InfoWindow;
