@@ -6,13 +6,14 @@ using CYVETO.Sys.Data;
 namespace CYVETO.LanbeVan.GlobalniCiselniky
 {
     /// <summary>
-    /// Cost centre (středisko) of the organisation.
+    /// Cost centre (středisko) of the organisation and its address.
     /// </summary>
     [Serializable]
     public class cStredisko : SmallHistoricObject
     {
         private DBString cislo;
         private DBString nazev;
+        private DBGuid cAdresa_id;
 
         public cStredisko(DBGuid sId) : base(sId) { }
 
@@ -25,6 +26,7 @@ namespace CYVETO.LanbeVan.GlobalniCiselniky
             this.ID = row["id"].ToString();
             this.cislo = row["cislo"].ToString();
             this.nazev = row["nazev"].ToString();
+            this.cAdresa_id = row["cAdresa_id"].ToString();
         }
 
         public override void ServerSave()
@@ -33,6 +35,7 @@ namespace CYVETO.LanbeVan.GlobalniCiselniky
             DataRow row = ds.Tables[0].Rows[0];
             row["cislo"] = this.cislo.Value;
             row["nazev"] = this.nazev.Value;
+            row["cAdresa_id"] = this.cAdresa_id.Value;
             this.SaveDataSet(ds);
         }
 
@@ -46,6 +49,12 @@ namespace CYVETO.LanbeVan.GlobalniCiselniky
         {
             get { return IsAccessRead("nazev") ? nazev : DBString.AccessDeny; }
             set { if (IsAccessWrite("nazev")) nazev = value; }
+        }
+
+        public DBGuid CAdresa_id
+        {
+            get { return IsAccessRead("cAdresa_id") ? cAdresa_id : DBGuid.AccessDeny; }
+            set { if (IsAccessWrite("cAdresa_id")) cAdresa_id = value; }
         }
 
     }

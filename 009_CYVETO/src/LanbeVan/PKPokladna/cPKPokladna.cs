@@ -6,13 +6,15 @@ using CYVETO.Sys.Data;
 namespace CYVETO.LanbeVan.PKPokladna
 {
     /// <summary>
-    /// Cash desk of the PK cash module: its code, name and currency.
+    /// Cash desk of the PK cash module: its code, name, organisation, cost centre and currency.
     /// </summary>
     [Serializable]
     public class cPKPokladna : SmallHistoricObject
     {
         private DBString kodPokladny;
         private DBString popisPokladny;
+        private DBString nazevOrganizace;
+        private DBGuid cStredisko_id;
         private DBGuid cMena_id;
 
         public cPKPokladna(DBGuid sId) : base(sId) { }
@@ -26,6 +28,8 @@ namespace CYVETO.LanbeVan.PKPokladna
             this.ID = row["id"].ToString();
             this.kodPokladny = row["kodPokladny"].ToString();
             this.popisPokladny = row["popisPokladny"].ToString();
+            this.nazevOrganizace = row["nazevOrganizace"].ToString();
+            this.cStredisko_id = row["cStredisko_id"].ToString();
             this.cMena_id = row["cMena_id"].ToString();
         }
 
@@ -35,6 +39,8 @@ namespace CYVETO.LanbeVan.PKPokladna
             DataRow row = ds.Tables[0].Rows[0];
             row["kodPokladny"] = this.kodPokladny.Value;
             row["popisPokladny"] = this.popisPokladny.Value;
+            row["nazevOrganizace"] = this.nazevOrganizace.Value;
+            row["cStredisko_id"] = this.cStredisko_id.Value;
             row["cMena_id"] = this.cMena_id.Value;
             this.SaveDataSet(ds);
         }
@@ -49,6 +55,18 @@ namespace CYVETO.LanbeVan.PKPokladna
         {
             get { return IsAccessRead("popisPokladny") ? popisPokladny : DBString.AccessDeny; }
             set { if (IsAccessWrite("popisPokladny")) popisPokladny = value; }
+        }
+
+        public DBString NazevOrganizace
+        {
+            get { return IsAccessRead("nazevOrganizace") ? nazevOrganizace : DBString.AccessDeny; }
+            set { if (IsAccessWrite("nazevOrganizace")) nazevOrganizace = value; }
+        }
+
+        public DBGuid CStredisko_id
+        {
+            get { return IsAccessRead("cStredisko_id") ? cStredisko_id : DBGuid.AccessDeny; }
+            set { if (IsAccessWrite("cStredisko_id")) cStredisko_id = value; }
         }
 
         public DBGuid CMena_id
