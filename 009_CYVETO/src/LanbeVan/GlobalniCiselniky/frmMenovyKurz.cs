@@ -341,7 +341,7 @@ namespace CYVETO.LanbeVan.GlobalniCiselniky {
             // 
             // frmMenovyKurz
             // 
-            this.NadpisNadForm = "Stát";
+            this.NadpisNadForm = "Měnový kurz";
             this.Name = "frmMenovyKurz";
             this.Size = new System.Drawing.Size(440, 150);
             this.DolniPanel.ResumeLayout(false);
@@ -371,7 +371,7 @@ namespace CYVETO.LanbeVan.GlobalniCiselniky {
                 // overwriting the one just saved.
                 this.cMenovyKurz.Reset();
                 
-                NadpisNadForm = "Stát - zadání nového";
+                NadpisNadForm = "Měnový kurz - zadání nového";
                 cisMena.Key = null;
                 this.txtMnozstvi.Text = "";
                 dcbTypKurzu.Kod = "D";
