@@ -1,7 +1,10 @@
+using System.Data;
+
 namespace CYVETO.WinControls.Custom
 {
 	/// <summary>
 	/// Předek číselníků EDS (CYVETO.EDS.Ciselniky): číselník kódů s předponou "_" a příponou "DD" zdrojů dat.
+	/// Bez databáze se plní z číselníků otevřeného datového souboru (tabulka pojmenovaná podle IDProCache).
 	/// </summary>
 	public class ciselnikPredek : CYVETO.EDS.Base.ciselnikKody
 	{
@@ -12,6 +15,17 @@ namespace CYVETO.WinControls.Custom
 		public ciselnikPredek(string _povoleneOperatory, string _prednastavitOperator, string _hodnotaKPredvyplneni) :
 			base(_povoleneOperatory, _prednastavitOperator, _hodnotaKPredvyplneni)
 		{
+		}
+
+		public override DataTable GetCacheNew()
+		{
+			if (CYVETO.CYVETOFramework.Enviroment.BezimBezDatabaze)
+			{
+				DataSet ciselniky = CYVETO.EDS.Base.caMain.DataFormu.DsCiselniky;
+				if (ciselniky != null && IDProCache != null && ciselniky.Tables.Contains(IDProCache))
+					return CYVETO.EDS.Base.caMain.DataFormu.VratTabulkuCiselniku(IDProCache);
+			}
+			return base.GetCacheNew();
 		}
 	}
 }
