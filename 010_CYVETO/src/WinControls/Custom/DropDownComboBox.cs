@@ -351,7 +351,7 @@ namespace CYVETO.WinControls.Custom
 			set{guidProPravo = value;}
 		}
 
-        private CYVETO.CYVETOFramework.Security.ConditionList condList = null;
+        private CYVETO.CYVETOFramework.Security.ConditionList condList = CYVETO.CYVETOFramework.Security.ConditionList.Test;
         [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [System.ComponentModel.Browsable(false)]
         public CYVETO.CYVETOFramework.Security.ConditionList CondList
