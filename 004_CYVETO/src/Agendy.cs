@@ -217,9 +217,9 @@ namespace CYVETO
 									System.Reflection.BindingFlags FLAGS=System.Reflection.BindingFlags.CreateInstance;
 													
 									if (parametryProAgendu!=null)
-										ag=(PraAgenda) System.Reflection.Assembly.LoadFrom(agenda.AssemblyName+".dll").CreateInstance(agenda.ClassName,false,FLAGS,null,new Object[]{agenda,parametryProAgendu},null,null);
+										ag=(PraAgenda) nactiAssemblyAgendy(agenda.AssemblyName).CreateInstance(agenda.ClassName,false,FLAGS,null,new Object[]{agenda,parametryProAgendu},null,null);
 									else
-										ag=(PraAgenda) System.Reflection.Assembly.LoadFrom(agenda.AssemblyName+".dll").CreateInstance(agenda.ClassName,false,FLAGS,null,new Object[]{agenda},null,null);
+										ag=(PraAgenda) nactiAssemblyAgendy(agenda.AssemblyName).CreateInstance(agenda.ClassName,false,FLAGS,null,new Object[]{agenda},null,null);
 								}
 							}
 
@@ -486,6 +486,16 @@ namespace CYVETO
                 {
                     probihaNacitani = false;                  
                 }
+            }
+
+            /// <summary>
+            /// Sestava modulu agendy: už načtená sestava toho jména (agendy přeložené v programu), jinak &lt;jméno&gt;.dll.
+            /// </summary>
+            private static System.Reflection.Assembly nactiAssemblyAgendy(string jmeno)
+            {
+                foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                    if (string.Equals(a.GetName().Name, jmeno, StringComparison.OrdinalIgnoreCase)) return a;
+                return System.Reflection.Assembly.LoadFrom(jmeno + ".dll");
             }
 
             private static void zapojAgenduDoObehu(PraAgenda pra, WinControls.Interfaces.IFormProAgendu thisform)

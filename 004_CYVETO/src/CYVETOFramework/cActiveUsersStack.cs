@@ -202,6 +202,8 @@ namespace CYVETO.CYVETOFramework
         private static bool probehlaInicializaceBezSessionID_finally = false;
         public static void Initialize()
         {
+            // Without a database (local mode) there are no sessions to track and no state tables to load.
+            if (Enviroment.BezimBezDatabaze) return;
             // Unlocked fast path; once _finally is true the method is a no-op.
             if (!probehlaInicializaceBezSessionID_finally)
             {
