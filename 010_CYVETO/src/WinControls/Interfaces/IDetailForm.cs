@@ -1,7 +1,8 @@
 namespace CYVETO.WinControls.Interfaces
 {
 	/// <summary>
-	/// The detail of an agenda: loads the record with the given id (and its list row).
+	/// The detail of an agenda: loads the record with the given id (and its list row), and is opened by the agenda's menu
+	/// (title, the list it refreshes, the menu command that opened it, the new-record hook, shown as a form of the agenda).
 	/// </summary>
 	public interface IDetailForm
 	{
