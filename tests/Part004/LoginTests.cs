@@ -1,0 +1,46 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using CYVETO.CYVETOFramework.Security;
+using CYVETO.Rights;
+using CYVETO.Sys;
+using Xunit;
+
+namespace CYVETO.Tests.Part004
+{
+    [Collection("AvTrace settings")]
+    public class LoginTests
+    {
+        [Fact]
+        public void LoginSaveGoesThroughGatewayAndDataLayerToSqlServerFromConfig()
+        {
+            string config = Path.Combine(SharedFramework.GetAppPath(), "server.config");
+            bool lokalne = AvTrace.BezimBezDatabaze;
+            File.WriteAllText(config, "<configuration><database alias=\"Test\" server=\"localhost,1\" name=\"CYVETO_TEST\" commandTimeout=\"5\" /></configuration>");
+            try
+            {
+                AvTrace.SetBezimBezDatabaze(false);
+                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetStateServerObject(new StateServer());
+                Cipher c = new Cipher();
+                cLogin login = new cLogin();
+                login.Login = c.Encrypt("jnovak");
+                login.Heslo = c.Encrypt(new Password("tajne").Hash.ToString());
+                login.Trusted = false;
+                login.DbServerName = "localhost,1";
+                login.DbName = "CYVETO_TEST";
+
+                // The state server (asked for the session's connection) re-throws what it meets as a plain Exception
+                // with that message: it is the SqlClient error of the database named in server.config.
+                Exception ex = Assert.ThrowsAny<Exception>(() => login.ClientSave());
+                int pool = 0, timeout = 0;
+                SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
+                Assert.StartsWith(sql.Message, ex.Message);
+            }
+            finally
+            {
+                AvTrace.SetBezimBezDatabaze(lokalne);
+                File.Delete(config);
+            }
+        }
+    }
+}
