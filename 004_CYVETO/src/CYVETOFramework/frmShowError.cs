@@ -18,6 +18,7 @@ namespace CYVETO.CYVETOFramework
         private readonly TextBox txtStack = new TextBox();
         private readonly Button btnZavri = new Button();
         private readonly Button btnUloz = new Button();
+        private readonly Button btnNahlasit = new Button();
         private readonly Timer timer = new Timer();
         private readonly DBGuid session;
         private readonly Exception ex;
@@ -59,7 +60,14 @@ namespace CYVETO.CYVETOFramework
             btnUloz.Text = "Uložit...";
             btnUloz.Dock = DockStyle.Left;
             btnUloz.Click += delegate { ulozDoSouboru(); };
+            // Hlaseni chyby na hotline (frmHlaseniUradove) se uklada do databaze, bez ni se nenabizi.
+            btnNahlasit.Text = "Nahlásit...";
+            btnNahlasit.Dock = DockStyle.Right;
+            btnNahlasit.Width = 100;
+            btnNahlasit.Visible = !Enviroment.BezimBezDatabaze;
+            btnNahlasit.Click += delegate { nahlasit(); };
             Panel dolni = new Panel { Dock = DockStyle.Bottom, Height = 30 };
+            dolni.Controls.Add(btnNahlasit);
             dolni.Controls.Add(btnZavri);
             dolni.Controls.Add(btnUloz);
             Controls.Add(tabs);
@@ -201,6 +209,18 @@ namespace CYVETO.CYVETOFramework
         public static string exceptionFileName()
         {
             return "Chyba_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
+        }
+
+        /// <summary>
+        /// Nahlaseni chyby na hotline: text chyby jako popis, hlavicka jako predmet, pripadny soubor jako priloha.
+        /// </summary>
+        private void nahlasit()
+        {
+            using (frmHlaseniUradove frm = new frmHlaseniUradove(session, textProOdeslani + "\r\n\r\n" + txtStack.Text, cestakSouboruPrilohy))
+            {
+                frm.NastavPredmet(lblHlavicka.Text);
+                frm.ShowDialog(this);
+            }
         }
 
         private void ulozDoSouboru()
