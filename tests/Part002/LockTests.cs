@@ -1,0 +1,33 @@
+using System;
+using System.Data.SqlClient;
+using CYVETO.CYVETOFramework;
+using CYVETO.EDS.Base;
+using Xunit;
+
+namespace CYVETO.Tests.Part002
+{
+	/// <summary>
+	/// The project lock check reads _eProjektZamek through the data layer: in server mode it reaches SqlConnection.
+	/// </summary>
+	[Collection("AvTrace settings")]
+	public class LockTests
+	{
+		[Fact]
+		public void ProjectLockCheckGoesToTheDatabase()
+		{
+			bool lokalne = CYVETO.Sys.AvTrace.BezimBezDatabaze;
+			try
+			{
+				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(false);
+				Exception ex = Record.Exception(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
+				while (ex != null && !(ex is SqlException))
+					ex = ex.InnerException;
+				Assert.IsType<SqlException>(ex);
+			}
+			finally
+			{
+				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(lokalne);
+			}
+		}
+	}
+}
