@@ -1,8 +1,7 @@
 namespace CYVETO.WinControls.Interfaces
 {
 	/// <summary>
-	/// The detail of an agenda: loads the record with the given id (and its list row), and is opened by the agenda's menu
-	/// (title, the list it refreshes, the menu command that opened it, the new-record hook, shown as a form of the agenda).
+	/// The detail of an agenda: loads the record with the given id (and its list row).
 	/// </summary>
 	public interface IDetailForm
 	{
