@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CYVETO.Sys;
 using CYVETO.WinControls.Custom;
-using static CYVETO.Prizpusobeni.CYVETOAplication;
 
 namespace CYVETO.CYVETOFramework
 {

@@ -11,6 +11,7 @@ using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Utils;
 using CYVETO.WinControls.Report;
+using CYVETO.XAMLControls.Agendy;
 
 namespace CYVETO.Client
 {

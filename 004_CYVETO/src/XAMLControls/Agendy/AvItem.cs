@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using CYVETO.Prizpusobeni;
 using static CYVETO.Prizpusobeni.CYVETOAplication;
+using CYVETOErrors = CYVETO.Prizpusobeni.CYVETOAplication.CYVETOErrors;
 using CYVETO.CYVETOFramework;
 using static CYVETO.CYVETOFramework.AvSeznamMenu;
 using CYVETO.CYVETOFramework.Exceptions;

@@ -152,6 +152,15 @@ namespace CYVETO.WinControls.Basic
 			threadList = null;
 		}
 
+		/// <summary>
+		/// Objekty odstraněny násilně (OdstranSiObjekty potomka): Dispose už OdstranSiObjekty nevolá.
+		/// </summary>
+		protected bool Nasilnik
+		{
+			get { return odstranSiObjektyVolano; }
+			set { odstranSiObjektyVolano = value; }
+		}
+
 		public bool OdstranSiObjektyVolano
 		{
 			get

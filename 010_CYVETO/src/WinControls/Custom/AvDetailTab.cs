@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using CYVETO.WinControls.Interfaces;
+using TransparentProxy = CYVETO.CYVETOFramework.TransparentProxy;
 
 namespace CYVETO.WinControls.Custom
 {

@@ -8,6 +8,7 @@ using CYVETO.CYVETOFramework;
 using static CYVETO.CYVETOFramework.ReportUtility;
 using CYVETO.Sestavy;
 using CYVETO.WinControls.Prizpusobeni;
+using Exceptions = CYVETO.CYVETOFramework.Exceptions;
 
 namespace CYVETO.WinControls.Report
 {
