@@ -11,10 +11,12 @@ using CYVETO.Sys;
 using CYVETO.WinControls.Basic;
 using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Utils;
+using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.Filter;
 using CYVETO.WinControls.CiselnikyWhere;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.Exceptions;
+using InvokeDelegates = CYVETO.WinControls.Utils.InvokeDelegates;
 
 
 namespace CYVETO.WinControls.Agendy

@@ -763,6 +763,58 @@ namespace CYVETO.WinControls.Custom
 				e.Value = (bool)e.Value ? "Ano" : "Ne";
 				e.FormattingApplied = true;
 			}
+			if (colorStyles == null || e.RowIndex < 0) return;
+			DataRowView radek = grid.Rows[e.RowIndex].DataBoundItem as DataRowView;
+			if (radek == null) return;
+			foreach (ZaltevexGridStyle styl in colorStyles)
+				if (styl != null && splnujePodminku(styl, radek.Row))
+				{
+					e.CellStyle.BackColor = styl.Barva;
+					break;
+				}
+		}
+
+		private ZaltevexGridStyle[] colorStyles;
+		/// <summary>Barvení řádků: řádek dostane barvu prvního stylu, jehož podmínku hodnota v jeho sloupci splní.</summary>
+		[DefaultValue(null)]
+		public ZaltevexGridStyle[] ColorStyles
+		{
+			get { return colorStyles; }
+			set { colorStyles = value; grid.Invalidate(); }
+		}
+
+		private static bool splnujePodminku(ZaltevexGridStyle styl, DataRow radek)
+		{
+			if (styl.ColumnName == null || !radek.Table.Columns.Contains(styl.ColumnName)) return false;
+			object hodnota = radek[styl.ColumnName];
+			switch (styl.Podminka)
+			{
+				case ColorConditionsEnum.LogicalValue:
+					return hodnota != DBNull.Value && Convert.ToDecimal(hodnota) != Convert.ToDecimal(styl.Hodnota1);
+				case ColorConditionsEnum.NotEqual:
+					return porovnej(hodnota, styl.Hodnota1) != 0;
+				case ColorConditionsEnum.Greater:
+					return porovnej(hodnota, styl.Hodnota1) > 0;
+				case ColorConditionsEnum.GreaterOrEqual:
+					return porovnej(hodnota, styl.Hodnota1) >= 0;
+				case ColorConditionsEnum.Less:
+					return porovnej(hodnota, styl.Hodnota1) < 0;
+				case ColorConditionsEnum.LessOrEqual:
+					return porovnej(hodnota, styl.Hodnota1) <= 0;
+				case ColorConditionsEnum.Between:
+					return porovnej(hodnota, styl.Hodnota1) >= 0 && porovnej(hodnota, styl.Hodnota2) <= 0;
+				case ColorConditionsEnum.NotBetween:
+					return porovnej(hodnota, styl.Hodnota1) < 0 || porovnej(hodnota, styl.Hodnota2) > 0;
+				default:
+					return porovnej(hodnota, styl.Hodnota1) == 0;
+			}
+		}
+
+		private static int porovnej(object hodnota, object vzor)
+		{
+			if (hodnota == DBNull.Value || hodnota == null || vzor == null) return (hodnota == DBNull.Value || hodnota == null) == (vzor == null) ? 0 : -1;
+			if (hodnota is string || vzor is string) return string.Compare(hodnota.ToString(), vzor.ToString(), StringComparison.Ordinal);
+			return Convert.ToDecimal(hodnota).CompareTo(Convert.ToDecimal(vzor));
 		}
 
 		[DefaultValue(null)]
@@ -776,6 +828,12 @@ namespace CYVETO.WinControls.Custom
 		#endregion
 
 		#region nastaveni uzivatele
+		/// <summary>Uloží rozložení sloupců pod UID gridu.</summary>
+		public void SaveOptionToXML() { SaveOptionToXML(uid); }
+
+		/// <summary>Načte rozložení sloupců uložené pod UID gridu.</summary>
+		public void ReadOptionFromXML() { ReadOptionFromXML(uid); }
+
 		/// <summary>Uloží pořadí, šířky a viditelnost sloupců a řazení do nastavení uživatele.</summary>
 		public void SaveOptionToXML(string guid)
 		{
