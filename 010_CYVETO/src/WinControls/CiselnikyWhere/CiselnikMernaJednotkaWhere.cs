@@ -1,0 +1,14 @@
+
+namespace CYVETO.WinControls.CiselnikyWhere
+{
+	/// <summary>
+	/// Filter condition for the column type CiselnikMernaJednotkaWhere. The code list it names is not among the first
+	/// commit's code lists, so the value is typed as text.
+	/// </summary>
+	public class CiselnikMernaJednotkaWhere : TextBoxWhere
+	{
+		public CiselnikMernaJednotkaWhere() { }
+
+		public override object Clone() { return new CiselnikMernaJednotkaWhere(); }
+	}
+}

@@ -1,0 +1,12 @@
+using CYVETO.WinControls.Ciselniky;
+
+namespace CYVETO.WinControls.CiselnikyWhere
+{
+	/// <summary>Filter condition on a column picked from the code list CiselnikRozZaznamUcetGrid.</summary>
+	public class CiselnikRozZaznamUcetGridWhere : ObecnyCiselnikWhere
+	{
+		public CiselnikRozZaznamUcetGridWhere() : base(new CiselnikRozZaznamUcetGrid(), new CiselnikRozZaznamUcetGrid()) { }
+
+		public override object Clone() { return new CiselnikRozZaznamUcetGridWhere(); }
+	}
+}

@@ -1,0 +1,14 @@
+
+namespace CYVETO.WinControls.CiselnikyWhere
+{
+	/// <summary>
+	/// Filter condition for the column type CiselnikUcKodWhere. The code list it names is not among the first
+	/// commit's code lists, so the value is typed as text.
+	/// </summary>
+	public class CiselnikUcKodWhere : TextBoxWhere
+	{
+		public CiselnikUcKodWhere() { }
+
+		public override object Clone() { return new CiselnikUcKodWhere(); }
+	}
+}
