@@ -78,6 +78,15 @@ namespace CYVETO.WinControls.CiselnikyWhere
 			set { uid = value; }
 		}
 
+		public string DalsiWhere { get { return null; } }
+
+		public bool ModAddParams { get { return false; } }
+
+		public string PridejAddParams(ref System.Collections.Hashtable addp, bool cesky)
+		{
+			return VratVyrazWhere(cesky);
+		}
+
 		public string VratVyrazWhere(bool cesky)
 		{
 			string vratka = null;

@@ -167,6 +167,18 @@ namespace CYVETO.WinControls.CiselnikyWhere
 			return Activator.CreateInstance(GetType());
 		}
 
+		/// <summary>Key under which the condition goes to the query's extra parameters instead of the WHERE text; none here.</summary>
+		public virtual string DalsiWhere { get { return null; } }
+
+		/// <summary>The editor passes its values as query parameters; these editors write WHERE text.</summary>
+		public virtual bool ModAddParams { get { return false; } }
+
+		/// <summary>An editor without parameters of its own gives its WHERE text and leaves addp as it is.</summary>
+		public virtual string PridejAddParams(ref System.Collections.Hashtable addp, bool cesky)
+		{
+			return VratVyrazWhere(cesky);
+		}
+
 		/// <summary>Parses a typed number in the current or invariant culture.</summary>
 		protected static decimal? Cislo(string s)
 		{
