@@ -350,7 +350,7 @@ namespace CYVETO.DMS
                             break;
                         // A signature-only result gets the extension ".sign" when the input
                         // already was ".sign", and ".sig" otherwise.
-                        case SignedDataFormat.SIGNATURE_ONLY:
+                        case SignedDataFormat.SIGNATURE:
                             signedFile += ".sig";
                             if (System.IO.Path.GetExtension(fileName).ToLower() != ".sign") signedFile += "n";
                             break;
