@@ -30,12 +30,8 @@ namespace CYVETO.Tests.Part004
         [Fact]
         public void ConnectUsesDatabaseFromServerConfigUpToSqlConnection()
         {
-            string config = Path.Combine(SharedFramework.GetAppPath(), "server.config");
-            bool lokalne = AvTrace.BezimBezDatabaze;
-            File.WriteAllText(config, "<configuration><database alias=\"Test\" server=\"localhost,1\" name=\"CYVETO_TEST\" commandTimeout=\"5\" /></configuration>");
-            try
+            using (new ServerModeConfig())
             {
-                AvTrace.SetBezimBezDatabaze(false);
                 DBOService db = new DBOService(false);
                 ArgumentException neznama = Assert.Throws<ArgumentException>(() => db.Connect(Guid.NewGuid().ToString(), "localhost,1", "JINA"));
                 Assert.Contains("JINA", neznama.Message);
@@ -46,11 +42,6 @@ namespace CYVETO.Tests.Part004
                 while (spojeni != null && !(spojeni is SqlException) && spojeni.InnerException != null)
                     spojeni = spojeni.InnerException;
                 Assert.IsType<SqlException>(spojeni);
-            }
-            finally
-            {
-                AvTrace.SetBezimBezDatabaze(lokalne);
-                File.Delete(config);
             }
         }
     }

@@ -14,12 +14,8 @@ namespace CYVETO.Tests.Part004
         [Fact]
         public void LoginSaveGoesThroughGatewayAndDataLayerToSqlServerFromConfig()
         {
-            string config = Path.Combine(SharedFramework.GetAppPath(), "server.config");
-            bool lokalne = AvTrace.BezimBezDatabaze;
-            File.WriteAllText(config, "<configuration><database alias=\"Test\" server=\"localhost,1\" name=\"CYVETO_TEST\" commandTimeout=\"5\" /></configuration>");
-            try
+            using (new ServerModeConfig())
             {
-                AvTrace.SetBezimBezDatabaze(false);
                 CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetStateServerObject(new StateServer());
                 Cipher c = new Cipher();
                 cLogin login = new cLogin();
@@ -35,11 +31,6 @@ namespace CYVETO.Tests.Part004
                 int pool = 0, timeout = 0;
                 SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
                 Assert.StartsWith(sql.Message, ex.Message);
-            }
-            finally
-            {
-                AvTrace.SetBezimBezDatabaze(lokalne);
-                File.Delete(config);
             }
         }
     }
