@@ -35,7 +35,7 @@ namespace CYVETO.Tests.Part004
         }
 
         [Fact]
-        public void ShippedCatalogueLoadsAndAgendaClassIsCreatedFromLoadedAssembly()
+        public void ShippedCatalogueLoadsAndAgendaFromLoadedAssemblyStartsAndCloses()
         {
             Agendy.ClearSeznamAgend();
             Agendy.NactiSeznamAgend();
@@ -56,6 +56,9 @@ namespace CYVETO.Tests.Part004
             Assert.IsType<TestovaciAgenda>(Agendy.SpusteneAgendy["TEST_AGENDA"]);
             Assert.True(Agendy.JeSpustenaAgenda(definice));
             Assert.True(okno.Otevreno <= 0);
+
+            Agendy.ZavriAgendu(Agendy.SpusteneAgendy["TEST_AGENDA"], null);
+            Assert.False(Agendy.JeSpustenaAgenda(definice));
         }
     }
 }
