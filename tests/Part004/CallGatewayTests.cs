@@ -4,6 +4,7 @@ using Xunit;
 
 namespace CYVETO.Tests.Part004
 {
+    [Collection("AvTrace settings")]
     public class CallGatewayTests
     {
         [Fact]

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace CYVETO.Tests.Part004
 {
+    [Collection("AvTrace settings")]
     public class DbfTests
     {
         [Fact]

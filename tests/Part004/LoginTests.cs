@@ -31,7 +31,15 @@ namespace CYVETO.Tests.Part004
 
                 // The state server (asked for the session's connection) re-throws what it meets as a plain Exception
                 // with that message: it is the SqlClient error of the database named in server.config.
-                Exception ex = Assert.ThrowsAny<Exception>(() => login.ClientSave());
+                // AvTrace re-reads the shipped client.config (local mode) when it sees the file touched; a call
+                // during which that happened is made again.
+                Exception ex = null;
+                for (int pokus = 0; pokus < 3; pokus++)
+                {
+                    AvTrace.SetBezimBezDatabaze(false);
+                    ex = Assert.ThrowsAny<Exception>(() => login.ClientSave());
+                    if (!AvTrace.BezimBezDatabaze) break;
+                }
                 int pool = 0, timeout = 0;
                 SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
                 Assert.StartsWith(sql.Message, ex.Message);

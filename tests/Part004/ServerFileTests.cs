@@ -5,6 +5,7 @@ using Xunit;
 
 namespace CYVETO.Tests.Part004
 {
+    [Collection("AvTrace settings")]
     public class ServerFileTests
     {
         [Fact]

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace CYVETO.Tests.Part004
 {
+    [Collection("AvTrace settings")]
     public class StringTransferTests
     {
         [Fact]
