@@ -273,10 +273,30 @@ namespace CYVETO.CYVETOFramework
         /// <param name="parms">Prámetry služby</param>
         public static void SpustMedotuZAssembly(string assembly, string trida, string metoda, object[] parms)
         {
-            // Loads the assembly by display name; if GetType returns null for an unknown class,
+            // Loads the assembly by display name (or finds the class among the loaded assemblies); if no class is found,
             // CallProcedure receives a null type.
-            Assembly asm = Assembly.Load(assembly);
-            CallProcedure.Invoke(asm.GetType(trida), metoda, parms);
+            CallProcedure.Invoke(nactiTypUlohy(assembly, trida), metoda, parms);
+        }
+
+        /// <summary>
+        /// Trida ulohy: z modulu daneho jmena, a kdyz modul jako samostatna knihovna neni, z nactenych sestav
+        /// (tridy modulu prelozene primo v programu).
+        /// </summary>
+        private static Type nactiTypUlohy(string assembly, string trida)
+        {
+            try
+            {
+                return Assembly.Load(assembly).GetType(trida);
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type t = a.GetType(trida);
+                    if (t != null) return t;
+                }
+                throw;
+            }
         }
 
 
