@@ -30,7 +30,7 @@ namespace CYVETO.WinControls.Ciselniky
             IDProCache = "cRPPravomoc";
             Init("cRPCiselnikPravomoc");
             if (NotDesignMode)
-                CYVETO.WinControls.Custom.CiselnikRPDimenze.PridejPopupColumnsDynDimenzi(this);
+                CiselnikRPDimenze.PridejPopupColumnsDynDimenzi(this);
         }
         #region Custom Atributtes
 

@@ -19,6 +19,7 @@ using CYVETO.Where;
 using C = CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.CYVETOFramework.Interfaces;
+using TransparentProxy = CYVETO.CYVETOFramework.TransparentProxy;
 #endregion
 
 namespace CYVETO.WinControls.Filter
