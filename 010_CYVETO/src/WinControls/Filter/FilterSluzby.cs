@@ -12,6 +12,11 @@ namespace CYVETO.WinControls.Filter
 		/// caption, the logic operator by "a"/"nebo"; the conditions on sub-lists are appended
 		/// by the sub-list's name. Sub-list columns (type AvSeznamSCudlyWhere) keep no caption.
 		/// </summary>
+		public static string VratCSSynataxi(string where, string[] columnNames, string[] names, string[] types)
+		{
+			return VratCSSynataxi(where, columnNames, names, types, null, null);
+		}
+
 		public static string VratCSSynataxi(string where, string[] columnNames, string[] names, string[] types,
 			AvSeznamSCudlyWhere[] podseznamy, string logicOperator)
 		{

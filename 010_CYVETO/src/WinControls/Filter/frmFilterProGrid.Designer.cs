@@ -637,6 +637,107 @@ namespace CYVETO.WinControls.Filter
 		public string PrimaryTableName { get { return primaryTableName; } set { primaryTableName = value; } }
 		public string PrimaryTablePrefix { get { return primaryTablePrefix; } set { primaryTablePrefix = value; } }
 
+		/// <summary>The filled sub-list conditions of the open tab; null when there are none.</summary>
+		public AvSeznamSCudlyWhere[] GetAvSeznamSCudlyWhereObecne()
+		{
+			AvSeznamSCudlyWhere[] p = getAvSeznamySCudlyWhere(true);
+			return p.Length == 0 ? null : p;
+		}
+
+		/// <summary>The Czech text of the selection with the conditions of its sub-lists.</summary>
+		public string SestavCzFilterSimplDetailHist(AvSeznamSCudlyWhere[] podseznamy)
+		{
+			return FilterSluzby.VratCSSynataxi(filterDB, predanaDefinice.ColumnNames, predanaDefinice.Names,
+				predanaDefinice.Types, podseznamy, getLogicOperator());
+		}
+
+		/// <summary>
+		/// The Czech text of a saved WHERE text (its history part, behind OddelovacHistWheru, is
+		/// shown after "historie:").
+		/// </summary>
+		public static string SestavCzFilterSimplDetailHist(string where, AvSeznamSCudlyWhere[] podseznamy, cDefiniceFiltru definice,
+			string identifikaceGridu, string logicOperator)
+		{
+			if (where == null)
+				return null;
+			string hist = null;
+			int i = where.IndexOf(OddelovacHistWheru);
+			if (i > -1)
+			{
+				hist = where.Substring(i + OddelovacHistWheru.Length);
+				where = where.Substring(0, i);
+			}
+			string cs = FilterSluzby.VratCSSynataxi(where, definice.ColumnNames, definice.Names, definice.Types, podseznamy, logicOperator);
+			if (!String.IsNullOrEmpty(hist))
+				cs += (cs.Length > 0 ? " a " : "") + "historie: " + FilterSluzby.VratCSSynataxi(hist, columnNamesHist, publicNamesHist, columnTypesHist);
+			return cs;
+		}
+
+		/// <summary>
+		/// The SQL WHERE of a saved selection for loading the list: its part before
+		/// OddelovacHistWheru; maHistorii tells whether a history part follows.
+		/// </summary>
+		public static string VratSqlWhereSimplDetailHist(string where, cDefiniceFiltru definice, string identifikaceGridu, ref bool maHistorii,
+			string primaryTableName, string primaryTablePrefix, string nazevProcProNaplneniTmpHist, string guid, bool cesky)
+		{
+			maHistorii = false;
+			if (where == null)
+				return null;
+			int i = where.IndexOf(OddelovacHistWheru);
+			if (i < 0)
+				return where;
+			maHistorii = true;
+			return where.Substring(0, i);
+		}
+
+		/// <summary>Fills the dialog from the implicit saved selection of the list of definice.</summary>
+		public void VylovFilterProImplicit(ref cDefiniceFiltru definice)
+		{
+			predanaDefinice = definice;
+			nastavControlyDleDefinice();
+			seznamKriterii = new cSeznamKriterii(definice.UID);
+			grid.SetDataTable(seznamKriterii.Tabulka);
+			DataRow dr = seznamKriterii.VratImplicit();
+			if (dr != null)
+				nastavFilterPodleDR(dr, true);
+		}
+
+		/// <summary>The Czech text of the saved selection nazevVyberu with its sub-list conditions.</summary>
+		public string GetCSSyntaxProImplicitSPodsez(string nazevVyberu)
+		{
+			DataRow dr = najdiKriterium(nazevVyberu);
+			if (dr == null)
+				return null;
+			return FilterSluzby.VratCSSynataxi(dr["criteria"].ToString(), predanaDefinice.ColumnNames, predanaDefinice.Names,
+				predanaDefinice.Types, getAvSeznamySCudlyWhereCriteria(true, dr, null, null), dr["logicOperator"].ToString());
+		}
+
+		/// <summary>
+		/// Hands the sub-list conditions (of the saved selection nazevVyberu, or of the open tab)
+		/// to the list's data source as parameters, one per sub-list under its name.
+		/// </summary>
+		public void PridejParametryPodSeznamu(CYVETO.CYVETOFramework.IDataSource objekt, string nazevVyberu)
+		{
+			DataRow dr = nazevVyberu == null ? null : najdiKriterium(nazevVyberu);
+			AvSeznamSCudlyWhere[] podseznamy = dr != null ? getAvSeznamySCudlyWhereCriteria(true, dr, null, null) : getAvSeznamySCudlyWhere(true);
+			if (podseznamy == null)
+				return;
+			if (objekt.AdditionalParms == null)
+				objekt.AdditionalParms = new Hashtable();
+			foreach (AvSeznamSCudlyWhere p in podseznamy)
+				if (p != null && !String.IsNullOrEmpty(p.Syntax))
+					objekt.AdditionalParms[p.UID] = p.Syntax;
+		}
+
+		private DataRow najdiKriterium(string nazev)
+		{
+			if (seznamKriterii != null)
+				foreach (DataRow r in seznamKriterii.Tabulka.Rows)
+					if (r["name"].ToString() == nazev)
+						return r;
+			return null;
+		}
+
 		#endregion
 	}
 }
