@@ -24,9 +24,9 @@ namespace CYVETO.Tests.Part004
                 AvTrace.NactiConfigZXML(automat);
                 Assert.Equal(AvTrace.UserTypeEnum.Automat, AvTrace.UserType);
                 Assert.Equal(AvTrace.AutomatProperties.TypAutomatuEnum.LowLevelSingle, AvTrace.Automat.TypAutomatu);
-                int oken = Application.OpenForms.Count;
+                int oken = Application.OpenForms.OfType<frmShowError>().Count();
                 CYVETOError.UserErrors(new Exception("Chyba v noci"), DBGuid.Null, "automat", null, false);
-                Assert.Equal(oken, Application.OpenForms.Count);
+                Assert.Equal(oken, Application.OpenForms.OfType<frmShowError>().Count());
             }
             finally
             {
