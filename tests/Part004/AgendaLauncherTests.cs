@@ -6,6 +6,7 @@ using Xunit;
 
 namespace CYVETO.Tests.Part004
 {
+    [Collection("AvTrace settings")]
     public class AgendaLauncherTests
     {
         public class TestovaciAgenda : PraAgenda
@@ -35,7 +36,7 @@ namespace CYVETO.Tests.Part004
         }
 
         [Fact]
-        public void ShippedCatalogueLoadsAndAgendaClassIsCreatedFromLoadedAssembly()
+        public void ShippedCatalogueLoadsAndAgendaFromLoadedAssemblyStartsAndCloses()
         {
             Agendy.ClearSeznamAgend();
             Agendy.NactiSeznamAgend();
@@ -56,6 +57,9 @@ namespace CYVETO.Tests.Part004
             Assert.IsType<TestovaciAgenda>(Agendy.SpusteneAgendy["TEST_AGENDA"]);
             Assert.True(Agendy.JeSpustenaAgenda(definice));
             Assert.True(okno.Otevreno <= 0);
+
+            Agendy.ZavriAgendu(Agendy.SpusteneAgendy["TEST_AGENDA"], null);
+            Assert.False(Agendy.JeSpustenaAgenda(definice));
         }
     }
 }
