@@ -18,13 +18,24 @@ namespace CYVETO.Tests.Part004
         {
             clientText = File.ReadAllText(client);
             File.WriteAllText(server, "<configuration><database alias=\"Test\" server=\"localhost,1\" name=\"CYVETO_TEST\" commandTimeout=\"5\" /></configuration>");
-            File.WriteAllText(client, clientText.Replace("bezimBezDatabaze=\"true\"", "bezimBezDatabaze=\"false\""));
+            zapis(client, clientText.Replace("bezimBezDatabaze=\"true\"", "bezimBezDatabaze=\"false\""));
             AvTrace.SetBezimBezDatabaze(false);
+        }
+
+        /// <summary>
+        /// The config watcher may read client.config at any moment; a half-written file makes it show a message box
+        /// off the UI thread, so the new text replaces the file in one step.
+        /// </summary>
+        private static void zapis(string soubor, string text)
+        {
+            string novy = soubor + ".new";
+            File.WriteAllText(novy, text);
+            File.Replace(novy, soubor, null);
         }
 
         public void Dispose()
         {
-            File.WriteAllText(client, clientText);
+            zapis(client, clientText);
             File.Delete(server);
             AvTrace.SetBezimBezDatabaze(true);
         }
