@@ -217,7 +217,7 @@ namespace CYVETO.EDS.Akce
 				maxHodnota = (DBDecimal) ds.Tables[0].Rows[0]["maxHodnota"].ToString();
 				// ID is taken from the row here but is overwritten just after by the requested
 				// Guid.
-				ID = (DBGuid) ds.Tables[0].Rows[0]["id"].ToString();
+				ID = ds.Tables[0].Rows[0]["id"].ToString();
 				this.EProjekt_ID = (DBString) ds.Tables[0].Rows[0]["eProjekt_ID"].ToString();
 				lastVersion = (DBInt) ds.Tables[0].Rows[0]["lastVersion"].ToString();
 			}

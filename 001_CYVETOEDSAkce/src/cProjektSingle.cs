@@ -31,9 +31,9 @@ namespace CYVETO.EDS.Akce
             nh.RetDataTable = null;
 
             if (vzor is cProjektUcastnik)
-                nh.RetDataTable = ((cProjektUcastnik)vzor).GetDataProUlozeniDoSouboru();
+                nh.RetDataTable = ((cProjektUcastnik)vzor).GetDataProUlozeniDoSouboru(null);
             if (vzor is cProjekt)
-                nh.RetDataTable = ((cProjekt)vzor).GetDataProUlozeniDoSouboru();
+                nh.RetDataTable = ((cProjekt)vzor).GetDataProUlozeniDoSouboru(null);
             return nh;
         }
 

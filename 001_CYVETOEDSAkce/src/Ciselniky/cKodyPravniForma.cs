@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using CYVETO.CYVETOFramework;
+using CYVETO.EDS.Base;
+
+namespace CYVETO.EDS.Ciselniky
+{
+	/// <summary>
+	/// Položka číselníku _eKodyPravniForma: Kód právní formy účastníka, načítaná podle ID (historie změn projektu ukazuje místo ID kód).
+	/// </summary>
+	[Serializable]
+	public class cKodyPravniForma : cIsprofinCommunicationBezHistorie
+	{
+		private DBString kodPravniForma;
+
+		public cKodyPravniForma(DBGuid sId) : base(sId) { }
+
+		public override string SQLObjectName { get { return "_eKodyPravniForma"; } }
+
+		/// <summary>
+		/// Bez nalezeného řádku zůstane kód prázdný.
+		/// </summary>
+		public override void ServerLoad(string Guid)
+		{
+			DataSet data = LoadDataset(Guid);
+			kodPravniForma = null;
+			if (data.Tables[0].Rows.Count == 1)
+			{
+				kodPravniForma = (DBString)data.Tables[0].Rows[0]["kodPravniForma"].ToString();
+			}
+			ID = Guid;
+		}
+
+		public DBString KodPravniForma { get { return kodPravniForma; } }
+	}
+}

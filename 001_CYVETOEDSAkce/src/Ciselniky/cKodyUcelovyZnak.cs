@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using CYVETO.CYVETOFramework;
+using CYVETO.EDS.Base;
+
+namespace CYVETO.EDS.Ciselniky
+{
+	/// <summary>
+	/// Položka číselníku _eKodyUcelovyZnak: Účelový znak řádku bilance, načítaná podle ID (historie změn projektu ukazuje místo ID kód).
+	/// </summary>
+	[Serializable]
+	public class cKodyUcelovyZnak : cIsprofinCommunicationBezHistorie
+	{
+		private DBString kodUcelovyZnak;
+
+		public cKodyUcelovyZnak(DBGuid sId) : base(sId) { }
+
+		public override string SQLObjectName { get { return "_eKodyUcelovyZnak"; } }
+
+		/// <summary>
+		/// Bez nalezeného řádku zůstane kód prázdný.
+		/// </summary>
+		public override void ServerLoad(string Guid)
+		{
+			DataSet data = LoadDataset(Guid);
+			kodUcelovyZnak = null;
+			if (data.Tables[0].Rows.Count == 1)
+			{
+				kodUcelovyZnak = (DBString)data.Tables[0].Rows[0]["ucelovyZnak"].ToString();
+			}
+			ID = Guid;
+		}
+
+		public DBString KodUcelovyZnak { get { return kodUcelovyZnak; } }
+	}
+}
