@@ -43,6 +43,18 @@ namespace CYVETO.Tests.Part001
                 return () => cProjektSingle_Proxy.UlozData(new DBGuid(), new DBGuid(), projekt, ucastnik,
                     null, null, 2026, 2026, 2026, 2026, null, null, null, null, null);
             }) },
+            new object[] { "ulozeni z webu", (Func<Action>)(() =>
+            {
+                cProjekt projekt = new cProjekt(new DBGuid());
+                cProjektUcastnik ucastnik = new cProjektUcastnik(new DBGuid());
+                return () => cProjektSingle_Proxy.UlozDataZWebu(new DBGuid(), new DBGuid(), projekt, ucastnik,
+                    null, null, 2026, 2026, 2026, 2026, null, null, null, null, null);
+            }) },
+            new object[] { "export do souboru", (Func<Action>)(() =>
+            {
+                cProjekt projekt = new cProjekt(new DBGuid());
+                return () => cProjektSingle_Proxy.GetDataProUlozeniDoSouboru(projekt);
+            }) },
             new object[] { "stav projektu", (Func<Action>)(() => () => cProjektSingle_Proxy.DejStav(new DBGuid(), Guid.NewGuid().ToString(), true)) },
             new object[] { "schvaleni ridici dokumentace", (Func<Action>)(() =>
             {
