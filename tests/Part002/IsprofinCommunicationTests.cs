@@ -1,0 +1,37 @@
+using System;
+using CYVETO.CYVETOFramework;
+using CYVETO.EDS.Base;
+using Xunit;
+
+namespace CYVETO.Tests.Part002
+{
+	/// <summary>
+	/// Copying an action: ResetujID gives the action and each child a new ID, points the children at the new action
+	/// and keeps the original ID (Kamarad_id) so the copy can find its original.
+	/// </summary>
+	public class IsprofinCommunicationTests
+	{
+		[Fact]
+		public void CopyGivesNewIdsAndRepointsChildren()
+		{
+			DBGuid session = cBaseDataCommunication.CloneGuid;
+			cIsprofinAkceCommunication akce = new cIsprofinAkceCommunication(session);
+			string puvodni = Guid.NewGuid().ToString();
+			akce.ID = puvodni;
+			cIsprofinPodAkceCommunication dite = new cIsprofinPodAkceCommunication(session);
+			string puvodniDite = Guid.NewGuid().ToString();
+			dite.ID = puvodniDite;
+			dite.NastavSiNadrizeneho(puvodni);
+			akce.PodrizeneObjekty = new cIsprofinCommunication.StructPodrizeneObj[] { new cIsprofinCommunication.StructPodrizeneObj(2) };
+			akce.PodrizeneObjekty[0].cIspComunication[0] = dite;
+
+			akce.ResetujID();
+
+			Assert.NotEqual(puvodni, akce.ID.ToString());
+			Assert.Equal(puvodni, akce.Kamarad_id.ToString());
+			Assert.NotEqual(puvodniDite, dite.ID.ToString());
+			Assert.Equal(puvodniDite, dite.Kamarad_id.ToString());
+			Assert.Equal(akce.ID.ToString(), dite.EProjekt_ID.ToString());
+		}
+	}
+}
