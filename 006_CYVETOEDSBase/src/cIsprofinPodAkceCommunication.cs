@@ -26,7 +26,7 @@ namespace CYVETO.EDS.Base
 		public override void UpravHistoryPredSave(ref SmallHistoricItemCollection history)
 		{
 			if(history.Items != null)
-				history.RemoveItem("eProjekt_ID");
+				history.RemoveItem("EProjekt_ID");
 
 			base.UpravHistoryPredSave(ref history);
 		}

@@ -33,5 +33,22 @@ namespace CYVETO.Tests.Part002
 			Assert.Equal(puvodniDite, dite.Kamarad_id.ToString());
 			Assert.Equal(akce.ID.ToString(), dite.EProjekt_ID.ToString());
 		}
+
+		[Fact]
+		public void MovingAChildToAnotherActionIsNotRecordedInHistory()
+		{
+			cIsprofinPodAkceCommunication dite = new cIsprofinPodAkceCommunication(cBaseDataCommunication.CloneGuid);
+			SmallHistoricItemCollection historie = new SmallHistoricItemCollection();
+			foreach (string vlastnost in new string[] { "EProjekt_ID", "Akce_ID" })
+			{
+				SmallHistoricItem zmena = dite.CreateNewHistoricItem();
+				zmena.Property = vlastnost;
+				historie.AddItem(zmena);
+			}
+
+			dite.UpravHistoryPredSave(ref historie);
+
+			Assert.Equal(new string[] { "Akce_ID" }, Array.ConvertAll(dite.HistoricItemCollection.Items, z => z.Property));
+		}
 	}
 }
