@@ -25,6 +25,7 @@ namespace CrystalDecisions.CrystalReports.Engine
         public Database Database { get { return database; } }
         public PrintOptions PrintOptions { get { return printOptions; } }
         public bool IsLoaded { get { return fileName != null; } }
+        public FormatEngine FormatEngine { get { return new FormatEngine(); } }
 
         public void Load(string filename)
         {
@@ -69,6 +70,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void Close() { fileName = null; dataSource = null; }
         public void Dispose() { Close(); }
+    }
+
+    /// <summary>The stand-in formats nothing: a loaded report has one page.</summary>
+    public class FormatEngine
+    {
+        public int GetLastPageNumber(ReportPageRequestContext context) { return 1; }
     }
 
     public class OutOfLicenseException : Exception

@@ -1,6 +1,8 @@
 // Stand-in for Crystal Reports (CrystalDecisions.Shared): the enums the project sets and reads.
 namespace CrystalDecisions.Shared
 {
+    public class ReportPageRequestContext { }
+
     public enum PaperSize { DefaultPaperSize = 0, PaperLetter = 1, PaperA3 = 8, PaperA4 = 9, PaperA5 = 11 }
 
     public enum PrinterDuplex { Default = 0, Simplex = 1, Vertical = 2, Horizontal = 3 }

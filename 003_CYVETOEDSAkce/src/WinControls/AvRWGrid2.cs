@@ -185,6 +185,32 @@ namespace CYVETO.WinControls.Custom
             tabulka.AcceptChanges();
         }
 
+        /// <summary>Sloupec s počty desetinných míst z adp (klíč = DataPropertyName).</summary>
+        public void AddMetaDataInfo(string DataPropertyName, string ColumnName, bool ReadOnly, Type ColumnTypeForCell, System.Collections.Hashtable adp)
+        {
+            AddMetaDataInfo(DataPropertyName, ColumnName, ReadOnly, ColumnTypeForCell);
+            if (adp != null && adp[DataPropertyName] is int)
+                ColumnFormatOptions.Add(DataPropertyName, (int)adp[DataPropertyName]);
+        }
+
+        public void AddMetaDataInfo(string DataPropertyName, string ColumnName, bool ReadOnly, Type ColumnTypeForCell)
+        {
+            AddMetaDataInfo(DataPropertyName, ColumnName, ReadOnly, ColumnTypeForCell, Color.Empty);
+        }
+
+        /// <summary>Editovatelný sloupec, typ buňky podle typu sloupce tabulky (bool jako zaškrtávátko).</summary>
+        public void AddMetaDataInfo(string DataPropertyName, string ColumnName)
+        {
+            AddMetaDataInfo(DataPropertyName, ColumnName, false, null);
+        }
+
+        /// <summary>Překreslí grid po změně řádků tabulky mimo grid.</summary>
+        public void RefreshDataSource()
+        {
+            if (tabulka != null) DataSource = tabulka;
+            Refresh();
+        }
+
         public DataView CiselnikDataView(string columnName, bool aktual)
         {
             return CiselnikDataViewInColumn(columnName, aktual);
@@ -203,7 +229,7 @@ namespace CYVETO.WinControls.Custom
         public void ReadOptionFromXML(string id)
         {
             if (String.IsNullOrEmpty(id)) return;
-            string sirky = UserFunction.GetUserValue(id + "_sirky");
+            string sirky = CYVETO.CYVETOFramework.TransparentProxy.AvClientUserConfigSingl.GetProperty(id + "_sirky", null);
             if (String.IsNullOrEmpty(sirky)) return;
             foreach (string s in sirky.Split(';'))
             {
@@ -220,7 +246,7 @@ namespace CYVETO.WinControls.Custom
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             foreach (DataGridViewColumn c in Columns)
                 sb.Append(c.Name).Append('=').Append(c.Width).Append(';');
-            UserFunction.SetUserValue(id + "_sirky", sb.ToString().TrimEnd(';'));
+            CYVETO.CYVETOFramework.TransparentProxy.AvClientUserConfigSingl.SetProperty(id + "_sirky", sb.ToString().TrimEnd(';'));
         }
 
         #endregion

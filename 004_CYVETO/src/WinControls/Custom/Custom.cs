@@ -331,7 +331,8 @@ namespace CYVETO.WinControls.Custom
             Warning,
             SoftError,
             Error,
-            SoftInfo2
+            SoftInfo2,
+            TaskNeedNewApproveByOwner
         }
 
         string styleName;

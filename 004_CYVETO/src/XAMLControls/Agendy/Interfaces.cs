@@ -82,7 +82,9 @@ namespace CYVETO.XAMLControls.Agendy
         Refresh = 5,
         RefreshCriteria = 6,
         Custom = 7,
-        CustomWrite = 8
+        CustomWrite = 8,
+        Ok = 9,
+        ZaznamMenu = 10
     }
 
     #endregion Výčtové typy

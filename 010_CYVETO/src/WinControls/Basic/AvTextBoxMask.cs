@@ -36,7 +36,7 @@ namespace CYVETO.WinControls.Basic
 		private int pocetDesetin;
 		private bool doplnitDesetiny;
 		private bool zobrazitMasku = true;
-		private bool oddelovacTisicu;
+		private string oddelovacTisicu = "";
 		private bool priLostFocusDoplnDleMasky = true;
 		private KladnaZapornaObojiEnum kladnaZapornaOboji = KladnaZapornaObojiEnum.Oboji;
 		private char blank = '_';
@@ -97,9 +97,9 @@ namespace CYVETO.WinControls.Basic
 			set { blank = value; }
 		}
 
-		/// <summary>Celá čísla se píší s oddělovačem tisíců.</summary>
-		[DefaultValue(false)]
-		public bool OddelovacTisicu
+		/// <summary>Oddělovač tisíců celé části čísla (prázdný = bez oddělovače).</summary>
+		[DefaultValue("")]
+		public string OddelovacTisicu
 		{
 			get { return oddelovacTisicu; }
 			set { oddelovacTisicu = value; }
@@ -264,8 +264,10 @@ namespace CYVETO.WinControls.Basic
 					nastavuji = true;
 					try
 					{
-						string format = (oddelovacTisicu ? "#,##0" : "0") + (pocetDesetin > 0 ? "." + new string(doplnitDesetiny ? '0' : '#', pocetDesetin) : "");
-						Text = d.Value.ToString(format, CultureInfo.CurrentCulture);
+						string format = (String.IsNullOrEmpty(oddelovacTisicu) ? "0" : "#,##0") + (pocetDesetin > 0 ? "." + new string(doplnitDesetiny ? '0' : '#', pocetDesetin) : "");
+						NumberFormatInfo nf = (NumberFormatInfo)CultureInfo.CurrentCulture.NumberFormat.Clone();
+						if (!String.IsNullOrEmpty(oddelovacTisicu)) nf.NumberGroupSeparator = oddelovacTisicu;
+						Text = d.Value.ToString(format, nf);
 					}
 					finally
 					{

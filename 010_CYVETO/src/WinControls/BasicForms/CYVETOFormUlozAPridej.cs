@@ -55,7 +55,7 @@ namespace CYVETO.WinControls.BasicForms
 			if (SharedFramework.NotDesignMode)
 			{
 				
-				Utils.PrevedXAML2Control(this, this.HorniPanel);
+				PseudoTridyXaml.Utils.PrevedXAML2Control(this, this.HorniPanel);
 				createNewBusObject();
 				setVisibleButtons();
 				adjustControlsMDA();

@@ -461,6 +461,21 @@ namespace CYVETO.WinControls.Custom
 			readLookupsProbehlo = true;
 		}
 
+		/// <summary>Převezme řádky pohledu (s jeho filtrem a řazením).</summary>
+		public void LoadSeznam(DataView view)
+		{
+			LoadSeznam(view.ToTable());
+		}
+
+		/// <summary>Seznam se řadí podle zobrazovaného sloupce.</summary>
+		[DefaultValue(true)]
+		public bool Sort
+		{
+			get { return sort; }
+			set { sort = value; }
+		}
+		private bool sort = true;
+
 		/// <summary>Načte data znovu ze serveru.</summary>
 		public void RefreshDataSet()
 		{
@@ -527,7 +542,7 @@ namespace CYVETO.WinControls.Custom
 		protected virtual void AfterLoad(DataTable table)
 		{
 			DataView dv = new DataView(table);
-			if (displayField != null && table.Columns.Contains(displayField)) dv.Sort = displayField;
+			if (sort && displayField != null && table.Columns.Contains(displayField)) dv.Sort = displayField;
 			CurrentDataView = dv;
 			CurrentDataView.RowFilter = VratRowFilter();
 		}

@@ -126,6 +126,15 @@ namespace CYVETO.WinControls.Custom
       set { this.refreshObject = value; }
     }
 
+    /// <summary>
+    /// Dočasný nadpis okna během práce (NadpisNadForm se nemění); prázdný text vrátí NadpisNadForm.
+    /// </summary>
+    public void NastavWorkingNadpisOkna(string text)
+    {
+      if (this.thisform != null)
+        this.thisform.Text = string.IsNullOrEmpty(text) ? nadpisNadForm : nadpisNadForm + " - " + text;
+    }
+
     public virtual string NadpisNadForm
     {
       get { return nadpisNadForm; }

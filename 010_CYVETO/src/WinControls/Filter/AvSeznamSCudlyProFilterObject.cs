@@ -8,15 +8,15 @@ namespace CYVETO.WinControls.Filter
 	/// </summary>
 	public class AvSeznamSCudlyProFilterObject : CYVETO.CYVETOFramework.IOdstranSiObjekty
 	{
-		private ISeznamSCudlySeVsemaVlastnostma seznamSCudly;
+		private ISeznamSCudlySeVsemaVlastnostmaWin seznamSCudly;
 		private bool odstranSiObjektyVolano;
 
-		public AvSeznamSCudlyProFilterObject(ISeznamSCudlySeVsemaVlastnostma seznamSCudly)
+		public AvSeznamSCudlyProFilterObject(ISeznamSCudlySeVsemaVlastnostmaWin seznamSCudly)
 		{
 			this.seznamSCudly = seznamSCudly;
 		}
 
-		public ISeznamSCudlySeVsemaVlastnostma SeznamSCudly { get { return seznamSCudly; } }
+		public ISeznamSCudlySeVsemaVlastnostmaWin SeznamSCudly { get { return seznamSCudly; } }
 
 		/// <summary>Jméno, pod nímž je podseznam ve filtru (serverový objekt jeho dat).</summary>
 		public string GetAlias()

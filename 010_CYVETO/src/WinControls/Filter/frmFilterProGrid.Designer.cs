@@ -552,13 +552,13 @@ namespace CYVETO.WinControls.Filter
 		}
 
 		/// <summary>The "implicit" and "count" flags of a saved criterion are stored as soon as they are changed in the grid.</summary>
-		private void grid_ColumnValueChanged(object sender, DataColumnChangeEventArgs e)
+		private void grid_ColumnValueChanged(object sender, CYVETO.WinControls.Custom.AvCellValueChangedEventArgs2 e)
 		{
 			if (seznamKriterii == null)
 				return;
-			if (e.Column.ColumnName == "implicit" && e.ProposedValue is bool && (bool)e.ProposedValue)
+			if (e.FieldName == "implicit" && e.Value is bool && (bool)e.Value)
 				foreach (DataRow r in seznamKriterii.Tabulka.Rows)
-					if (r != e.Row) r["implicit"] = false;
+					if (r != e.RowInTable) r["implicit"] = false;
 			seznamKriterii.Uloz();
 		}
 

@@ -29,7 +29,7 @@ namespace CYVETO.WinControls.Prizpusobeni
 		bool SporivejTisk { get; }
 		string[,] Polozky { get; }
 		Control HorniPanel { get; }
-		EventHandler BeforePrint { get; }
+		System.ComponentModel.CancelEventHandler BeforePrint { get; }
 		EventHandler AfterPrint { get; }
 		bool CheckControl();
 		bool CriteriaValidated();

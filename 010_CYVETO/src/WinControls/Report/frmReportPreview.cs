@@ -33,8 +33,10 @@ namespace CYVETO.WinControls.Report
 		/// <summary>Formát a orientace papíru sestavy (popisek náhledu).</summary>
 		public string PaperSize
 		{
+			set { paperSize = value; }
 			get
 			{
+				if (paperSize != null) return paperSize;
 				if (DefiniceSestavy == null) return "";
 				return DefiniceSestavy.ReportPaperOrientation == ReportUtility.ReportPaperOrientations.Landscape ? "A4 na šířku" : "A4 na výšku";
 			}
@@ -43,8 +45,11 @@ namespace CYVETO.WinControls.Report
 		/// <summary>Sestava má filtr, jehož kritéria lze do ní vytisknout.</summary>
 		public bool IsFilterOnReport
 		{
-			get { return DefiniceSestavy != null && DefiniceSestavy.HaveFilter; }
+			get { return isFilterOnReport ?? (DefiniceSestavy != null && DefiniceSestavy.HaveFilter); }
+			set { isFilterOnReport = value; }
 		}
+		private string paperSize;
+		private bool? isFilterOnReport;
 
 		/// <summary>Zapne nebo vypne ovládání náhledu (během načítání sestavy).</summary>
 		public virtual void SetEnabled(bool enabled)

@@ -315,7 +315,7 @@ namespace CYVETO.WinControls.Report
             {
                 // The report stream is written to a temp file named after the .rpt file with the
                 // report format as extension, and the browser then navigates to that file.
-                this.ReportFileName = CYVETO.Sestavy.Utility.WriteReportFile((MemoryStream)this.ReportObject, CYVETO.Sestavy.Utility.GetTempPathProSestavy(), Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()) + "." + base.DefiniceSestavy.ReportFormat.ToString().ToLower());
+                this.ReportFileName = Utility.WriteReportFile((MemoryStream)this.ReportObject, Utility.GetTempPathProSestavy(), Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()) + "." + base.DefiniceSestavy.ReportFormat.ToString().ToLower());
 				int i = 0;
 				// Stops any pending navigation before the new file is loaded, pumping messages
 				// until the browser reports it is idle.
@@ -340,7 +340,7 @@ namespace CYVETO.WinControls.Report
                     // document and temp file are dropped right after.
                     printToPrinter(false);
                     WebBrowser.DisposeWebDocument();
-                    CYVETO.Sestavy.Utility.DeleteReportFile(this.ReportFileName);
+                    Utility.DeleteReportFile(this.ReportFileName);
                 }
             }
 			// Set again at the end even if ReportObject was null, so the form can close and option
@@ -360,7 +360,7 @@ namespace CYVETO.WinControls.Report
 			else
 				e.Cancel = true;
             this.WebBrowser.DisposeWebDocument();
-            CYVETO.Sestavy.Utility.DeleteReportFile(ReportFileName);
+            Utility.DeleteReportFile(ReportFileName);
         }
 
         private void setupControls()
@@ -447,13 +447,13 @@ namespace CYVETO.WinControls.Report
 				if (rbPortrait.Checked)
 				{
 					// zapsat do xml na výšku
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, "General", "orientace", "0");
+					Utility.SaveOptionToXML(this.Agenda, "General", "orientace", "0");
 					base.DefiniceSestavy.ReportPaperOrientation = CYVETO.CYVETOFramework.ReportUtility.ReportPaperOrientations.Portrait;
 				}
 				else 
 				{
 					// zapsat do xml na šířku
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, "General", "orientace", "1");
+					Utility.SaveOptionToXML(this.Agenda, "General", "orientace", "1");
 					base.DefiniceSestavy.ReportPaperOrientation = CYVETO.CYVETOFramework.ReportUtility.ReportPaperOrientations.Landscape;
 				}
 				// Regenerates only when a DataSource exists; otherwise only the saved option and
@@ -461,7 +461,7 @@ namespace CYVETO.WinControls.Report
 				if (this.DataSource != null)
 				{
 					this.WebBrowser.DisposeWebDocument();
-					CYVETO.Sestavy.Utility.DeleteReportFile(this.ReportFileName);
+					Utility.DeleteReportFile(this.ReportFileName);
 					CYVETO.Sestavy.ReturnReport returnReport = new CYVETO.Sestavy.ReturnReport();
 					this.ReportObject = returnReport.ReturnReportObject(base.DefiniceSestavy, this.DataSource);
 					ShowReport();
@@ -480,18 +480,18 @@ namespace CYVETO.WinControls.Report
 				generalReport = base.DefiniceSestavy.GeneralReport;
 				if (this.chkShowFrame.Checked)
 				{
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, "General", "border", "1");
+					Utility.SaveOptionToXML(this.Agenda, "General", "border", "1");
 				}
 				else 
 				{
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, "General", "border", "0");
+					Utility.SaveOptionToXML(this.Agenda, "General", "border", "0");
 				}
 				generalReport.ShowReportFrames = this.chkShowFrame.Checked;
 				base.DefiniceSestavy.GeneralReport = generalReport;
 				if (this.DataSource != null)
 				{
 					this.WebBrowser.DisposeWebDocument();
-					CYVETO.Sestavy.Utility.DeleteReportFile(this.ReportFileName);
+					Utility.DeleteReportFile(this.ReportFileName);
 					CYVETO.Sestavy.ReturnReport returnReport = new CYVETO.Sestavy.ReturnReport();
 					this.ReportObject = returnReport.ReturnReportObject(base.DefiniceSestavy, this.DataSource);
 					ShowReport();
@@ -510,18 +510,18 @@ namespace CYVETO.WinControls.Report
 				generalReport = base.DefiniceSestavy.GeneralReport;
 				if (this.chkShowGrid.Checked)
 				{
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, "General", "link", "1");
+					Utility.SaveOptionToXML(this.Agenda, "General", "link", "1");
 				}
 				else 
 				{
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, "General", "link", "0");
+					Utility.SaveOptionToXML(this.Agenda, "General", "link", "0");
 				}
 				generalReport.ShowReportGrid = this.chkShowGrid.Checked;
 				base.DefiniceSestavy.GeneralReport = generalReport;
 				if (this.DataSource != null)
 				{
 					this.WebBrowser.DisposeWebDocument();
-					CYVETO.Sestavy.Utility.DeleteReportFile(this.ReportFileName);
+					Utility.DeleteReportFile(this.ReportFileName);
 					CYVETO.Sestavy.ReturnReport returnReport = new CYVETO.Sestavy.ReturnReport();
 					this.ReportObject = returnReport.ReturnReportObject(base.DefiniceSestavy, this.DataSource);
 					ShowReport();
@@ -539,7 +539,7 @@ namespace CYVETO.WinControls.Report
             frmReportPreviewWord.DefiniceSestavy = base.DefiniceSestavy;
             // The separate window works on its own copy of the report file, so deleting the file
             // when one window closes leaves the other one intact.
-            frmReportPreviewWord.ReportFileName = CYVETO.Sestavy.Utility.CopyReportFile(CYVETO.Sestavy.Utility.GetTempPathProSestavy(), Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()) + "." + base.DefiniceSestavy.ReportFormat.ToString().ToLower());
+            frmReportPreviewWord.ReportFileName = Utility.CopyReportFile(Utility.GetTempPathProSestavy(), Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()) + "." + base.DefiniceSestavy.ReportFormat.ToString().ToLower());
             frmReportPreviewWord.PaperSize = PaperSize;
             frmReportPreviewWord.IsFilterOnReport = IsFilterOnReport;
 			int i = 0;
@@ -583,17 +583,17 @@ namespace CYVETO.WinControls.Report
 					this.chkShowFilter.Image = CYVETO.CYVETOFramework.IcoManager.NavalBitmapuZIkony("univerzalni.filter.ico", 16);
 					// Unlike the other options, the filter choice is stored under the report's
 					// file name, so it is kept per report.
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()), "showFilter", "1");
+					Utility.SaveOptionToXML(this.Agenda, Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()), "showFilter", "1");
 					base.DefiniceSestavy.ShowFilter = true;
 				}
 				else
 				{
 					this.chkShowFilter.Image = CYVETO.CYVETOFramework.IcoManager.NavalBitmapuZIkony("univerzalni.filterNot.ico", 16);
-					CYVETO.Sestavy.Utility.SaveOptionToXML(this.Agenda, Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()), "showFilter", "0");
+					Utility.SaveOptionToXML(this.Agenda, Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()), "showFilter", "0");
 					base.DefiniceSestavy.ShowFilter = false;
 				}
 				this.WebBrowser.DisposeWebDocument();
-				CYVETO.Sestavy.Utility.DeleteReportFile(ReportFileName);
+				Utility.DeleteReportFile(ReportFileName);
 				CYVETO.Sestavy.ReturnReport returnReport = new CYVETO.Sestavy.ReturnReport();
 				// Without a DataSource the report is rebuilt from the definition alone.
 				if (this.DataSource != null)
@@ -740,7 +740,7 @@ namespace CYVETO.WinControls.Report
         {
             // Rebuilds the same temp path that ShowReport writes to; if that file is gone, nothing
             // is printed.
-            string fileName = CYVETO.Sestavy.Utility.GetTempPathProSestavy()
+            string fileName = Utility.GetTempPathProSestavy()
                 + @"\" + Path.GetFileNameWithoutExtension(base.DefiniceSestavy.PathRpt.ToString()) + "." + base.DefiniceSestavy.ReportFormat.ToString().ToLower();
             string printerName = printDialog.PrinterSettings.DefaultPageSettings.PrinterSettings.PrinterName;
 
