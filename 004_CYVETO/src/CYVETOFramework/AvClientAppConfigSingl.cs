@@ -1,4 +1,5 @@
 using System;
+using CYVETO.CYVETOFramework.TransparentProxy;
 
 namespace CYVETO.CYVETOFramework
 {

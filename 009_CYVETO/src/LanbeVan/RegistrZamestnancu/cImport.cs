@@ -10,5 +10,11 @@ namespace CYVETO.LanbeVan.RegistrZamestnancu
         {
             cBaseDataCommunication.VratTabulkuZSQL("cImport_AutomatickeImporty", sessionId);
         }
+
+        /// <summary>The same imports started by the server scheduler (cSchedulerSingl), which runs without a session.</summary>
+        public void SpustAutomatickeImporty()
+        {
+            SpustAutomatickeImporty(DBGuid.Null);
+        }
     }
 }
