@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using CYVETO.CYVETOFramework;
+using CYVETO.Prizpusobeni;
 using CYVETO.Sys;
 using Xunit;
 
@@ -15,10 +16,20 @@ namespace CYVETO.Tests.Part004
         [Fact]
         public void AutomatFromConfigSuppressesErrorWindows()
         {
-            XmlDocument automat = new XmlDocument();
-            automat.LoadXml("<configuration><misc userType=\"Automat\" bezimBezDatabaze=\"true\" /><automat type=\"LowLevelSingle\" potlacitVyjimky=\"true\" /></configuration>");
+            const string automatXml = "<configuration><misc userType=\"Automat\" bezimBezDatabaze=\"true\" /><automat type=\"LowLevelSingle\" potlacitVyjimky=\"true\" /></configuration>";
+            // The config is loaded and watched as at the program's start; the shipped settings are taken from what
+            // AvTrace read (reading client.config here would make the watcher reload it, and each reload reads it again).
+            AvTrace.WriteToTrace("AutomatConfigTests", this, AvTrace.TraceType.TraceOn);
             XmlDocument dodany = new XmlDocument();
-            dodany.Load(Path.Combine(SharedFramework.GetAppPath(), "client.config"));
+            dodany.LoadXml(CYVETOAplication.ClientConfigCache);
+            XmlDocument automat = new XmlDocument();
+            automat.LoadXml(automatXml);
+            // The application's own config file, which AvTrace prefers to client.config, holds the automat, so a reload
+            // by the watcher during the test gives the automat too; it is put in place in one step.
+            string vlastni = Path.Combine(SharedFramework.GetAppPath(), "client.config." + CYVETOAplication.Instance.ApplicationIdentifier);
+            File.WriteAllText(vlastni + ".tmp", automatXml);
+            File.Delete(vlastni);
+            File.Move(vlastni + ".tmp", vlastni);
             try
             {
                 AvTrace.NactiConfigZXML(automat);
@@ -30,6 +41,7 @@ namespace CYVETO.Tests.Part004
             }
             finally
             {
+                File.Delete(vlastni);
                 AvTrace.NactiConfigZXML(dodany);
             }
             Assert.Equal(AvTrace.UserTypeEnum.User, AvTrace.UserType);
