@@ -1,5 +1,6 @@
 using System.Threading;
-using System.Xml;
+using System.Windows.Forms;
+using CYVETO.WinControls.Agendy;
 using CYVETO.Client;
 using CYVETO.CYVETOFramework;
 using Xunit;
@@ -11,7 +12,8 @@ namespace CYVETO.Tests.Part004
     {
         public class TestovaciAgenda : PraAgenda
         {
-            public TestovaciAgenda(IDefiniceAgendy agenda) : base(agenda) { }
+            public static Cursor KurzorPriSpusteni;
+            public TestovaciAgenda(IDefiniceAgendy agenda) : base(agenda) { KurzorPriSpusteni = Cursor.Current; }
         }
 
         private class Definice : IDefiniceAgendy
@@ -27,36 +29,29 @@ namespace CYVETO.Tests.Part004
             public string GuidProFrmWorking { get; set; }
         }
 
-        private class CekaciOkno : CYVETO.Prizpusobeni.ICekaciOkno
-        {
-            public int Otevreno;
-            public string NahodOkno(string text) { Otevreno++; return text; }
-            public string NahodOkno(string text, bool zobrazOkno) { return NahodOkno(text); }
-            public void ShodOkno(string guid) { Otevreno--; }
-        }
-
         [Fact]
-        public void ShippedCatalogueLoadsAndAgendaFromLoadedAssemblyStartsAndCloses()
+        public void ShippedCatalogueLoadsAndAgendaStartsAndClosesWithTheProgramsServices()
         {
+            // the service objects the program registers at its start (the wait window among them)
+            Program.registrujSluzby();
             Agendy.ClearSeznamAgend();
             Agendy.NactiSeznamAgend();
-            XmlDocument katalog = null;
-            for (int i = 0; i < 100 && katalog == null; i++)
+            IDefiniceAgendy[] katalog = new IDefiniceAgendy[0];
+            for (int i = 0; i < 100 && katalog.Length == 0; i++)
             {
                 Thread.Sleep(50);
-                katalog = Agendy.GetAgendyXMLFileZCache();
+                katalog = AvSeznamDefinovanychAgend.VratDefiniceAgend();
             }
-            XmlElement eds = (XmlElement)katalog.SelectSingleNode("/ROOT/MODUL/AGENDA");
-            Assert.Equal("CYVETO.EDS.Akce.AgendaEDS", eds.GetAttribute("ClassName"));
-            Assert.Equal("CYVETO", eds.GetAttribute("AssemblyName"));
+            Assert.Equal("CYVETO.EDS.Akce.AgendaEDS", katalog[0].ClassName);
+            Assert.Equal("CYVETO", katalog[0].AssemblyName);
 
-            CekaciOkno okno = new CekaciOkno();
-            CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCekaciOknoObject(okno);
             Definice definice = new Definice { ID = "TEST_AGENDA", Label = "Test", AssemblyName = "CYVETO.Tests", ClassName = typeof(TestovaciAgenda).FullName };
             Agendy.SpustAgendu(definice, null);
             Assert.IsType<TestovaciAgenda>(Agendy.SpusteneAgendy["TEST_AGENDA"]);
             Assert.True(Agendy.JeSpustenaAgenda(definice));
-            Assert.True(okno.Otevreno <= 0);
+            // the wait window was up while the agenda was built and is down again
+            Assert.Equal(Cursors.WaitCursor, TestovaciAgenda.KurzorPriSpusteni);
+            Assert.Equal(Cursors.Default, Cursor.Current);
 
             Agendy.ZavriAgendu(Agendy.SpusteneAgendy["TEST_AGENDA"], null);
             Assert.False(Agendy.JeSpustenaAgenda(definice));
