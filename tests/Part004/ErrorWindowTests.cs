@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
+using CYVETO.CYVETOFramework.Exceptions;
 using Xunit;
 
 namespace CYVETO.Tests.Part004
@@ -27,6 +28,41 @@ namespace CYVETO.Tests.Part004
             finally
             {
                 okno.Close();
+            }
+        }
+
+        [Fact]
+        public void BatchErrorsListEachItemWithItsInnermostError()
+        {
+            ExceptionCollection chyby = new ExceptionCollection();
+            chyby.Add(new HromadnaZmenaException("Projekt 1", new Exception("obal", new Exception("Chybí rozpočet.\r\nDoplňte ho.")), DBGuid.Null));
+            chyby.Add(new HromadnaZmenaException("Projekt 2"));
+            ListView seznam = null;
+            Timer casovac = new Timer { Interval = 100 };
+            casovac.Tick += delegate
+            {
+                frmShowMultiError okno = Application.OpenForms.OfType<frmShowMultiError>().FirstOrDefault();
+                if (okno == null) return;
+                casovac.Stop();
+                seznam = VsechnyPrvky(okno).OfType<ListView>().Single();
+                okno.Close();
+            };
+            casovac.Start();
+            CYVETOError.UserErrors(chyby, DBGuid.Null, "jnovak", null);
+
+            ListViewItem[] radky = seznam.Items.Cast<ListViewItem>().OrderBy(r => r.Text).ToArray();
+            Assert.Equal(new[] { "Projekt 1", "Projekt 2" }, radky.Select(r => r.Text));
+            Assert.Equal("Chybí rozpočet. Doplňte ho.", radky[0].SubItems[1].Text);
+            Assert.Equal("-", radky[1].SubItems[1].Text);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> VsechnyPrvky(Control c)
+        {
+            foreach (Control d in c.Controls)
+            {
+                yield return d;
+                foreach (Control e in VsechnyPrvky(d))
+                    yield return e;
             }
         }
 

@@ -290,12 +290,12 @@ namespace CYVETO.CYVETOFramework{
 
                     ico = new Icon(assembly.GetManifestResourceStream(AssemblyName + "." + iconName));
                 } catch {
-                    return new Icon(Assembly.Load("Framework").GetManifestResourceStream("CYVETO.Sys.green.ico"));
+                    return new Icon(typeof(IcoManager).Assembly.GetManifestResourceStream("CYVETO.Sys.green.ico"));
                 }
 				return ico; //vraci ikonu
 			} catch {
 				//pokus o nacteni ikony ze zadaneho assembly selhal, vratim defaultni ikonu
-				return new Icon(Assembly.Load("Framework").GetManifestResourceStream("CYVETO.Sys.red.ico"));
+				return new Icon(typeof(IcoManager).Assembly.GetManifestResourceStream("CYVETO.Sys.red.ico"));
 			}
 		} 
 		/// <summary>
