@@ -122,6 +122,12 @@ namespace CYVETO.WinControls.Custom
 			return dataView == null ? null : dataView.Table;
 		}
 
+		/// <summary>Ukončí rozpracovanou editaci buňky.</summary>
+		public void EndEdit()
+		{
+			grid.EndEdit();
+		}
+
 		/// <summary>Řádky, které filtr gridu propouští (v pořadí gridu).</summary>
 		public DataTable GetFilteredRows()
 		{
