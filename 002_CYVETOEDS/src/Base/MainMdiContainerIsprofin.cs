@@ -1,6 +1,7 @@
 using System;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Basic;
+using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.EDS.Base

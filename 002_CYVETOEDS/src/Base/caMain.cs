@@ -2,6 +2,7 @@ using System;
 using CYVETO.Sys;
 using CYVETO.CYVETOFramework;
 using System.Globalization;
+using TransparentProxy = CYVETO.CYVETOFramework.TransparentProxy;
 
 namespace CYVETO.EDS.Base 
 {

@@ -448,8 +448,14 @@ namespace CYVETO.WinControls.Custom
 				SetCacheNew(table);
 			}
 			endReadTime = DateTime.Now;
-			AfterLoad(table);
+			ReadData(table);
 			readLookupsProbehlo = true;
+		}
+
+		/// <summary>Převezme načtená data do seznamu (potomci tu nastavují podmínku pro další čtení).</summary>
+		public virtual void ReadData(DataTable source)
+		{
+			AfterLoad(source);
 		}
 
 		/// <summary>Převezme data, která volající už načetl.</summary>
