@@ -42,7 +42,7 @@ namespace CYVETO.CYVETOFramework
         public string Substring(int start, int length) { return ToString().Substring(start, length); }
 
         public override string ToString() { return value ?? ""; }
-        public override bool Equals(object obj) { return obj is DBString && this == (DBString)obj; }
+        public override bool Equals(object obj) { return obj is string ? this == (DBString)(string)obj : obj is DBString && this == (DBString)obj; }
         public override int GetHashCode() { return value == null ? 0 : value.GetHashCode(); }
         public int CompareTo(object obj) { return string.CompareOrdinal(value, obj == null ? null : ((DBString)obj).value); }
 
