@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using CYVETO.CYVETOFramework;
 
 namespace CYVETO.EDS.Base
@@ -12,6 +13,20 @@ namespace CYVETO.EDS.Base
 		public cIsprofinCommunicationBezHistorie(DBGuid asId) : base(asId)
 		{
 			AutoSaveHistory = false;
+		}
+
+		/// <summary>
+		/// Položka číselníku: načte řádek podle ID a vrátí hodnoty zadaných sloupců (bez nalezeného řádku null).
+		/// </summary>
+		protected DBString[] NactiKody(string guid, params string[] sloupce)
+		{
+			DataSet data = LoadDataset(guid);
+			DBString[] kody = new DBString[sloupce.Length];
+			if (data.Tables[0].Rows.Count == 1)
+				for (int i = 0; i < sloupce.Length; i++)
+					kody[i] = (DBString)data.Tables[0].Rows[0][sloupce[i]].ToString();
+			ID = guid;
+			return kody;
 		}
 	}
 }

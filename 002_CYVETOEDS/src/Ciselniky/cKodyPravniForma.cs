@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 
@@ -22,13 +21,7 @@ namespace CYVETO.EDS.Ciselniky
 		/// </summary>
 		public override void ServerLoad(string Guid)
 		{
-			DataSet data = LoadDataset(Guid);
-			kodPravniForma = null;
-			if (data.Tables[0].Rows.Count == 1)
-			{
-				kodPravniForma = (DBString)data.Tables[0].Rows[0]["kodPravniForma"].ToString();
-			}
-			ID = Guid;
+			kodPravniForma = NactiKody(Guid, "kodPravniForma")[0];
 		}
 
 		public DBString KodPravniForma { get { return kodPravniForma; } }

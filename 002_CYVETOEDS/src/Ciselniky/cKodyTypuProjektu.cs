@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 
@@ -23,15 +22,9 @@ namespace CYVETO.EDS.Ciselniky
 		/// </summary>
 		public override void ServerLoad(string Guid)
 		{
-			DataSet data = LoadDataset(Guid);
-			kodTypProjektu = null;
-			popis = null;
-			if (data.Tables[0].Rows.Count == 1)
-			{
-				kodTypProjektu = (DBString)data.Tables[0].Rows[0]["kodTypProjektu"].ToString();
-				popis = (DBString)data.Tables[0].Rows[0]["popis"].ToString();
-			}
-			ID = Guid;
+			DBString[] kody = NactiKody(Guid, "kodTypProjektu", "popis");
+			kodTypProjektu = kody[0];
+			popis = kody[1];
 		}
 
 		public DBString KodTypProjektu { get { return kodTypProjektu; } }

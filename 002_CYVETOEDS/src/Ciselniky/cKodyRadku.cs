@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 
@@ -22,13 +21,7 @@ namespace CYVETO.EDS.Ciselniky
 		/// </summary>
 		public override void ServerLoad(string Guid)
 		{
-			DataSet data = LoadDataset(Guid);
-			kodRadku = null;
-			if (data.Tables[0].Rows.Count == 1)
-			{
-				kodRadku = (DBString)data.Tables[0].Rows[0]["kodRadku"].ToString();
-			}
-			ID = Guid;
+			kodRadku = NactiKody(Guid, "kodRadku")[0];
 		}
 
 		public DBString KodRadku { get { return kodRadku; } }
