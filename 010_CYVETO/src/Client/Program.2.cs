@@ -30,10 +30,27 @@ namespace CYVETO.Client
 			if (!bezDatabaze)
 				HlavniTrida.Instance.GetServerInfo();
 
-			MainMdiContainer hlavniOkno = new MainMdiContainer();
+			MainMdiContainer hlavniOkno = vytvorHlavniOkno();
 			CYVETOAplication.Instance.SetMainAppFormObject(hlavniOkno);
 			hlavniOkno.Shown += delegate { if (SplashScreen.IsShowed) SplashScreen.HideForm(); };
 			Application.Run(hlavniOkno);
+		}
+
+		/// <summary>
+		/// Formuláře EDS/SMVS (EDSForm, SVMSForm) a aplikace SMP_OPPI/SMP_OPTP mají hlavní okno se zjednodušeným
+		/// menu (cLightMenu), ostatní aplikace plné menu.
+		/// </summary>
+		internal static MainMdiContainer vytvorHlavniOkno()
+		{
+			switch (HlavniTrida.Instance.ApplicationIdentifier)
+			{
+				case CYVETOAplication.ApplicationIdentifierEnum.EDSForm:
+				case CYVETOAplication.ApplicationIdentifierEnum.SVMSForm:
+				case CYVETOAplication.ApplicationIdentifierEnum.SMP_OPPI:
+				case CYVETOAplication.ApplicationIdentifierEnum.SMP_OPTP:
+					return new CYVETO.EDS.Base.MainMdiContainerIsprofin();
+			}
+			return new MainMdiContainer();
 		}
 
 		/// <summary>

@@ -3,7 +3,7 @@ using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using Xunit;
 
-namespace CYVETO.Tests.Part002
+namespace CYVETO.Tests.Part006
 {
 	/// <summary>
 	/// Copying an action: ResetujID gives the action and each child a new ID, points the children at the new action

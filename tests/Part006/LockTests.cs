@@ -4,7 +4,7 @@ using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using Xunit;
 
-namespace CYVETO.Tests.Part002
+namespace CYVETO.Tests.Part006
 {
 	/// <summary>
 	/// The project lock check reads _eProjektZamek through the data layer: in server mode it reaches SqlConnection.

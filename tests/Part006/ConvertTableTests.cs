@@ -4,7 +4,7 @@ using System.IO;
 using CYVETO.EDS.Base;
 using Xunit;
 
-namespace CYVETO.Tests.Part002
+namespace CYVETO.Tests.Part006
 {
 	/// <summary>
 	/// cConvertTable: SQL Server insert script and FoxPro table script of a DataTable.

@@ -2,7 +2,7 @@ using System;
 using CYVETO.EDS.Base;
 using Xunit;
 
-namespace CYVETO.Tests.Part002
+namespace CYVETO.Tests.Part006
 {
 	/// <summary>
 	/// cIsprofinMain without a database: the year is today's and the default country and currency are those of the opened file.

@@ -5,7 +5,7 @@ using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using Xunit;
 
-namespace CYVETO.Tests.Part002
+namespace CYVETO.Tests.Part006
 {
 	/// <summary>
 	/// ExportFormSingl builds the EDS form installer from the EDS_Formular folder and the data file (on the self-extractor stand-in).
