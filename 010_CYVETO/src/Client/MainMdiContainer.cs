@@ -133,7 +133,7 @@ namespace CYVETO.Client
 						CYVETO.WinControls.Prizpusobeni.HlavniTrida.Instance.ApplicationIdentifier == Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.RenteNex ||
 						CYVETO.WinControls.Prizpusobeni.HlavniTrida.Instance.ApplicationIdentifier == Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.BelroRix ||
 						CYVETO.WinControls.Prizpusobeni.HlavniTrida.Instance.ApplicationIdentifier == Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.Test)
-						System.Reflection.Assembly.LoadFrom("SharedClasses.dll").CreateInstance("CYVETO.LanbeVan.SharedClasses.StartUpUtils",false,System.Reflection.BindingFlags.CreateInstance, null, null, null, null);
+						typeof(MainMdiContainer).Assembly.CreateInstance("CYVETO.LanbeVan.SharedClasses.StartUpUtils",false,System.Reflection.BindingFlags.CreateInstance, null, null, null, null);
 				}
 				catch (Exception ex)
 				{

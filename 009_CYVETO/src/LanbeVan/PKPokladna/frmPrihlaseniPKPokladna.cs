@@ -261,7 +261,7 @@ namespace CYVETO.LanbeVan.PKPokladna
             // 
             // splitter1
             // 
-            this.splitter1.CaraVykreslovani = AvSplitter.CaraVykreslovaniEnum.Svisla;
+            this.splitter1.CaraVykreslovani = AvSplitter.CaraVykreslovaniEnum.Automaticky;
             this.splitter1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.splitter1.Location = new System.Drawing.Point(0, 201);
             this.splitter1.Name = "splitter1";

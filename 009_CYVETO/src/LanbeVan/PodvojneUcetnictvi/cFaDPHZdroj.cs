@@ -22,6 +22,7 @@ namespace CYVETO.LanbeVan.PodvojneUcetnictvi
         private DBDateTime duzp;
         private DBString poznamka;
         private DBBool storno;
+        private DBGuid cFaDPHVypocetPol_id;
 
         public cFaDPHZdroj(DBGuid sId) : base(sId) { }
 
@@ -43,6 +44,7 @@ namespace CYVETO.LanbeVan.PodvojneUcetnictvi
             this.duzp = row["duzp"].ToString();
             this.poznamka = row["poznamka"].ToString();
             this.storno = row["storno"].ToString();
+            this.cFaDPHVypocetPol_id = row["cFaDPHVypocetPol_id"].ToString();
         }
 
         public override void ServerSave()
@@ -127,6 +129,12 @@ namespace CYVETO.LanbeVan.PodvojneUcetnictvi
         {
             get { return IsAccessRead("storno") ? storno : DBBool.AccessDeny; }
             set { if (IsAccessWrite("storno")) storno = value; }
+        }
+
+        /// <summary>Položka výpočtu přiznání DPH, do níž je záznam zahrnut (jen pro čtení; plní ji výpočet přiznání).</summary>
+        public DBGuid CFaDPHVypocetPol_id
+        {
+            get { return IsAccessRead("cFaDPHVypocetPol_id") ? cFaDPHVypocetPol_id : DBGuid.AccessDeny; }
         }
 
     }

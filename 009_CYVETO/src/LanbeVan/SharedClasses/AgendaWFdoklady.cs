@@ -14,7 +14,6 @@ using CYVETO.LanbeVan.SmlouvyAObjednavky;
 using CYVETO.WinControls.Agendy;
 
 using AvForm = CYVETO.WinControls.Custom.AvFormBasedOnUserControl;
-using AvFormAsForm = CYVETO.WinControls.Custom.AvFormBasedOnForm;
 using AvItem = CYVETO.XAMLControls.Agendy.AvItem;
 using CYVETO.WinControls.Basic;
 using CYVETO.XAMLControls.Agendy;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Report;
+using CYVETO.WinControls.Basic;
 using Prizpusobeni = CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Prizpusobeni;
 
@@ -796,7 +797,7 @@ namespace CYVETO.WinControls.Ciselniky
 			cmdEdit.Enabled = false;
 			cmdDelete.Enabled = false;
 			cmdSave.Enabled = true;
-			gridAdresa.Enabled = false;
+			((Control)gridAdresa).Enabled = false;
 			txtUlice.Focus();
 			DataRow NovyRadek = dtAdresa.NewRow ();
 			dtAdresa.Rows.Add (NovyRadek);
@@ -810,7 +811,7 @@ namespace CYVETO.WinControls.Ciselniky
 			cmAddNew.Enabled = false;
 			cmdDelete.Enabled = false;
 			cmdSave.Enabled = true;
-			gridAdresa.Enabled = false;
+			((Control)gridAdresa).Enabled = false;
 			txtUlice.Focus();
 		}
 		private void cmdDelete_Click(object sender, System.EventArgs e)
@@ -869,7 +870,7 @@ namespace CYVETO.WinControls.Ciselniky
 				cmdEdit.Enabled = true;	
 				cmdDelete.Enabled = true;
 				cmdSave.Enabled = false;
-				gridAdresa.Enabled = true;
+				((Control)gridAdresa).Enabled = true;
 			}
 		}
 		public void Save(string cObject_id)

@@ -66,6 +66,17 @@ namespace CYVETO.WinControls.Basic
 			}
 		}
 
+		/// <summary>Totéž s detailem v tabulce: řádek záhlaví a řádky, sloupce oddělené tabulátorem.</summary>
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton,
+			bool detailRozbaleny, System.Data.DataTable detail, string popisDetailu, bool nahoreVzdy)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (System.Data.DataColumn dc in detail.Columns) sb.Append(dc.ColumnName).Append('\t');
+			sb.AppendLine();
+			foreach (System.Data.DataRow dr in detail.Rows) sb.AppendLine(string.Join("\t", dr.ItemArray));
+			return Show(text, caption, buttons, defaultButton, detailRozbaleny, sb.ToString(), popisDetailu, nahoreVzdy);
+		}
+
 		private static Button[] vytvorTlacitka(MessageBoxButtons buttons)
 		{
 			switch (buttons)

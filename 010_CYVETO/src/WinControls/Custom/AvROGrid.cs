@@ -739,6 +739,7 @@ namespace CYVETO.WinControls.Custom
 
 		#region vzhled a chovani
 		public bool GroupingEnabled { get { return groupingEnabled; } set { groupingEnabled = value; } }
+		public bool StatusBarVisible { get { return infoBar.Visible; } set { infoBar.Visible = value; } }
 		public bool GroupPanelShow { get; set; }
 		public bool EnableColumnMenu { get; set; }
 		public bool FilterEnabled { get { return filterEnabled; } set { filterEnabled = value; } }

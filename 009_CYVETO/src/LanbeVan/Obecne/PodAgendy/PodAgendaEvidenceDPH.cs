@@ -102,12 +102,12 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 			// Rows whose base or VAT difference flag is set are painted yellow to show a mismatch.
 			this.m_SeznamSCudly.ColorStyles = new ZaltevexGridStyle[]
 				{
-					new ZaltevexGridStyle(ColorConditionsEnum.LogicalValue, 0, 0, "rozdilZaklad", ZaltevexGridStyle.GridColors.Yellow), 
-					new ZaltevexGridStyle(ColorConditionsEnum.LogicalValue, 0, 0, "rozdilDPH", ZaltevexGridStyle.GridColors.Yellow)
+					new ZaltevexGridStyle(ColorConditionsEnum.LogicalValue, 0, 0, "rozdilZaklad", ZaltevexGridStyle.GridColors.Info), 
+					new ZaltevexGridStyle(ColorConditionsEnum.LogicalValue, 0, 0, "rozdilDPH", ZaltevexGridStyle.GridColors.Info)
 				};
 
 			//Nastaveni infoBar
-			this.InitializeInfoBar("Období DPH - " + _dataForm.Obdobi.ToString());
+			this.InitializeInfoBar(new string[] { "Období DPH - " + _dataForm.Obdobi.ToString() });
 
 			//Inicializace seznamu
 			this.Seznam = (Control)this.m_SeznamSCudly;
@@ -116,10 +116,11 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 			((IDataGridProAgendu)this.m_SeznamSCudly).SynchronizeEvent += new CYVETO.WinControls.Interfaces.SynchronizeDelegate(Synchronize);
 
 			//MENU
-			AvMenu menu = new AvMenu(this, typeof(frmPodAgendaEvidenceDPH), new cFaDPHZdroj(Session.Current.ID));
+			CYVETOObecneMenu menu = new CYVETOObecneMenu(this, typeof(frmPodAgendaEvidenceDPH), new cFaDPHZdroj(Session.Current.ID));
+			menu.AutomatickyVyplnPolozky();
 			menu.Caption = "&Evidence DPH";
 
-			AvItem itemPridej = new AvItem(MenuItemType.Ikona, this);
+			AvItem itemPridej = new AvItem(MenuItemType.Custom, menu);
 			itemPridej.ID = "ADD";
 			itemPridej.Label = "&Přidat";
 			itemPridej.Description = "Přidá záznam.";
@@ -127,7 +128,7 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 			itemPridej.IcoFileNad = "\\Images\\univerzalni\\pridat.ico";
 			itemPridej.Action += new CancelEventHandler(this.itemPridej_OnItemClick);
 
-			AvItem itemOprav = new AvItem(MenuItemType.Ikona, this);
+			AvItem itemOprav = new AvItem(MenuItemType.Custom, menu);
 			itemOprav.ID = "EDIT";
 			itemOprav.Label = "&Opravit";
 			itemOprav.Description = "Opraví záznam.";
@@ -135,7 +136,7 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 			itemOprav.IcoFileNad = "\\Images\\univerzalni\\opravit.ico";
 			itemOprav.Action += new CancelEventHandler(this.itemOprav_OnItemClick);
 
-			AvItem itemSmazat = new AvItem(MenuItemType.Ikona, this);
+			AvItem itemSmazat = new AvItem(MenuItemType.Custom, menu);
 			itemSmazat.ID = "DELETE";
 			itemSmazat.Label = "&Smazat";
 			itemSmazat.Description = "Smaže záznam.";

@@ -711,9 +711,9 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
                     // object id.
                     upravFormDleTypu(!_cFaDPHZdroj.CObject_id_Zdroj.IsNull);
                     
-                    rozdilZaloh = decimal.Parse(agenda.Seznam.CurrentDataRow["rozdilZaloh"].ToString());
-                    rozdilZalohaZaklad = decimal.Parse(agenda.Seznam.CurrentDataRow["rozdilZaklad"].ToString());
-                    rozdilZalohaDPH = decimal.Parse(agenda.Seznam.CurrentDataRow["rozdilDPH"].ToString());
+                    rozdilZaloh = decimal.Parse(((ISeznamSCudly)agenda.Seznam).CurrentDataRow["rozdilZaloh"].ToString());
+                    rozdilZalohaZaklad = decimal.Parse(((ISeznamSCudly)agenda.Seznam).CurrentDataRow["rozdilZaklad"].ToString());
+                    rozdilZalohaDPH = decimal.Parse(((ISeznamSCudly)agenda.Seznam).CurrentDataRow["rozdilDPH"].ToString());
                     // The loaded record's own rate id is OR-ed in front of any existing filter.
                     // This keeps its rate visible in the lookup even when the other filter
                     // conditions would hide it.
@@ -915,14 +915,14 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
                     
                     // For a deposit-linked record, every other row with the same source is
                     // refreshed as well as the saved row.
-                    DataRow[] dra = agenda.Seznam.GetDataTable().Select("cObject_id_Zdroj='" + _cFaDPHZdroj.CObject_id_Zdroj.ToString() + "' and id <>'" + guid + "'");
+                    DataRow[] dra = ((ISeznamSCudly)agenda.Seznam).GetDataTable().Select("cObject_id_Zdroj='" + _cFaDPHZdroj.CObject_id_Zdroj.ToString() + "' and id <>'" + guid + "'");
                     foreach (DataRow dr in dra)
                         ObjektProRefresh.RefreshRow(dr["id"].ToString());
                     
                     ObjektProRefresh.RefreshRow(guid);
                 }
 				// The parent document row is refreshed too, so its totals reflect the new record.
-				m_MainAgenda.Seznam.RefreshRow(m_MainAgenda.Seznam.CurrentDataRow["id"].ToString());
+				((ISeznamSCudly)m_MainAgenda.Seznam).RefreshRow(((ISeznamSCudly)m_MainAgenda.Seznam).CurrentDataRow["id"].ToString());
 
                 return true;
             }

@@ -1,5 +1,3 @@
-// Tests of the DMS capture controls; they join tests/Part009 once EloDocumentRadioAdder and
-// frmDokumentyEloPrinterSettings compile (they wait for 010's AvUserControl and frmUlozAPridej).
 using System;
 using CYVETO.DMS;
 using Xunit;
