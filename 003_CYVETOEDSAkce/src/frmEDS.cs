@@ -1299,7 +1299,7 @@ namespace CYVETO.EDS.Akce
                 iAgenda.AvMenu.SetEnableOnMenuItem(iAgenda.ID, "GET_STAV", false);
                 iAgenda.AvMenu.SetEnableOnMenuItem(iAgenda.ID, "PRINTLOCAL", false);
                 iAgenda.AvMenu.SetEnableOnMenuItem(iAgenda.ID, "TESTSPOJENI", false);
-                Utils.AvApplicationDoEvents();
+                CYVETO.WinControls.Utils.Utils.AvApplicationDoEvents();
                 switch (udalost)
                 {
                     case "SAVE":
@@ -1372,7 +1372,7 @@ namespace CYVETO.EDS.Akce
                 iAgenda.AvMenu.SetEnableOnMenuItem(iAgenda.ID, "GET_STAV", true);
                 iAgenda.AvMenu.SetEnableOnMenuItem(iAgenda.ID, "PRINTLOCAL", true);
                 iAgenda.AvMenu.SetEnableOnMenuItem(iAgenda.ID, "TESTSPOJENI", true);
-                Utils.AvApplicationDoEvents();
+                CYVETO.WinControls.Utils.Utils.AvApplicationDoEvents();
             }
         }
 

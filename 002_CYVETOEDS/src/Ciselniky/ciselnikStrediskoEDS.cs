@@ -33,5 +33,23 @@ namespace CYVETO.EDS.Ciselniky
 				PridejAdditionalParms("modul", value);
 			}
 		}
+
+		private CYVETO.WinControls.Ciselniky.CiselnikStredisko.TypStrediskaEnum typStrediska = CYVETO.WinControls.Ciselniky.CiselnikStredisko.TypStrediskaEnum.Vsechna;
+
+		/// <summary>
+		/// Typ nabízených středisek; předává se jako parametr "typStrediska" (Vsechna: bez omezení).
+		/// </summary>
+		public CYVETO.WinControls.Ciselniky.CiselnikStredisko.TypStrediskaEnum TypStrediska
+		{
+			get { return typStrediska; }
+			set
+			{
+				typStrediska = value;
+				if (value == CYVETO.WinControls.Ciselniky.CiselnikStredisko.TypStrediskaEnum.Vsechna)
+					SmazAdditionalParms("typStrediska");
+				else
+					PridejAdditionalParms("typStrediska", value.ToString());
+			}
+		}
 	}
 }

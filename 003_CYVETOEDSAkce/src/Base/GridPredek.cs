@@ -1,5 +1,6 @@
 using System.Data;
 using System.Text;
+using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.EDS.Base
@@ -38,6 +39,19 @@ namespace CYVETO.EDS.Base
         /// <summary>Načte tabulku gridu z dat formuláře.</summary>
         public virtual void NactiData()
         {
+        }
+
+        /// <summary>Načte řádky objektu SqlObjectName patřící k záznamu id.</summary>
+        public virtual void NactiData(DBGuid id)
+        {
+            if (!string.IsNullOrEmpty(SqlObjectName))
+                Load(id.IsNull ? null : id.ToString());
+        }
+
+        /// <summary>Uloží změněné řádky přes business objekt gridu.</summary>
+        public virtual void UlozData()
+        {
+            SaveNew();
         }
 
         public virtual void PridatRadek()

@@ -3,6 +3,7 @@ using System.Data;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.Interfaces;
+using CYVETO.WinControls.Prizpusobeni;
 
 namespace CYVETO.EDS.Base
 {

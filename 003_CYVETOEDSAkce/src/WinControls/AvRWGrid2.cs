@@ -56,6 +56,8 @@ namespace CYVETO.WinControls.Custom
         public bool VsechnyVyrazy { get; set; }
         public AvPictureBox PictureBoxProNevyplneny { get; set; }
         public Color BottomCounterColor { get; set; }
+        public SizeF AutoScaleDimensions { get; set; }
+        public string DalsiWhere { get; set; }
 
         public Color GridHeadersColor
         {
@@ -185,12 +187,20 @@ namespace CYVETO.WinControls.Custom
             tabulka.AcceptChanges();
         }
 
-        /// <summary>Sloupec s počty desetinných míst z adp (klíč = DataPropertyName).</summary>
+        /// <summary>Sloupec s parametry číselníku (adp).</summary>
         public void AddMetaDataInfo(string DataPropertyName, string ColumnName, bool ReadOnly, Type ColumnTypeForCell, System.Collections.Hashtable adp)
         {
-            AddMetaDataInfo(DataPropertyName, ColumnName, ReadOnly, ColumnTypeForCell);
-            if (adp != null && adp[DataPropertyName] is int)
-                ColumnFormatOptions.Add(DataPropertyName, (int)adp[DataPropertyName]);
+            AddMetaDataInfo(DataPropertyName, ColumnName, ReadOnly, ColumnTypeForCell, Color.Empty, adp);
+        }
+
+        public void AddMetaDataInfo(string DataPropertyName, string ColumnName, bool ReadOnly, Type ColumnTypeForCell, System.Collections.Hashtable adp, int MaxColumnSize, int MinColumnSize)
+        {
+            AddMetaDataInfo(DataPropertyName, ColumnName, ReadOnly, ColumnTypeForCell, Color.Empty, adp, MaxColumnSize, MinColumnSize);
+        }
+
+        public void AddMetaDataInfo(string DataPropertyName, string ColumnName, bool ReadOnly, Type ColumnTypeForCell, int MaxColumnSize, int MinColumnSize)
+        {
+            AddMetaDataInfo(DataPropertyName, ColumnName, ReadOnly, ColumnTypeForCell, Color.Empty, null, MaxColumnSize, MinColumnSize);
         }
 
         public void AddMetaDataInfo(string DataPropertyName, string ColumnName, bool ReadOnly, Type ColumnTypeForCell)

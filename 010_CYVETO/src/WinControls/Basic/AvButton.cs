@@ -246,7 +246,9 @@ namespace CYVETO.WinControls.Basic{
 			/// <summary>Vykresluje se podle orientace splitteru.</summary>
 			Automaticky,
 			/// <summary>Vykreslují se čáry podle definice. Ale stejně pokud je v XP stylu.</summary>
-			RucnePrednastavene
+			RucnePrednastavene,
+			/// <summary>Bez obrysu: kreslí se jen strany zapnuté přes Cara* (standardně žádná).</summary>
+			bezObrysu
 		}
 
 		private CaraVykreslovaniEnum caraVykreslovani = CaraVykreslovaniEnum.Automaticky;

@@ -278,6 +278,7 @@ namespace CYVETO.WinControls.Ciselniky
       PU,
       EM,
       RO,
+      Satelit,
     }
 
     [DefaultValue(false)]

@@ -590,10 +590,15 @@ namespace CYVETO.WinControls.Custom
 				currentDataView.RowFilter = string.IsNullOrEmpty(zaklad) ? filtr : "(" + zaklad + ") AND (" + filtr + ")";
 		}
 
+		/// <summary>Stisk tlačítka obnovení v seznamu; obsluha data obnoví sama.</summary>
+		public event EventHandler RefreshButtonClick;
+
 		/// <summary>Tlačítko obnovení v seznamu; false: obnoví se standardně (RefreshDataSet).</summary>
 		public virtual bool OnRefreshButtonClick()
 		{
-			return false;
+			if (RefreshButtonClick == null) return false;
+			RefreshButtonClick(this, EventArgs.Empty);
+			return true;
 		}
 		#endregion
 
