@@ -15,18 +15,12 @@ namespace CYVETO.Tests.Part006
 		[Fact]
 		public void ProjectLockCheckGoesToTheDatabase()
 		{
-			bool lokalne = CYVETO.Sys.AvTrace.BezimBezDatabaze;
-			try
+			using (new CYVETO.Tests.Part004.ServerModeConfig())
 			{
-				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(false);
 				Exception ex = Record.Exception(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
 				while (ex != null && !(ex is SqlException))
 					ex = ex.InnerException;
 				Assert.IsType<SqlException>(ex);
-			}
-			finally
-			{
-				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(lokalne);
 			}
 		}
 	}
