@@ -18,9 +18,11 @@ namespace CYVETO.Tests.Part006
 			using (new CYVETO.Tests.Part004.ServerModeConfig())
 			{
 				Exception ex = Record.Exception(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
-				while (ex != null && !(ex is SqlException))
-					ex = ex.InnerException;
-				Assert.IsType<SqlException>(ex);
+				// The call hands on the SqlClient error of the database that server.config names.
+				int pool = 0, timeout = 0;
+				SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
+				Assert.NotNull(ex);
+				Assert.StartsWith(sql.Message, ex.Message);
 			}
 		}
 	}
