@@ -4,7 +4,7 @@ using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using Xunit;
 
-namespace CYVETO.Tests.Part002
+namespace CYVETO.Tests.Part006
 {
 	/// <summary>
 	/// The project lock check reads _eProjektZamek through the data layer: in server mode it reaches SqlConnection.
@@ -15,18 +15,14 @@ namespace CYVETO.Tests.Part002
 		[Fact]
 		public void ProjectLockCheckGoesToTheDatabase()
 		{
-			bool lokalne = CYVETO.Sys.AvTrace.BezimBezDatabaze;
-			try
+			using (new CYVETO.Tests.Part004.ServerModeConfig())
 			{
-				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(false);
 				Exception ex = Record.Exception(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
-				while (ex != null && !(ex is SqlException))
-					ex = ex.InnerException;
-				Assert.IsType<SqlException>(ex);
-			}
-			finally
-			{
-				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(lokalne);
+				// The call hands on the SqlClient error of the database that server.config names.
+				int pool = 0, timeout = 0;
+				SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
+				Assert.NotNull(ex);
+				Assert.StartsWith(sql.Message, ex.Message);
 			}
 		}
 	}
