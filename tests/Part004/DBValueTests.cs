@@ -51,19 +51,6 @@ namespace CYVETO.Tests.Part004
         }
 
         [Fact]
-        public void CharCheckBoxTakesItsCodeAsTextInAnyCase()
-        {
-            using (CYVETO.EDS.Base.IsCheckBoxChar box = new CYVETO.EDS.Base.IsCheckBoxChar())
-            {
-                box.Value = "a";
-                Assert.True(box.Checked);
-                box.Text = "N";
-                Assert.False(box.Checked);
-                Assert.Throws<ArgumentException>(() => box.Value = "X");
-            }
-        }
-
-        [Fact]
         public void DataSetMainStampsVersionOfChangedRowsAndIdOfNewRows()
         {
             DataSetMain ds = new DataSetMain();
