@@ -1,7 +1,13 @@
 using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
+using CYVETO.EDS.Base.DDDW;
+using CYVETO.WinControls.Basic;
+using CYVETO.WinControls.Custom;
 using Xunit;
 
 namespace CYVETO.Tests.Part002
@@ -71,6 +77,55 @@ namespace CYVETO.Tests.Part002
 			Assert.False(chk.Checked);
 			Assert.Throws<ArgumentException>(() => chk.Value = (DBString)"A");
 			Assert.Throws<ArgumentException>(() => chk.CheckedChar = (DBString)"");
+		}
+		[Theory]
+		[InlineData("123456789-AB12", true)]
+		[InlineData("12345678-AB123", false)]
+		[InlineData("123456789-AB1", false)]
+		public void EvidenceNumberFollowsItsMask(string zadano, bool platne)
+		{
+			isEvidCis ec = new isEvidCis();
+			ec.Text = zadano;
+			Assert.Equal(platne, ec.IsValid());
+		}
+
+		[Theory]
+		[InlineData('7', true)]
+		[InlineData(',', false)]
+		[InlineData('-', false)]
+		public void WholeAmountConditionTakesOnlyDigits(char znak, bool prijato)
+		{
+			IsTextBoxDecimalWhere0DP podminka = new IsTextBoxDecimalWhere0DP();
+			Assert.Equal(2, podminka.Controls.OfType<AvTextBoxMoney>().Count());
+			foreach (AvTextBoxMoney castka in podminka.Controls.OfType<AvTextBoxMoney>())
+			{
+				KeyPressEventArgs stisk = new KeyPressEventArgs(znak);
+				typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(castka, new object[] { stisk });
+				Assert.Equal(prijato, !stisk.Handled);
+			}
+		}
+
+		[Fact]
+		public void DateBoxRejectsADayTheMonthHasNot()
+		{
+			IsTextBoxDatum datum = new IsTextBoxDatum();
+			datum.Text = "29.2.2028";
+			Assert.True(datum.IsValid());
+			Assert.Equal(new DateTime(2028, 2, 29), datum.Datum.ToDateTime());
+			datum.Text = "29.2.2027";
+			Assert.False(datum.IsValid());
+			datum.SetErrorMessageToolTipNadVykricnikemProNevyplneny("Datum neexistuje.");
+			Assert.Equal("Datum neexistuje.", datum.ErrorMessageToolTipNadVykricnikemProNevyplneny);
+		}
+
+		[Fact]
+		public void GridDropDownCellShowsTheTextOfItsCode()
+		{
+			AvGridView grid = new AvGridView();
+			grid.AddMetaDataInfo("spolufinancovani", "Spolufinancování", false, typeof(DDSpolufinancovaniGrid), Color.Empty);
+			grid.AddMetaDataInfo("zavaznost", "Závaznost", false, typeof(DDZavaznostBilanceGrid), Color.Empty);
+			Assert.Equal("Výdaj neuznatelný EU", grid.KeyDisplay["NEUZ"]);
+			Assert.Equal("Interval", grid.KeyDisplay["INT"]);
 		}
 	}
 }
