@@ -1,9 +1,7 @@
 using System;
-using System.Data.SqlClient;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Akce;
 using CYVETO.EDS.Base;
-using CYVETO.Tests.Part004;
 using Xunit;
 
 namespace CYVETO.Tests.Part002
@@ -15,26 +13,9 @@ namespace CYVETO.Tests.Part002
 	[Collection("AvTrace settings")]
 	public class EdsServerJobsTests
 	{
-		public EdsServerJobsTests()
-		{
-			// The program's start registers the state server that keeps the sessions' connections.
-			if (!CYVETO.Prizpusobeni.CYVETOAplication.Instance.StateServerNastaven)
-				CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetStateServerObject(new CYVETO.Sys.StateServer());
-		}
-
 		private static void dojdeKeSpojeni(Action uloha)
 		{
-			using (new ServerModeConfig())
-			{
-				Exception ex = Record.Exception(uloha);
-				Assert.NotNull(ex);
-				// The state server (the sessions' connections) passes a failed connection on as a plain exception with
-				// the SqlClient message.
-				Exception sql = ex;
-				while (sql != null && !(sql is SqlException))
-					sql = sql.InnerException;
-				Assert.True(sql != null || ex.Message.Contains("Snix_Connect"), ex.ToString());
-			}
+			CYVETO.Tests.Part006.ConnectionAssert.DojdeKeSpojeni(uloha);
 		}
 
 		[Fact]

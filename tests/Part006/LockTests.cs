@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using Xunit;
@@ -15,19 +14,7 @@ namespace CYVETO.Tests.Part006
 		[Fact]
 		public void ProjectLockCheckGoesToTheDatabase()
 		{
-			bool lokalne = CYVETO.Sys.AvTrace.BezimBezDatabaze;
-			try
-			{
-				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(false);
-				Exception ex = Record.Exception(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
-				while (ex != null && !(ex is SqlException))
-					ex = ex.InnerException;
-				Assert.IsType<SqlException>(ex);
-			}
-			finally
-			{
-				CYVETO.Sys.AvTrace.SetBezimBezDatabaze(lokalne);
-			}
+			ConnectionAssert.DojdeKeSpojeni(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
 		}
 	}
 }
