@@ -600,8 +600,8 @@ namespace CYVETO.CYVETOFramework
 
 			if (!bZpracováno)
 			{
-				//CYVETO OnlyMessageBoxException
-				if (TChyba == typeof(OnlyMessageBoxException))
+				//CYVETO OnlyMessageBoxException (i jeji potomci, hlasky EDS)
+				if (ex is OnlyMessageBoxException)
 				{
 					// Message-box-only errors are not shown at all under the automat.
 					if (AvTrace.UserType != AvTrace.UserTypeEnum.Automat)
