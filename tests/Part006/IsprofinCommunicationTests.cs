@@ -9,6 +9,7 @@ namespace CYVETO.Tests.Part006
 	/// Copying an action: ResetujID gives the action and each child a new ID, points the children at the new action
 	/// and keeps the original ID (Kamarad_id) so the copy can find its original.
 	/// </summary>
+	[Collection("AvTrace settings")]
 	public class IsprofinCommunicationTests
 	{
 		[Fact]
@@ -49,6 +50,28 @@ namespace CYVETO.Tests.Part006
 			dite.UpravHistoryPredSave(ref historie);
 
 			Assert.Equal(new string[] { "Akce_ID" }, Array.ConvertAll(dite.HistoricItemCollection.Items, z => z.Property));
+		}
+		/// <summary>An action whose children are of the sub-action type.</summary>
+		private class AkceSPodrizenymi : cIsprofinAkceCommunication
+		{
+			public AkceSPodrizenymi(DBGuid sId) : base(sId) { }
+			public override Type[] PodrizeneObjektyTyp { get { return new[] { typeof(cIsprofinPodAkceCommunication) }; } }
+		}
+
+		public static readonly object[][] PraceSPodrizenymi =
+		{
+			new object[] { "nacteni", (Action<cIsprofinCommunication>)(a => a.NactiPodrizeneObjekty()) },
+			new object[] { "smazani", (Action<cIsprofinCommunication>)(a => a.PromazPodrizeneObjekty(new System.Collections.Generic.List<cIsprofinCommunication>())) },
+		};
+
+		[Theory]
+		[MemberData(nameof(PraceSPodrizenymi))]
+		public void ChildRecordsAreLookedUpInTheDatabase(string prace, Action<cIsprofinCommunication> uloha)
+		{
+			AkceSPodrizenymi akce = new AkceSPodrizenymi(new DBGuid());
+			akce.ID = Guid.NewGuid().ToString();
+			Assert.NotNull(prace);
+			ConnectionAssert.DojdeKeSpojeni(() => uloha(akce));
 		}
 	}
 }
