@@ -6,15 +6,24 @@ using Xunit;
 namespace CYVETO.Tests.Part006
 {
 	/// <summary>
-	/// The project lock check reads _eProjektZamek through the data layer: in server mode it reaches SqlConnection.
+	/// The project and programme lock checks read _eProjektZamek/_eProgramZamek through the data layer: in server mode
+	/// they reach SqlConnection.
 	/// </summary>
 	[Collection("AvTrace settings")]
 	public class LockTests
 	{
-		[Fact]
-		public void ProjectLockCheckGoesToTheDatabase()
+		public static readonly object[][] Kontroly =
 		{
-			ConnectionAssert.DojdeKeSpojeni(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
+			new object[] { "projekt", (Func<string, DBGuid, string>)cZamek.JeZamceno },
+			new object[] { "program", (Func<string, DBGuid, string>)cZamekProgram.JeZamceno },
+		};
+
+		[Theory]
+		[MemberData(nameof(Kontroly))]
+		public void LockCheckGoesToTheDatabase(string zamek, Func<string, DBGuid, string> kontrola)
+		{
+			Assert.NotNull(zamek);
+			ConnectionAssert.DojdeKeSpojeni(() => kontrola(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
 		}
 	}
 }
