@@ -111,5 +111,24 @@ namespace CYVETO.Tests.Part002
 			Assert.Null(df.SouborPracovni);
 			Assert.Equal(soubor, df.SouborMatriceDT);
 		}
+		[Fact]
+		public void ProjectFromTheTemplateIsSavedAndReopenedAsTheWorkingFile()
+		{
+			cDataFormu df = caMain.DataFormu;
+			df.SouborPracovni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.DotacniTitul.EDS");
+			Assert.True(df.OtevriSouborProjektu());
+			CYVETO.EDS.Akce.cProjekt projekt = df.Nacti<CYVETO.EDS.Akce.cProjekt>();
+			projekt.Nazev = "Rekonstrukce mostu";
+			CYVETO.EDS.Akce.cProjektUcastnik ucastnik = df.Nacti<CYVETO.EDS.Akce.cProjektUcastnik>();
+			// The save asks for a name (the template is never the working file): the name is given as the argument.
+			df.Soubor2Argument = soubor;
+			df.UlozData(projekt, ucastnik, null, null, 2025, 2029, 2025, 2029, null, null, null, null, null, KlicovaSlovaEDS.Projekt);
+
+			caMain.DataFormu = new cDataFormu();
+			caMain.DataFormu.SouborPracovni = soubor;
+			Assert.True(caMain.DataFormu.OtevriSouborProjektu());
+			Assert.Equal(soubor, caMain.DataFormu.SouborPracovni);
+			Assert.Equal("Rekonstrukce mostu", caMain.DataFormu.Nacti<CYVETO.EDS.Akce.cProjekt>().Nazev.ToString());
+		}
 	}
 }

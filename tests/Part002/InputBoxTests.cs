@@ -121,11 +121,21 @@ namespace CYVETO.Tests.Part002
 		[Fact]
 		public void GridDropDownCellShowsTheTextOfItsCode()
 		{
-			AvGridView grid = new AvGridView();
-			grid.AddMetaDataInfo("spolufinancovani", "Spolufinancování", false, typeof(DDSpolufinancovaniGrid), Color.Empty);
-			grid.AddMetaDataInfo("zavaznost", "Závaznost", false, typeof(DDZavaznostBilanceGrid), Color.Empty);
-			Assert.Equal("Výdaj neuznatelný EU", grid.KeyDisplay["NEUZ"]);
-			Assert.Equal("Interval", grid.KeyDisplay["INT"]);
+			// The grid marks the process as the client while it reads the cells' items: the mark is put back for the
+			// server-side tests.
+			bool klient = Session.IsClient;
+			try
+			{
+				AvGridView grid = new AvGridView();
+				grid.AddMetaDataInfo("spolufinancovani", "Spolufinancování", false, typeof(DDSpolufinancovaniGrid), Color.Empty);
+				grid.AddMetaDataInfo("zavaznost", "Závaznost", false, typeof(DDZavaznostBilanceGrid), Color.Empty);
+				Assert.Equal("Výdaj neuznatelný EU", grid.KeyDisplay["NEUZ"]);
+				Assert.Equal("Interval", grid.KeyDisplay["INT"]);
+			}
+			finally
+			{
+				Session.IsClient = klient;
+			}
 		}
 	}
 }
