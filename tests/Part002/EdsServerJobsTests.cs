@@ -34,15 +34,28 @@ namespace CYVETO.Tests.Part002
 			dojdeKeSpojeni(() => df.UlozData(projekt, ucastnik, null, null, 2026, 2026, 2026, 2026, null, null, null, null, null, KlicovaSlovaEDS.Projekt));
 		}
 
-		[Fact]
-		public void ConnectionTestNeedsALoginToTheServer()
+		public static readonly object[][] UlohyServeru =
 		{
-			// Without a database nobody can log in, so the test stops before calling the server.
+			new object[] { "test spojeni", (Action<cDataFormu>)(df => df.TestSpojeni()) },
+			new object[] { "stav projektu", (Action<cDataFormu>)(df => df.DejStav(Guid.NewGuid().ToString())) },
+			new object[] { "odeslani projektu", (Action<cDataFormu>)(df =>
+			{
+				df.KamUkladamData = KamSDatyEnum.Webservice;
+				df.UlozData(new cProjekt(new DBGuid()), new cProjektUcastnik(new DBGuid()), null, null, 2026, 2026, 2026, 2026, null, null, null, null, null, KlicovaSlovaEDS.Projekt);
+			}) },
+		};
+
+		[Theory]
+		[MemberData(nameof(UlohyServeru))]
+		public void CentralServerJobsNeedALogin(string uloha, Action<cDataFormu> volani)
+		{
+			// Without a database nobody can log in, so the job stops before calling the central server.
 			bool lokalne = CYVETO.Sys.AvTrace.BezimBezDatabaze;
 			CYVETO.Sys.AvTrace.SetBezimBezDatabaze(true);
 			try
 			{
-				Assert.Throws<NeprihlasenoException>(() => new cDataFormu().TestSpojeni());
+				Assert.NotNull(uloha);
+				Assert.Throws<NeprihlasenoException>(() => volani(new cDataFormu()));
 			}
 			finally
 			{
