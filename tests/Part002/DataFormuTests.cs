@@ -20,7 +20,7 @@ namespace CYVETO.Tests.Part002
 		public DataFormuTests()
 		{
 			CYVETO.Sys.AvTrace.SetBezimBezDatabaze(true);
-			CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
+			CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.SMP_OPPI;
 			caMain.DataFormu = new cDataFormu();
 		}
 
@@ -29,7 +29,7 @@ namespace CYVETO.Tests.Part002
 			File.Delete(soubor);
 		}
 
-		private static DataSet projekt(string verze, string obsah, DateTime expirace)
+		private static DataSet projekt(string verze, string obsah, DateTime expirace, string aplikace = "E")
 		{
 			DataSet ds = new DataSet("DataProjektu");
 			foreach (string t in new[] { "_eProjekt", "_eProjektUcastnik" })
@@ -39,7 +39,7 @@ namespace CYVETO.Tests.Part002
 				dt.Columns.Add(t == "_eProjekt" ? "eProjektUcastnik_ID" : "eProjekt_ID", typeof(string));
 				dt.Rows.Add("", "");
 			}
-			ds.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(), "E");
+			ds.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(), aplikace);
 			ds.ExtendedProperties.Add(KlicovaSlovaEDS.Verze.ToString(), verze);
 			ds.ExtendedProperties.Add(KlicovaSlovaEDS.Obsah.ToString(), obsah);
 			ds.ExtendedProperties.Add(KlicovaSlovaEDS.DatumExpirace.ToString(), expirace.ToString("yyyy/MM/dd HH:mm:ss"));
@@ -81,9 +81,10 @@ namespace CYVETO.Tests.Part002
 		[InlineData("1.0.1.5", "Projekt", 1)]
 		[InlineData("1.0.1.6", "DotacniTitul", -1)]
 		[InlineData("1.0.1.6", "Neco", 1)]
-		public void RejectedFileIsNotAdopted(string verze, string obsah, int expiraceZaDni)
+		[InlineData("1.0.1.6", "Projekt", 1, "S")]
+		public void RejectedFileIsNotAdopted(string verze, string obsah, int expiraceZaDni, string aplikace = "E")
 		{
-			uloz(projekt(verze, obsah, DateTime.Now.AddDays(expiraceZaDni)));
+			uloz(projekt(verze, obsah, DateTime.Now.AddDays(expiraceZaDni), aplikace));
 
 			cDataFormu df = caMain.DataFormu;
 			df.SouborPracovni = soubor;

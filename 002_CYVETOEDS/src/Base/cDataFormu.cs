@@ -192,11 +192,12 @@ namespace CYVETO.EDS.Base
                 else
                 {
                     soubor = dialog.FileName;
-                    // If the user typed a name with no extension, ".EDS" is added only for
-                    // SMP_OPPI. Every other identifier gets ".SMVS".
+                    // If the user typed a name with no extension, ".EDS" is added for the EDS
+                    // applications (SMP_OPPI, SMP_OPTP). Every other identifier gets ".SMVS".
                     if (System.IO.Path.GetExtension(soubor) == null || System.IO.Path.GetExtension(soubor).Length == 0)
                     {
-                         if (CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPPI)
+                         if (CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPPI ||
+                             CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPTP)
                             soubor = soubor + ".EDS";
                         else
                             soubor = soubor + ".SMVS";
@@ -301,7 +302,7 @@ namespace CYVETO.EDS.Base
                 {
                     if (!dss[1].ExtendedProperties.ContainsKey(KlicovaSlovaEDS.projektEDS.ToString()) ||
                         (dss[1].ExtendedProperties.ContainsKey(KlicovaSlovaEDS.projektEDS.ToString()) &&
-                        string.Compare(dss[1].ExtendedProperties[KlicovaSlovaEDS.projektEDS.ToString()].ToString(), CYVETOAplication.Instance.ApplicationIdentifier.ToString().Substring(0, 1)) == 0))
+                        string.Compare(dss[1].ExtendedProperties[KlicovaSlovaEDS.projektEDS.ToString()].ToString(), eds.Substring(0, 1)) == 0))
                     {
                         string verze = dss[1].ExtendedProperties[KlicovaSlovaEDS.Verze.ToString()].ToString();
                         // This is an exact string match, not an ordering. A file written by any
@@ -849,8 +850,11 @@ namespace CYVETO.EDS.Base
             dssProj.Tables.Add(indikatoryTable.Copy());
             dssProj.Tables.Add(poznamkyTable.Copy());
             dssProj.Tables.Add(options.VratDT());
-            // The same letter that jeSouborVPoradku requires on reopening: the first letter of the application identifier.
-            dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(), CYVETOAplication.Instance.ApplicationIdentifier.ToString().Substring(0, 1));
+            if (CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPPI ||
+                    CYVETO.Prizpusobeni.CYVETOAplication.Instance.ApplicationIdentifier == CYVETO.Prizpusobeni.CYVETOAplication.ApplicationIdentifierEnum.SMP_OPTP)
+                dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(),"E");
+            else
+                dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.projektEDS.ToString(),"S");
             // Dates are written with a fixed pattern such as "2024/05/31 23:59:59".
             // jeSouborVPoradku reads the expiry back with Convert.ToDateTime.
             dssProj.ExtendedProperties.Add(KlicovaSlovaEDS.DatumExportu.ToString(),DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
