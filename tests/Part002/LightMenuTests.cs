@@ -34,6 +34,12 @@ namespace CYVETO.Tests.Part002
 					cLightMenuItem agenda = ((cLightMenuItem)menu.MenuItems[1]).MenuItems.OfType<cLightMenuItem>().Single();
 					Assert.Equal("3045f03f-08ec-4cae-8cdf-b1565caa9c50", agenda.Guid);
 					Assert.Equal("EDS", agenda.Text);
+					// A click starts the agenda of the item's Guid (MainMdiContainerIsprofin.UdalostMenu) from the agenda
+					// catalogue, which the window loads in the background.
+					for (int i = 0; i < 100 && CYVETO.Client.Agendy.GetAgendyXMLFileZCache() == null; i++)
+						System.Threading.Thread.Sleep(50);
+					CYVETO.CYVETOFramework.IDefiniceAgendy definice = CYVETO.WinControls.Agendy.AvSeznamDefinovanychAgend.VratDefiniciAgendy(agenda.Guid) as CYVETO.CYVETOFramework.IDefiniceAgendy;
+					Assert.Equal("CYVETO.EDS.Akce.AgendaEDS", definice.ClassName);
 				}
 			}
 			finally

@@ -14,6 +14,8 @@ namespace CYVETO.EDS.Base
 	{
 		public MainMdiContainerIsprofin() : base()
 		{
+			// Položky menu spouštějí agendy podle katalogu agend; bez přihlášení (bez databáze) by se jinak nenačetl.
+			CYVETO.Client.Agendy.NactiSeznamAgend();
 		}
 
 		protected override void sestavMenuProApp()
