@@ -137,5 +137,21 @@ namespace CYVETO.Tests.Part002
 				Session.IsClient = klient;
 			}
 		}
+		[Fact]
+		public void RequiredBoxesAreMarkedOnTheirForm()
+		{
+			AvFormBasedOnUserControl formular = new AvFormBasedOnUserControl();
+			isICO ico = new isICO();
+			ico.Povinne = true;
+			isRodneCislo rc = new isRodneCislo();
+			formular.Controls.Add(ico);
+			formular.Controls.Add(rc);
+
+			formular.ZvyrazniPovinne(formular, true);
+
+			Assert.NotNull(ico.PictureBoxProNevyplneny);
+			Assert.False(ico.PictureBoxProNevyplneny.Skryta);
+			Assert.Null(rc.PictureBoxProNevyplneny);
+		}
 	}
 }

@@ -290,14 +290,22 @@ namespace CYVETO.CYVETOFramework{
 
                     ico = new Icon(assembly.GetManifestResourceStream(AssemblyName + "." + iconName));
                 } catch {
-                    return new Icon(Assembly.Load("Framework").GetManifestResourceStream("CYVETO.Sys.green.ico"));
+                    return vychoziIkona("CYVETO.Sys.green.ico");
                 }
 				return ico; //vraci ikonu
 			} catch {
 				//pokus o nacteni ikony ze zadaneho assembly selhal, vratim defaultni ikonu
-				return new Icon(Assembly.Load("Framework").GetManifestResourceStream("CYVETO.Sys.red.ico"));
+				return vychoziIkona("CYVETO.Sys.red.ico");
 			}
 		} 
+
+		/// <summary>
+		/// Výchozí ikona z prostředků rámce (přeloženého v tomto assembly); ikony se nedodávají, pak prázdná ikona.
+		/// </summary>
+		private static Icon vychoziIkona(string jmeno) {
+			Stream s = typeof(IcoManager).Assembly.GetManifestResourceStream(jmeno);
+			return s != null ? new Icon(s) : Icon.FromHandle(new Bitmap(16, 16).GetHicon());
+		}
 		/// <summary>
 		///nacteni obrazku z resource
 		/// </summary>
