@@ -19,11 +19,16 @@ namespace CYVETO.Tests.Part006
 			{
 				Exception ex = Record.Exception(uloha);
 				Assert.NotNull(ex);
-				// The state server passes a failed connection on as a plain exception with the SqlClient message.
-				Exception sql = ex;
-				while (sql != null && !(sql is SqlException))
-					sql = sql.InnerException;
-				Assert.True(sql != null || ex.Message.Contains("Snix_Connect"), ex.ToString());
+				// The job hands on the SqlClient error of the database that server.config names (the state server passes it
+				// on as a plain exception with the same message).
+				int pool = 0, timeout = 0;
+				SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
+				// (Its first line: the message repeats it once per address tried.)
+				string chyba = sql.Message.Split('\n')[0].Trim();
+				Exception e = ex;
+				while (e != null && !e.Message.StartsWith(chyba))
+					e = e.InnerException;
+				Assert.True(e != null, ex.ToString());
 			}
 		}
 	}
