@@ -1,9 +1,7 @@
 using System;
-using System.Data.SqlClient;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Akce;
 using CYVETO.EDS.Base;
-using CYVETO.Tests.Part004;
 using Xunit;
 
 namespace CYVETO.Tests.Part002
@@ -15,26 +13,9 @@ namespace CYVETO.Tests.Part002
 	[Collection("AvTrace settings")]
 	public class EdsServerJobsTests
 	{
-		public EdsServerJobsTests()
-		{
-			// The program's start registers the state server that keeps the sessions' connections.
-			if (!CYVETO.Prizpusobeni.CYVETOAplication.Instance.StateServerNastaven)
-				CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetStateServerObject(new CYVETO.Sys.StateServer());
-		}
-
 		private static void dojdeKeSpojeni(Action uloha)
 		{
-			using (new ServerModeConfig())
-			{
-				Exception ex = Record.Exception(uloha);
-				Assert.NotNull(ex);
-				// The state server (the sessions' connections) passes a failed connection on as a plain exception with
-				// the SqlClient message.
-				Exception sql = ex;
-				while (sql != null && !(sql is SqlException))
-					sql = sql.InnerException;
-				Assert.True(sql != null || ex.Message.Contains("Snix_Connect"), ex.ToString());
-			}
+			CYVETO.Tests.Part006.ConnectionAssert.DojdeKeSpojeni(uloha);
 		}
 
 		[Fact]
@@ -53,15 +34,28 @@ namespace CYVETO.Tests.Part002
 			dojdeKeSpojeni(() => df.UlozData(projekt, ucastnik, null, null, 2026, 2026, 2026, 2026, null, null, null, null, null, KlicovaSlovaEDS.Projekt));
 		}
 
-		[Fact]
-		public void ConnectionTestNeedsALoginToTheServer()
+		public static readonly object[][] UlohyServeru =
 		{
-			// Without a database nobody can log in, so the test stops before calling the server.
+			new object[] { "test spojeni", (Action<cDataFormu>)(df => df.TestSpojeni()) },
+			new object[] { "stav projektu", (Action<cDataFormu>)(df => df.DejStav(Guid.NewGuid().ToString())) },
+			new object[] { "odeslani projektu", (Action<cDataFormu>)(df =>
+			{
+				df.KamUkladamData = KamSDatyEnum.Webservice;
+				df.UlozData(new cProjekt(new DBGuid()), new cProjektUcastnik(new DBGuid()), null, null, 2026, 2026, 2026, 2026, null, null, null, null, null, KlicovaSlovaEDS.Projekt);
+			}) },
+		};
+
+		[Theory]
+		[MemberData(nameof(UlohyServeru))]
+		public void CentralServerJobsNeedALogin(string uloha, Action<cDataFormu> volani)
+		{
+			// Without a database nobody can log in, so the job stops before calling the central server.
 			bool lokalne = CYVETO.Sys.AvTrace.BezimBezDatabaze;
 			CYVETO.Sys.AvTrace.SetBezimBezDatabaze(true);
 			try
 			{
-				Assert.Throws<NeprihlasenoException>(() => new cDataFormu().TestSpojeni());
+				Assert.NotNull(uloha);
+				Assert.Throws<NeprihlasenoException>(() => volani(new cDataFormu()));
 			}
 			finally
 			{

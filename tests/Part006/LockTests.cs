@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using CYVETO.CYVETOFramework;
 using CYVETO.EDS.Base;
 using Xunit;
@@ -7,23 +6,24 @@ using Xunit;
 namespace CYVETO.Tests.Part006
 {
 	/// <summary>
-	/// The project lock check reads _eProjektZamek through the data layer: in server mode it reaches SqlConnection.
+	/// The project and programme lock checks read _eProjektZamek/_eProgramZamek through the data layer: in server mode
+	/// they reach SqlConnection.
 	/// </summary>
 	[Collection("AvTrace settings")]
 	public class LockTests
 	{
-		[Fact]
-		public void ProjectLockCheckGoesToTheDatabase()
+		public static readonly object[][] Kontroly =
 		{
-			using (new CYVETO.Tests.Part004.ServerModeConfig())
-			{
-				Exception ex = Record.Exception(() => cZamek.JeZamceno(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
-				// The call hands on the SqlClient error of the database that server.config names.
-				int pool = 0, timeout = 0;
-				SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
-				Assert.NotNull(ex);
-				Assert.StartsWith(sql.Message, ex.Message);
-			}
+			new object[] { "projekt", (Func<string, DBGuid, string>)cZamek.JeZamceno },
+			new object[] { "program", (Func<string, DBGuid, string>)cZamekProgram.JeZamceno },
+		};
+
+		[Theory]
+		[MemberData(nameof(Kontroly))]
+		public void LockCheckGoesToTheDatabase(string zamek, Func<string, DBGuid, string> kontrola)
+		{
+			Assert.NotNull(zamek);
+			ConnectionAssert.DojdeKeSpojeni(() => kontrola(Guid.NewGuid().ToString(), (DBGuid)Guid.NewGuid().ToString()));
 		}
 	}
 }
