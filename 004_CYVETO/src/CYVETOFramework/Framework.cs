@@ -298,7 +298,6 @@ namespace CYVETO.CYVETOFramework{
 				return new Icon(typeof(IcoManager).Assembly.GetManifestResourceStream("CYVETO.Sys.red.ico"));
 			}
 		} 
-
 		/// <summary>
 		///nacteni obrazku z resource
 		/// </summary>
