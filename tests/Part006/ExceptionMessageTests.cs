@@ -21,6 +21,9 @@ namespace CYVETO.Tests.Part006
 			{
 				foreach (Form f in Application.OpenForms)
 				{
+					// Windows left open by earlier tests are not the (modal) message box.
+					if (!f.Modal)
+						continue;
 					// Mono's message box draws its text itself: it is read from the form's fields.
 					videno = f.Text;
 					foreach (FieldInfo pole in f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))

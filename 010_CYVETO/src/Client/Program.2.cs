@@ -22,6 +22,9 @@ namespace CYVETO.Client
 			// Nastaví identifikátor aplikace; podle něj se hledá client.config.<identifikátor>.
 			HlavniTrida.Instance = new ViditelnePrvky();
 			bool bezDatabaze = Enviroment.BezimBezDatabaze;
+			// Bez databáze běží formulář EDS (projekt se vyplňuje a ukládá do souboru .EDS).
+			if (bezDatabaze)
+				CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
 
 			registrujSluzby();
 			Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
