@@ -8,7 +8,7 @@ namespace CYVETO.CYVETOFramework
     public class ReportUtility
     {
         public enum ReportFormats { Rpt = 0, Pdf = 1, Doc = 2, Html = 3 }
-        public enum ReportOutputs { Preview = 0, PreviewForm = 1, DefaultPrinter = 2, Design = 3, SEND = 4, SEND_TO_PRINTER = 5 }
+        public enum ReportOutputs { Preview = 0, PreviewForm = Preview, DefaultPrinter = 2, Design = 3, SEND = 4, SEND_TO_PRINTER = 5 }
         public enum ReportPaperOrientations { Portrait = 0, Portrail = Portrait, PORTRAIT = Portrait, Landscape = 1, LANDSCAPE = Landscape }
         public enum SideProcessings { ClientActivated = 0, ServerActivated = 1, DefaultAction = 2, SELF = ClientActivated, SERVER = ServerActivated }
 

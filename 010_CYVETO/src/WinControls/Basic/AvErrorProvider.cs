@@ -51,8 +51,9 @@ namespace CYVETO.WinControls.Basic
         {
             Control parent = ctrl.Parent;
             // Falls back to a resource icon when Icon was set to null.
+            // Without the icon library (Images) the standard error icon stands in.
             if (icon == null)
-                icon = IcoManager.LoadIconFromResource("Images", "sediva.ico");
+                try { icon = IcoManager.LoadIconFromResource("Images", "sediva.ico"); } catch (System.IO.FileNotFoundException) { icon = new ErrorProvider().Icon; }
 
             // Only ICheckable controls get an icon; any other control is ignored.
             if (ctrl is ICheckable)

@@ -392,7 +392,8 @@ namespace CYVETO.WinControls.Report
 			{
 				organizace = ""; 
 				DBGuid stred = Session.Current.CStredisko_id;
-				tbOrgToPrint = cBaseDataCommunication.VratTabulkuZSQL(stred.ToString(), "cOrganizaceToPrint", Session.Current.ID);
+				// Bez databáze (místní režim) není odkud organizaci zjistit: zůstane prázdná.
+				tbOrgToPrint = Enviroment.BezimBezDatabaze ? new DataTable() : cBaseDataCommunication.VratTabulkuZSQL(stred.ToString(), "cOrganizaceToPrint", Session.Current.ID);
 
 				// The organisation name stays empty when the query returns no row or a DBNull
 				// value.
