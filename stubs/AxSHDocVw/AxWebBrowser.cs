@@ -1,6 +1,6 @@
 // Stand-in for the Internet Explorer ActiveX browser (AxSHDocVw.AxWebBrowser, SHDocVw), which can't be had here: a
-// control that shows the page in the WinForms WebBrowser where the runtime has one, and otherwise the page's address
-// and text. Only the members the client calls.
+// control that shows the page's address and text (the WinForms WebBrowser of Mono has no engine here and stays busy for
+// ever). Only the members the client calls.
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -34,7 +34,6 @@ namespace AxSHDocVw
 	/// <summary>The browser control: Navigate2 shows a page, ExecWB prints it, NavigateComplete2 tells it is shown.</summary>
 	public class AxWebBrowser : UserControl, ISupportInitialize
 	{
-		private WebBrowser prohlizec;
 		private TextBox nahrada;
 		private string adresa;
 
@@ -42,47 +41,32 @@ namespace AxSHDocVw
 
 		public AxWebBrowser()
 		{
-			try
-			{
-				prohlizec = new WebBrowser();
-				prohlizec.Dock = DockStyle.Fill;
-				prohlizec.DocumentCompleted += delegate { dokonceno(); };
-				Controls.Add(prohlizec);
-			}
-			catch (Exception)
-			{
-				prohlizec = null;
-				nahrada = new TextBox();
-				nahrada.Multiline = true;
-				nahrada.ReadOnly = true;
-				nahrada.ScrollBars = ScrollBars.Both;
-				nahrada.Dock = DockStyle.Fill;
-				Controls.Add(nahrada);
-			}
+			nahrada = new TextBox();
+			nahrada.Multiline = true;
+			nahrada.ReadOnly = true;
+			nahrada.ScrollBars = ScrollBars.Both;
+			nahrada.Dock = DockStyle.Fill;
+			Controls.Add(nahrada);
 		}
 
 		public void BeginInit() { }
 		public void EndInit() { }
 
-		/// <summary>The shown document (the page's address where no browser engine is available).</summary>
+		/// <summary>The shown document (the page's address).</summary>
 		public object Document
 		{
-			get { return prohlizec != null ? (object)prohlizec.Document : adresa; }
+			get { return adresa; }
 		}
 
+		/// <summary>A page is shown at once: never busy.</summary>
 		public bool Busy
 		{
-			get { return prohlizec != null && prohlizec.IsBusy; }
+			get { return false; }
 		}
 
 		public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
 		{
 			adresa = URL == null ? "about:blank" : URL.ToString();
-			if (prohlizec != null)
-			{
-				prohlizec.Navigate(adresa);
-				return;
-			}
 			string text = adresa;
 			try
 			{
@@ -94,22 +78,14 @@ namespace AxSHDocVw
 			dokonceno();
 		}
 
-		/// <summary>Stops loading the page.</summary>
+		/// <summary>Nothing is ever loading.</summary>
 		public void Stop()
 		{
-			if (prohlizec != null) prohlizec.Stop();
 		}
 
-		/// <summary>Runs a browser command; printing opens the print dialog.</summary>
+		/// <summary>Browser commands (printing the page) need the browser engine: nothing happens.</summary>
 		public void ExecWB(SHDocVw.OLECMDID cmdID, SHDocVw.OLECMDEXECOPT cmdexecopt, ref object pvaIn, ref object pvaOut)
 		{
-			if (cmdID == SHDocVw.OLECMDID.OLECMDID_PRINT && prohlizec != null)
-			{
-				if (cmdexecopt == SHDocVw.OLECMDEXECOPT.OLECMDEXECOPT_DONTPROMPTUSER)
-					prohlizec.Print();
-				else
-					prohlizec.ShowPrintDialog();
-			}
 		}
 
 		private void dokonceno()

@@ -20,6 +20,8 @@ namespace CrystalDecisions.CrystalReports.Engine
         private readonly PrintOptions printOptions = new PrintOptions();
 
         public string FileName { get { return fileName; } }
+        /// <summary>The data set by SetDataSource (a DataSet or a DataTable).</summary>
+        internal object DataSourceObject { get { return dataSource; } }
         public DataDefinition DataDefinition { get { return dataDefinition; } }
         public ReportDefinition ReportDefinition { get { return reportDefinition; } }
         public Database Database { get { return database; } }

@@ -1,5 +1,6 @@
-// Stand-in for the Crystal Reports viewer (CrystalDecisions.Windows.Forms): a plain panel that shows which
-// report it holds and raises no drill or zoom events of its own.
+// Stand-in for the Crystal Reports viewer (CrystalDecisions.Windows.Forms): below a strip where the viewer's own
+// toolbar would be, the name of the report it holds and its data as a read-only table; it raises no drill or zoom
+// events of its own.
 using System;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
@@ -40,6 +41,7 @@ namespace CrystalDecisions.Windows.Forms
         private object reportSource;
         private int zoomFactor = 100;
         private readonly Label popis = new Label();
+        private readonly DataGridView data = new DataGridView();
 
         public event ExceptionEventHandler HandleException;
         public event DrillEventHandler Drill;
@@ -48,9 +50,15 @@ namespace CrystalDecisions.Windows.Forms
 
         public CrystalReportViewer()
         {
-            popis.Dock = DockStyle.Fill;
-            popis.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            data.Dock = DockStyle.Fill;
+            data.ReadOnly = true;
+            data.AllowUserToAddRows = false;
+            popis.Dock = DockStyle.Top;
+            popis.Height = 24;
+            popis.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            Controls.Add(data);
             Controls.Add(popis);
+            Padding = new Padding(0, 30, 0, 0);
         }
 
         public object ReportSource
@@ -61,6 +69,8 @@ namespace CrystalDecisions.Windows.Forms
                 reportSource = value;
                 ReportDocument rd = value as ReportDocument;
                 popis.Text = rd != null && rd.FileName != null ? System.IO.Path.GetFileName(rd.FileName) : "";
+                object zdroj = rd == null ? null : rd.DataSourceObject;
+                data.DataSource = zdroj is System.Data.DataSet && ((System.Data.DataSet)zdroj).Tables.Count > 0 ? ((System.Data.DataSet)zdroj).Tables[0] : zdroj as System.Data.DataTable;
             }
         }
 

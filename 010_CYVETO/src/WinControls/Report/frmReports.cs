@@ -1362,9 +1362,10 @@ namespace CYVETO.WinControls.Report
 							Utility.DeleteReportFile(this.reportFileName);
 
 							// The build runs synchronously when threaded requery is off, for the
-							// testing user, or for Design output. Otherwise it runs on
-							// nacitaniThread, which zlikvidujThread can abort.
-							if (!Sys.AvTrace.PovolitRequeryVeVlakne || AvTrace.UserType == AvTrace.UserTypeEnum.CYVETOTestingUser)
+							// testing user, for Design output, or while the form has no window yet
+							// (the preview step could not be passed to the UI thread). Otherwise it
+							// runs on nacitaniThread, which zlikvidujThread can abort.
+							if (!Sys.AvTrace.PovolitRequeryVeVlakne || AvTrace.UserType == AvTrace.UserTypeEnum.CYVETOTestingUser || !this.IsHandleCreated)
 							{
 								this.loadAndFinishReportThread();
 							}
