@@ -286,7 +286,8 @@ namespace CYVETO.CYVETOFramework
 			if (File.Exists(sDirectory + sSlash + sPath + "\\" + sRptName))
 			{
 				DirectoryInfo dInfo = new DirectoryInfo(sDirectory + sSlash + sPath + "\\" + sRptName);
-				return (dInfo.FullName.ToString()).Replace("\\" + sRptName, "");
+				// The folder is the full name less the file's own part (under Mono the full name has "/" for "\\").
+				return dInfo.FullName.Substring(0, dInfo.FullName.Length - sRptName.Length - 1);
 			}
 			else
 				return "0";

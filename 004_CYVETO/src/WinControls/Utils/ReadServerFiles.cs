@@ -94,7 +94,7 @@ namespace CYVETO.WinControls.Utils
 
             sLocalPath = Enviroment.GetAppPath() + @"\" + sLocalPath;
             DirectoryInfo sDir = new DirectoryInfo(sLocalPath + @"\" + sFileName);
-            sLocalPath = sDir.FullName.ToString().Replace(@"\" + sDir.Name, "");
+            sLocalPath = sDir.Parent.FullName;
 
 
             //pokud neexistuje adresar, vytvori se
