@@ -98,14 +98,16 @@ namespace CYVETO.WinControls.Basic
       // to dispose the icon and set the reference to null.
       FieldInfo smallIconField = typeof(Form).GetField("smallIcon", BindingFlags.NonPublic | BindingFlags.Instance);
 
-      // The private smallIcon field of Form is read by reflection; if it is renamed this throws
-      // before cleanup runs.
-      System.Drawing.Icon smallIconValue = (System.Drawing.Icon)smallIconField.GetValue(this);
-      if (smallIconValue != null)
-        smallIconValue.Dispose();
+      // The private smallIcon field of Form is read by reflection; Mono's Form has no such field.
+      if (smallIconField != null)
+      {
+        System.Drawing.Icon smallIconValue = (System.Drawing.Icon)smallIconField.GetValue(this);
+        if (smallIconValue != null)
+          smallIconValue.Dispose();
 
-      // Nulled after disposal so base disposal does not dispose the same icon again.
-      smallIconField.SetValue(this, null);
+        // Nulled after disposal so base disposal does not dispose the same icon again.
+        smallIconField.SetValue(this, null);
+      }
       
       // Runs for finalizer calls too, not only when disposing is true; failures are logged for
       // developers only, so disposal still completes.

@@ -102,7 +102,7 @@ namespace CYVETO.WinControls.BasicForms
 		public string ProceduraSestavy { get { return definice == null ? null : (string)definice.IDProc; } }
 		public string JmenoSestavy { get { return definice == null ? null : (string)definice.CisloSestavy; } }
 		public string JmenoRPTFajlu { get { return definice == null ? null : (string)definice.PathRpt; } }
-		public string Titulek { get { return definice == null ? null : definice.Titulek; } }
+		public string Titulek { get { return definice == null ? null : definice.Titulek ?? (string)definice.Text; } }
 		public ReportUtility.ReportPaperOrientations PaperOrientation { get { return definice == null ? ReportUtility.ReportPaperOrientations.Portrait : definice.ReportPaperOrientation; } }
 		public string Where { get { return where; } }
 		public Hashtable AdditionalParms { get { return additionalParms; } }

@@ -203,7 +203,7 @@ namespace CYVETO.WinControls.Report
 		{
 			DataTable dt = new DataTable();
 			string s;
-			string[] pole = file.Split('\\');
+			string[] pole = file.Split('\\', '/');
 			string nazevSouboru = pole[pole.Length - 1];
 
 			try
@@ -411,7 +411,7 @@ namespace CYVETO.WinControls.Report
 		{
 			DataTable dt = new DataTable();
 			string s;
-			string[] pole = file.Split('\\');
+			string[] pole = file.Split('\\', '/');
 			string nazevSouboru = pole[pole.Length - 1];
 
 			try
@@ -914,7 +914,7 @@ namespace CYVETO.WinControls.Report
 				dt.Columns.Add("poleAV");
 				dt.Columns.Add("poleDIKI");
 
-				string[] pole = soubor.Split('\\');
+				string[] pole = soubor.Split('\\', '/');
 				string nazevSouboru = pole[pole.Length - 1];
 
 				// Načte text ze souboru
