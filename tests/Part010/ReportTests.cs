@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
@@ -12,6 +13,7 @@ using CYVETO.Prizpusobeni;
 using CYVETO.Sestavy;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.CiselnikyWhere;
+using CYVETO.WinControls.Custom;
 using CYVETO.WinControls.Prizpusobeni;
 using CYVETO.WinControls.Report;
 using CYVETO.WinControls.Utils;
@@ -236,6 +238,29 @@ namespace CYVETO.Tests.Part010
             zpet.ReadXml(xml);
             Assert.Equal("Akce 2", zpet.Tables["General"].Rows[1]["nazev"]);
             Assert.Contains("kod=\"A1\"", File.ReadAllText(xml));
+        }
+
+        // Excel export of a list's report from its preview (the general template's grid export): the report's data
+        // go into an Excel sheet (XML), and the user is asked whether to open it.
+        [Fact]
+        public void ExportNahleduSeznamuDoExcelu()
+        {
+            CYVETOAplication.ShowReport.ReportGrid(null, null, "General.rpt", true, false, true, true, data(), true,
+                null, "S-1", "Akce", null, null, null);
+            pumpuj(1500);
+            frmReportPreviewRpt nahled = najdi<frmReportPreviewRpt>();
+            BtnSpecialForReportExport export = (BtnSpecialForReportExport)typeof(frmReportPreviewRpt)
+                .GetField("btnExport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(nahled);
+
+            string cil = Path.Combine(slozka, "sestava.xls");
+            souborDialogu = cil;
+            typDialogu = 0;
+            export.ItemExportGrid.PerformClick();
+
+            string xml = File.ReadAllText(cil);
+            Assert.Contains("urn:schemas-microsoft-com:office:spreadsheet", xml);
+            Assert.Contains("Akce 2", xml);
+            Assert.Equal(new[] { "Export gridu" }, hlasky);
         }
 
         // Bank statements read for reports (on a Czech workstation): a GPC statement gives a row per transaction
