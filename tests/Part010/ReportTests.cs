@@ -240,10 +240,10 @@ namespace CYVETO.Tests.Part010
             Assert.Contains("kod=\"A1\"", File.ReadAllText(xml));
         }
 
-        // Excel export of a list's report from its preview (the general template's grid export): the report's data
-        // go into an Excel sheet (XML), and the user is asked whether to open it.
+        // Exports from the Crystal preview of a list's report: the data into an Excel sheet (XML; the user is asked
+        // whether to open it) and the report itself into a PDF file.
         [Fact]
-        public void ExportNahleduSeznamuDoExcelu()
+        public void ExportNahleduSeznamuDoExceluAPdf()
         {
             CYVETOAplication.ShowReport.ReportGrid(null, null, "General.rpt", true, false, true, true, data(), true,
                 null, "S-1", "Akce", null, null, null);
@@ -260,7 +260,12 @@ namespace CYVETO.Tests.Part010
             string xml = File.ReadAllText(cil);
             Assert.Contains("urn:schemas-microsoft-com:office:spreadsheet", xml);
             Assert.Contains("Akce 2", xml);
-            Assert.Equal(new[] { "Export gridu" }, hlasky);
+
+            cil = Path.Combine(slozka, "sestava.pdf");
+            souborDialogu = cil;
+            export.ItemExportReport.PerformClick();
+            Assert.StartsWith("General.rpt (PortableDocFormat)", File.ReadAllText(cil));
+            Assert.Equal(new[] { "Export gridu", "Export sestavy" }, hlasky);
         }
 
         // Bank statements read for reports (on a Czech workstation): a GPC statement gives a row per transaction
