@@ -11,6 +11,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using CYVETO.CYVETOFramework;
 using CYVETO.Prizpusobeni;
 using CYVETO.Sestavy;
+using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.BasicForms;
 using CYVETO.WinControls.CiselnikyWhere;
 using CYVETO.WinControls.Custom;
@@ -125,12 +126,23 @@ namespace CYVETO.Tests.Part010
             return d;
         }
 
-        // A list's print (the service object registered at the start) opens the report window on its preview, with
-        // the list's data in the Crystal report and the filter caption; the window is not left loading.
+        // A list's print (as the agenda menu's print item calls the service object registered at the start) opens the
+        // report window on its preview: the general template gets the rows the list shows, filtered and sorted as in
+        // the list, and the filter caption; the window is not left loading.
         [Fact]
         public void TiskSeznamuOtevreNahledSDatySeznamu()
         {
-            CYVETOAplication.ShowReport.ReportGrid(null, null, "General.rpt", true, false, true, true, data(), true,
+            DataTable t = data();
+            t.Rows.Add("A0", "Akce 0", 5m);
+            AvSeznamSCudly seznam = new AvSeznamSCudly();
+            Form okno = new Form();
+            okno.Controls.Add(seznam);
+            okno.Show();
+            seznam.AvROGrid1.SetDataTable(t);
+            seznam.AvROGrid1.SetSortOrder(new[] { "castka" }, new[] { ColumnSortOrder.Descending });
+            seznam.AvROGrid1.FiltrujSe("castka > 6");
+
+            CYVETOAplication.ShowReport.ReportGrid(seznam, null, "General.rpt", true, false, true, true, seznam.GetDataTable().Copy(), true,
                 "kod like 'A%'", "S-1", "Akce", null, null, null);
             pumpuj(1500);
 
@@ -138,7 +150,9 @@ namespace CYVETO.Tests.Part010
             Assert.NotNull(nahled);
             ReportDocument sestava = Assert.IsType<ReportDocument>(nahled.crViewer.ReportSource);
             Assert.Equal("General.rpt", Path.GetFileName(sestava.FileName));
-            Assert.Equal(2, nahled.DataSource.Tables[0].Rows.Count);
+            string[] radky = new StreamReader(sestava.ExportToStream(CrystalDecisions.Shared.ExportFormatType.CrystalReport)).ReadToEnd()
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "A2;Akce 2", "A1;Akce 1" }, radky.Where(r => r.StartsWith("A")).Select(r => r.Substring(0, 9)));
             Assert.Equal("Filtr sestavy: kod like 'A%'", nahled.DefiniceSestavy.FormulaFields["filter_k"]);
             Assert.True(nahled.HorniPanel.Enabled);
             Assert.Empty(hlasky);
