@@ -127,8 +127,8 @@ namespace CYVETO.Tests.Part010
         }
 
         // A list's print (as the agenda menu's print item calls the service object registered at the start) opens the
-        // report window on its preview: the general template gets the rows the list shows, filtered and sorted as in
-        // the list, and the filter caption; the window is not left loading.
+        // report window on its preview: the general template gets the rows and columns the list shows, filtered and
+        // sorted as in the list, and the filter caption; the window is not left loading.
         [Fact]
         public void TiskSeznamuOtevreNahledSDatySeznamu()
         {
@@ -138,6 +138,7 @@ namespace CYVETO.Tests.Part010
             Form okno = new Form();
             okno.Controls.Add(seznam);
             okno.Show();
+            seznam.AvROGrid1.ColumnMapping(new[] { "nazev", "kod" }, new[] { "Název", "Kód" });
             seznam.AvROGrid1.SetDataTable(t);
             seznam.AvROGrid1.SetSortOrder(new[] { "castka" }, new[] { ColumnSortOrder.Descending });
             seznam.AvROGrid1.FiltrujSe("castka > 6");
@@ -152,7 +153,7 @@ namespace CYVETO.Tests.Part010
             Assert.Equal("General.rpt", Path.GetFileName(sestava.FileName));
             string[] radky = new StreamReader(sestava.ExportToStream(CrystalDecisions.Shared.ExportFormatType.CrystalReport)).ReadToEnd()
                 .Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-            Assert.Equal(new[] { "A2;Akce 2", "A1;Akce 1" }, radky.Where(r => r.StartsWith("A")).Select(r => r.Substring(0, 9)));
+            Assert.Equal(new[] { "Akce 2;A2", "Akce 1;A1" }, radky.Where(r => r.StartsWith("Akce")));
             Assert.Equal("Filtr sestavy: kod like 'A%'", nahled.DefiniceSestavy.FormulaFields["filter_k"]);
             Assert.True(nahled.HorniPanel.Enabled);
             Assert.Empty(hlasky);

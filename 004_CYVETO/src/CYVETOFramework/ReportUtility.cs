@@ -24,7 +24,8 @@ namespace CYVETO.CYVETOFramework
         }
 
         /// <summary>
-        /// Data pro obecnou sablonu: prvni tabulka zafiltrovana a serazena podle nastaveni seznamu (GeneralReport).
+        /// Data pro obecnou sablonu: prvni tabulka zafiltrovana a serazena podle nastaveni seznamu (GeneralReport),
+        /// jen s viditelnymi sloupci seznamu v jejich poradi (GridDataSetting), nejsou-li zadany vsechny sloupce.
         /// </summary>
         public static System.Data.DataSet PrepareGeneralReport(System.Data.DataSet ds, ref CYVETO.Sestavy.DefiniceSestavy definice, ref CrystalDecisions.CrystalReports.Engine.ReportDocument report)
         {
@@ -35,7 +36,11 @@ namespace CYVETO.CYVETOFramework
             if (!string.IsNullOrEmpty(g.GridDataFilter)) dv.RowFilter = g.GridDataFilter;
             if (!string.IsNullOrEmpty(g.GridDataSort)) dv.Sort = g.GridDataSort;
             System.Data.DataSet vysledek = new System.Data.DataSet(ds.DataSetName);
-            System.Data.DataTable dt = dv.ToTable(ds.Tables[0].TableName);
+            System.Collections.Generic.List<string> sloupce = new System.Collections.Generic.List<string>();
+            if (!g.GridShowAllColumns && g.GridDataSetting != null)
+                for (int i = 0; i < g.GridDataSetting.GetLength(0); i++)
+                    if (ds.Tables[0].Columns.Contains(g.GridDataSetting[i, 0])) sloupce.Add(g.GridDataSetting[i, 0]);
+            System.Data.DataTable dt = sloupce.Count == 0 ? dv.ToTable(ds.Tables[0].TableName) : dv.ToTable(ds.Tables[0].TableName, false, sloupce.ToArray());
             vysledek.Tables.Add(dt);
             for (int i = 1; i < ds.Tables.Count; i++)
                 vysledek.Tables.Add(ds.Tables[i].Copy());
