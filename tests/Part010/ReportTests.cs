@@ -169,7 +169,8 @@ namespace CYVETO.Tests.Part010
             d.HaveFilter = true;
             d.HaveSort = true;
             d.Text = "Obecná sestava";
-            d.SloupeckySestavy = new[] { new SloupecekProSestavu("kod", "Kód"), new SloupecekProSestavu("nazev", "Název") };
+            d.SloupeckySestavy = new[] { new SloupecekProSestavu("kod", "Kód"), new SloupecekProSestavu("nazev", "Název"),
+                new SloupecekProSestavu("poznamka", "Poznámka", "WinControls.dll", "CYVETO.WinControls.Basic.AvTextBox", false, false, null, null) };
             d.SloupeckySestavySortovaci = new[] { new SloupecekProSestavuSortovaci("kod", "Kód"), new SloupecekProSestavuSortovaci("castka", "Částka") };
             DataSet ds = new DataSet();
             ds.Tables.Add(data());
@@ -179,6 +180,8 @@ namespace CYVETO.Tests.Part010
             frmReports okno = najdi<frmReports>();
             TabControl zalozky = najdi<TabControl>(okno);
             Assert.Equal(new[] { "tabFilter", "tabSort", "tabReport" }, zalozky.TabPages.Cast<TabPage>().Select(p => p.Name));
+            // A column's filter class named with its old dll is found in the program.
+            Assert.Same(d, ((CYVETO.WinControls.Basic.AvTextBox)d.SloupeckySestavy[2].VratTriduZDefinice(d)).DefiniceSestavy);
             najdi<TextBoxWhere>(najdi<frmFilter>(okno)).RozeberVyraz("kod = 'A1'");
             najdi<frmSort>(okno).Pridej(1);
             zalozky.SelectedIndex = 2;

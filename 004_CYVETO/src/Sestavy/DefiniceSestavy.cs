@@ -813,8 +813,7 @@ namespace CYVETO.Sestavy {
 			ISourceProFiltry vysledek = null;
 			vysledek = null;
 			if (className != null) {
-				// Probes the application folder, then bin, then two client debug folders; the last
-				// path is used even if it does not exist, and LoadFrom then fails on it.
+				// Probes the application folder, then bin, then two client debug folders.
 				string path = SharedFramework.GetAppPath() + "\\" + DllName;
 				if (File.Exists(path) == false)
 					path = SharedFramework.GetAppPath() + "\\bin\\" + DllName;
@@ -823,9 +822,10 @@ namespace CYVETO.Sestavy {
 				if (File.Exists(path) == false)
 					path = SharedFramework.GetAppPath() + "\\IsprofinClient\\bin\\Debug\\" + DllName;
 				try {
-				// parametry go to the class constructor; null selects the parameterless one.
+				// parametry go to the class constructor; null selects the parameterless one. A filter class
+				// whose dll is nowhere to be found is one built into the program.
 				vysledek = (ISourceProFiltry)
-							Assembly.LoadFrom(path).CreateInstance(ClassName, false,
+							(File.Exists(path) ? Assembly.LoadFrom(path) : typeof(DefiniceSestavy).Assembly).CreateInstance(ClassName, false,
 							BindingFlags.CreateInstance, null, parametry, null, null);
 				} catch (InvalidCastException e) {
 					throw new Exception("Třída " + ClassName + " nemá odpovídající interface (ISourceProFiltry).\r\n" + e.Message);
