@@ -392,7 +392,8 @@ namespace CYVETO.WinControls.Report
 			{
 				organizace = ""; 
 				DBGuid stred = Session.Current.CStredisko_id;
-				tbOrgToPrint = cBaseDataCommunication.VratTabulkuZSQL(stred.ToString(), "cOrganizaceToPrint", Session.Current.ID);
+				// Bez databáze (místní režim) není odkud organizaci zjistit: zůstane prázdná.
+				tbOrgToPrint = Enviroment.BezimBezDatabaze ? new DataTable() : cBaseDataCommunication.VratTabulkuZSQL(stred.ToString(), "cOrganizaceToPrint", Session.Current.ID);
 
 				// The organisation name stays empty when the query returns no row or a DBNull
 				// value.
@@ -1361,9 +1362,10 @@ namespace CYVETO.WinControls.Report
 							Utility.DeleteReportFile(this.reportFileName);
 
 							// The build runs synchronously when threaded requery is off, for the
-							// testing user, or for Design output. Otherwise it runs on
-							// nacitaniThread, which zlikvidujThread can abort.
-							if (!Sys.AvTrace.PovolitRequeryVeVlakne || AvTrace.UserType == AvTrace.UserTypeEnum.CYVETOTestingUser)
+							// testing user, for Design output, or while the form has no window yet
+							// (the preview step could not be passed to the UI thread). Otherwise it
+							// runs on nacitaniThread, which zlikvidujThread can abort.
+							if (!Sys.AvTrace.PovolitRequeryVeVlakne || AvTrace.UserType == AvTrace.UserTypeEnum.CYVETOTestingUser || !this.IsHandleCreated)
 							{
 								this.loadAndFinishReportThread();
 							}
