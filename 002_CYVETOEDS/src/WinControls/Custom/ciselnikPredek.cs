@@ -10,6 +10,8 @@ namespace CYVETO.WinControls.Custom
 	{
 		public ciselnikPredek() : base()
 		{
+			// Bez databáze jsou číselníky až v otevřeném souboru: načte je formulář (ReadLookups) po jeho otevření.
+			ThreadingRead = CYVETO.CYVETOFramework.Enviroment.BezimBezDatabaze;
 		}
 
 		public ciselnikPredek(string _povoleneOperatory, string _prednastavitOperator, string _hodnotaKPredvyplneni) :

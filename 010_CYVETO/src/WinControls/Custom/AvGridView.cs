@@ -641,7 +641,7 @@ namespace CYVETO.WinControls.Custom
                 if (p_DataPropertyColumnName[item].Contains("\n\r"))
                 {
                     // Every registered property must exist as a grid column or this throws.
-                    a = TextRenderer.MeasureText(p_DataPropertyColumnName[item], this.Columns[item].DefaultCellStyle.Font);
+                    a = TextRenderer.MeasureText(p_DataPropertyColumnName[item], this.Columns[item].DefaultCellStyle.Font ?? Font);
                     if (a.Height != 0)
                     {
                         this.ColumnHeadersHeight = (2 * a.Height) + 1;
