@@ -1,6 +1,7 @@
 using System;
 using CYVETO.CYVETOFramework;
 using CYVETO.WinControls.Basic;
+using CYVETO.WinControls.Agendy;
 using CYVETO.WinControls.Custom;
 
 namespace CYVETO.EDS.Base
@@ -13,6 +14,8 @@ namespace CYVETO.EDS.Base
 	{
 		public MainMdiContainerIsprofin() : base()
 		{
+			// Položky menu spouštějí agendy podle katalogu agend; bez přihlášení (bez databáze) by se jinak nenačetl.
+			CYVETO.Client.Agendy.NactiSeznamAgend();
 		}
 
 		protected override void sestavMenuProApp()

@@ -122,6 +122,12 @@ namespace CYVETO.WinControls.Custom
 			return dataView == null ? null : dataView.Table;
 		}
 
+		/// <summary>Ukončí rozpracovanou editaci buňky.</summary>
+		public void EndEdit()
+		{
+			grid.EndEdit();
+		}
+
 		/// <summary>Řádky, které filtr gridu propouští (v pořadí gridu).</summary>
 		public DataTable GetFilteredRows()
 		{
@@ -739,6 +745,7 @@ namespace CYVETO.WinControls.Custom
 
 		#region vzhled a chovani
 		public bool GroupingEnabled { get { return groupingEnabled; } set { groupingEnabled = value; } }
+		public bool StatusBarVisible { get { return infoBar.Visible; } set { infoBar.Visible = value; } }
 		public bool GroupPanelShow { get; set; }
 		public bool EnableColumnMenu { get; set; }
 		public bool FilterEnabled { get { return filterEnabled; } set { filterEnabled = value; } }
