@@ -19,6 +19,15 @@ namespace CYVETO.WinControls.Custom
 		{
 		}
 
+		/// <summary>
+		/// Volající filtry EDS k filtru číselníku vždy připojují " and ...": bez vlastního omezení je filtrem "1 = 1".
+		/// </summary>
+		public override string VratRowFilter()
+		{
+			string filtr = base.VratRowFilter();
+			return string.IsNullOrEmpty(filtr) ? "1 = 1" : filtr;
+		}
+
 		public override DataTable GetCacheNew()
 		{
 			if (CYVETO.CYVETOFramework.Enviroment.BezimBezDatabaze)

@@ -514,8 +514,9 @@ namespace CYVETO.WinControls.Custom
 
 		private DataTable nactiZeServeru(string sqlObject)
 		{
+			// Bez databáze: co nabízí cache (číselníky EDS: otevřený soubor), jinak prázdná tabulka.
 			if (Enviroment.BezimBezDatabaze)
-				return prazdnaTabulka();
+				return GetCacheNew() ?? prazdnaTabulka();
 			Hashtable parms = new Hashtable(additionalParms);
 			PridejAddParams(ref parms, false);
 			return cBaseDataCommunication.VratTabulkuZSQL(sqlObject, Session.Current.ID, where, parms);
