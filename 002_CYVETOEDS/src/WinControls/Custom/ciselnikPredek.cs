@@ -10,11 +10,22 @@ namespace CYVETO.WinControls.Custom
 	{
 		public ciselnikPredek() : base()
 		{
+			// Bez databáze jsou číselníky až v otevřeném souboru: načte je formulář (ReadLookups) po jeho otevření.
+			ThreadingRead = CYVETO.CYVETOFramework.Enviroment.BezimBezDatabaze;
 		}
 
 		public ciselnikPredek(string _povoleneOperatory, string _prednastavitOperator, string _hodnotaKPredvyplneni) :
 			base(_povoleneOperatory, _prednastavitOperator, _hodnotaKPredvyplneni)
 		{
+		}
+
+		/// <summary>
+		/// Volající filtry EDS k filtru číselníku vždy připojují " and ...": bez vlastního omezení je filtrem "1 = 1".
+		/// </summary>
+		public override string VratRowFilter()
+		{
+			string filtr = base.VratRowFilter();
+			return string.IsNullOrEmpty(filtr) ? "1 = 1" : filtr;
 		}
 
 		public override DataTable GetCacheNew()
