@@ -12,12 +12,12 @@ namespace CYVETO.Tests.Part010
     [Collection("AvTrace settings")]
     public class PasswordTests
     {
-        // What SqlClient says about the SQL Server of the test configuration (none runs there).
+        // The first line of what SqlClient says about the SQL Server of the test configuration (none runs there).
         internal static string ChybaSqlServeru()
         {
             int pool = 0, timeout = 0;
             string spojeni = CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true);
-            return Assert.ThrowsAny<SqlException>(() => new SqlConnection(spojeni).Open()).Message;
+            return Assert.ThrowsAny<SqlException>(() => new SqlConnection(spojeni).Open()).Message.Split('\n')[0];
         }
 
         [Fact]
