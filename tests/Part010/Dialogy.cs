@@ -56,7 +56,11 @@ namespace CYVETO.Tests.Part010
         /// <summary>Private field of a form or control (controls whose Name the designer code leaves unset).</summary>
         public static T Pole<T>(object o, string jmeno)
         {
-            return (T)o.GetType().GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(o);
+            }
         }
 
         public void Dispose()

@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using CYVETO.WinControls.Ciselniky;
+using CYVETO.WinControls.Custom;
+using Xunit;
+
+namespace CYVETO.Tests.Part010
+{
+    // The country look-up: the code typed in the box selects the row with that code and shows its name beside it;
+    // the rows are kept in the code-list cache, so the next look-up of the same list takes them from there.
+    [Collection("AvTrace settings")]
+    public class CiselnikTests
+    {
+        [Fact]
+        public void KodVybereStatAZustaneVCache()
+        {
+            DataTable t = new DataTable("cCiselnikStat");
+            t.Columns.Add("id"); t.Columns.Add("kodStatu"); t.Columns.Add("stat");
+            string cz = Guid.NewGuid().ToString(), sk = Guid.NewGuid().ToString();
+            t.Rows.Add(cz, "CZ", "Česko");
+            t.Rows.Add(sk, "SK", "Slovensko");
+            CiselnikStat c = new CiselnikStat();
+            // as loaded from the server (local mode gives an empty list, and the cache keeps what it holds)
+            CiselnikCacheTabulky.SmazCache();
+            c.LoadSeznam(t);
+            c.SetCacheNew(t);
+            string zmena = null;
+            c.AfterKeyChangeEvent += (s, k) => zmena = k;
+            Dialogy.Pole<TextBox>(c, "txtDisplay").Text = "sk";
+            // leaving the box
+            c.GetType().BaseType.GetMethod("txtDisplay_Leave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { null, EventArgs.Empty });
+            Assert.Equal(sk, c.Key);
+            Assert.Equal(sk, zmena);
+            Assert.Equal("Slovensko", c.DisplayDetail);
+
+            CiselnikStat dalsi = new CiselnikStat();
+            Assert.Equal(2, dalsi.Data.Rows.Count);
+            CiselnikCacheTabulky.SmazCache();
+        }
+    }
+}
