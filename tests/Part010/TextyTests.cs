@@ -1,0 +1,33 @@
+using System.IO;
+using CYVETO.CYVETOFramework;
+using CYVETO.WinControls.Utils;
+using Xunit;
+
+namespace CYVETO.Tests.Part010
+{
+    // Column captions from texty.xml (beside the program): with reading switched on, an agenda's list takes the
+    // captions written there for its columns and keeps its own for the rest.
+    [Collection("AvTrace settings")]
+    public class TextyTests
+    {
+        [Fact]
+        public void PopiskySloupcuZTextyXml()
+        {
+            string soubor = Path.Combine(Enviroment.GetAppPath(), "texty.xml");
+            File.WriteAllText(soubor, "<MAIN><popisky_sloupcu><AG_PARTNERI nazevSloupce=\"kod\" popisek=\"Kód partnera\" /></popisky_sloupcu></MAIN>");
+            try
+            {
+                Texty.NacitatPopiskyZTextyXml = true;
+                string[] popisky = { "ID", "Kód" };
+                Assert.True(Texty.VratPopiskySloupcu("AG_PARTNERI", new[] { "id", "kod" }, popisky));
+                Assert.Equal(new[] { "ID", "Kód partnera" }, popisky);
+                Assert.False(Texty.VratPopiskySloupcu("AG_JINA", new[] { "kod" }, new string[1]));
+            }
+            finally
+            {
+                Texty.NacitatPopiskyZTextyXml = false;
+                File.Delete(soubor);
+            }
+        }
+    }
+}
