@@ -63,6 +63,12 @@ namespace CYVETO.Tests.Part010
             }
         }
 
+        /// <summary>Private static field of a class.</summary>
+        public static T Pole<T>(Type t, string jmeno, bool staticke)
+        {
+            return (T)t.GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null);
+        }
+
         public void Dispose()
         {
             timer.Stop();

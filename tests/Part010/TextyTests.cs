@@ -17,7 +17,10 @@ namespace CYVETO.Tests.Part010
             File.WriteAllText(soubor, "<MAIN><popisky_sloupcu><AG_PARTNERI nazevSloupce=\"kod\" popisek=\"Kód partnera\" /></popisky_sloupcu></MAIN>");
             try
             {
-                Texty.NacitatPopiskyZTextyXml = true;
+                // Under Mono the check of the server's copy fails on the backslashed local path (ReadServerFiles) and
+                // shows an error; the local file is read after it.
+                using (new Dialogy(f => f.Close()))
+                    Texty.NacitatPopiskyZTextyXml = true;
                 string[] popisky = { "ID", "Kód" };
                 Assert.True(Texty.VratPopiskySloupcu("AG_PARTNERI", new[] { "id", "kod" }, popisky));
                 Assert.Equal(new[] { "ID", "Kód partnera" }, popisky);

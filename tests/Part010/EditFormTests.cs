@@ -1,0 +1,31 @@
+using CYVETO.WinControls.Basic;
+using CYVETO.WinControls.BasicForms;
+using CYVETO.XAMLControls.Basic;
+using Xunit;
+
+namespace CYVETO.Tests.Part010
+{
+    // The generic edit form builds its controls from the pseudo-XAML embedded beside its class (frmPartner.xaml):
+    // each element becomes its control at its canvas position, named fields get their controls, and the form takes
+    // the markup's size; the business object of the form is created for the session.
+    [Collection("AvTrace settings")]
+    public class EditFormTests
+    {
+        public class frmPartner : CYVETOFormUlozAPridej<AgendaTests.Partner>
+        {
+            public AvLabel lblNazev;
+            public CYVETOCheckBox chkAktivni;
+            public frmPartner() : base(null) { }
+        }
+
+        [Fact]
+        public void FormularZPseudoXaml()
+        {
+            frmPartner f = new frmPartner();
+            Assert.Equal("Název partnera", f.lblNazev.Text);
+            Assert.Equal(40, f.chkAktivni.Top);
+            Assert.Same(f.HorniPanel, f.chkAktivni.Parent.Parent);
+            Assert.Equal(90 + 45, f.Height);
+        }
+    }
+}
