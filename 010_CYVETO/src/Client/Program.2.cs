@@ -61,9 +61,6 @@ namespace CYVETO.Client
 		/// </summary>
 		internal static void registrujSluzby()
 		{
-			// The framework's assembly "Framework", loaded by name for its resources, is the client itself.
-			AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs e)
-			{ return e.Name.Split(',')[0] == "Framework" ? typeof(Program).Assembly : null; };
 			CYVETOAplication app = CYVETOAplication.Instance;
 			app.SetMessageBoxObject(new WinMessageBox());
 			app.SetCYVETOErrorsObject(new WinCYVETOErrors());
