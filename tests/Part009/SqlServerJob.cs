@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using CYVETO.CYVETOFramework;
+using CYVETO.Sys;
+using CYVETO.Tests.Part004;
+using Xunit;
+
+namespace CYVETO.Tests.Part009
+{
+    /// <summary>
+    /// Runs a job of a screen in server mode (server.config names a SQL Server that is not there) and returns what the
+    /// user is told: the exception it throws, else the texts of the error windows it opens (closed afterwards).
+    /// </summary>
+    internal static class SqlServerJob
+    {
+        private sealed class Chyby : CYVETO.Prizpusobeni.ISSWErrors
+        {
+            public readonly List<Exception> Seznam = new List<Exception>();
+            public void UserErrors(Exception ex) { Seznam.Add(ex); }
+            public void UserErrors(Exception ex, DBGuid session, DBString loginName) { Seznam.Add(ex); }
+        }
+
+        /// <summary>The client's main window (the login state of cash desks and warehouses follows its logout).</summary>
+        public static CYVETO.Client.MainMdiContainer HlavniOkno()
+        {
+            if (CYVETO.Client.MainMdiContainer.HlavniOknoAplikace == null)
+                new CYVETO.Client.MainMdiContainer();
+            return CYVETO.Client.MainMdiContainer.HlavniOknoAplikace;
+        }
+
+        /// <summary>The first line of the SqlClient error of the server the test config names.</summary>
+        public static string ChybaPripojeni()
+        {
+            int pool = 0, timeout = 0;
+            SqlException sql = Assert.ThrowsAny<SqlException>(() => new SqlConnection(CYVETO.DBCore.DbSvr.ConfigOne.GetConnectionString("localhost,1", "CYVETO_TEST", ref pool, ref timeout, true)).Open());
+            return sql.Message.Split('\n')[0].TrimEnd('\r');
+        }
+
+        /// <summary>Runs the job and asserts it stopped at the connection to SQL Server.</summary>
+        public static void DojdeKPripojeni(Action job)
+        {
+            string ocekavano;
+            string zprava = "";
+            using (new ServerModeConfig())
+            {
+                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetStateServerObject(new StateServer());
+                ocekavano = ChybaPripojeni();
+                Chyby chyby = new Chyby();
+                System.Reflection.FieldInfo pole = typeof(CYVETO.Prizpusobeni.CYVETOAplication).GetField("cyvetoErrors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                CYVETO.Prizpusobeni.ISSWErrors puvodni = (CYVETO.Prizpusobeni.ISSWErrors)pole.GetValue(CYVETO.Prizpusobeni.CYVETOAplication.Instance);
+                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCYVETOErrorsObject(chyby);
+                HashSet<Form> predtim = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+                // error windows and message boxes the job opens (modally too) are read and closed
+                Timer zavirac = new Timer { Interval = 300 };
+                zavirac.Tick += delegate { zprava += zavriNova(predtim); };
+                zavirac.Start();
+                try
+                {
+                    for (int pokus = 0; pokus < 3; pokus++)
+                    {
+                        AvTrace.SetBezimBezDatabaze(false);
+                        try { job(); }
+                        catch (Exception ex) { chyby.Seznam.Add(ex); }
+                        if (!AvTrace.BezimBezDatabaze) break;
+                    }
+                }
+                finally
+                {
+                    zavirac.Stop();
+                    CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCYVETOErrorsObject(puvodni);
+                    zprava += zavriNova(predtim);
+                }
+                foreach (Exception ex in chyby.Seznam)
+                    for (Exception e = ex; e != null; e = e.InnerException) zprava += "\n" + e.Message;
+            }
+            Assert.Contains(ocekavano, zprava);
+        }
+
+        private static string zavriNova(HashSet<Form> predtim)
+        {
+            string texty = "";
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !predtim.Contains(f)).ToList())
+            {
+                texty += "\n" + VsechnyTexty(f);
+                f.Close();
+            }
+            return texty;
+        }
+
+        private static string VsechnyTexty(Control c)
+        {
+            string t = c.Text;
+            foreach (Control d in c.Controls) t += "\n" + VsechnyTexty(d);
+            return t;
+        }
+    }
+}
