@@ -52,31 +52,44 @@ namespace CYVETO.Tests.Part009
                 System.Reflection.FieldInfo pole = typeof(CYVETO.Prizpusobeni.CYVETOAplication).GetField("cyvetoErrors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 CYVETO.Prizpusobeni.ISSWErrors puvodni = (CYVETO.Prizpusobeni.ISSWErrors)pole.GetValue(CYVETO.Prizpusobeni.CYVETOAplication.Instance);
                 CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCYVETOErrorsObject(chyby);
-                HashSet<Form> predtim = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-                // error windows and message boxes the job opens (modally too) are read and closed
-                Timer zavirac = new Timer { Interval = 300 };
-                zavirac.Tick += delegate { zprava += zavriNova(predtim); };
-                zavirac.Start();
                 try
                 {
                     for (int pokus = 0; pokus < 3; pokus++)
                     {
                         AvTrace.SetBezimBezDatabaze(false);
-                        try { job(); }
-                        catch (Exception ex) { chyby.Seznam.Add(ex); }
+                        zprava += ZachytOkna(() =>
+                        {
+                            try { job(); }
+                            catch (Exception ex) { chyby.Seznam.Add(ex); }
+                        });
                         if (!AvTrace.BezimBezDatabaze) break;
                     }
                 }
                 finally
                 {
-                    zavirac.Stop();
                     CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCYVETOErrorsObject(puvodni);
-                    zprava += zavriNova(predtim);
                 }
                 foreach (Exception ex in chyby.Seznam)
                     for (Exception e = ex; e != null; e = e.InnerException) zprava += "\n" + e.Message;
             }
             Assert.Contains(ocekavano, zprava);
+        }
+
+        /// <summary>Runs the action and returns the texts of the windows it opened (modal ones too), closing them.</summary>
+        public static string ZachytOkna(Action akce)
+        {
+            string texty = "";
+            HashSet<Form> predtim = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            Timer zavirac = new Timer { Interval = 300 };
+            zavirac.Tick += delegate { texty += zavriNova(predtim); };
+            zavirac.Start();
+            try { akce(); }
+            finally
+            {
+                zavirac.Stop();
+                texty += zavriNova(predtim);
+            }
+            return texty;
         }
 
         private static string zavriNova(HashSet<Form> predtim)
@@ -93,6 +106,9 @@ namespace CYVETO.Tests.Part009
         private static string VsechnyTexty(Control c)
         {
             string t = c.Text;
+            // Mono's message box draws its text itself
+            System.Reflection.FieldInfo zprava = c.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (zprava != null) t += "\n" + zprava.GetValue(c);
             foreach (Control d in c.Controls) t += "\n" + VsechnyTexty(d);
             return t;
         }
