@@ -14,6 +14,33 @@ namespace CYVETO.Tests.Part009
     /// Runs a job of a screen in server mode (server.config names a SQL Server that is not there) and returns what the
     /// user is told: the exception it throws, else the texts of the error windows it opens (closed afterwards).
     /// </summary>
+    /// <summary>An agenda definition as the catalogue gives it.</summary>
+    internal class Definice : IDefiniceAgendy
+    {
+        public string ID { get; set; }
+        public string IDForXML { get; set; }
+        public string Label { get; set; }
+        public string Picture { get; set; }
+        public string AssemblyName { get; set; }
+        public string ClassName { get; set; }
+        public string IDNadrizenaAgenda { get; set; }
+        public string Description { get; set; }
+        public string GuidProFrmWorking { get; set; }
+    }
+
+    /// <summary>The agenda of a record whose screens the tests open (a letter, an invoice ...).</summary>
+    internal class NadAgenda : PraAgenda
+    {
+        public NadAgenda() : base(new Definice { ID = "OP_PARTNER", Label = "Záznam", Picture = "" }) { Operace = "ADD"; }
+    }
+
+    internal sealed class TicheCekani : CYVETO.Prizpusobeni.ICekaciOkno
+    {
+        public string NahodOkno(string text) { return text; }
+        public string NahodOkno(string text, bool zobrazOkno) { return text; }
+        public void ShodOkno(string guid) { }
+    }
+
     internal static class SqlServerJob
     {
         private sealed class Chyby : CYVETO.Prizpusobeni.ISSWErrors
@@ -23,11 +50,17 @@ namespace CYVETO.Tests.Part009
             public void UserErrors(Exception ex, DBGuid session, DBString loginName) { Seznam.Add(ex); }
         }
 
-        /// <summary>The client's main window (the login state of cash desks and warehouses follows its logout).</summary>
+        /// <summary>The client's main window (the login state of cash desks and warehouses follows its logout; agendas open in it).</summary>
         public static CYVETO.Client.MainMdiContainer HlavniOkno()
         {
             if (CYVETO.Client.MainMdiContainer.HlavniOknoAplikace == null)
-                new CYVETO.Client.MainMdiContainer();
+            {
+                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetMainAppFormObject(new CYVETO.Client.MainMdiContainer());
+                // the window is not shown: its start wait window goes as its Load would take it
+                CYVETO.WinControls.Custom.CekaciOkno.ShodOknoZaKazdouCenu();
+                // the launcher's wait window, without a window
+                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCekaciOknoObject(new TicheCekani());
+            }
             return CYVETO.Client.MainMdiContainer.HlavniOknoAplikace;
         }
 
@@ -52,6 +85,15 @@ namespace CYVETO.Tests.Part009
                 System.Reflection.FieldInfo pole = typeof(CYVETO.Prizpusobeni.CYVETOAplication).GetField("cyvetoErrors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 CYVETO.Prizpusobeni.ISSWErrors puvodni = (CYVETO.Prizpusobeni.ISSWErrors)pole.GetValue(CYVETO.Prizpusobeni.CYVETOAplication.Instance);
                 CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCYVETOErrorsObject(chyby);
+                // a logged-in user without restrictions (the rights come from SQL Server at login)
+                System.Reflection.FieldInfo prava = typeof(CYVETO.CYVETOFramework.Security.AccessRights).GetField("seznam", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                object puvodniPrava = prava.GetValue(Session.Current.Rights);
+                System.Data.DataTable t = new System.Data.DataTable();
+                foreach (string sloupec in new[] { "guid", "typPristupu", "us", "podminky" }) t.Columns.Add(sloupec);
+                t.PrimaryKey = new[] { t.Columns[0], t.Columns[1], t.Columns[2] };
+                System.Data.DataSet ds = new System.Data.DataSet();
+                ds.Tables.Add(t);
+                prava.SetValue(Session.Current.Rights, ds);
                 try
                 {
                     for (int pokus = 0; pokus < 3; pokus++)
@@ -68,9 +110,10 @@ namespace CYVETO.Tests.Part009
                 finally
                 {
                     CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCYVETOErrorsObject(puvodni);
+                    prava.SetValue(Session.Current.Rights, puvodniPrava);
                 }
                 foreach (Exception ex in chyby.Seznam)
-                    for (Exception e = ex; e != null; e = e.InnerException) zprava += "\n" + e.Message;
+                    zprava += "\n" + ex;
             }
             Assert.Contains(ocekavano, zprava);
         }
@@ -80,6 +123,7 @@ namespace CYVETO.Tests.Part009
         {
             string texty = "";
             HashSet<Form> predtim = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            // (not the main window, nor the one wait window the client keeps and hides)
             Timer zavirac = new Timer { Interval = 300 };
             zavirac.Tick += delegate { texty += zavriNova(predtim); };
             zavirac.Start();
@@ -95,7 +139,7 @@ namespace CYVETO.Tests.Part009
         private static string zavriNova(HashSet<Form> predtim)
         {
             string texty = "";
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !predtim.Contains(f)).ToList())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !predtim.Contains(f) && !(f is CYVETO.Client.MainMdiContainer) && f.GetType().Name != "frmWorking").ToList())
             {
                 texty += "\n" + VsechnyTexty(f);
                 f.Close();
