@@ -40,5 +40,31 @@ namespace CYVETO.Tests.Part009
             }
             File.Delete(stranka);
         }
+
+        [Fact]
+        public void SigningDispatchMarkAndRenamingReachTheDocumentRecords()
+        {
+            PrimaryDocContainer dokument = new PrimaryDocContainer(EloDocumentType.Pisemnost, "Písemnost 1");
+            dokument.Filename = "dopis.pdf";
+            cDokumentDMS zaznam = new cDokumentDMS((CYVETO.CYVETOFramework.DBGuid)(string)null);
+            dokument.PopulateRecord(zaznam);
+            zaznam.ElektronickyPodpis = (CYVETO.CYVETOFramework.DBBool)false;
+            SqlServerJob.DojdeKPripojeni(() => EloUtils.PodepsatNeboOrazitkovatDokumentZEla(zaznam, dokument, false, true));
+            // the menu's mark for e-dispatch
+            SqlServerJob.DojdeKPripojeni(() => CYVETO.LanbeVan.SpisovaSluzba.cSsElektronickaVypravnaSingl_Proxy.NastavitVypravitNevypravitDokument(System.Guid.NewGuid().ToString(), null, CYVETO.CYVETOFramework.Session.Current.ID));
+            // renaming the main document of the selected row
+            System.Data.DataTable radky = new System.Data.DataTable();
+            foreach (string sloupec in new[] { "id", "cDokumentDMS_Id", "jmeno", "typ" }) radky.Columns.Add(sloupec);
+            radky.Columns.Add("cas", typeof(System.DateTime));
+            radky.Rows.Add(System.Guid.NewGuid().ToString(), "", "Dopis", "P", System.DateTime.Now);
+            using (frmDokumentyDetail detail = new frmDokumentyDetail())
+            {
+                detail.Nacti(null, radky.Rows[0]);
+                TextBox jmeno = (TextBox)detail.Controls.Find("txtPrimaryDocName", true)[0];
+                Assert.Equal("Dopis", jmeno.Text);
+                jmeno.Text = "Dopis odeslaný";
+                SqlServerJob.DojdeKPripojeni(() => typeof(frmDokumentyDetail).GetMethod("ItemUloz_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(detail, new object[] { null, null }));
+            }
+        }
     }
 }
