@@ -55,13 +55,23 @@ namespace CYVETO.Tests.Part009
         {
             if (CYVETO.Client.MainMdiContainer.HlavniOknoAplikace == null)
             {
-                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetMainAppFormObject(new CYVETO.Client.MainMdiContainer());
-                // the window is not shown: its start wait window goes as its Load would take it
-                CYVETO.WinControls.Custom.CekaciOkno.ShodOknoZaKazdouCenu();
+                CYVETO.Client.MainMdiContainer okno = new CYVETO.Client.MainMdiContainer();
+                CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetMainAppFormObject(okno);
+                NeukazaneOkno(okno);
                 // the launcher's wait window, without a window
                 CYVETO.Prizpusobeni.CYVETOAplication.Instance.SetCekaciOknoObject(new TicheCekani());
             }
             return CYVETO.Client.MainMdiContainer.HlavniOknoAplikace;
+        }
+
+        /// <summary>
+        /// The main window is not shown in the tests: its start wait window goes as its Load would take it, and its
+        /// keep-alive timer stops (it would call the server from other tests' message loops).
+        /// </summary>
+        public static void NeukazaneOkno(CYVETO.Client.MainMdiContainer okno)
+        {
+            CYVETO.WinControls.Custom.CekaciOkno.ShodOknoZaKazdouCenu();
+            ((Timer)typeof(CYVETO.Client.MainMdiContainer).GetField("timerProClientRefreshEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(okno)).Stop();
         }
 
         /// <summary>The first line of the SqlClient error of the server the test config names.</summary>

@@ -19,7 +19,7 @@ namespace CYVETO.Tests.Part009
             try
             {
                 MainMdiContainer okno = new MainMdiContainer();
-                CYVETO.WinControls.Custom.CekaciOkno.ShodOknoZaKazdouCenu();
+                SqlServerJob.NeukazaneOkno(okno);
                 Delegate login = (Delegate)typeof(MainMdiContainer).GetField("UserLogin", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno);
                 Assert.Contains(login.GetInvocationList(), d => d.Target is CYVETO.LanbeVan.SharedClasses.StartUpUtils);
             }
