@@ -28,6 +28,8 @@ namespace CYVETO.Tests.Part010
             t.Columns.Add("castka", typeof(decimal));
             t.Rows.Add("a ", 100m);
             t.Rows.Add("S", 50m);
+            // Declaring the column marks the process as the client (Session.IsClient); server-side tests need it back.
+            bool klient = CYVETO.CYVETOFramework.Session.IsClient;
             AvGridView g = new AvGridView();
             g.AddMetaDataInfo("stav", "Stav", false, typeof(DDStav), Color.White);
             Form f = new Form();
@@ -48,6 +50,7 @@ namespace CYVETO.Tests.Part010
             finally
             {
                 f.Close();
+                CYVETO.CYVETOFramework.Session.IsClient = klient;
             }
         }
     }
