@@ -8,7 +8,7 @@ using Xunit;
 namespace CYVETO.Tests.Part010
 {
     // The start as Program runs it (splash, then the main window), in local mode (the shipped client.config): the main window opens with its four
-    // menus, Soubor reduced to open/close/exit, nobody logged in, and it closes.
+    // menus, Soubor reduced to open/close/exit, nobody logged in, and it closes through its exit item.
     [Collection("AvTrace settings")]
     public class MainWindowTests
     {
@@ -40,10 +40,7 @@ namespace CYVETO.Tests.Part010
             StatusBar stav = m.Controls.OfType<StatusBar>().First();
             Assert.Equal("Uživatel: Nepřihlášen", stav.Panels[0].Text);
 
-            // Konec closes the window and then ends the application's message loop (Application.Exit), which a test
-            // process must keep: the window is closed as Konec closes it.
-            Assert.Equal("&Konec", soubor.DropDownItems[3].Text);
-            m.Close();
+            soubor.DropDownItems[3].PerformClick();
             Application.DoEvents();
             Assert.True(m.IsDisposed || !m.Visible);
         }
