@@ -15,6 +15,29 @@ namespace CYVETO.Tests.Part003
     {
         private static string vzor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.DotacniTitul.EDS");
 
+        /// <summary>Fills what the identification and participant tabs require, as a user would.</summary>
+        private static void vyplnProjekt(EdsAgenda a)
+        {
+            Control projekt = a.Panel<Control>("projektPanel1");
+            EdsAgenda.VyberPovinne(projekt);
+            EdsAgenda.VyberPovinne(projekt);
+            EdsAgenda.Pole<Control>(projekt, "txtNazev").Text = "Rekonstrukce mostu";
+            EdsAgenda.Pole<Control>(projekt, "txtKurz").Text = "1";
+            EdsAgenda.Pole<Control>(projekt, "txtVychoziRokIndikatoru").Text = "2025";
+            EdsAgenda.Pole<Control>(projekt, "txtCilovyrokIndikatoru").Text = "2027";
+            Control ucastnik = a.Panel<Control>("ucastnikPanel1");
+            EdsAgenda.VyberPovinne(ucastnik);
+            EdsAgenda.Pole<Control>(ucastnik, "txtObchodniJmeno").Text = "Obec Lhota";
+            EdsAgenda.Pole<Control>(ucastnik, "txtIc").Text = "00064581";
+            EdsAgenda.Pole<Control>(ucastnik, "txtCisloPopisne").Text = "1234";
+            foreach (string pole in new[] { "txtStatutarniZastupce", "txtFunkceStatutarniZastupce", "txtKontaktniOsoba" })
+                EdsAgenda.Pole<Control>(ucastnik, pole).Text = "Jan Novák";
+            foreach (string pole in new[] { "txtTelefonStatutarniZastupce", "txtTelefonKontaktniOsoba" })
+                EdsAgenda.Pole<Control>(ucastnik, pole).Text = "123456789";
+            foreach (string pole in new[] { "txtEmailStatutarniZastupce", "txtEmailKontaktniOsoba" })
+                EdsAgenda.Pole<Control>(ucastnik, pole).Text = "obec@lhota.cz";
+        }
+
         [Fact]
         public void ProjektZeVzoruVyplnenyUlozenyAZnovuOtevreny()
         {
@@ -25,24 +48,7 @@ namespace CYVETO.Tests.Part003
                 using (EdsAgenda a = new EdsAgenda(vzor))
                 {
                     Assert.Equal(vzor, caMain.DataFormu.SouborMatriceDT);
-                    Control projekt = a.Panel<Control>("projektPanel1");
-                    EdsAgenda.VyberPovinne(projekt);
-                    EdsAgenda.VyberPovinne(projekt);
-                    EdsAgenda.Pole<Control>(projekt, "txtNazev").Text = "Rekonstrukce mostu";
-                    EdsAgenda.Pole<Control>(projekt, "txtKurz").Text = "1";
-                    EdsAgenda.Pole<Control>(projekt, "txtVychoziRokIndikatoru").Text = "2025";
-                    EdsAgenda.Pole<Control>(projekt, "txtCilovyrokIndikatoru").Text = "2027";
-                    Control ucastnik = a.Panel<Control>("ucastnikPanel1");
-                    EdsAgenda.VyberPovinne(ucastnik);
-                    EdsAgenda.Pole<Control>(ucastnik, "txtObchodniJmeno").Text = "Obec Lhota";
-                    EdsAgenda.Pole<Control>(ucastnik, "txtIc").Text = "00064581";
-                    EdsAgenda.Pole<Control>(ucastnik, "txtCisloPopisne").Text = "1234";
-                    foreach (string pole in new[] { "txtStatutarniZastupce", "txtFunkceStatutarniZastupce", "txtKontaktniOsoba" })
-                        EdsAgenda.Pole<Control>(ucastnik, pole).Text = "Jan Novák";
-                    foreach (string pole in new[] { "txtTelefonStatutarniZastupce", "txtTelefonKontaktniOsoba" })
-                        EdsAgenda.Pole<Control>(ucastnik, pole).Text = "123456789";
-                    foreach (string pole in new[] { "txtEmailStatutarniZastupce", "txtEmailKontaktniOsoba" })
-                        EdsAgenda.Pole<Control>(ucastnik, pole).Text = "obec@lhota.cz";
+                    vyplnProjekt(a);
                     a.Soubor = soubor;
                     a.Menu("SAVE");
                     Assert.True(File.Exists(soubor));
@@ -63,6 +69,28 @@ namespace CYVETO.Tests.Part003
             finally
             {
                 File.Delete(soubor);
+            }
+        }
+
+        // CHECK lists what the file's duties ask for (here: a balance with no rows); the print output (PRINTLOCAL's
+        // report, whose preview Mono can't render) carries the panels' data; OAPP shows the about box.
+        [Fact]
+        public void KontrolaTiskAOAplikaci()
+        {
+            CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
+            using (EdsAgenda a = new EdsAgenda(vzor))
+            {
+                vyplnProjekt(a);
+                a.Menu("CHECK");
+                Assert.Single(a.Dialogy);
+                Assert.Contains("Nejsou vyplněny tabulky bilancí", a.Dialogy[0]);
+                CYVETO.EDS.Akce.ZobrazReport tisk = new CYVETO.EDS.Akce.ZobrazReport();
+                tisk.naplnProjektUcastnik(a.Panel<CYVETO.EDS.Akce.ProjektPanel>("projektPanel1"), a.Panel<CYVETO.EDS.Akce.UcastnikPanel>("ucastnikPanel1"));
+                Assert.Contains("   nazev: Rekonstrukce mostu", tisk.VratText());
+                Assert.Contains("   ucastnik: Obec Lhota", tisk.VratText());
+                a.Menu("OAPP");
+                Assert.Equal(2, a.Dialogy.Count);
+                Assert.Empty(a.Chyby);
             }
         }
     }

@@ -10,8 +10,10 @@ namespace CYVETO.WinControls.Custom
 	{
 		public ciselnikPredek() : base()
 		{
-			// Bez databáze jsou číselníky až v otevřeném souboru: načte je formulář (ReadLookups) po jeho otevření.
-			ThreadingRead = CYVETO.CYVETOFramework.Enviroment.BezimBezDatabaze;
+			// Bez databáze jsou číselníky až v otevřeném souboru: dokud žádný otevřený není, načte je formulář
+			// (ReadLookups) až po jeho otevření.
+			ThreadingRead = CYVETO.CYVETOFramework.Enviroment.BezimBezDatabaze
+				&& (CYVETO.EDS.Base.caMain.DataFormu == null || CYVETO.EDS.Base.caMain.DataFormu.DsCiselniky == null);
 		}
 
 		public ciselnikPredek(string _povoleneOperatory, string _prednastavitOperator, string _hodnotaKPredvyplneni) :
