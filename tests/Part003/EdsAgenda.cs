@@ -57,9 +57,10 @@ namespace CYVETO.Tests.Part003
             Okno = new Form { Width = 1100, Height = 800 };
             Formular.Dock = DockStyle.Fill;
             Okno.Controls.Add(Formular);
+            // Answers dialogs for the agenda's whole life: the form asks for a file whenever it gets the focus.
             odpovidac.Start();
-            try { Okno.Show(); Application.DoEvents(); }
-            finally { odpovidac.Stop(); Application.DoEvents(); }
+            Okno.Show();
+            Application.DoEvents();
         }
 
         /// <summary>File the next file dialog picks (typed into its name box and confirmed).</summary>
@@ -108,18 +109,8 @@ namespace CYVETO.Tests.Part003
         /// <summary>Runs one menu item of the agenda as MenuEDS passes it on.</summary>
         public void Menu(string uid)
         {
-            odpovidac.Start();
-            try { Formular.UdalostMenu(uid); }
-            finally { odpovidac.Stop(); Application.DoEvents(); }
-        }
-
-        /// <summary>Opens a file as the form does on entering it (OtevriSoubor, file already chosen).</summary>
-        public bool Otevri(string soubor)
-        {
-            caMain.DataFormu.SouborPracovni = soubor;
-            odpovidac.Start();
-            try { return (bool)typeof(frmEDS).GetMethod("OtevriSoubor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Formular, null); }
-            finally { odpovidac.Stop(); Application.DoEvents(); }
+            Formular.UdalostMenu(uid);
+            Application.DoEvents();
         }
 
         public T Panel<T>(string jmeno) where T : Control
@@ -150,6 +141,7 @@ namespace CYVETO.Tests.Part003
 
         public void Dispose()
         {
+            odpovidac.Stop();
             odpovidac.Dispose();
             Okno.Close();
             Okno.Dispose();
