@@ -16,19 +16,6 @@ namespace CYVETO.Tests.Part004
             public TestovaciAgenda(IDefiniceAgendy agenda) : base(agenda) { KurzorPriSpusteni = Cursor.Current; }
         }
 
-        private class Definice : IDefiniceAgendy
-        {
-            public string ID { get; set; }
-            public string IDForXML { get; set; }
-            public string Label { get; set; }
-            public string Picture { get; set; }
-            public string AssemblyName { get; set; }
-            public string ClassName { get; set; }
-            public string IDNadrizenaAgenda { get; set; }
-            public string Description { get; set; }
-            public string GuidProFrmWorking { get; set; }
-        }
-
         [Fact]
         public void ShippedCatalogueLoadsAndAgendaStartsAndClosesWithTheProgramsServices()
         {
@@ -45,7 +32,7 @@ namespace CYVETO.Tests.Part004
             Assert.Equal("CYVETO.EDS.Akce.AgendaEDS", katalog[0].ClassName);
             Assert.Equal("CYVETO", katalog[0].AssemblyName);
 
-            Definice definice = new Definice { ID = "TEST_AGENDA", Label = "Test", AssemblyName = "CYVETO.Tests", ClassName = typeof(TestovaciAgenda).FullName };
+            IDefiniceAgendy definice = new CYVETO.WinControls.Agendy.AvSeznamAgend.Item { ID = "TEST_AGENDA", Label = "Test", AssemblyName = "CYVETO.Tests", ClassName = typeof(TestovaciAgenda).FullName };
             Agendy.SpustAgendu(definice, null);
             Assert.IsType<TestovaciAgenda>(Agendy.SpusteneAgendy["TEST_AGENDA"]);
             Assert.True(Agendy.JeSpustenaAgenda(definice));

@@ -20,8 +20,8 @@ namespace CYVETO.Tests.Part009
         public void DocumentsAgendaAndParametersScreenStartFromTheCatalogue()
         {
             SqlServerJob.HlavniOkno();
-            SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(new Definice { ID = "DMS_DOKUMENTY", Label = "Dokumenty", Picture = "", AssemblyName = "CYVETO", ClassName = typeof(AgendaDokumentyElo).FullName }, null));
-            SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(new Definice { ID = "EL_PARAMETRY", Label = "Parametry DMS", Picture = "", AssemblyName = "CYVETO", ClassName = typeof(AgendaParametryElo).FullName }, null));
+            SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(new CYVETO.WinControls.Agendy.AvSeznamAgend.Item { ID = "DMS_DOKUMENTY", Label = "Dokumenty", Picture = "", AssemblyName = "CYVETO", ClassName = typeof(AgendaDokumentyElo).FullName }, null));
+            SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(new CYVETO.WinControls.Agendy.AvSeznamAgend.Item { ID = "EL_PARAMETRY", Label = "Parametry DMS", Picture = "", AssemblyName = "CYVETO", ClassName = typeof(AgendaParametryElo).FullName }, null));
         }
 
         [Fact]

@@ -10,28 +10,10 @@ using Xunit;
 
 namespace CYVETO.Tests.Part009
 {
-    /// <summary>
-    /// Runs a job of a screen in server mode (server.config names a SQL Server that is not there) and returns what the
-    /// user is told: the exception it throws, else the texts of the error windows it opens (closed afterwards).
-    /// </summary>
-    /// <summary>An agenda definition as the catalogue gives it.</summary>
-    internal class Definice : IDefiniceAgendy
-    {
-        public string ID { get; set; }
-        public string IDForXML { get; set; }
-        public string Label { get; set; }
-        public string Picture { get; set; }
-        public string AssemblyName { get; set; }
-        public string ClassName { get; set; }
-        public string IDNadrizenaAgenda { get; set; }
-        public string Description { get; set; }
-        public string GuidProFrmWorking { get; set; }
-    }
-
     /// <summary>The agenda of a record whose screens the tests open (a letter, an invoice ...).</summary>
     internal class NadAgenda : PraAgenda
     {
-        public NadAgenda() : base(new Definice { ID = "OP_PARTNER", Label = "Záznam", Picture = "" }) { Operace = "ADD"; }
+        public NadAgenda() : base(new CYVETO.WinControls.Agendy.AvSeznamAgend.Item { ID = "OP_PARTNER", Label = "Záznam", Picture = "" }) { Operace = "ADD"; }
     }
 
     internal sealed class TicheCekani : CYVETO.Prizpusobeni.ICekaciOkno
@@ -41,6 +23,10 @@ namespace CYVETO.Tests.Part009
         public void ShodOkno(string guid) { }
     }
 
+    /// <summary>
+    /// Runs a job of a screen in server mode (server.config names a SQL Server that is not there) and returns what the
+    /// user is told: the exception it throws, else the texts of the error windows it opens (closed afterwards).
+    /// </summary>
     internal static class SqlServerJob
     {
         private sealed class Chyby : CYVETO.Prizpusobeni.ISSWErrors
