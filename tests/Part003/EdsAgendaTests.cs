@@ -9,7 +9,7 @@ namespace CYVETO.Tests.Part003
 {
     // The EDS agenda in local mode as the EDS form application runs it: the grant-title template is opened on entering
     // the form, the identification and participant tabs are filled, SAVE asks for a new file (a template is never
-    // overwritten), and OPEN of that file shows the same data again.
+    // overwritten), and OPEN of that file in the client's agenda shows the same data again.
     [Collection("AvTrace settings")]
     public class EdsAgendaTests
     {
@@ -55,11 +55,15 @@ namespace CYVETO.Tests.Part003
                     Assert.Empty(a.Dialogy);
                     Assert.Empty(a.Chyby);
                 }
+                // Reopened from the client's main window: the budget tab takes the current year.
+                CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.AVME;
                 using (EdsAgenda a = new EdsAgenda(null))
                 {
                     a.Soubor = soubor;
                     a.Menu("OPEN");
                     Assert.Equal(soubor, caMain.DataFormu.SouborPracovni);
+                    Assert.Equal(DateTime.Now.Year, a.Panel<CYVETO.EDS.Akce.GridBilancePanel>("gridBilancePanelInvest").AktualniRok);
+                    Assert.Empty(a.Dialogy);
                     Control projekt = a.Panel<Control>("projektPanel1");
                     Assert.Equal("Rekonstrukce mostu", EdsAgenda.Pole<Control>(projekt, "txtNazev").Text);
                     Assert.Equal("Obec Lhota", EdsAgenda.Pole<Control>(a.Panel<Control>("ucastnikPanel1"), "txtObchodniJmeno").Text);

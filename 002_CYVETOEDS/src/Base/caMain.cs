@@ -154,8 +154,8 @@ namespace CYVETO.EDS.Base
 			{
 				if(rok == 0)
 				{
-					// Without a session ID the value stays 0, so a later read tries again.
-					if(Session.Current.ID!= null)
+					// Without a session ID (and with a server) the value stays 0, so a later read tries again.
+					if(Session.Current.ID!= null || cIsprofinMain.BezimBezServeru)
 					{
 						rok = cIsprofinMain.VratRok(Session.Current.ID);
 					}
