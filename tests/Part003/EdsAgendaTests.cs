@@ -97,5 +97,38 @@ namespace CYVETO.Tests.Part003
                 Assert.Empty(a.Chyby);
             }
         }
+
+        // COPY of a saved project asks for the copy's file and continues there; the connection test logs in to the
+        // application server first (server mode: the login dialog asks the SQL Server of server.config for its
+        // databases, none runs here), so it stops there.
+        [Fact]
+        public void KopieAServerovePrikazy()
+        {
+            CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
+            string soubor = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".EDS");
+            string kopie = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".EDS");
+            try
+            {
+                using (EdsAgenda a = new EdsAgenda(vzor))
+                {
+                    vyplnProjekt(a);
+                    a.Soubor = soubor;
+                    a.Menu("SAVE");
+                    a.Soubor = kopie;
+                    a.Menu("COPY");
+                    Assert.Equal(kopie, caMain.DataFormu.SouborPracovni);
+                    Assert.Contains(a.Dialogy, d => d.Contains("Data projektu byla zkopírována."));
+                    Part006.ConnectionAssert.DojdeKeSpojeni(() => a.Menu("TESTSPOJENI"));
+                    Assert.Empty(a.Chyby);
+                }
+            }
+            finally
+            {
+                // (A failed login leaves remoting allowed.)
+                CYVETO.Sys.AvTrace.ZakazatRemoting = true;
+                File.Delete(soubor);
+                File.Delete(kopie);
+            }
+        }
     }
 }
