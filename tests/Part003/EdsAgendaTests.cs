@@ -118,7 +118,14 @@ namespace CYVETO.Tests.Part003
                     a.Menu("COPY");
                     Assert.Equal(kopie, caMain.DataFormu.SouborPracovni);
                     Assert.Contains(a.Dialogy, d => d.Contains("Data projektu byla zkopírována."));
-                    Part006.ConnectionAssert.DojdeKeSpojeni(() => a.Menu("TESTSPOJENI"));
+                    if (!CYVETOAplication.Instance.StateServerNastaven)
+                        CYVETOAplication.Instance.SetStateServerObject(new CYVETO.Sys.StateServer());
+                    using (new Part004.ServerModeConfig())
+                    {
+                        Exception ex = Record.Exception(() => a.Menu("TESTSPOJENI"));
+                        // The login's first call to the SQL Server fails, or (state server already tried) the dialog ends with no session.
+                        Assert.True(ex is NeprihlasenoException || ex.Message.StartsWith(Part010.PasswordTests.ChybaSqlServeru()), ex?.ToString());
+                    }
                     Assert.Empty(a.Chyby);
                 }
             }
