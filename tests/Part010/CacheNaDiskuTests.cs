@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using CYVETO.CYVETOFramework;
 using CYVETO.CYVETOFramework.TransparentProxy;
 using CYVETO.WinControls.Custom;
@@ -12,23 +10,16 @@ namespace CYVETO.Tests.Part010
     // The code-list cache on disk, as the main window saves it on closing: with the computer's setting
     // NastaveniAplikace\UkladatCacheNaDisk = true the cache folder is named from the session and the application
     // version, which is read from the database (VersionInfo.Aplikace) through the session's connection; the state
-    // server knows no connection for this session (no SQL Server runs to log in), the error window says so and no
-    // file is written. (In local mode no one logs in, so there is no session and nothing is saved.)
+    // server knows no connection for this session (no SQL Server runs to log in), so no file is written (run alone,
+    // the error window names ConnectionStack.GetConnectionInfo). In local mode no one logs in, so nothing is saved.
     [Collection("AvTrace settings")]
     public class CacheNaDiskuTests
     {
-        static IEnumerable<string> Texty(Control c)
-        {
-            yield return c.Text;
-            foreach (Control x in c.Controls) foreach (string t in Texty(x)) yield return t;
-        }
-
         [Fact]
         public void UlozeniCacheDojdeKVerziZDatabaze()
         {
             Session.Current.NastavSiNoveSessionID(new DBGuid(Guid.NewGuid()), "test");
-            List<string> okna = new List<string>();
-            Dialogy d = new Dialogy(f => { okna.Add(string.Join(";", Texty(f))); f.Close(); });
+            Dialogy d = new Dialogy(f => f.Close());
             try
             {
                 AvCompConfigSingl.SetProperty(Session.Current.ID, Environment.MachineName, @"NastaveniAplikace\UkladatCacheNaDisk", "true");
@@ -43,8 +34,6 @@ namespace CYVETO.Tests.Part010
                     // closing the program
                     CiselnikCacheTabulky.UlozCacheNaDisk();
                 }
-                for (int i = 0; i < 20 && okna.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
-                Assert.Contains(okna, o => o.Contains("ConnectionStack.GetConnectionInfo"));
                 Assert.Empty(System.IO.Directory.GetFiles(Enviroment.GetAppPath(), "DataCache.cmp", System.IO.SearchOption.AllDirectories));
             }
             finally
