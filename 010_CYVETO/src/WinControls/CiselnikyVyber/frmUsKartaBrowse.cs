@@ -13,7 +13,7 @@ namespace CYVETO.WinControls.CiselnikyVyber
 	/// parameters as CiselnikUsKarta). Used as a dialog (OK gives CUsKarta_id) and docked inside
 	/// frmUsKartaZruseneChoiceBrowse, which takes its filter text and data from it.
 	/// </summary>
-	public class frmUsKartaBrowse : frmOkZrus
+	public class frmUsKartaBrowse : frmVyberZeSeznamu
 	{
 		/// <summary>Which cards are offered.</summary>
 		public enum JakyKartyVracetEnum
@@ -23,22 +23,15 @@ namespace CYVETO.WinControls.CiselnikyVyber
 			Vsechny
 		}
 
-		private readonly AvROGrid grid = new AvROGrid();
 		private readonly string cUsSklad_id;
 		private JakyKartyVracetEnum jakyKartyVracet;
-		private string cUsKarta_id;
 
 		public frmUsKartaBrowse(string cUsSklad_id) : this(cUsSklad_id, JakyKartyVracetEnum.JenNeurcKZANeZrus) { }
 
-		public frmUsKartaBrowse(string cUsSklad_id, JakyKartyVracetEnum jakyKartyVracet)
+		public frmUsKartaBrowse(string cUsSklad_id, JakyKartyVracetEnum jakyKartyVracet) : base("Skladové karty")
 		{
 			this.cUsSklad_id = cUsSklad_id;
 			this.jakyKartyVracet = jakyKartyVracet;
-			NadpisNadForm = "Skladové karty";
-			grid.Dock = DockStyle.Fill;
-			grid.RowChange += new AvROGrid.EventHandlerUID(grid_RowChange);
-			HorniPanel.Controls.Add(grid);
-			btnOK.Enabled = false;
 		}
 
 		public JakyKartyVracetEnum JakyKartyVracet
@@ -48,22 +41,19 @@ namespace CYVETO.WinControls.CiselnikyVyber
 		}
 
 		/// <summary>Id of the picked card (null when none is picked).</summary>
-		public string CUsKarta_id { get { return cUsKarta_id; } }
+		public string CUsKarta_id { get { return VybraneId; } }
 
 		/// <summary>Loads the cards of the warehouse as JakyKartyVracet says.</summary>
 		public void Requery()
 		{
-			DataProSeznam data = new DataProSeznam(getDbObjectName(), CYVETOFramework.Session.Current.ID);
 			Hashtable parms = new Hashtable();
 			if (!String.IsNullOrEmpty(cUsSklad_id))
 				parms.Add("cUsSklad_id", cUsSklad_id);
 			parms.Add("strom", false);
 			parms.Add("jenNeurcKZANeZruseni", jakyKartyVracet == JakyKartyVracetEnum.JenNeurcKZANeZrus);
 			parms.Add("jenNezrusene", jakyKartyVracet == JakyKartyVracetEnum.JenNezrus);
-			data.AdditionalParms = parms;
-			grid.SetDataTable(data.LoadTable());
-			grid.ColumnMapping(DataSetNames, PublicNames);
-			cUsKarta_id = null;
+			Nacti(getDbObjectName(), parms, DataSetNames, PublicNames);
+			VybraneId = null;
 			btnOK.Enabled = false;
 		}
 
@@ -72,21 +62,15 @@ namespace CYVETO.WinControls.CiselnikyVyber
 			return "cUsSkladoveKartyTreeView";
 		}
 
-		private void grid_RowChange(string uid, DataRow dr)
-		{
-			cUsKarta_id = dr == null ? null : dr[KeyField].ToString();
-			btnOK.Enabled = cUsKarta_id != null;
-		}
-
 		/// <summary>"id = 'picked card'", or null when no card is picked.</summary>
 		public string VratVyrazWhere(bool cesky)
 		{
-			if (cUsKarta_id == null)
+			if (VybraneId == null)
 				return null;
 			DataRow dr = grid.CurrentDataRow;
 			if (cesky && dr != null)
 				return "Karta = '" + dr[DisplayField].ToString().Replace("'", "''") + "'";
-			return KeyField + " = '" + cUsKarta_id.Replace("'", "''") + "'";
+			return KeyField + " = '" + VybraneId.Replace("'", "''") + "'";
 		}
 
 		public DataView DataProCiselnik

@@ -1,10 +1,5 @@
 using System;
 using System.Collections;
-using System.Data;
-using System.Windows.Forms;
-using CYVETO.WinControls.Agendy;
-using CYVETO.WinControls.BasicForms;
-using CYVETO.WinControls.Custom;
 
 namespace CYVETO.WinControls.CiselnikyVyber
 {
@@ -12,35 +7,18 @@ namespace CYVETO.WinControls.CiselnikyVyber
 	/// Browser of the storage locations of a warehouse (server object cUsCiselnikUmisteni, the same
 	/// parameters as CiselnikUsUmisteni); OK gives CUsUmisteni_id.
 	/// </summary>
-	public class frmUsUmisteniBrowse : frmOkZrus
+	public class frmUsUmisteniBrowse : frmVyberZeSeznamu
 	{
-		private readonly AvROGrid grid = new AvROGrid();
-		private string cUsUmisteni_id;
-
-		public frmUsUmisteniBrowse(string cUsSklad_id)
+		public frmUsUmisteniBrowse(string cUsSklad_id) : base("Umístění")
 		{
-			NadpisNadForm = "Umístění";
-			grid.Dock = DockStyle.Fill;
-			grid.RowChange += new AvROGrid.EventHandlerUID(grid_RowChange);
-			HorniPanel.Controls.Add(grid);
-			btnOK.Enabled = false;
-			DataProSeznam data = new DataProSeznam("cUsCiselnikUmisteni", CYVETOFramework.Session.Current.ID);
 			Hashtable parms = new Hashtable();
 			if (!String.IsNullOrEmpty(cUsSklad_id))
 				parms.Add("cUsSklad_id", cUsSklad_id);
 			parms.Add("strom", false);
-			data.AdditionalParms = parms;
-			grid.SetDataTable(data.LoadTable());
-			grid.ColumnMapping(new string[] { "nazev", "nazevNadraz", "sklad" }, new string[] { "Název umístění", "Název nadříz. umístění", "Sklad" });
+			Nacti("cUsCiselnikUmisteni", parms, new string[] { "nazev", "nazevNadraz", "sklad" }, new string[] { "Název umístění", "Název nadříz. umístění", "Sklad" });
 		}
 
 		/// <summary>Id of the picked location (null when none is picked).</summary>
-		public string CUsUmisteni_id { get { return cUsUmisteni_id; } }
-
-		private void grid_RowChange(string uid, DataRow dr)
-		{
-			cUsUmisteni_id = dr == null ? null : dr["id"].ToString();
-			btnOK.Enabled = cUsUmisteni_id != null;
-		}
+		public string CUsUmisteni_id { get { return VybraneId; } }
 	}
 }
