@@ -1,4 +1,6 @@
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using JalveVex.Reporting.Components;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Export;
@@ -51,5 +53,24 @@ namespace CYVETO.Tests.Part007
             else
                 Assert.Equal(doc.Pages.Count, Directory.GetFiles(dir, "out_*" + Path.GetExtension(name)).Length);
         }
+
+        /// <summary>A text field's own text is drawn inside its rectangle on the page image.</summary>
+        [Fact]
+        public void GifPageShowsFieldTextInsideItsRectangle()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName;
+            var doc = Rendered();
+            new GifExportFilter().Export(doc, Path.Combine(dir, "out.gif"));
+            var box = doc.Pages[0].Controls.Cast<ReportControl>().OfType<TextBox>().First(c => c.Text == "Osoba 1");
+            var r = box.PageBounds;
+            int dark = 0;
+            using (var image = new Bitmap(Path.Combine(dir, "out_1.gif")))
+                for (int x = (int)(r.Left * 96 / 300); x < (int)(r.Right * 96 / 300); x++)
+                    for (int y = (int)(r.Top * 96 / 300); y < (int)(r.Bottom * 96 / 300); y++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.3f)
+                            dark++;
+            Assert.True(dark > 20, "dark pixels in the field: " + dark);
+        }
+
     }
 }

@@ -30,6 +30,7 @@ namespace JalveVex.Reporting.DOM
 		private bool canGrow=false;
 		private bool canShrink=false;
 		private int angle=0;
+		private static readonly bool layoutInPixels=System.Type.GetType("Mono.Runtime")!=null;
 		#endregion
 		#region Properties
 		
@@ -191,8 +192,21 @@ namespace JalveVex.Reporting.DOM
 			}else
 				if (TextFormat != null) text = TextFormat.FormatValue(text);
 
+			// libgdiplus (Mono) lays a string's rectangle out in device pixels under
+			// GraphicsUnit.Document but clips it in document units, so the text fell outside its
+			// clip and nothing showed: there the rectangle goes in pixels and the clip is set here.
+			GraphicsState textState=null;
+			if (layoutInPixels && gr.PageUnit==GraphicsUnit.Document)
+			{
+				textState=gr.Save();
+				gr.SetClip(rectangle, CombineMode.Intersect);
+				format.FormatFlags|=StringFormatFlags.NoClip;
+				rectangle=new RectangleF(rectangle.X*gr.DpiX/300f, rectangle.Y*gr.DpiY/300f, rectangle.Width*gr.DpiX/300f, rectangle.Height*gr.DpiY/300f);
+			}
 			gr.DrawString(text
 				,Font, textBrush, rectangle, format);
+			if (textState!=null)
+				gr.Restore(textState);
 
 			textBrush.Dispose();
 			if (Angle!=0)
