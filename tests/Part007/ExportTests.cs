@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using JalveVex.Reporting.Components;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Export;
@@ -72,5 +73,14 @@ namespace CYVETO.Tests.Part007
             Assert.True(dark > 20, "dark pixels in the field: " + dark);
         }
 
+        /// <summary>While the library is a trial, every PDF page carries the trial line the painted pages carry.</summary>
+        [Fact]
+        public void TrialPdfCarriesTheTrialLine()
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName, "out.pdf");
+            var doc = Rendered();
+            new PDFExportFilter().Export(doc, file);
+            Assert.Equal(doc.Pages.Count, Regex.Matches(File.ReadAllText(file), Regex.Escape("(" + Page.TrialNotice + ") Tj")).Count);
+        }
     }
 }

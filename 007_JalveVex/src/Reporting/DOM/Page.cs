@@ -354,12 +354,17 @@ namespace JalveVex.Reporting.DOM
 
     #endregion
 
+    /// <summary>
+    /// The line a trial edition puts on every page (painted here, written by the PDF export).
+    /// </summary>
+    public const string TrialNotice = "Report Sharp-Shooter - Unregistered";
+
     protected override void OnPaint(PaintArguments args) {
       base.OnPaint(args);
 
       if (JalveVex.Reporting.Register.Version == ProductVersion.Trial) {
         Graphics g=args.Graphics;
-        g.DrawString("Report Sharp-Shooter - Unregistered", new Font("Arial", 12), Brushes.Red, 100, 100);
+        g.DrawString(TrialNotice, new Font("Arial", 12), Brushes.Red, 100, 100);
       }
     }
 

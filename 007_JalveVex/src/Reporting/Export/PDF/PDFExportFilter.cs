@@ -50,6 +50,8 @@ namespace JalveVex.Reporting.Export.PDF
 					if (control.Visible)
 						CreateAdapter(control).Render(file);
 				}
+				if (JalveVex.Reporting.Register.Version == ProductVersion.Trial)
+					file.OutText(Page.TrialNotice, new JalveVex.Basics.Drawing.Vector(100, 100), new Font("Arial", 12), Color.Red);
 			}
 			return file;
 		}
