@@ -1,4 +1,7 @@
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using JalveVex.Reporting.Components;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Export;
@@ -50,6 +53,34 @@ namespace CYVETO.Tests.Part007
                 Assert.Contains(expected, File.ReadAllText(file));
             else
                 Assert.Equal(doc.Pages.Count, Directory.GetFiles(dir, "out_*" + Path.GetExtension(name)).Length);
+        }
+
+        /// <summary>A text field's own text is drawn inside its rectangle on the page image.</summary>
+        [Fact]
+        public void GifPageShowsFieldTextInsideItsRectangle()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName;
+            var doc = Rendered();
+            new GifExportFilter().Export(doc, Path.Combine(dir, "out.gif"));
+            var box = doc.Pages[0].Controls.Cast<ReportControl>().OfType<TextBox>().First(c => c.Text == "Osoba 1");
+            var r = box.PageBounds;
+            int dark = 0;
+            using (var image = new Bitmap(Path.Combine(dir, "out_1.gif")))
+                for (int x = (int)(r.Left * 96 / 300); x < (int)(r.Right * 96 / 300); x++)
+                    for (int y = (int)(r.Top * 96 / 300); y < (int)(r.Bottom * 96 / 300); y++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.3f)
+                            dark++;
+            Assert.True(dark > 20, "dark pixels in the field: " + dark);
+        }
+
+        /// <summary>While the library is a trial, every PDF page carries the trial line the painted pages carry.</summary>
+        [Fact]
+        public void TrialPdfCarriesTheTrialLine()
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName, "out.pdf");
+            var doc = Rendered();
+            new PDFExportFilter().Export(doc, file);
+            Assert.Equal(doc.Pages.Count, Regex.Matches(File.ReadAllText(file), Regex.Escape("(" + Page.TrialNotice + ") Tj")).Count);
         }
     }
 }
