@@ -16,7 +16,7 @@ namespace CYVETO.Tests.Part001
         [Fact]
         public void ProjektZeVzoruSeUloziDoSouboruAZnovuNacte()
         {
-            string vzor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.DotacniTitul.EDS");
+            string vzor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.VydajovyTitul.SMVS");
             DataSet[] dss = cFileDataEDS.NacistDDS(vzor, 2);
             Assert.Equal("DotacniTitul", dss[1].ExtendedProperties["Obsah"].ToString());
             Assert.True(Convert.ToDateTime(dss[1].ExtendedProperties["DatumExpirace"].ToString()) > DateTime.Now);

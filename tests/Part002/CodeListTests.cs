@@ -17,7 +17,7 @@ namespace CYVETO.Tests.Part002
 		{
 			CYVETO.Sys.AvTrace.SetBezimBezDatabaze(true);
 			caMain.DataFormu = new cDataFormu();
-			caMain.DataFormu.SouborPracovni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.DotacniTitul.EDS");
+			caMain.DataFormu.SouborPracovni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.VydajovyTitul.SMVS");
 			Assert.True(caMain.DataFormu.OtevriSouborProjektu());
 
 			CiselnikStat stat = new CiselnikStat();

@@ -116,7 +116,7 @@ namespace CYVETO.Tests.Part002
 		public void ProjectFromTheTemplateIsSavedAndReopenedAsTheWorkingFile()
 		{
 			cDataFormu df = caMain.DataFormu;
-			df.SouborPracovni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.DotacniTitul.EDS");
+			df.SouborPracovni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.VydajovyTitul.SMVS");
 			Assert.True(df.OtevriSouborProjektu());
 			CYVETO.EDS.Akce.cProjekt projekt = df.Nacti<CYVETO.EDS.Akce.cProjekt>();
 			projekt.Nazev = "Rekonstrukce mostu";

@@ -13,7 +13,7 @@ namespace CYVETO.Tests.Part003
     [Collection("AvTrace settings")]
     public class EdsAgendaTests
     {
-        private static string vzor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.DotacniTitul.EDS");
+        private static string vzor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.VydajovyTitul.SMVS");
 
         /// <summary>Fills what the identification and participant tabs require, as a user would.</summary>
         private static void vyplnProjekt(EdsAgenda a)
