@@ -281,8 +281,10 @@ namespace CYVETO.EDS.Akce
             if (!CYVETOAplication.Instance.BezimJakoFormular())
             {
                 cisStredisko.Key = projekt.TranStredisko_ID.ToString();
-                cisCiselnikStredisek.Key = projekt.CStredisko_ID.ToString();
             }
+            // The required centre is shown in form mode too (the grant-title template sets it);
+            // VratBusiness writes it back only outside form mode.
+            cisCiselnikStredisek.Key = projekt.CStredisko_ID.ToString();
             if (CYVETOAplication.Instance.ApplicationIdentifier != CYVETOAplication.ApplicationIdentifierEnum.Neziskova)
                 cisUcelovyPrevodProstredku.Key = projekt.Trankap_ID.ToString();
 
