@@ -1127,6 +1127,9 @@ namespace CYVETO.EDS.Akce
 
         private void frmEDS_Enter(object sender, EventArgs e)
         {
+            // The file is asked for when the form is first entered; later files come through OPEN
+            // (Mono raises Enter again whenever the focus comes back, e.g. after a message box).
+            Enter -= new EventHandler(frmEDS_Enter);
             OtevriSoubor();
         }
         /// <summary>
