@@ -795,7 +795,8 @@ namespace CYVETO.EDS.Akce
 
         void frmEDS_Paint(object sender, PaintEventArgs e)
         {
-            if (ParentForm.Text != null)
+            // Painting can follow the form's leaving its parent window on closing.
+            if (ParentForm != null && ParentForm.Text != null)
                 ParentForm.Text = NadpisNadForm;
         }
 
