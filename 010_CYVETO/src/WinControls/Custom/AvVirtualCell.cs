@@ -155,6 +155,15 @@ namespace CYVETO.WinControls.Custom
 
       public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
       {
+        // The edited value is the item's code as shown (Mono's text cell also puts its own text box in
+        // place of the look-up): the look-up finds the item, the cell stores its key and the grid its row.
+        using (AvCiselnik ciselnik = Activator.CreateInstance(EditType) as AvCiselnik)
+          if (ciselnik != null && formattedValue != null)
+          {
+            ciselnik.Display = formattedValue.ToString();
+            ((AvGridView)this.DataGridView).CurrentAvCiselnikDataRow = ciselnik.CurrentDataRow;
+            formattedValue = ciselnik.Key;
+          }
         // A null formatted value is stored as DBNull.
         if (formattedValue != null) return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         else return DBNull.Value;
