@@ -30,6 +30,11 @@ namespace CYVETO.Tests.Part003
         public EdsAgenda(string soubor)
         {
             Soubor = soubor;
+            // As at the program's start, the application's customisation exists before its identifier is set
+            // (creating it sets an identifier of its own).
+            CYVETOAplication.ApplicationIdentifierEnum aplikace = CYVETOAplication.Instance.ApplicationIdentifier;
+            GC.KeepAlive(CYVETO.WinControls.Prizpusobeni.HlavniTrida.Instance);
+            CYVETOAplication.Instance.ApplicationIdentifier = aplikace;
             CYVETO.Sys.AvTrace.SetBezimBezDatabaze(true);
             CYVETOAplication.Instance.SetCYVETOErrorsObject(this);
             caMain.DataFormu = new cDataFormu();
@@ -43,7 +48,10 @@ namespace CYVETO.Tests.Part003
             odpovidac.Interval = 300;
             odpovidac.Tick += delegate
             {
-                foreach (Form f in new List<Form>(GetOpenForms()))
+                // The newest first: a box opened over a dialog (Mono's print preview without a printer) closes before it.
+                List<Form> okna = new List<Form>(GetOpenForms());
+                okna.Reverse();
+                foreach (Form f in okna)
                 {
                     if (f == Okno || !f.Modal) continue;
                     if (Soubor != null && vyplnSoubor(f)) continue;
@@ -57,34 +65,51 @@ namespace CYVETO.Tests.Part003
             Okno = new Form { Width = 1100, Height = 800 };
             Formular.Dock = DockStyle.Fill;
             Okno.Controls.Add(Formular);
-            // Answers dialogs for the agenda's whole life: the form asks for a file whenever it gets the focus.
+            // Answers dialogs for the agenda's whole life (the form asks for a file when it is first entered).
             odpovidac.Start();
             Okno.Show();
             Application.DoEvents();
         }
 
-        /// <summary>File the next file dialog picks (typed into its name box and confirmed).</summary>
+        /// <summary>
+        /// File the next file dialog picks (typed into its name box and confirmed). An open dialog goes to the file's
+        /// folder first (the folder typed into its name box) and the files it then lists are kept in Nabidka.
+        /// </summary>
         public string Soubor;
+        public readonly List<string> Nabidka = new List<string>();
+        private Form vSlozce;
 
         private bool vyplnSoubor(Form f)
         {
             ComboBox jmeno = null;
             Button potvrd = null;
-            najdi(f, ref jmeno, ref potvrd);
+            ListView seznam = null;
+            najdi(f, ref jmeno, ref potvrd, ref seznam);
             if (jmeno == null || potvrd == null) return false;
-            jmeno.Text = Soubor;
-            Soubor = null;
+            if (vSlozce != f && potvrd.Text.Contains("Open"))
+            {
+                vSlozce = f;
+                jmeno.Text = Path.GetDirectoryName(Soubor);
+            }
+            else
+            {
+                Nabidka.Clear();
+                foreach (ListViewItem i in seznam.Items) Nabidka.Add(i.Text);
+                jmeno.Text = Soubor;
+                Soubor = null;
+            }
             potvrd.PerformClick();
             return true;
         }
 
-        private static void najdi(Control c, ref ComboBox jmeno, ref Button potvrd)
+        private static void najdi(Control c, ref ComboBox jmeno, ref Button potvrd, ref ListView seznam)
         {
             foreach (Control d in c.Controls)
             {
                 if (d is ComboBox && ((ComboBox)d).DropDownStyle == ComboBoxStyle.DropDown && jmeno == null) jmeno = (ComboBox)d;
                 if (d is Button && (d.Text == "Open" || d.Text == "Save" || d.Text == "&Open" || d.Text == "&Save")) potvrd = (Button)d;
-                najdi(d, ref jmeno, ref potvrd);
+                if (d is ListView) seznam = (ListView)d;
+                najdi(d, ref jmeno, ref potvrd, ref seznam);
             }
         }
 
@@ -123,17 +148,53 @@ namespace CYVETO.Tests.Part003
             return (T)panel.GetType().GetField(jmeno, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(panel);
         }
 
-        /// <summary>Required look-ups of a panel that are still empty get the first item the form offers.</summary>
-        public static void VyberPovinne(Control c)
+        /// <summary>Selects a tab of the form, as a click on it does.</summary>
+        public void Zalozka(string jmeno)
+        {
+            TabControl zalozky = Panel<TabControl>("avTab");
+            zalozky.SelectedTab = zalozky.TabPages[jmeno];
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Types a value into a field of a panel, as a user can only where the field shows and is enabled: a look-up
+        /// takes the item's code (as typed and left), other fields the text.
+        /// </summary>
+        public static void Zadej(Control panel, string pole, string hodnota)
+        {
+            Control c = Pole<Control>(panel, pole);
+            if (!c.Visible || !c.Enabled) throw new InvalidOperationException(pole + " is not there for a user");
+            if (c is CYVETO.WinControls.Custom.AvCiselnik) ((CYVETO.WinControls.Custom.AvCiselnik)c).Display = hodnota;
+            else c.Text = hodnota;
+        }
+
+        /// <summary>A budget row: Přidat of the grid's panel, then the row code and the amount of a year typed into the new row's cells.</summary>
+        public static void RadekBilance(GridBilancePanel bilance, string kod, int rok, string castka)
+        {
+            Button pridat = najdiTlacitko(bilance, "Přidat") ?? throw new InvalidOperationException("Přidat is not there for a user");
+            pridat.PerformClick();
+            DataGridView grid = Pole<DataGridView>(bilance, "gridBilance2");
+            DataGridViewRow radek = grid.Rows[grid.Rows.Count - 1];
+            foreach (string[] bunka in new[] { new[] { "eKodyRadku_ID", kod }, new[] { "R" + rok, castka } })
+            {
+                grid.CurrentCell = radek.Cells[bunka[0]];
+                if (grid.CurrentCell.ReadOnly) throw new InvalidOperationException(bunka[0] + " is read-only");
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = bunka[1];
+                grid.NotifyCurrentCellDirty(true);
+                grid.EndEdit();
+            }
+        }
+
+        private static Button najdiTlacitko(Control c, string text)
         {
             foreach (Control d in c.Controls)
             {
-                CYVETO.WinControls.Custom.AvCiselnik cis = d as CYVETO.WinControls.Custom.AvCiselnik;
-                if (cis != null && cis is CYVETO.WinControls.Interfaces.ICheckable && ((CYVETO.WinControls.Interfaces.ICheckable)cis).Povinne
-                    && cis.Key == null && cis.CurrentDataView != null && cis.CurrentDataView.Count > 0)
-                    cis.Key = cis.CurrentDataView[0][cis.KeyField].ToString();
-                VyberPovinne(d);
+                if (d is Button && d.Text == text && d.Enabled && d.Visible) return (Button)d;
+                Button b = najdiTlacitko(d, text);
+                if (b != null) return b;
             }
+            return null;
         }
 
         public void UserErrors(Exception ex) { Chyby.Add(ex); }

@@ -1,71 +1,99 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using CYVETO.EDS.Akce;
 using CYVETO.EDS.Base;
 using CYVETO.Prizpusobeni;
 using Xunit;
 
 namespace CYVETO.Tests.Part003
 {
-    // The EDS agenda in local mode as the EDS form application runs it: the grant-title template is opened on entering
-    // the form, the identification and participant tabs are filled, SAVE asks for a new file (a template is never
-    // overwritten), and OPEN of that file in the client's agenda shows the same data again.
+    // The EDS agenda in local mode as the EDS form application runs it: a project is started from the grant-title template
+    // that the form's file dialog offers, filled through the fields and the budget grid a user can reach, checked,
+    // printed and saved to a new file (a template is never overwritten); the agenda started again opens that file with
+    // the same data and copies it; the client's agenda opens the copy through OPEN.
     [Collection("AvTrace settings")]
     public class EdsAgendaTests
     {
         private static string vzor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vzor.VydajovyTitul.SMVS");
 
-        /// <summary>Fills what the identification and participant tabs require, as a user would.</summary>
+        /// <summary>Fills what the identification, participant and budget tabs require, as a user can (fields that show and are enabled).</summary>
         private static void vyplnProjekt(EdsAgenda a)
         {
+            a.Zalozka("tabIdentifikace");
             Control projekt = a.Panel<Control>("projektPanel1");
-            EdsAgenda.VyberPovinne(projekt);
-            EdsAgenda.VyberPovinne(projekt);
-            EdsAgenda.Pole<Control>(projekt, "txtNazev").Text = "Rekonstrukce mostu";
-            EdsAgenda.Pole<Control>(projekt, "txtKurz").Text = "1";
-            EdsAgenda.Pole<Control>(projekt, "txtVychoziRokIndikatoru").Text = "2025";
-            EdsAgenda.Pole<Control>(projekt, "txtCilovyrokIndikatoru").Text = "2027";
+            foreach (string[] pole in new[] { new[] { "txtNazev", "Rekonstrukce mostu" }, new[] { "cisVykonovaStruktura", "V" },
+                new[] { "cisKodPriority", "1" }, new[] { "cisOkres", "CZ0100" }, new[] { "ciselnikPsc", "11000" },
+                new[] { "cisPargrafOdvetvovehoTrideni", "2212" }, new[] { "txtVychoziRokIndikatoru", "2025" }, new[] { "txtCilovyrokIndikatoru", "2027" } })
+                EdsAgenda.Zadej(projekt, pole[0], pole[1]);
+            a.Zalozka("tabUcastnik");
             Control ucastnik = a.Panel<Control>("ucastnikPanel1");
-            EdsAgenda.VyberPovinne(ucastnik);
-            EdsAgenda.Pole<Control>(ucastnik, "txtObchodniJmeno").Text = "Obec Lhota";
-            EdsAgenda.Pole<Control>(ucastnik, "txtIc").Text = "00064581";
-            EdsAgenda.Pole<Control>(ucastnik, "txtCisloPopisne").Text = "1234";
-            foreach (string pole in new[] { "txtStatutarniZastupce", "txtFunkceStatutarniZastupce", "txtKontaktniOsoba" })
-                EdsAgenda.Pole<Control>(ucastnik, pole).Text = "Jan Novák";
-            foreach (string pole in new[] { "txtTelefonStatutarniZastupce", "txtTelefonKontaktniOsoba" })
-                EdsAgenda.Pole<Control>(ucastnik, pole).Text = "123456789";
-            foreach (string pole in new[] { "txtEmailStatutarniZastupce", "txtEmailKontaktniOsoba" })
-                EdsAgenda.Pole<Control>(ucastnik, pole).Text = "obec@lhota.cz";
+            foreach (string[] pole in new[] { new[] { "txtObchodniJmeno", "Obec Lhota" }, new[] { "cisPravniForma", "801" },
+                new[] { "txtIc", "00064581" }, new[] { "txtCisloPopisne", "1234" }, new[] { "txtKontaktniOsoba", "Jan Novák" },
+                new[] { "txtTelefonKontaktniOsoba", "123456789" }, new[] { "txtEmailKontaktniOsoba", "obec@lhota.cz" },
+                new[] { "txtStatutarniZastupce", "Jan Novák" }, new[] { "txtFunkceStatutarniZastupce", "starosta" },
+                new[] { "txtTelefonStatutarniZastupce", "123456789" }, new[] { "txtEmailStatutarniZastupce", "obec@lhota.cz" } })
+                EdsAgenda.Zadej(ucastnik, pole[0], pole[1]);
+            // The budget balances: the building costs of the proposal year are covered by own sources.
+            a.Zalozka("tabFinancniBilance");
+            GridBilancePanel bilance = a.Panel<GridBilancePanel>("gridBilancePanelInvest");
+            EdsAgenda.RadekBilance(bilance, "1100", bilance.AktualniRok, "100");
+            EdsAgenda.RadekBilance(bilance, "9100", bilance.AktualniRok, "100");
         }
 
         [Fact]
         public void ProjektZeVzoruVyplnenyUlozenyAZnovuOtevreny()
         {
             CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
-            string soubor = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".EDS");
+            string soubor = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".SMVS");
+            string kopie = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".SMVS");
             try
             {
                 using (EdsAgenda a = new EdsAgenda(vzor))
                 {
+                    Assert.Contains("Vzor.VydajovyTitul.SMVS", a.Nabidka);
                     Assert.Equal(vzor, caMain.DataFormu.SouborMatriceDT);
                     vyplnProjekt(a);
+                    a.Menu("CHECK");
+                    Assert.Contains("Formulář je správně vyplněn.", Assert.Single(a.Dialogy));
+                    // The print output goes to a print preview (Mono's draws no pages without a printer); its data are
+                    // the panels' report tables.
+                    a.Menu("PRINTLOCAL");
+                    Assert.Contains(a.Dialogy, d => d.Contains("Page"));
+                    ZobrazReport tisk = new ZobrazReport();
+                    tisk.naplnProjektUcastnik(a.Panel<ProjektPanel>("projektPanel1"), a.Panel<UcastnikPanel>("ucastnikPanel1"));
+                    a.Panel<GridBilancePanel>("gridBilancePanelInvest").NaplnReportTable(tisk.VratDataTable(3));
+                    Assert.Contains("   nazev: Rekonstrukce mostu", tisk.VratText());
+                    Assert.Contains(tisk.VratText(), r => r.StartsWith("   1100 | Stavby |"));
+                    a.Dialogy.Clear();
                     a.Soubor = soubor;
                     a.Menu("SAVE");
                     Assert.True(File.Exists(soubor));
                     Assert.Empty(a.Dialogy);
                     Assert.Empty(a.Chyby);
                 }
-                // Reopened from the client's main window: the budget tab takes the current year.
+                using (EdsAgenda a = new EdsAgenda(soubor))
+                {
+                    Assert.Equal(soubor, caMain.DataFormu.SouborPracovni);
+                    Assert.Equal("Rekonstrukce mostu", EdsAgenda.Pole<Control>(a.Panel<Control>("projektPanel1"), "txtNazev").Text);
+                    Assert.Equal("Obec Lhota", EdsAgenda.Pole<Control>(a.Panel<Control>("ucastnikPanel1"), "txtObchodniJmeno").Text);
+                    Assert.Equal(2, EdsAgenda.Pole<GridBilance>(a.Panel<GridBilancePanel>("gridBilancePanelInvest"), "gridBilance2").GetDataTable().Select("R2027 = 100").Length);
+                    a.Soubor = kopie;
+                    a.Menu("COPY");
+                    a.Menu("SAVE");
+                    Assert.True(File.Exists(kopie));
+                    Assert.Equal(kopie, caMain.DataFormu.SouborPracovni);
+                    Assert.Contains(a.Dialogy, d => d.Contains("Data projektu byla zkopírována."));
+                    Assert.Empty(a.Chyby);
+                }
+                // Opened from the client's main window: the budget tab takes the current year.
                 CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.AVME;
                 using (EdsAgenda a = new EdsAgenda(null))
                 {
-                    a.Soubor = soubor;
+                    a.Soubor = kopie;
                     a.Menu("OPEN");
-                    Assert.Equal(soubor, caMain.DataFormu.SouborPracovni);
-                    Assert.Equal(DateTime.Now.Year, a.Panel<CYVETO.EDS.Akce.GridBilancePanel>("gridBilancePanelInvest").AktualniRok);
-                    Assert.Empty(a.Dialogy);
-                    Control projekt = a.Panel<Control>("projektPanel1");
-                    Assert.Equal("Rekonstrukce mostu", EdsAgenda.Pole<Control>(projekt, "txtNazev").Text);
+                    Assert.Equal(kopie, caMain.DataFormu.SouborPracovni);
+                    Assert.Equal(DateTime.Now.Year, a.Panel<GridBilancePanel>("gridBilancePanelInvest").AktualniRok);
                     Assert.Equal("Obec Lhota", EdsAgenda.Pole<Control>(a.Panel<Control>("ucastnikPanel1"), "txtObchodniJmeno").Text);
                     Assert.Empty(a.Chyby);
                 }
@@ -73,51 +101,32 @@ namespace CYVETO.Tests.Part003
             finally
             {
                 File.Delete(soubor);
+                File.Delete(kopie);
             }
         }
 
-        // CHECK lists what the file's duties ask for (here: a balance with no rows); the print output (PRINTLOCAL's
-        // report, whose preview Mono can't render) carries the panels' data; OAPP shows the about box.
         [Fact]
-        public void KontrolaTiskAOAplikaci()
+        public void OAplikaci()
         {
             CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
             using (EdsAgenda a = new EdsAgenda(vzor))
             {
-                vyplnProjekt(a);
-                a.Menu("CHECK");
-                Assert.Single(a.Dialogy);
-                Assert.Contains("Nejsou vyplněny tabulky bilancí", a.Dialogy[0]);
-                CYVETO.EDS.Akce.ZobrazReport tisk = new CYVETO.EDS.Akce.ZobrazReport();
-                tisk.naplnProjektUcastnik(a.Panel<CYVETO.EDS.Akce.ProjektPanel>("projektPanel1"), a.Panel<CYVETO.EDS.Akce.UcastnikPanel>("ucastnikPanel1"));
-                Assert.Contains("   nazev: Rekonstrukce mostu", tisk.VratText());
-                Assert.Contains("   ucastnik: Obec Lhota", tisk.VratText());
                 a.Menu("OAPP");
-                Assert.Equal(2, a.Dialogy.Count);
+                Assert.Single(a.Dialogy);
                 Assert.Empty(a.Chyby);
             }
         }
 
-        // COPY of a saved project asks for the copy's file and continues there; the connection test logs in to the
-        // application server first (server mode: the login dialog asks the SQL Server of server.config for its
-        // databases, none runs here), so it stops there.
+        // The connection test logs in to the application server first (server mode: the login dialog asks the SQL Server
+        // of server.config for its databases, none runs here), so it stops there.
         [Fact]
-        public void KopieAServerovePrikazy()
+        public void TestSpojeni()
         {
             CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
-            string soubor = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".EDS");
-            string kopie = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".EDS");
             try
             {
                 using (EdsAgenda a = new EdsAgenda(vzor))
                 {
-                    vyplnProjekt(a);
-                    a.Soubor = soubor;
-                    a.Menu("SAVE");
-                    a.Soubor = kopie;
-                    a.Menu("COPY");
-                    Assert.Equal(kopie, caMain.DataFormu.SouborPracovni);
-                    Assert.Contains(a.Dialogy, d => d.Contains("Data projektu byla zkopírována."));
                     if (!CYVETOAplication.Instance.StateServerNastaven)
                         CYVETOAplication.Instance.SetStateServerObject(new CYVETO.Sys.StateServer());
                     using (new Part004.ServerModeConfig())
@@ -133,8 +142,6 @@ namespace CYVETO.Tests.Part003
             {
                 // (A failed login leaves remoting allowed.)
                 CYVETO.Sys.AvTrace.ZakazatRemoting = true;
-                File.Delete(soubor);
-                File.Delete(kopie);
             }
         }
     }
