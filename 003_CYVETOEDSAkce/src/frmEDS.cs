@@ -795,7 +795,8 @@ namespace CYVETO.EDS.Akce
 
         void frmEDS_Paint(object sender, PaintEventArgs e)
         {
-            if (ParentForm.Text != null)
+            // Painting can follow the form's leaving its parent window on closing.
+            if (ParentForm != null && ParentForm.Text != null)
                 ParentForm.Text = NadpisNadForm;
         }
 
@@ -1127,6 +1128,9 @@ namespace CYVETO.EDS.Akce
 
         private void frmEDS_Enter(object sender, EventArgs e)
         {
+            // The file is asked for when the form is first entered; later files come through OPEN
+            // (Mono raises Enter again whenever the focus comes back, e.g. after a message box).
+            Enter -= new EventHandler(frmEDS_Enter);
             OtevriSoubor();
         }
         /// <summary>
