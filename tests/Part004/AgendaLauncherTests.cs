@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CYVETO.WinControls.Agendy;
@@ -41,6 +42,28 @@ namespace CYVETO.Tests.Part004
 
             Agendy.ZavriAgendu(Agendy.SpusteneAgendy["TEST_AGENDA"], null);
             Assert.False(Agendy.JeSpustenaAgenda(definice));
+        }
+
+        // The full client's agendas besides EDS come from the catalogue it reads, and the launcher creates each one's
+        // class from its definition, up to the SQL Server its data come from.
+        [Fact]
+        public void CatalogueAgendasStartFromTheirDefinitionsUpToSqlServer()
+        {
+            // the service objects the program registers at its start (the agendas' lists and trees among them)
+            Program.registrujSluzby();
+            Agendy.ClearSeznamAgend();
+            Agendy.NactiSeznamAgend();
+            // (the catalogue loads on a thread of its own)
+            for (int i = 0; i < 100 && AvSeznamDefinovanychAgend.VratDefiniciAgendy("SESTAVY") == null; i++)
+                Thread.Sleep(50);
+            Part009.SqlServerJob.HlavniOkno();
+            foreach (string trida in new[] { "CYVETO.DMS.AgendaDokumentyElo", "CYVETO.DMS.AgendaParametryElo", "CYVETO.LanbeVan.SharedClasses.AgendaParametryWF",
+                "CYVETO.LanbeVan.SharedClasses.AgendaVolitelneTexty", "CYVETO.Sestavy.AgendaSestavy" })
+            {
+                IDefiniceAgendy definice = AvSeznamDefinovanychAgend.VratDefiniceAgend().Single(d => d.ClassName == trida);
+                Assert.Equal("CYVETO", definice.AssemblyName);
+                Part009.SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(definice, null));
+            }
         }
     }
 }

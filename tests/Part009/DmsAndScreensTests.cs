@@ -17,14 +17,6 @@ namespace CYVETO.Tests.Part009
     public class DmsAndScreensTests
     {
         [Fact]
-        public void DocumentsAgendaAndParametersScreenStartFromTheCatalogue()
-        {
-            SqlServerJob.HlavniOkno();
-            SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(new CYVETO.WinControls.Agendy.AvSeznamAgend.Item { ID = "DMS_DOKUMENTY", Label = "Dokumenty", Picture = "", AssemblyName = "CYVETO", ClassName = typeof(AgendaDokumentyElo).FullName }, null));
-            SqlServerJob.DojdeKPripojeni(() => Agendy.SpustAgendu(new CYVETO.WinControls.Agendy.AvSeznamAgend.Item { ID = "EL_PARAMETRY", Label = "Parametry DMS", Picture = "", AssemblyName = "CYVETO", ClassName = typeof(AgendaParametryElo).FullName }, null));
-        }
-
-        [Fact]
         public void DocumentsOfARecordAreListedInItsSubAgendaAndItsDetailTab()
         {
             PrimaryDocContainer pisemnost = new PrimaryDocContainer(EloDocumentType.Pisemnost, "Písemnost 1");
