@@ -28,7 +28,7 @@ namespace CYVETO.Tests.Part010
     {
         private readonly string sablony = Path.Combine(Enviroment.GetAppPath(), "SablonyRPT");
         private readonly string slozka = Path.Combine(Path.GetTempPath(), "ReportTests_" + Guid.NewGuid().ToString("N"));
-        // Captions of the message boxes that came up (each is closed), and what a file dialog answers.
+        // Captions of the message boxes and error windows that came up (each is closed), and what a file dialog answers.
         private readonly List<string> hlasky = new List<string>();
         private string souborDialogu;
         private int typDialogu;
@@ -40,8 +40,8 @@ namespace CYVETO.Tests.Part010
             CYVETO.Client.Program.registrujSluzby();
             Directory.CreateDirectory(sablony);
             Directory.CreateDirectory(slozka);
-            foreach (string n in new[] { "General.rpt", "Tree.rpt", "Test.rpt" })
-                File.WriteAllText(Path.Combine(sablony, n), "sablona");
+            // (the general and tree templates are the program's own)
+            File.WriteAllText(Path.Combine(sablony, "Test.rpt"), "sablona");
             odpovidac.Tick += odpovez;
             odpovidac.Start();
         }
@@ -58,7 +58,7 @@ namespace CYVETO.Tests.Part010
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
             {
-                if (f.GetType().Name == "MessageBoxForm")
+                if (f.GetType().Name == "MessageBoxForm" || f is frmShowError)
                 {
                     hlasky.Add(f.Text);
                     f.Close();
