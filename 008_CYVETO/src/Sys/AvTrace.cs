@@ -517,23 +517,26 @@ namespace CYVETO.Sys
                 System.Threading.Thread.Sleep(100);
                 // The client file is preferred: if both a client and a server file exist, the
                 // program counts as running on the client.
-                clientVsServer = "";
+                // The file is found into a local first: runs of the watcher overlap, and the shared
+                // clientVsServer must never be seen empty while another run loads it.
+                string soubor = "";
                 if (File.Exists(Path.Combine(SharedFramework.GetAppPath(), FileNameClientConfigApplicationIdentifier)))
                 {
-                	clientVsServer = FileNameClientConfigApplicationIdentifier;
+                	soubor = FileNameClientConfigApplicationIdentifier;
                     _jsemNaKlientu = true;
                 }
                 else if (File.Exists(Path.Combine(SharedFramework.GetAppPath(), "server.config")))
                 {
-                    clientVsServer = "server.config";
+                    soubor = "server.config";
                     _jsemNaKlientu = false;
                 }
+                clientVsServer = soubor;
 
-                if (clientVsServer != "")
+                if (soubor != "")
                 {
                     XmlDataDocument myXmlDocument = new XmlDataDocument();
                     myXmlDocument.XmlResolver = null;
-                    myXmlDocument.Load(Path.Combine(SharedFramework.GetAppPath(), clientVsServer));
+                    myXmlDocument.Load(Path.Combine(SharedFramework.GetAppPath(), soubor));
                     // The raw XML is cached before parsing, so the cache holds the new text even
                     // when parsing the settings fails below.
                     CYVETOAplication.ClientConfigCache = myXmlDocument.InnerXml;
