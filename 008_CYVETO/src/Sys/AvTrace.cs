@@ -571,6 +571,10 @@ namespace CYVETO.Sys
                 traceZapnut = false;
                 UserType = UserTypeEnum.User;
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // The program is ending (its threads are aborted): no settings error to show.
+            }
             catch (Exception e)
             {
                 if (jsemNaKlientu) 

@@ -30,13 +30,31 @@ namespace CYVETO.Client
 			Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
 
 			SplashScreen.ShowForm(null, null, HlavniTrida.Instance.NazevAplikaceDoSplashScreen);
-			if (!bezDatabaze)
-				HlavniTrida.Instance.GetServerInfo();
+			if (!bezDatabaze && !pripojSeKServeru())
+				return;
 
 			MainMdiContainer hlavniOkno = vytvorHlavniOkno();
 			CYVETOAplication.Instance.SetMainAppFormObject(hlavniOkno);
 			hlavniOkno.Shown += delegate { if (SplashScreen.IsShowed) SplashScreen.HideForm(); };
 			Application.Run(hlavniOkno);
+		}
+
+		/// <summary>
+		/// S databází: načte informace o serveru. Chybu ukáže oknem chyb programu a vrátí false (program skončí).
+		/// </summary>
+		internal static bool pripojSeKServeru()
+		{
+			try
+			{
+				HlavniTrida.Instance.GetServerInfo();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				if (SplashScreen.IsShowed) SplashScreen.HideForm();
+				CYVETOErrors.UserErrors(ex);
+				return false;
+			}
 		}
 
 		/// <summary>
