@@ -1,9 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
 using CYVETO.Client;
+using CYVETO.CYVETOFramework;
+using CYVETO.Prizpusobeni;
 using CYVETO.Sys;
 using CYVETO.Tests.Part004;
+using CYVETO.WinControls.Prizpusobeni;
 using Xunit;
 
 namespace CYVETO.Tests.Part010
@@ -55,6 +66,87 @@ namespace CYVETO.Tests.Part010
             {
                 Directory.Delete(slozka, true);
             }
+        }
+
+        // Client-server mode behind a proxy that wants credentials (407 with Proxy-Authenticate on the way to the
+        // application server's web service): the start asks for them in the proxy dialog before its first server call.
+        [Fact]
+        public void ProxySPrihlasenimPriStartuZobraziDialogProxy()
+        {
+            // The proxy: answers every request with 407 and Proxy-Authenticate.
+            TcpListener proxy = TcpListener.Create(0);
+            proxy.Start();
+            int port = ((IPEndPoint)proxy.LocalEndpoint).Port;
+            Thread t = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient c = proxy.AcceptTcpClient())
+                        {
+                            StreamReader r = new StreamReader(c.GetStream());
+                            while (!string.IsNullOrEmpty(r.ReadLine())) { }
+                            byte[] odpoved = Encoding.ASCII.GetBytes("HTTP/1.1 407 Proxy Authentication Required\r\nProxy-Authenticate: Basic realm=\"proxy\"\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                            c.GetStream().Write(odpoved, 0, odpoved.Length);
+                        }
+                }
+                catch (Exception) { }
+            });
+            t.IsBackground = true;
+            t.Start();
+            AvTrace.WriteToTrace("ProgramStartTests", this, AvTrace.TraceType.TraceOn);
+            string dodany = CYVETOAplication.ClientConfigCache;
+            XmlDocument config = new XmlDocument();
+            config.LoadXml("<configuration><misc onlyOneProxyWS=\"true\" bezimBezDatabaze=\"false\" /><appSettings>" +
+                "<add key=\"CYVETO.Sys.CYVETOWebProxy.CYVETOOneProxyService\" value=\"http://aplikacni-server/CYVETOOneProxyService.asmx\" /></appSettings></configuration>");
+            bool klient = Session.IsClient;
+            string nastaveniProxy = Environment.GetEnvironmentVariable("http_proxy");
+            IWebProxy puvodniProxy = WebRequest.DefaultWebProxy;
+            List<string> okna = new List<string>();
+            HlavniTrida.Instance = new ViditelnePrvky();
+            Program.registrujSluzby();
+            System.Windows.Forms.Timer odpovidac = new System.Windows.Forms.Timer { Interval = 200 };
+            odpovidac.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                {
+                    Button ne = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "No");
+                    Button zrus = Dialogy.Najdi<Button>(f, "bntZpet");
+                    okna.Add(f.GetType().Name);
+                    // "Přejete si akci opakovat?" No; the proxy dialog: Zruš; other windows closed.
+                    if (ne != null) ne.PerformClick();
+                    else if (zrus != null) zrus.PerformClick();
+                    else f.Close();
+                }
+            };
+            // (also again after each reload of client.config by the config watcher)
+            EventHandler nastav = delegate { AvTrace.NactiConfigZXML(config); CYVETOAplication.ClientConfigCache = config.OuterXml; };
+            try
+            {
+                AvTrace.ZmenaConfigEvent += nastav;
+                nastav(null, null);
+                Session.IsClient = true;
+                // The machine's proxy setting, as the client takes it.
+                Environment.SetEnvironmentVariable("http_proxy", "http://localhost:" + port + "/");
+                WebRequest.DefaultWebProxy = new WebProxy("http://localhost:" + port + "/");
+                odpovidac.Start();
+                Assert.False(Program.pripojSeKServeru());
+            }
+            finally
+            {
+                odpovidac.Stop();
+                AvTrace.ZmenaConfigEvent -= nastav;
+                Environment.SetEnvironmentVariable("http_proxy", nastaveniProxy);
+                WebRequest.DefaultWebProxy = puvodniProxy;
+                Session.IsClient = klient;
+                CYVETOAplication.ClientConfigCache = dodany;
+                XmlDocument puvodni = new XmlDocument();
+                puvodni.LoadXml(dodany);
+                AvTrace.NactiConfigZXML(puvodni);
+                proxy.Stop();
+            }
+            // (the server's error window: the start then ends, the retry questions and the proxy's answer aside)
+            Assert.Equal(new[] { "frmAutentizaceDoProxy", "frmShowError" }, okna.Where(o => o != "MessageBoxForm"));
         }
     }
 }

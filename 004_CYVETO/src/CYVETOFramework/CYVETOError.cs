@@ -224,13 +224,12 @@ namespace CYVETO.CYVETOFramework
 					if (bdOsobySession == null || bdOsobySession.Length == 0)
 						bdOsobySession = databaseVUrl.ToString() + "/" + databaseAlias.ToString();
 				}
+				serverUrl = UserFunction.GetApplicationPort();
 			}
 			catch
 			{
 			}
 
-
-			serverUrl = UserFunction.GetApplicationPort();
 
 			if (ex is CrystalReportException)
 				makeStackArray(((CrystalReportException)ex).NewStackTrace);

@@ -117,7 +117,7 @@ namespace CYVETO.Client
 				if (e.InnerException != null & e.InnerException is WebException) vysledek = (WebException) e.InnerException;
 				if (vysledek != null)
 				{
-					if (vysledek.Message.IndexOf("407") != -1 && vysledek.Response.Headers["Proxy-Authenticate"] != null)
+					if (vysledek.Response is HttpWebResponse && ((HttpWebResponse) vysledek.Response).StatusCode == HttpStatusCode.ProxyAuthenticationRequired && vysledek.Response.Headers["Proxy-Authenticate"] != null)
 					{
 						frmAutentizaceDoProxy frmProxy = new frmAutentizaceDoProxy();
 						string schovanyVstup = vratHesloZeSouboru();
@@ -145,6 +145,7 @@ namespace CYVETO.Client
 		public static bool PripojSeNaProxy(string jmeno, string heslo, bool ulozitHeslo, bool defaultC)
 		{
 			HttpClientChannel kanal = null;
+			if (ChannelServices.RegisteredChannels.Length == 0) ChannelServices.RegisterChannel(new HttpClientChannel());
 			if (ChannelServices.RegisteredChannels[0] is HttpClientChannel)
 			{
 				kanal = (HttpClientChannel) ChannelServices.RegisteredChannels[0];
@@ -178,8 +179,9 @@ namespace CYVETO.Client
 				}
 			}
 
-			//Add the proxy object to client channel
-			kanProp.SetValue(kanal, proxyObject);
+			//Add the proxy object to client channel (Mono's channel has no such field) and to the web service route's requests
+			if (kanProp != null) kanProp.SetValue(kanal, proxyObject);
+			WebRequest.DefaultWebProxy = proxyObject;
 			if (ulozitHeslo) ulozHesloDoSouboru(jmeno + rozdelovnik + heslo);
 
 			return jeToPruchozi(true);
@@ -243,7 +245,7 @@ namespace CYVETO.Client
 			if (e.InnerException != null & e.InnerException is WebException) vysl = (WebException) e.InnerException;
 			if (vysl != null)
 			{
-				if (vysl.Message.IndexOf("407") != -1 && vysl.Response.Headers["Proxy-Authenticate"] != null)
+				if (vysl.Response is HttpWebResponse && ((HttpWebResponse) vysl.Response).StatusCode == HttpStatusCode.ProxyAuthenticationRequired && vysl.Response.Headers["Proxy-Authenticate"] != null)
 				{
 					vysledek = true;
 				}

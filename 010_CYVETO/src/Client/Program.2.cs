@@ -40,12 +40,16 @@ namespace CYVETO.Client
 		}
 
 		/// <summary>
-		/// S databází: načte informace o serveru. Chybu ukáže oknem chyb programu a vrátí false (program skončí).
+		/// S databází: volá-li klient aplikační server po síti (webová služba CYVETOOneProxyService, adresa z client.config),
+		/// nejdřív ověří proxy na cestě k němu (při 407 se zeptá na přihlášení do proxy), pak načte informace o serveru.
+		/// Chybu ukáže oknem chyb programu a vrátí false (program skončí).
 		/// </summary>
 		internal static bool pripojSeKServeru()
 		{
 			try
 			{
+				if (Enviroment.BezimClientServer && CYVETO.Sys.AvTrace.OneProxyWS)
+					NetKredence.OtestujProxy(WebServicesUtils.VratAdresuWeServisu(new CYVETO.Sys.CYVETOWebProxy.CYVETOOneProxyService()));
 				HlavniTrida.Instance.GetServerInfo();
 				return true;
 			}
