@@ -99,7 +99,7 @@ namespace CYVETO.Tests.Part010
             XmlDocument config = new XmlDocument();
             config.LoadXml("<configuration><misc onlyOneProxyWS=\"true\" bezimBezDatabaze=\"false\" /><appSettings>" +
                 "<add key=\"CYVETO.Sys.CYVETOWebProxy.CYVETOOneProxyService\" value=\"http://aplikacni-server/CYVETOOneProxyService.asmx\" /></appSettings></configuration>");
-            bool klient = Session.IsClient;
+            bool klient = Session.IsClient, zakazano = AvTrace.ZakazatRemoting;
             string nastaveniProxy = Environment.GetEnvironmentVariable("http_proxy");
             IWebProxy puvodniProxy = WebRequest.DefaultWebProxy;
             List<string> okna = new List<string>();
@@ -119,13 +119,14 @@ namespace CYVETO.Tests.Part010
                     else f.Close();
                 }
             };
-            // (also again after each reload of client.config by the config watcher)
+            // A client that calls its application server (also again after each reload of client.config by the config watcher).
             EventHandler nastav = delegate { AvTrace.NactiConfigZXML(config); CYVETOAplication.ClientConfigCache = config.OuterXml; };
             try
             {
                 AvTrace.ZmenaConfigEvent += nastav;
                 nastav(null, null);
                 Session.IsClient = true;
+                AvTrace.ZakazatRemoting = false;
                 // The machine's proxy setting, as the client takes it.
                 Environment.SetEnvironmentVariable("http_proxy", "http://localhost:" + port + "/");
                 WebRequest.DefaultWebProxy = new WebProxy("http://localhost:" + port + "/");
@@ -139,6 +140,7 @@ namespace CYVETO.Tests.Part010
                 Environment.SetEnvironmentVariable("http_proxy", nastaveniProxy);
                 WebRequest.DefaultWebProxy = puvodniProxy;
                 Session.IsClient = klient;
+                AvTrace.ZakazatRemoting = zakazano;
                 CYVETOAplication.ClientConfigCache = dodany;
                 XmlDocument puvodni = new XmlDocument();
                 puvodni.LoadXml(dodany);
