@@ -30,13 +30,35 @@ namespace CYVETO.Client
 			Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
 
 			SplashScreen.ShowForm(null, null, HlavniTrida.Instance.NazevAplikaceDoSplashScreen);
-			if (!bezDatabaze)
-				HlavniTrida.Instance.GetServerInfo();
+			if (!bezDatabaze && !pripojSeKServeru())
+				return;
 
 			MainMdiContainer hlavniOkno = vytvorHlavniOkno();
 			CYVETOAplication.Instance.SetMainAppFormObject(hlavniOkno);
 			hlavniOkno.Shown += delegate { if (SplashScreen.IsShowed) SplashScreen.HideForm(); };
 			Application.Run(hlavniOkno);
+		}
+
+		/// <summary>
+		/// S databází: volá-li klient aplikační server po síti (webová služba CYVETOOneProxyService, adresa z client.config),
+		/// nejdřív ověří proxy na cestě k němu (při 407 se zeptá na přihlášení do proxy), pak načte informace o serveru.
+		/// Chybu ukáže oknem chyb programu a vrátí false (program skončí).
+		/// </summary>
+		internal static bool pripojSeKServeru()
+		{
+			try
+			{
+				if (Enviroment.BezimClientServer && CYVETO.Sys.AvTrace.OneProxyWS)
+					NetKredence.OtestujProxy(WebServicesUtils.VratAdresuWeServisu(new CYVETO.Sys.CYVETOWebProxy.CYVETOOneProxyService()));
+				HlavniTrida.Instance.GetServerInfo();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				if (SplashScreen.IsShowed) SplashScreen.HideForm();
+				CYVETOErrors.UserErrors(ex);
+				return false;
+			}
 		}
 
 		/// <summary>
