@@ -171,8 +171,7 @@ namespace CYVETO.Tests.Part003
         /// <summary>A budget row: Přidat of the grid's panel, then the row code and the amount of a year typed into the new row's cells.</summary>
         public static void RadekBilance(GridBilancePanel bilance, string kod, int rok, string castka)
         {
-            Button pridat = najdiTlacitko(bilance, "Přidat") ?? throw new InvalidOperationException("Přidat is not there for a user");
-            pridat.PerformClick();
+            Klik(bilance, "Přidat");
             DataGridView grid = Pole<DataGridView>(bilance, "gridBilance2");
             DataGridViewRow radek = grid.Rows[grid.Rows.Count - 1];
             foreach (string[] bunka in new[] { new[] { "eKodyRadku_ID", kod }, new[] { "R" + rok, castka } })
@@ -184,6 +183,13 @@ namespace CYVETO.Tests.Part003
                 grid.NotifyCurrentCellDirty(true);
                 grid.EndEdit();
             }
+        }
+
+        /// <summary>Clicks a button of a panel that a user can reach.</summary>
+        public static void Klik(Control panel, string text)
+        {
+            (najdiTlacitko(panel, text) ?? throw new InvalidOperationException(text + " is not there for a user")).PerformClick();
+            Application.DoEvents();
         }
 
         private static Button najdiTlacitko(Control c, string text)

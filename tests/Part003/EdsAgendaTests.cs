@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CYVETO.EDS.Akce;
 using CYVETO.EDS.Base;
@@ -10,8 +12,9 @@ namespace CYVETO.Tests.Part003
 {
     // The EDS agenda in local mode as the EDS form application runs it: a project is started from the grant-title template
     // that the form's file dialog offers, filled through the fields and the budget grid a user can reach, checked,
-    // printed and saved to a new file (a template is never overwritten); the agenda started again opens that file with
-    // the same data and copies it; the client's agenda opens the copy through OPEN.
+    // printed and saved to a new file (a template is never overwritten); the agenda started again on the template opens
+    // that file over it (Otevřít/Nový) with the same data, saves the same budget rows and copies it, and opens it again over
+    // the copy after a budget row was added and deleted; the client's agenda opens the copy through OPEN.
     [Collection("AvTrace settings")]
     public class EdsAgendaTests
     {
@@ -29,7 +32,7 @@ namespace CYVETO.Tests.Part003
             a.Zalozka("tabUcastnik");
             Control ucastnik = a.Panel<Control>("ucastnikPanel1");
             foreach (string[] pole in new[] { new[] { "txtObchodniJmeno", "Obec Lhota" }, new[] { "cisPravniForma", "801" },
-                new[] { "txtIc", "00064581" }, new[] { "txtCisloPopisne", "1234" }, new[] { "txtKontaktniOsoba", "Jan Novák" },
+                new[] { "txtIc", "00064581" }, new[] { "txtCisloPopisne", "12" }, new[] { "txtKontaktniOsoba", "Jan Novák" },
                 new[] { "txtTelefonKontaktniOsoba", "123456789" }, new[] { "txtEmailKontaktniOsoba", "obec@lhota.cz" },
                 new[] { "txtStatutarniZastupce", "Jan Novák" }, new[] { "txtFunkceStatutarniZastupce", "starosta" },
                 new[] { "txtTelefonStatutarniZastupce", "123456789" }, new[] { "txtEmailStatutarniZastupce", "obec@lhota.cz" } })
@@ -39,6 +42,12 @@ namespace CYVETO.Tests.Part003
             GridBilancePanel bilance = a.Panel<GridBilancePanel>("gridBilancePanelInvest");
             EdsAgenda.RadekBilance(bilance, "1100", bilance.AktualniRok, "100");
             EdsAgenda.RadekBilance(bilance, "9100", bilance.AktualniRok, "100");
+        }
+
+        /// <summary>The investment budget rows as the file holds them.</summary>
+        private static string radkyBilance(string soubor)
+        {
+            return string.Join("\n", cFileDataEDS.NacistDDS(soubor, 2)[1].Tables["BilanceI"].Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
         }
 
         [Fact]
@@ -72,18 +81,33 @@ namespace CYVETO.Tests.Part003
                     Assert.Empty(a.Dialogy);
                     Assert.Empty(a.Chyby);
                 }
-                using (EdsAgenda a = new EdsAgenda(soubor))
+                // Opened over the open template (Otevřít/Nový) while its budget tab shows, and saved again with the same budget rows.
+                string radky = radkyBilance(soubor);
+                using (EdsAgenda a = new EdsAgenda(vzor))
                 {
+                    a.Zalozka("tabFinancniBilance");
+                    a.Soubor = soubor;
+                    a.Menu("OPEN");
                     Assert.Equal(soubor, caMain.DataFormu.SouborPracovni);
                     Assert.Equal("Rekonstrukce mostu", EdsAgenda.Pole<Control>(a.Panel<Control>("projektPanel1"), "txtNazev").Text);
                     Assert.Equal("Obec Lhota", EdsAgenda.Pole<Control>(a.Panel<Control>("ucastnikPanel1"), "txtObchodniJmeno").Text);
                     Assert.Equal(2, EdsAgenda.Pole<GridBilance>(a.Panel<GridBilancePanel>("gridBilancePanelInvest"), "gridBilance2").GetDataTable().Select("R2027 = 100").Length);
+                    a.Menu("SAVE");
+                    Assert.Equal(radky, radkyBilance(soubor));
                     a.Soubor = kopie;
                     a.Menu("COPY");
                     a.Menu("SAVE");
                     Assert.True(File.Exists(kopie));
                     Assert.Equal(kopie, caMain.DataFormu.SouborPracovni);
                     Assert.Contains(a.Dialogy, d => d.Contains("Data projektu byla zkopírována."));
+                    // A budget row added and deleted again, then the other project opened over the copy.
+                    a.Zalozka("tabFinancniBilance");
+                    GridBilancePanel bilance = a.Panel<GridBilancePanel>("gridBilancePanelInvest");
+                    EdsAgenda.Klik(bilance, "Přidat");
+                    EdsAgenda.Klik(bilance, "Smazat");
+                    a.Soubor = soubor;
+                    a.Menu("OPEN");
+                    Assert.Equal(2, EdsAgenda.Pole<GridBilance>(bilance, "gridBilance2").GetDataTable().Select("R2027 = 100").Length);
                     Assert.Empty(a.Chyby);
                 }
                 // Opened from the client's main window: the budget tab takes the current year.

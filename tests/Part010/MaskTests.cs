@@ -7,7 +7,7 @@ using Xunit;
 namespace CYVETO.Tests.Part010
 {
     // Masked boxes: a positive amount mask refuses a sign and too many digits and fills the decimals on leaving;
-    // a positional mask (postal code "### ##") puts its space in by itself while typing.
+    // a positional mask (postal code "### ##") puts its space in by itself while typing and requires only the positions MaskBit marks.
     public class MaskTests
     {
         private static void napis(AvTextBoxMask t, string text)
@@ -40,6 +40,14 @@ namespace CYVETO.Tests.Part010
             napis(psc, "11000");
             Assert.Equal("110 00", psc.Text);
             Assert.True(psc.IsValid());
+
+            // A house number: no position is required without MaskBit, each marked 1 is with it.
+            AvTextBoxMask cislo = new AvTextBoxMask();
+            cislo.Mask = "####";
+            cislo.Text = "12";
+            Assert.True(cislo.IsValid());
+            cislo.MaskBit = "1111";
+            Assert.False(cislo.IsValid());
         }
     }
 }

@@ -11,7 +11,7 @@ namespace CYVETO.WinControls.Basic
 	/// Textové pole s maskou. Maska je buď číselná "%#D,M[K|O|k][F|l]" (D číslic celkem, M desetinných míst;
 	/// K jen kladná, k kladná se znaménkem, O kladná i záporná; F doplní desetinná místa při opuštění pole),
 	/// Z jen záporná; nebo poziční: # číslice, &amp; písmeno, $ písmeno nebo číslice, ostatní znaky se píší tak, jak jsou
-	/// (MaskBit: 1 povinná pozice, 0 nepovinná), nebo "@email" pro e-mailovou adresu.
+	/// (MaskBit: 1 povinná pozice, 0 nepovinná; bez MaskBit je nepovinná každá pozice), nebo "@email" pro e-mailovou adresu.
 	/// </summary>
 	public class AvTextBoxMask : AvTextBox
 	{
@@ -212,7 +212,7 @@ namespace CYVETO.WinControls.Basic
 				string sMaskou = TextSMaskou;
 				for (int i = 0; i < mask.Length; i++)
 				{
-					bool povinna = maskBit == null || (i < maskBit.Length && maskBit[i] == '1');
+					bool povinna = maskBit != null && i < maskBit.Length && maskBit[i] == '1';
 					char c = sMaskou[i];
 					if (c == blank && !povinna) continue;
 					if (!odpovida(mask[i], c)) return false;

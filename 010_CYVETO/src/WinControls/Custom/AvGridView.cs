@@ -658,7 +658,9 @@ namespace CYVETO.WinControls.Custom
         }
         protected override void OnCellLeave(DataGridViewCellEventArgs e)
         {
-            base.OnCellLeave(e);            
+            // Mono's grid leaves its old current cell also after that row or its cells are gone.
+            if (e.RowIndex >= 0 && e.RowIndex < Rows.Count && e.ColumnIndex >= 0 && e.ColumnIndex < Rows.SharedRow(e.RowIndex).Cells.Count)
+                base.OnCellLeave(e);            
         }
         /// <summary>
         /// Public get metoda pro data column view listu ciselniku (staci zavolat jednou na datasetu)
@@ -1226,6 +1228,8 @@ namespace CYVETO.WinControls.Custom
         /// </summary>
         private void GridDataSourceChanged()
         {
+            // Mono's grid moves its current cell (in edit) while columns go and writes the edit through stale column indexes.
+            if (Type.GetType("Mono.Runtime") != null) CurrentCell = null;
             // Names are collected first because removing columns while enumerating the column
             // collection is not allowed.
             List<string> vymazSloupce = new List<string>();
