@@ -37,6 +37,8 @@ namespace CYVETO.Tests.Part003
             CYVETOAplication.Instance.ApplicationIdentifier = aplikace;
             CYVETO.Sys.AvTrace.SetBezimBezDatabaze(true);
             CYVETOAplication.Instance.SetCYVETOErrorsObject(this);
+            // As at the program's start, an error in the windows' messages goes to the error object.
+            Application.ThreadException += chybaVlakna;
             caMain.DataFormu = new cDataFormu();
             Agendy.NactiSeznamAgend();
             IDefiniceAgendy definice = null;
@@ -168,18 +170,18 @@ namespace CYVETO.Tests.Part003
             else c.Text = hodnota;
         }
 
-        /// <summary>A budget row: Přidat of the grid's panel, then the row code and the amount of a year typed into the new row's cells.</summary>
-        public static void RadekBilance(GridBilancePanel bilance, string kod, int rok, string castka)
+        /// <summary>A grid row: Přidat of the grid's panel, then texts typed into the new row's cells (column, text, column, text …).</summary>
+        public static void Radek(Control panel, string gridJmeno, params string[] bunky)
         {
-            Klik(bilance, "Přidat");
-            DataGridView grid = Pole<DataGridView>(bilance, "gridBilance2");
+            Klik(panel, "Přidat");
+            DataGridView grid = Pole<DataGridView>(panel, gridJmeno);
             DataGridViewRow radek = grid.Rows[grid.Rows.Count - 1];
-            foreach (string[] bunka in new[] { new[] { "eKodyRadku_ID", kod }, new[] { "R" + rok, castka } })
+            for (int i = 0; i < bunky.Length; i += 2)
             {
-                grid.CurrentCell = radek.Cells[bunka[0]];
-                if (grid.CurrentCell.ReadOnly) throw new InvalidOperationException(bunka[0] + " is read-only");
+                grid.CurrentCell = radek.Cells[bunky[i]];
+                if (grid.CurrentCell.ReadOnly) throw new InvalidOperationException(bunky[i] + " is read-only");
                 grid.BeginEdit(true);
-                grid.EditingControl.Text = bunka[1];
+                grid.EditingControl.Text = bunky[i + 1];
                 grid.NotifyCurrentCellDirty(true);
                 grid.EndEdit();
             }
@@ -203,11 +205,13 @@ namespace CYVETO.Tests.Part003
             return null;
         }
 
+        private void chybaVlakna(object sender, System.Threading.ThreadExceptionEventArgs e) { Chyby.Add(e.Exception); }
         public void UserErrors(Exception ex) { Chyby.Add(ex); }
         public void UserErrors(Exception ex, DBGuid session, DBString loginName) { Chyby.Add(ex); }
 
         public void Dispose()
         {
+            Application.ThreadException -= chybaVlakna;
             odpovidac.Stop();
             odpovidac.Dispose();
             Okno.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,10 +12,10 @@ using Xunit;
 namespace CYVETO.Tests.Part003
 {
     // The EDS agenda in local mode as the EDS form application runs it: a project is started from the grant-title template
-    // that the form's file dialog offers, filled through the fields and the budget grid a user can reach, checked,
+    // that the form's file dialog offers, filled through the fields, the budget and the schedule grid a user can reach, checked,
     // printed and saved to a new file (a template is never overwritten); the agenda started again on the template opens
-    // that file over it (Otevřít/Nový) with the same data, saves the same budget rows and copies it, and opens it again over
-    // the copy after a budget row was added and deleted; the client's agenda opens the copy through OPEN.
+    // that file over it (Otevřít/Nový) with the same data, saves the same budget rows and copies it, opens it again over
+    // the copy after a budget row was added and deleted, and is closed; the client's agenda opens the copy through OPEN.
     [Collection("AvTrace settings")]
     public class EdsAgendaTests
     {
@@ -40,8 +41,29 @@ namespace CYVETO.Tests.Part003
             // The budget balances: the building costs of the proposal year are covered by own sources.
             a.Zalozka("tabFinancniBilance");
             GridBilancePanel bilance = a.Panel<GridBilancePanel>("gridBilancePanelInvest");
-            EdsAgenda.RadekBilance(bilance, "1100", bilance.AktualniRok, "100");
-            EdsAgenda.RadekBilance(bilance, "9100", bilance.AktualniRok, "100");
+            EdsAgenda.Radek(bilance, "gridBilance2", "eKodyRadku_ID", "1100", "R" + bilance.AktualniRok, "100");
+            EdsAgenda.Radek(bilance, "gridBilance2", "eKodyRadku_ID", "9100", "R" + bilance.AktualniRok, "100");
+            // The schedule: start and end of the works; a second start is refused (not repeatable) and its row deleted.
+            a.Zalozka("tabHarmonogram");
+            HarmonogramPanel harmonogram = a.Panel<HarmonogramPanel>("harmonogramPanel1");
+            EdsAgenda.Radek(harmonogram, "gridHarmonogram1", "eKodyHarmonogram_id", "01", "datumZahajeni", "01.03.2027", "datumUkonceni", "30.06.2027");
+            EdsAgenda.Radek(harmonogram, "gridHarmonogram1", "eKodyHarmonogram_id", "02", "datumZahajeni", "01.07.2027", "datumUkonceni", "30.09.2027");
+            EdsAgenda.Radek(harmonogram, "gridHarmonogram1", "eKodyHarmonogram_id", "01");
+            Assert.Contains("Zadaný kód harmonogramu není opakovatelný a již je uveden", Assert.Single(a.Dialogy));
+            Assert.Equal(harmonogramRadky + "; -", radkyHarmonogramu(a));
+            EdsAgenda.Klik(harmonogram, "Smazat");
+            Assert.Equal(harmonogramRadky, radkyHarmonogramu(a));
+            a.Dialogy.Clear();
+        }
+
+        private const string harmonogramRadky = "01 01.03.2027-30.06.2027;02 01.07.2027-30.09.2027";
+
+        /// <summary>The schedule rows as the print data hold them (code, start-end).</summary>
+        private static string radkyHarmonogramu(EdsAgenda a)
+        {
+            DataTable tisk = new ZobrazReport().VratDataTable(2);
+            a.Panel<HarmonogramPanel>("harmonogramPanel1").NaplnReportTable(tisk);
+            return string.Join(";", tisk.Rows.Cast<DataRow>().Select(r => string.Format("{0} {1:dd.MM.yyyy}-{2:dd.MM.yyyy}", r["kodRadku"], r["datumZahajeni"], r["datumUkonceni"])));
         }
 
         /// <summary>The investment budget rows as the file holds them.</summary>
@@ -54,6 +76,9 @@ namespace CYVETO.Tests.Part003
         public void ProjektZeVzoruVyplnenyUlozenyAZnovuOtevreny()
         {
             CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.EDSForm;
+            // Dates are typed in the culture the README starts the client under.
+            CultureInfo kultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("cs-CZ");
             string soubor = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".SMVS");
             string kopie = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".SMVS");
             try
@@ -74,6 +99,7 @@ namespace CYVETO.Tests.Part003
                     a.Panel<GridBilancePanel>("gridBilancePanelInvest").NaplnReportTable(tisk.VratDataTable(3));
                     Assert.Contains("   nazev: Rekonstrukce mostu", tisk.VratText());
                     Assert.Contains(tisk.VratText(), r => r.StartsWith("   1100 | Stavby |"));
+                    Assert.Equal(harmonogramRadky, radkyHarmonogramu(a));
                     a.Dialogy.Clear();
                     a.Soubor = soubor;
                     a.Menu("SAVE");
@@ -92,6 +118,8 @@ namespace CYVETO.Tests.Part003
                     Assert.Equal("Rekonstrukce mostu", EdsAgenda.Pole<Control>(a.Panel<Control>("projektPanel1"), "txtNazev").Text);
                     Assert.Equal("Obec Lhota", EdsAgenda.Pole<Control>(a.Panel<Control>("ucastnikPanel1"), "txtObchodniJmeno").Text);
                     Assert.Equal(2, EdsAgenda.Pole<GridBilance>(a.Panel<GridBilancePanel>("gridBilancePanelInvest"), "gridBilance2").GetDataTable().Select("R2027 = 100").Length);
+                    a.Zalozka("tabHarmonogram");
+                    Assert.Equal(harmonogramRadky, radkyHarmonogramu(a));
                     a.Menu("SAVE");
                     Assert.Equal(radky, radkyBilance(soubor));
                     a.Soubor = kopie;
@@ -108,6 +136,16 @@ namespace CYVETO.Tests.Part003
                     a.Soubor = soubor;
                     a.Menu("OPEN");
                     Assert.Equal(2, EdsAgenda.Pole<GridBilance>(bilance, "gridBilance2").GetDataTable().Select("R2027 = 100").Length);
+                    // Another schedule row leaves the opened ones as they are.
+                    a.Zalozka("tabHarmonogram");
+                    EdsAgenda.Klik(a.Panel<HarmonogramPanel>("harmonogramPanel1"), "Přidat");
+                    Assert.Equal(harmonogramRadky + "; -", radkyHarmonogramu(a));
+                    // Closed (as Agendy.ZavriAgendu does) with the budget grid scrolled to the proposal year, and repainted.
+                    a.Zalozka("tabFinancniBilance");
+                    DataGridView grid = EdsAgenda.Pole<DataGridView>(bilance, "gridBilance2");
+                    grid.CurrentCell = grid.Rows[0].Cells["R" + bilance.AktualniRok];
+                    a.Agenda.OdstranSiObjekty();
+                    grid.Refresh();
                     Assert.Empty(a.Chyby);
                 }
                 // Opened from the client's main window: the budget tab takes the current year.
@@ -124,6 +162,7 @@ namespace CYVETO.Tests.Part003
             }
             finally
             {
+                CultureInfo.CurrentCulture = kultura;
                 File.Delete(soubor);
                 File.Delete(kopie);
             }

@@ -29,6 +29,7 @@ namespace CYVETO.WinControls.Custom
             remove { CiselnikCreatedEvent -= value; }
         }
 
+        private static readonly bool mono = Type.GetType("Mono.Runtime") != null;
         private DataTable tabulka;
         private bool odstranSiObjektyVolano = false;
 
@@ -261,6 +262,17 @@ namespace CYVETO.WinControls.Custom
 
         #endregion
 
+        /// <summary>
+        /// Windows Forms dává navázaný řádek do editace se začátkem editace buňky, obsluha změny tak vidí novou hodnotu
+        /// jen navrženou; grid v Mono to nedělá, proto zde.
+        /// </summary>
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            base.OnCellBeginEdit(e);
+            if (mono && !e.Cancel && ColumnValueChanged != null && e.RowIndex >= 0 && Rows[e.RowIndex].DataBoundItem is DataRowView)
+                ((DataRowView)Rows[e.RowIndex].DataBoundItem).BeginEdit();
+        }
+
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             base.OnCellValueChanged(e);
@@ -268,13 +280,17 @@ namespace CYVETO.WinControls.Custom
             DataRowView drv = Rows[e.RowIndex].DataBoundItem as DataRowView;
             if (drv == null) return;
             string sloupec = Columns[e.ColumnIndex].DataPropertyName;
+            // Mono zapíše při opuštění buňky i nezměněnou hodnotu znovu; ta obsluhu změny nespouští.
+            if (!mono || !drv.Row.HasVersion(DataRowVersion.Proposed) || !Equals(drv.Row[sloupec, DataRowVersion.Proposed], drv.Row[sloupec, DataRowVersion.Current]))
+                ColumnValueChanged(this, new AvCellValueChangedEventArgs2(drv.Row, CurrentAvCiselnikDataRow, sloupec, drv.Row[sloupec]));
             drv.EndEdit();
-            ColumnValueChanged(this, new AvCellValueChangedEventArgs2(drv.Row, CurrentAvCiselnikDataRow, sloupec, drv.Row[sloupec]));
         }
 
         public virtual void OdstranSiObjekty()
         {
             odstranSiObjektyVolano = true;
+            // Mono kreslí vodorovně posunutý grid bez sloupců od starého prvního sloupce (index mimo rozsah): odkládaný grid se tam nejdřív skryje.
+            if (mono) Visible = false;
             DataSource = null;
             tabulka = null;
         }
