@@ -29,7 +29,6 @@ namespace CYVETO.WinControls.Custom
             remove { CiselnikCreatedEvent -= value; }
         }
 
-        private static readonly bool mono = Type.GetType("Mono.Runtime") != null;
         private DataTable tabulka;
         private bool odstranSiObjektyVolano = false;
 

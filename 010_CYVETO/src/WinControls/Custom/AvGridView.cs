@@ -14,6 +14,8 @@ namespace CYVETO.WinControls.Custom
     /// </summary>
     public class AvGridView : DataGridView,ISupportDynamicDetailChanging
     {
+        /// <summary>Runs under Mono, whose grid differs from Windows Forms in places handled below and in derived grids.</summary>
+        protected static readonly bool mono = Type.GetType("Mono.Runtime") != null;
         public struct AvGridViewFormatOption
         {
             private string columnName;
@@ -1229,7 +1231,7 @@ namespace CYVETO.WinControls.Custom
         private void GridDataSourceChanged()
         {
             // Mono's grid moves its current cell (in edit) while columns go and writes the edit through stale column indexes.
-            if (Type.GetType("Mono.Runtime") != null) CurrentCell = null;
+            if (mono) CurrentCell = null;
             // Names are collected first because removing columns while enumerating the column
             // collection is not allowed.
             List<string> vymazSloupce = new List<string>();
