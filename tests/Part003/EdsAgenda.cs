@@ -175,16 +175,21 @@ namespace CYVETO.Tests.Part003
         {
             Klik(panel, "Přidat");
             DataGridView grid = Pole<DataGridView>(panel, gridJmeno);
-            DataGridViewRow radek = grid.Rows[grid.Rows.Count - 1];
-            for (int i = 0; i < bunky.Length; i += 2)
+            for (int i = 0; i < bunky.Length; i += 2) Bunka(grid, grid.Rows.Count - 1, bunky[i], bunky[i + 1]);
+        }
+
+        /// <summary>A cell entered, the text typed into it (null: nothing typed) and left.</summary>
+        public static void Bunka(DataGridView grid, int radek, string sloupec, string text)
+        {
+            grid.CurrentCell = grid.Rows[radek].Cells[sloupec];
+            if (grid.CurrentCell.ReadOnly) throw new InvalidOperationException(sloupec + " is read-only");
+            grid.BeginEdit(true);
+            if (text != null)
             {
-                grid.CurrentCell = radek.Cells[bunky[i]];
-                if (grid.CurrentCell.ReadOnly) throw new InvalidOperationException(bunky[i] + " is read-only");
-                grid.BeginEdit(true);
-                grid.EditingControl.Text = bunky[i + 1];
+                grid.EditingControl.Text = text;
                 grid.NotifyCurrentCellDirty(true);
-                grid.EndEdit();
             }
+            grid.EndEdit();
         }
 
         /// <summary>Clicks a button of a panel that a user can reach.</summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace CYVETO.Tests.Part003
 {
     // The EDS agenda in local mode as the EDS form application runs it: a project is started from the grant-title template
-    // that the form's file dialog offers, filled through the fields, the budget and the schedule grid a user can reach, checked,
+    // that the form's file dialog offers, filled through the fields, the budget, schedule, parameter and indicator grids a user can reach, checked,
     // printed and saved to a new file (a template is never overwritten); the agenda started again on the template opens
     // that file over it (Otevřít/Nový) with the same data, saves the same budget rows and copies it, opens it again over
     // the copy after a budget row was added and deleted, and is closed; the client's agenda opens the copy through OPEN.
@@ -53,7 +53,35 @@ namespace CYVETO.Tests.Part003
             Assert.Equal(harmonogramRadky + "; -", radkyHarmonogramu(a));
             EdsAgenda.Klik(harmonogram, "Smazat");
             Assert.Equal(harmonogramRadky, radkyHarmonogramu(a));
+            // Parameters: a Závaznost entered and left keeps its code, one typed as the item's shown text is stored as
+            // its code (an interval then needs Min and Max); an indicator's date cell entered and left stays empty.
+            a.Zalozka("tabParametry");
+            Control parametrPanel = a.Panel<Control>("parametrPavel1");
+            DataGridView parametry = EdsAgenda.Pole<DataGridView>(parametrPanel, "gridParametr1");
+            EdsAgenda.Radek(parametrPanel, "gridParametr1", "parametr", "Délka", "jednotka", "m", "hodnota", "12,5", "zavaznost", null);
+            EdsAgenda.Radek(parametrPanel, "gridParametr1", "parametr", "Šířka", "jednotka", "m", "hodnota", "3", "zavaznost", "Interval");
+            EdsAgenda.Bunka(parametry, 1, "zavaznost", null);
+            Assert.Equal("min,int", zavaznosti(parametry, false));
             a.Dialogy.Clear();
+            a.Menu("CHECK");
+            string protokol = Assert.Single(a.Dialogy);
+            Assert.Contains("Na řádku 2 není zadaná Min.", protokol);
+            Assert.Contains("Na řádku 2 není zadaná Max.", protokol);
+            EdsAgenda.Bunka(parametry, 1, "zavaznost", "pre");
+            a.Zalozka("tabIndikatory");
+            Control indikatorPanel = a.Panel<Control>("indikatorPanel1");
+            EdsAgenda.Radek(indikatorPanel, "gridIndikator1", "indikator", "Počet mostů", "jednotka", "ks", "cilovaHodnota", "2", "datumCile", null);
+            a.Dialogy.Clear();
+            a.Menu("CHECK");
+            Assert.Contains("Na řádku 1 není zadano Datum cílové hodnoty.", Assert.Single(a.Dialogy));
+            EdsAgenda.Bunka(EdsAgenda.Pole<DataGridView>(indikatorPanel, "gridIndikator1"), 0, "datumCile", "31.12.2027");
+            a.Dialogy.Clear();
+        }
+
+        /// <summary>The parameters' Závaznost as the grid shows it (shown: true) or as its rows hold it.</summary>
+        private static string zavaznosti(DataGridView parametry, bool zobrazene)
+        {
+            return string.Join(",", parametry.Rows.Cast<DataGridViewRow>().Select(r => zobrazene ? r.Cells["zavaznost"].FormattedValue : r.Cells["zavaznost"].Value));
         }
 
         private const string harmonogramRadky = "01 01.03.2027-30.06.2027;02 01.07.2027-30.09.2027";
@@ -120,6 +148,9 @@ namespace CYVETO.Tests.Part003
                     Assert.Equal(2, EdsAgenda.Pole<GridBilance>(a.Panel<GridBilancePanel>("gridBilancePanelInvest"), "gridBilance2").GetDataTable().Select("R2027 = 100").Length);
                     a.Zalozka("tabHarmonogram");
                     Assert.Equal(harmonogramRadky, radkyHarmonogramu(a));
+                    a.Zalozka("tabParametry");
+                    DataGridView parametry = EdsAgenda.Pole<DataGridView>(a.Panel<Control>("parametrPavel1"), "gridParametr1");
+                    Assert.Equal("min,pre MIN,Přesně", zavaznosti(parametry, false) + " " + zavaznosti(parametry, true));
                     a.Menu("SAVE");
                     Assert.Equal(radky, radkyBilance(soubor));
                     a.Soubor = kopie;

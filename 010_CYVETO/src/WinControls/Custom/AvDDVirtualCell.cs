@@ -64,6 +64,21 @@ namespace CYVETO.WinControls.Custom
         }
 
         /// <summary>
+        /// Under Mono the cell is edited in a text box: the item's shown text or its code, in any case, is stored as
+        /// the item's code (the column's drop-down hands back the code itself).
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            ISupportDDAvGridView dd = formattedValue == null || DataGridView.EditingControl is ISupportDDAvGridView ? null : Activator.CreateInstance(EditType) as ISupportDDAvGridView;
+            using (dd as IDisposable)
+                if (dd != null && dd.DDDItems != null)
+                    foreach (KeyValuePair<string, string> item in dd.DDDItems)
+                        if (string.Equals(formattedValue.ToString().Trim(), item.Key.Trim(), StringComparison.OrdinalIgnoreCase) || string.Equals(formattedValue.ToString().Trim(), item.Value.Trim(), StringComparison.OrdinalIgnoreCase))
+                            formattedValue = item.Key;
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
+
+        /// <summary>
         /// Keys are matched trimmed and upper-cased, so " ab " finds an entry stored as "AB"; a key
         /// with no entry is shown unchanged.
         /// </summary>

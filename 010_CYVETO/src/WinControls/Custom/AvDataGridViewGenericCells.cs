@@ -29,6 +29,16 @@ namespace CYVETO.WinControls.Custom
         }
         #endregion
 
+        /// <summary>
+        /// An empty edited text is stored as the style's DataSourceNullValue, as Windows Forms does (Mono's cell
+        /// converts it, so an empty date would become 01.01.0001).
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+        {
+            if ("".Equals(formattedValue)) return cellStyle.DataSourceNullValue;
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
+
     }
 
     /// <summary>
