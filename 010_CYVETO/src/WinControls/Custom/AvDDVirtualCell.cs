@@ -71,10 +71,15 @@ namespace CYVETO.WinControls.Custom
         {
             ISupportDDAvGridView dd = formattedValue == null || DataGridView.EditingControl is ISupportDDAvGridView ? null : Activator.CreateInstance(EditType) as ISupportDDAvGridView;
             using (dd as IDisposable)
-                if (dd != null && dd.DDDItems != null)
-                    foreach (KeyValuePair<string, string> item in dd.DDDItems)
-                        if (string.Equals(formattedValue.ToString().Trim(), item.Key.Trim(), StringComparison.OrdinalIgnoreCase) || string.Equals(formattedValue.ToString().Trim(), item.Value.Trim(), StringComparison.OrdinalIgnoreCase))
+            {
+                // DDDItems builds its map anew on each read.
+                Dictionary<string, string> items = dd == null ? null : dd.DDDItems;
+                string text = items == null ? null : formattedValue.ToString().Trim();
+                if (items != null)
+                    foreach (KeyValuePair<string, string> item in items)
+                        if (text.Equals(item.Key.Trim(), StringComparison.OrdinalIgnoreCase) || text.Equals(item.Value.Trim(), StringComparison.OrdinalIgnoreCase))
                             formattedValue = item.Key;
+            }
             return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         }
 
