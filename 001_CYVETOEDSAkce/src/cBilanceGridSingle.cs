@@ -54,7 +54,7 @@ namespace CYVETO.EDS.Akce
             {
                 // eProjekt_ID takes precedence; eBilance_ID is used only when no project id is
                 // passed.
-                if (eProjekt_ID != null)
+                if (eProjekt_ID != null && eProjekt_ID != Guid.Empty.ToString())
                     ds_NactiData = IsDataComunication.GetDataSet("_eBilanceGridRW", SessionId, new string[,] { { "eProjekt_ID", eProjekt_ID } });
                 else if (eBilance_ID != null)
                     ds_NactiData = IsDataComunication.GetDataSet("_eBilanceGridRW", SessionId, new string[,] { { "eBilance_ID", eBilance_ID } });
@@ -389,9 +389,9 @@ namespace CYVETO.EDS.Akce
                                 // The value goes back into castka or skutecnost by the same
                                 // current-year rule used when loading.
                                 if (i >= aktualniRok)
-                                    br.Castka = Convert.ToDecimal(dr["R" + i.ToString()]);
+                                    br.Castka = dr["R" + i.ToString()] == DBNull.Value ? 0m : Convert.ToDecimal(dr["R" + i.ToString()]);
                                 else
-                                    br.Skutecnost = Convert.ToDecimal(dr["R" + i.ToString()]);
+                                    br.Skutecnost = dr["R" + i.ToString()] == DBNull.Value ? 0m : Convert.ToDecimal(dr["R" + i.ToString()]);
                                 br.Rok = i;
                                 bil.AddRok(br);
                             }
