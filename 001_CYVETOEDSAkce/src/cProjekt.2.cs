@@ -526,9 +526,9 @@ namespace CYVETO.EDS.Akce
 
             foreach (SmallHistoricItem item in p.HistoricItemCollection.Items)
             {
-              // Only items whose property is exactly "LastVersion" pass this test, so none of the
-              // code cases in the switch below can match.
-              if (string.Compare(item.Property, "LastVersion") == 0)
+              // Version-marker items ("LastVersion") are skipped; all other balance changes are
+              // translated and added to the history.
+              if (string.Compare(item.Property, "LastVersion") != 0)
               {
                 switch (item.Property)
                 {
@@ -577,7 +577,7 @@ namespace CYVETO.EDS.Akce
                     }
                 }
 
-                // The key appears between dashes, for example "Bilance -R1~Z2- LastVersion".
+                // The key appears between dashes, for example "Bilance -R1~Z2- EKodyRadku_ID".
                 item.Property = "Bilance -" + id + "- " + item.Property;
                 HistoricItemCollection.AddItem(item);
               }
