@@ -242,12 +242,12 @@ namespace CYVETO.EDS.Akce
             nastavMinMaxRok(projekt, investTable, neinvestTable, ai_minRokI < ai_minRokN ? ai_minRokI : ai_minRokN, ai_maxRokI > ai_maxRokN ? ai_maxRokI : ai_maxRokN);
             // A null table means that part is left as it is: null is passed to ServerSave instead
             // of an empty array.
-            cHarmonogram[] pole_harmonogram = harmonogramTable != null ? pripravHarmonogramy(SessionId, eProjekt_ID, harmonogramTable, projekt.UlozVsechno) : null;
-            cParametr[] pole_parametr = parametryTable != null ? pripravParametry(SessionId, eProjekt_ID, parametryTable, projekt.UlozVsechno) : null;
-            cCil[] pole_cil = cileTable != null ? pripravCile(SessionId, eProjekt_ID, cileTable, projekt.UlozVsechno) : null;
-            cIndikator[] pole_indikator = indikatoryTable != null ? pripravIndikatory(SessionId, eProjekt_ID, indikatoryTable, projekt.UlozVsechno) : null;
-            cBilance[] pole_bilance = (investTable != null || neinvestTable != null) ? pripravBilance(SessionId, eProjekt_ID, investTable, neinvestTable, ai_minRokI, ai_maxRokI, ai_minRokN, ai_maxRokN, projekt.UlozVsechno) : null;
-            cPoznamka[] pole_poznamky = poznamkyTable != null ? pripravPoznamky(SessionId, eProjekt_ID, poznamkyTable, projekt.UlozVsechno) : null;
+            cHarmonogram[] pole_harmonogram = harmonogramTable != null ? pripravHarmonogramy(SessionId, eProjekt_ID, harmonogramTable, ulozVsechno) : null;
+            cParametr[] pole_parametr = parametryTable != null ? pripravParametry(SessionId, eProjekt_ID, parametryTable, ulozVsechno) : null;
+            cCil[] pole_cil = cileTable != null ? pripravCile(SessionId, eProjekt_ID, cileTable, ulozVsechno) : null;
+            cIndikator[] pole_indikator = indikatoryTable != null ? pripravIndikatory(SessionId, eProjekt_ID, indikatoryTable, ulozVsechno) : null;
+            cBilance[] pole_bilance = (investTable != null || neinvestTable != null) ? pripravBilance(SessionId, eProjekt_ID, investTable, neinvestTable, ai_minRokI, ai_maxRokI, ai_minRokN, ai_maxRokN, ulozVsechno) : null;
+            cPoznamka[] pole_poznamky = poznamkyTable != null ? pripravPoznamky(SessionId, eProjekt_ID, poznamkyTable, ulozVsechno) : null;
 
             // The project and all child arrays are saved in one call. The return value is the
             // project ID.
