@@ -114,6 +114,9 @@ namespace CYVETO.EDS.Akce
 			castkaR1Vyhovuje = (DBString)ds.Tables[0].Rows[0]["castkaR1Vyhovuje"].ToString();
 			castkaR2 = (DBDecimal)ds.Tables[0].Rows[0]["castkaR2"].ToString();
 			castkaR3 = (DBDecimal)ds.Tables[0].Rows[0]["castkaR3"].ToString();
+			castkaR4 = (DBDecimal)ds.Tables[0].Rows[0]["castkaR4"].ToString();
+			castkaR5 = (DBDecimal)ds.Tables[0].Rows[0]["castkaR5"].ToString();
+			castkaPoR5 = (DBDecimal)ds.Tables[0].Rows[0]["castkaPoR5"].ToString();
 			castkaPoR3 = (DBDecimal)ds.Tables[0].Rows[0]["castkaPoR3"].ToString();
 			castkaPoR1 = (DBDecimal)ds.Tables[0].Rows[0]["castkaPoR1"].ToString();
 			castkaPoR1Skutecne = (DBDecimal)ds.Tables[0].Rows[0]["castkaPoR1Skutecne"].ToString();
@@ -162,6 +165,9 @@ namespace CYVETO.EDS.Akce
 			row["castkaR1Vyhovuje"]=castkaR1Vyhovuje.Value;
 			row["castkaR2"]=castkaR2.Value;
 			row["castkaR3"]=castkaR3.Value;
+			row["castkaR4"]=castkaR4.Value;
+			row["castkaR5"]=castkaR5.Value;
+			row["castkaPoR5"]=castkaPoR5.Value;
 			row["castkaPoR3"]=castkaPoR3.Value;
 			row["castkaPoR1"]=castkaPoR1.Value;
 			row["castkaPoR1Skutecne"]=castkaPoR1Skutecne.Value;
