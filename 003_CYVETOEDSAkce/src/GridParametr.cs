@@ -62,7 +62,7 @@ namespace CYVETO.EDS.Akce
                     protokol.Append("Na řádku ").Append(pc).AppendLine(" není zadán Název parametru.");
                 if (radek["jednotka"].ToString().Trim().Equals(string.Empty))
                     protokol.Append("Na řádku ").Append(pc).AppendLine(" není zadaná Měrná jednotka.");
-                if (radek["hodnota"].Equals(0))
+                if (radek["hodnota"].Equals(0m))
                     protokol.Append("Na řádku ").Append(pc).AppendLine(" není zadaná Hodnota.");
                 if (radek["zavaznost"].ToString().Equals(string.Empty))
                     protokol.Append("Na řádku ").Append(pc).AppendLine(" není zadaná Závaznost.");
