@@ -136,7 +136,7 @@ namespace CYVETO.EDS.Akce
 		{
 			// Set before any field is filled, so that TextChanged handlers fired by the
 			// assignments below do not recompute requirements on a half-filled form. The
-			// requirement rules run once at the end, after the flag is cleared.
+			// requirement rules run once at the end, before the flag is cleared.
 			nereagovatNaUdalosti = true;
 			if (frmNaKteremLezim != null)
 			{
@@ -206,12 +206,12 @@ namespace CYVETO.EDS.Akce
 
 			NastavOnChangeUdalosti(this);
 
-			// The flag is cleared before the two rule methods run. This lets nastavPovinostICaRC
-			// clear IČ, RČ and DIČ when the loaded country is not the default one.
-			nereagovatNaUdalosti = false;
-
+			// The flag is cleared after the two rule methods run, so nastavPovinostICaRC keeps
+			// the stored IČ, RČ and DIČ when the loaded country is not the default one.
 			nastavPovinostCisloPopisne();
 			nastavPovinostICaRC();
+
+			nereagovatNaUdalosti = false;
 		}		
 		#endregion
 
@@ -716,17 +716,17 @@ namespace CYVETO.EDS.Akce
 				}
 			}
 			
-			// IČ and RČ are set while events are still live, so the IČ/RČ rules react to them. The
-			// rest is filled with events suppressed. The finally block restores the flag even if a
+			// All fields, IČ and RČ included, are filled with events suppressed, and the IČ/RČ
+			// rules run once at the end. The finally block restores the flag even if a
 			// column is missing.
 			if (doIt && sel != null) 
 			{
-				txtIc.Text = sel["IC"].ToString();
-				txtRodnecislo.Text = sel["RodneCislo"].ToString();
 				
 				nereagovatNaUdalosti = true;
 				try 
 				{
+					txtIc.Text = sel["IC"].ToString();
+					txtRodnecislo.Text = sel["RodneCislo"].ToString();
 					txtObchodniJmeno.Text = sel["ObchodniJmeno"].ToString();
 					cisPravniForma.Key = sel["EKodyPravniForma_ID"].ToString();
 					txtDic.Text = sel["DIC"].ToString();
@@ -752,11 +752,14 @@ namespace CYVETO.EDS.Akce
 					txtKontaktniOsoba.Text = sel["Kontakt"].ToString();
 					txtTelefonKontaktniOsoba.Text = sel["KontaktTelefon"].ToString();
 					
-					// A null e-mail in the selected row leaves the current box content, which is
-					// usually the "@" placeholder, untouched.
+					// A null e-mail in the selected row falls back to the "@" placeholder.
 					if (!(sel["KontaktEmail"] == DBNull.Value))
 					{
 						txtEmailKontaktniOsoba.Text = sel["KontaktEmail"].ToString();
+					}
+					else
+					{
+						txtEmailKontaktniOsoba.Text = "@";
 					}
 
 					txtFaxKontaktniOsoba.Text = sel["KontaktFax"].ToString();
@@ -769,8 +772,13 @@ namespace CYVETO.EDS.Akce
 					{
 						txtEmailStatutarniZastupce.Text = sel["StatutarEmail"].ToString();
 					}
+					else
+					{
+						txtEmailStatutarniZastupce.Text = "@";
+					}
 
 					cisKapitola.Key = sel["kodyka_id"].ToString();
+					nastavPovinostICaRC();
 				}
 				finally
 				{
