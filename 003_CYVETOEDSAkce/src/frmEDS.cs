@@ -1199,7 +1199,7 @@ namespace CYVETO.EDS.Akce
                         // An empty matrix path after a failed open means no file was ever loaded,
                         // so the tabs are disabled until one is opened. Otherwise the earlier file
                         // stays active and its paths are restored.
-                        if (string.IsNullOrEmpty(caMain.DataFormu.SouborMatriceDT))
+                        if (string.IsNullOrEmpty(caMain.DataFormu.SouborMatriceDT) && string.IsNullOrEmpty(saveDTsoubor))
                         {
                             this.avTab.Enabled = false;
                             AvMessageBox.Show("Je potřeba otevřít soubor obsahující data dotačního titulu nebo dotace.");
@@ -1233,7 +1233,8 @@ namespace CYVETO.EDS.Akce
         /// </summary>
         private void ItemUlozNezavirej_Click(object sender, EventArgs e)
         {
-            this.SaveForm();
+            if (!this.SaveForm())
+                return;
             zamerPanel1.ResetNacteno();
             indikatorPanel1.ResetNacteno();
             harmonogramPanel1.ResetNacteno();
@@ -1424,7 +1425,8 @@ namespace CYVETO.EDS.Akce
                 }
                 try
                 {
-                    this.SaveForm();
+                    if (!this.SaveForm())
+                        return;
                     this.projektPanel1.ResetNacteno();
                     this.projektPanel1.Nacti();
                     objDataZalozek.dataFormu.KamUkladamData = dtsuvodni;
