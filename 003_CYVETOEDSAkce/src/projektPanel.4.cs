@@ -30,9 +30,9 @@ namespace CYVETO.EDS.Akce
 
             projekt.Kodyka_ID = (DBGuid)cisKapitola.Key;
             projekt.EKodyFunkceStatu_ID = (DBGuid)cisUrovenVydaje.Key;
-            // This reads okruh_ID from the current row of the expense level list, so that list
-            // must have a current row whenever this runs.
-            projekt.EKodyFunkceStatu1u_ID = (DBGuid)cisUrovenVydaje.CurrentDataRow["okruh_ID"].ToString();
+            // This reads okruh_ID from the current row of the expense level list. Without a
+            // current row the value is left empty.
+            projekt.EKodyFunkceStatu1u_ID = (DBGuid)(cisUrovenVydaje.CurrentDataRow != null ? cisUrovenVydaje.CurrentDataRow["okruh_ID"].ToString() : null);
             projekt.EKodyCinnosti_ID = (DBGuid)cisVykonovaStruktura.Key;
             projekt.CisloZadosti = (DBString)txtCisloZadosti.Text;
             projekt.CisloEDS = (DBString)txtIdentCisloEds.Text;
@@ -189,7 +189,7 @@ namespace CYVETO.EDS.Akce
                     // The balance warning is skipped while events are suppressed. It is raised
                     // only when both balance grids exist and the balance has data, because the
                     // purpose code in the balance must then be rechecked against the new chapter.
-                    if (!nereagovatNaUdalosti)
+                    if (!nereagovatNaUdalosti && ObjDataZalozek != null)
                     {
                         if (ObjDataZalozek.bilance.GridBilancePanelI != null && ObjDataZalozek.bilance.GridBilancePanelN != null)
                         {
