@@ -117,7 +117,7 @@ namespace CYVETO.CYVETOFramework
 		public static void UserErrors(Exception ex, DBGuid session, DBString loginName, PraAgenda Agenda, bool Modalni, int LifeTime, bool Logovat, bool IsMultiError,
 						bool developerOnly)
 		{
-			UserErrors(ex, session, loginName, Agenda, Modalni, 0, true, false, false, false);
+			UserErrors(ex, session, loginName, Agenda, Modalni, LifeTime, Logovat, IsMultiError, developerOnly, false);
 		}
 		static DBString sqlcmd = null;
 		public static void UserErrors(Exception ex, DBGuid session, DBString loginName, PraAgenda Agenda, bool Modalni, int LifeTime, bool Logovat, bool IsMultiError,
