@@ -274,6 +274,13 @@ namespace CYVETO.CYVETOFramework
         {
             Rights = new Security.AccessRights();
             staticStack = new CYVETOObjectsCollection();
+            id = null;
+            cUzivatel_id = cUtvar_id = cStredisko_id = cZamestnanec_id = cUzel_id = null;
+            hlavniUtvar_id = hlavniStredisko_id = cUcetniRok_id = null;
+            loginName = jmenoZamestnance = cisloStrediska = nazevStrediska = kodUtvaru = nazevUtvaru = null;
+            nazevOrganizace = cisUzlu = uliceUtvaru = nazevObceUtvaru = pscUtvaru = statUtvaru = null;
+            ico = dic = ucetniRok = dbServerName = dbName = verze = null;
+            isUcetniRokAktual = default(DBBool);
         }
 
         /// <summary>PM: Nastav Session</summary>
