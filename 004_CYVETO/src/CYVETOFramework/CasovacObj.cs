@@ -453,6 +453,7 @@ namespace CYVETO.CYVETOFramework
     internal class ServerProgressSingl : cBaseForSingl
     {
         private static System.Collections.Hashtable htPrenosyImportProgresses = null;
+        private static readonly object progressesLock = new object();
 
         #region vnitrni implementace
 
@@ -465,11 +466,11 @@ namespace CYVETO.CYVETOFramework
                 progress.Progress_id = progress_id;
 
                 // The table is created lazily and set back to null when it empties, so each
-                // operation checks for null before locking it.
-                if (htPrenosyImportProgresses == null)
-                    htPrenosyImportProgresses = new System.Collections.Hashtable();
-                lock (htPrenosyImportProgresses)
+                // operation checks for null while holding a shared lock.
+                lock (progressesLock)
                 {
+                    if (htPrenosyImportProgresses == null)
+                        htPrenosyImportProgresses = new System.Collections.Hashtable();
                     // Registering again under the same id replaces the earlier progress without an
                     // error.
                     htPrenosyImportProgresses[progress_id] = progress;
@@ -483,9 +484,9 @@ namespace CYVETO.CYVETOFramework
             CYVETO.CYVETOFramework.Interfaces.IProgress progress = null;
             if (htPrenosyImportProgresses != null)
             {
-                lock (htPrenosyImportProgresses)
+                lock (progressesLock)
                 {
-                    if (htPrenosyImportProgresses.Contains(progress_id))
+                    if (htPrenosyImportProgresses != null && htPrenosyImportProgresses.Contains(progress_id))
                         progress = (CYVETO.CYVETOFramework.Interfaces.IProgress)htPrenosyImportProgresses[progress_id];
                 }
             }
@@ -496,15 +497,15 @@ namespace CYVETO.CYVETOFramework
         {
             if (htPrenosyImportProgresses != null)
             {
-                lock (htPrenosyImportProgresses)
+                lock (progressesLock)
                 {
-                    if (htPrenosyImportProgresses.Contains(progress_id))
+                    if (htPrenosyImportProgresses != null && htPrenosyImportProgresses.Contains(progress_id))
                         htPrenosyImportProgresses.Remove(progress_id);
 
                     // Dropping the table when it becomes empty means the next registration creates
-                    // a new one. Code that locked the old table then holds a different lock object
-                    // from code that locks the new one.
-                    if (htPrenosyImportProgresses.Count == 0)
+                    // a new one. The shared lock object stays the same, so all callers still
+                    // exclude each other.
+                    if (htPrenosyImportProgresses != null && htPrenosyImportProgresses.Count == 0)
                         htPrenosyImportProgresses = null;
                 }
             }
@@ -1109,7 +1110,7 @@ namespace CYVETO.CYVETOFramework
             try
 			{
 				cHlavickaDokladuSingle_Proxy.HardDeleteRadky(this, guid);
-                base.ServerHardDelete(this.ID);
+                base.ServerHardDelete(guid);
                 this.CommitTransaction();
 			}
 			catch(Exception)
