@@ -278,9 +278,9 @@ namespace CYVETO.CYVETOFramework
             string id, cGsSablona_id;
             DateTime cas, zacatek;
             char typCasovani;
-            // These values are declared outside the loop and only overwritten when the column is
-            // not DBNull. A null poradi1, poradi2, den or mesic keeps the value from the previous
-            // row.
+            // These values are declared outside the loop and reset to their initial defaults when
+            // the column is DBNull. A null poradi1, poradi2, den or mesic never keeps the value from
+            // the previous row.
             int poradi1=0, poradi2 =0, mesic = 1,konecPocet= -1, pocetSpusteni =0;
             string den = "0000000";
                         
@@ -292,12 +292,16 @@ namespace CYVETO.CYVETOFramework
                 typCasovani = Convert.ToChar(dr["typCasovani"]);                
                 if (dr["poradi1"] != System.DBNull.Value)
                     poradi1 = Convert.ToInt32(dr["poradi1"]);
+                else poradi1 = 0;
                 if (dr["poradi2"] != System.DBNull.Value)
                     poradi2 = Convert.ToInt32(dr["poradi2"]);                
+                else poradi2 = 0;
                 if (dr["den"] != System.DBNull.Value)
                     den = dr["den"].ToString();
+                else den = "0000000";
                 if (dr["mesic"] != System.DBNull.Value)
                     mesic = Convert.ToInt32(dr["mesic"]);
+                else mesic = 1;
                 konecPocet = Convert.ToInt32(dr["konecPocet"]);
                 pocetSpusteni = Convert.ToInt32(dr["pocetSpusteni"]);
                 zacatek = Convert.ToDateTime(dr["zacatek"]);
@@ -386,12 +390,12 @@ namespace CYVETO.CYVETOFramework
                             }
                             break;
                         case 'M': //Mesicne
-                            // With no weekday set, this runs on days divisible by poradi2 in
+                            // With no weekday set, this runs on day poradi2 of the month in
                             // months divisible by poradi1 (poradi1 3 gives March, June, September,
-                            // December). A zero in either throws.
+                            // December). A zero poradi1 throws.
                             if (!isDayExlusive(den))  
                             {
-                                if (cas.Hour == dtime.Hour && cas.Minute == dtime.Minute && dtime.Day % poradi2 == 0 &&
+                                if (cas.Hour == dtime.Hour && cas.Minute == dtime.Minute && dtime.Day == poradi2 &&
                                     dtime.Month % poradi1 == 0)
                                 {
                                     launchner(cGsSablona_id, dtime);
@@ -426,11 +430,11 @@ namespace CYVETO.CYVETOFramework
                             {
                                 if (isWeek == true)
                                 {
-                                    // In the weekday form no month is checked, so it runs in every
-                                    // month on the poradi1-th occurrence of that weekday.
+                                    // In the weekday form it runs in month mesic on the
+                                    // poradi1-th occurrence of that weekday.
                                     if (cas.Hour == dtime.Hour && cas.Minute == dtime.Minute
                                         && dtime.DayOfWeek.ToString() == getDayExlusive(den).ToString()
-                                        && getNthDayInMonth(dtime) == poradi1)
+                                        && getNthDayInMonth(dtime) == poradi1 && mesic == dtime.Month)
                                     {
                                         launchner(cGsSablona_id, dtime);
                                     }
