@@ -59,7 +59,7 @@ namespace CYVETO.CYVETOFramework
 
             /// <summary>
             /// Holds path to latest value for settings changed while tracking was on; it stays null
-            /// until tracking is enabled or VynulujVsechnySledovaneZmeny runs.
+            /// until tracking is enabled, a change is recorded or VynulujVsechnySledovaneZmeny runs.
             /// </summary>
             private static Hashtable ukladaneZmeneneParametry;
 
@@ -113,8 +113,8 @@ namespace CYVETO.CYVETOFramework
             /// </summary>
             public static void VymazSledovaneZmeny()
             {
-                        // Sets the table to null instead of clearing it; SetProperty then throws
-                        // while tracking stays on, until the table is recreated.
+                        // Sets the table to null instead of clearing it; SetProperty recreates it
+                        // when it next records a change while tracking stays on.
                         ukladaneZmeneneParametry = null;
             }
 
@@ -243,6 +243,8 @@ namespace CYVETO.CYVETOFramework
                         {
                             // Only the latest value per path is kept; writing the same path twice
                             // leaves one entry.
+                            if (ukladaneZmeneneParametry == null)
+                                ukladaneZmeneneParametry = new Hashtable();
                             if (ukladaneZmeneneParametry.ContainsKey(FullNodePath))
                                 ukladaneZmeneneParametry[FullNodePath] = NewText;
                             else
