@@ -133,6 +133,7 @@ namespace CYVETO.CYVETOFramework
                 DataColumn col = null;
                 foreach (FieldDescriptor f in list_FieldDescriptor)
                 {
+                    col = null;
                     switch (f.fieldType)
                     {
                         case 'N': col = new DataColumn(f.fieldName, typeof(decimal)); break;
@@ -141,7 +142,7 @@ namespace CYVETO.CYVETOFramework
                         case 'L': col = new DataColumn(f.fieldName, typeof(bool)); break;
                         case 'M': break;
                     }
-                    dt.Columns.Add(col);
+                    if (col != null) dt.Columns.Add(col);
                 }
 
                 // Posune se na začátek dat
@@ -203,8 +204,9 @@ namespace CYVETO.CYVETOFramework
                                         dr[f.fieldName] = false;
                                     }
                                     break;
-                                case 'M':
+                                default:
                                     // nevím co s tím
+                                    recordBinaryReader.ReadBytes(f.fieldLen);
                                     break;
                             }
                         }
@@ -514,6 +516,7 @@ namespace CYVETO.CYVETOFramework
                                 soutput = " ";
                             }
                             soutput = soutput.PadLeft(fd.FieldLen, ' ');
+                            if (soutput.Length > fd.FieldLen) soutput = new string('*', fd.FieldLen);
                             buffer = _kodovani.GetBytes(soutput);
                             break;
                     }
