@@ -746,7 +746,7 @@ namespace CYVETO.LanbeVan.SpisovaSluzba {
         /// </summary>
         public bool MoveNext() {
             i++;
-            if (i == arstring.Length)
+            if (i >= arstring.Length)
                 return false;
             else
                 return true;
