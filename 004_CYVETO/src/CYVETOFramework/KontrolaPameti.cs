@@ -241,7 +241,9 @@ namespace CYVETO.CYVETOFramework
                 {
                     try
                     {
-                        foreach (MenuItem item in mic)
+                        MenuItem[] items = new MenuItem[mic.Count];
+                        mic.CopyTo(items, 0);
+                        foreach (MenuItem item in items)
                         {
                             try
                             {
