@@ -75,6 +75,11 @@ namespace CYVETO.CYVETOFramework.Mail
             {
                 throw;
             }
+            finally
+            {
+                smtp.Dispose();
+                mail.Dispose();
+            }
         }
     }
 }
