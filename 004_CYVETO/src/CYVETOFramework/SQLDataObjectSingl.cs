@@ -168,7 +168,7 @@ namespace CYVETO.CYVETOFramework
 				else
 					AvTrace.WriteToTrace("Begin GetTableFromSrv(id=null, sqlObjectName=" + SQLObjectName + ")", null, sessionId);
 
-				if (SQLObjectName != "cUserRightsForObject" && SQLObjectName != "cUserRights" && sessionId != null)
+				if (SQLObjectName != "cUserRightsForObject" && SQLObjectName != "cUserRights")
 				{
 					AccessRights r = AccessRightsStack.GetRights(sessionId, SQLObjectName);
 					if (r.IsAccessDeny(SQLObjectName + "_load"))
@@ -232,7 +232,7 @@ namespace CYVETO.CYVETOFramework
 				else
 					AvTrace.WriteToTrace("Begin GetDataSetFromSrv(id=null, sqlObjectName=" + SQLObjectName + ")", null, sessionId);
 
-				if (SQLObjectName != "cUserRightsForObject" && SQLObjectName != "cUserRights" && sessionId != null)
+				if (SQLObjectName != "cUserRightsForObject" && SQLObjectName != "cUserRights")
 				{
 					AccessRights r = AccessRightsStack.GetRights(sessionId, SQLObjectName);
 					if (r.IsAccessDeny(SQLObjectName + "_load"))
