@@ -9,11 +9,11 @@ namespace CYVETO.CYVETOFramework.Security
 
 		public void Add(string key, string value)
 		{
-			objectItems.Add(key,value);
+			base.Add(key,value);
 		}
 		public void Remove(string key)
 		{
-			objectItems.Remove(key);
+			base.Remove(key);
 		}
 	}
 
