@@ -165,6 +165,7 @@ namespace CYVETO.CYVETOFramework.Security
 		/// <param name="XmlFileToSign">path to xml document</param>
 		public void SignXmlDocumentWithRSA(System.Xml.XmlDocument XmlFileToSign)
 		{
+			file = string.Empty;
 			signXmlDocumentWithRSA(XmlFileToSign);
 		}
 
@@ -198,7 +199,8 @@ namespace CYVETO.CYVETOFramework.Security
 			/*Sign the retrieved XML document and replace the original document*/
 			signXmlFile(XmlFileToSign, rsaKey);
 
-			XmlFileToSign.Save(file + ".signed");
+			if (!String.IsNullOrEmpty(file))
+				XmlFileToSign.Save(file + ".signed");
 		}
 
 		/// <summary>
@@ -392,6 +394,8 @@ namespace CYVETO.CYVETOFramework.Security
 			}
 			#endregion
 
+			try
+			{
 			// prvni se vola konverze do PDF, nasledne se testuje definitivni format vystupu na elektronickou znacku a casove razitko (viz dale).
 			if (ret.Format == SignedDataFormat.PdfData || ret.Format == SignedDataFormat.Word || ret.Format == SignedDataFormat.Rtf || ret.Format == SignedDataFormat.Tif)
 			{
@@ -400,19 +404,23 @@ namespace CYVETO.CYVETOFramework.Security
 				ConvertMulti.TimeStampInfo timestampserverconfig;
 				ConvertMulti.ZeroByteInfo zeroByteInfo = ConvertMulti.ZeroByteInfo.PZB_OK | ConvertMulti.ZeroByteInfo.PZB_INVALID_PDF;
 				#region retrieve TimeStamp info
-				url = new Uri(cParametry.DejHodnotu("adresaProCasoveRazitkoVypravna", (DBGuid)SessionId));
+				string adresa = cParametry.DejHodnotu("adresaProCasoveRazitkoVypravna", (DBGuid)SessionId);
 				timestampserverconfig = new ConvertMulti.TimeStampInfo();
-				if (url.Scheme.Equals("https"))
+				if (!String.IsNullOrEmpty(adresa))
 				{
-					timestampserverconfig.https = true;
+					url = new Uri(adresa);
+					if (url.Scheme.Equals("https"))
+					{
+						timestampserverconfig.https = true;
+					}
+					else
+					{
+						timestampserverconfig.https = false;
+					}
+					timestampserverconfig.port = url.Port;
+					timestampserverconfig.path = url.PathAndQuery;
+					timestampserverconfig.server = url.Host;
 				}
-				else
-				{
-					timestampserverconfig.https = false;
-				}
-				timestampserverconfig.port = url.Port;
-				timestampserverconfig.path = url.PathAndQuery;
-				timestampserverconfig.server = url.Host;
 				timestampserverconfig.policy = cParametry.DejHodnotu("politikaProCasoveRazitkoVypravna", (DBGuid)SessionId);
 				timestampserverconfig.password = cParametry.DejHodnotu(true, "hesloProCasoveRazitkoVypravna", (DBGuid)SessionId);
 				timestampserverconfig.name = cParametry.DejHodnotu("loginProCasoveRazitkoVypravna", (DBGuid)SessionId);
@@ -451,6 +459,11 @@ namespace CYVETO.CYVETOFramework.Security
 				}
 			}
 			return ret;
+			}
+			finally
+			{
+				File.Delete(filename);
+			}
 		}
 		/// <summary>
 		/// Function returns byte array of signed file and selected certificate. This function is for general format.
@@ -729,7 +742,7 @@ namespace CYVETO.CYVETOFramework.Security
 					appearance.Close(outputDic);
 					#endregion
 					// return PDF signed
-					ret = outputStream.GetBuffer();
+					ret = outputStream.ToArray();
 				}
 			}
 			#endregion
@@ -796,7 +809,7 @@ namespace CYVETO.CYVETOFramework.Security
 					appearance.Close(outputDic);
 					#endregion
 					// return PDF signed
-					ret = outputStream.GetBuffer();
+					ret = outputStream.ToArray();
 				}
 				#endregion
 			}
