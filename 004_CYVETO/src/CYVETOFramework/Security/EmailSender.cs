@@ -69,11 +69,14 @@ namespace CYVETO.CYVETOFramework.Security
             SmtpClient client = new SmtpClient(smtpServer);
             if (smtpUser == null && smtpPassword == null)
                 client.UseDefaultCredentials = true;
+            else if (!String.IsNullOrEmpty(smtpUser))
+                client.Credentials = new System.Net.NetworkCredential(smtpUser, smtpPassword);
 
             try
             {
                 client.SendCompleted += new SendCompletedEventHandler(client_SendCompleted);
                 client.Send(mailMessage);
+                client_SendCompleted(client, new AsyncCompletedEventArgs(null, false, tag));
             }
             catch (System.Exception ex)
             {
@@ -160,7 +163,7 @@ namespace CYVETO.CYVETOFramework.Security
                 m.To.Add(wha);
             }
 
-            m.SubjectEncoding = System.Text.Encoding.UTF7;
+            m.SubjectEncoding = System.Text.Encoding.UTF8;
             m.Body = body;
             m.From = new MailAddress(from);
             m.Subject = subj;
