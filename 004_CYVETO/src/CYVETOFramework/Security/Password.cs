@@ -69,7 +69,7 @@ namespace CYVETO.CYVETOFramework.Security
             return output;
         }
 
-        private static DBString password = (DBString)(string)null;
+        private DBString password = (DBString)(string)null;
         public DBString Value
         {
             get
