@@ -141,6 +141,7 @@ namespace CYVETO.CYVETOFramework.Security
                             if (pos1 != -1)
                             {
                                 int pos5 = fieldV.IndexOf(';', pos1 + 1);
+                                if (pos5 == -1) pos5 = fieldV.Length;
                                 string boundary = fieldV.Substring(pos1 + 10, (fieldV.Length - (pos1 + 10)) - (fieldV.Length - pos5) - 1).Trim();
 
                                 int pos2 = rawData.IndexOf(boundary, pos5 + 1);
@@ -369,6 +370,7 @@ namespace CYVETO.CYVETOFramework.Security
 
                     string sb = string.Empty;
                     bool isReport = false;
+                    deleteflag = false;
                     while (_current != ".")
                     {
                         _current = pStreamReader.ReadLine();
