@@ -68,6 +68,8 @@ namespace CYVETO.CYVETOFramework
 
             try
             {
+                lock (typeof(Session))
+                {
                 initialize();
                 toReturn = null;
                 Guid id = new Guid(sessionid);
@@ -120,6 +122,7 @@ namespace CYVETO.CYVETOFramework
                         dt.AcceptChanges();
                         toReturn = dr;
                     }
+                }
                 }
             }
             catch (Exception e)
