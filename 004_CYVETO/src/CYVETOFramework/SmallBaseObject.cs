@@ -228,7 +228,7 @@ namespace CYVETO.CYVETOFramework
                 {
                     foreach(DataRow row in deletedRows.Rows)
                     {
-                        this.ServerDelete(row["id"].ToString());
+                        this.ServerDelete(row["id", DataRowVersion.Original].ToString());
                     }
                 }
                 this.CommitTransaction();
