@@ -308,6 +308,8 @@ namespace CYVETO.CYVETOFramework
             {
                 kolekce = SmallHistoricObjectSingl_Proxy.LoadHistory(objekt);
             }
+            if (kolekce.Items == null)
+                return;
             kolekce.SeradChronologicky();
             // Walks from newest to oldest, undoing changes until an item is at or before
             // neboDatum. The 1900 default undoes the whole history unless the uid is found.
