@@ -27,6 +27,12 @@ namespace CYVETO.CYVETOFramework.XMLConfig
             return hodnota == null ? null : hodnota.Replace("'", "''");
         }
 
+        //zdvoji apostrofy a zneplatni zastupne znaky v hodnote vkladane do LIKE
+        private static string sqlLike(string hodnota)
+        {
+            return hodnota == null ? null : sqlText(hodnota).Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]");
+        }
+
         //provede select pro daneho uzivatele a vrati data v datatable
         [MethodSinglAttribute]
         public DataTable VratNastaveniUzivatele(DBGuid sId, DBGuid cUzivatel_id)
@@ -155,7 +161,8 @@ namespace CYVETO.CYVETOFramework.XMLConfig
         //provede select pro daneho uzivatele a vrati data v datatable - vetsinou jde o vetev stromu
         public DataTable VratSeznamNastaveniSPodrizenyma(DBGuid sId, string cUzivatel_id, string FullNodePath)
         {
-            string filtr = string.Format(" cUzivatel_id='{0}' and kod like '{1}%' ", sqlText(cUzivatel_id), sqlText(FullNodePath));
+            string uzel = String.IsNullOrEmpty(FullNodePath) || FullNodePath.EndsWith("\\") ? FullNodePath : FullNodePath + "\\";
+            string filtr = string.Format(" cUzivatel_id='{0}' and (kod='{1}' or kod like '{2}%') ", sqlText(cUzivatel_id), sqlText(FullNodePath), sqlLike(uzel));
             DataTable dt = cBaseDataCommunication.VratTabulkuZSQL("cXmlConfig", sId, filtr);
 
             return dt;
