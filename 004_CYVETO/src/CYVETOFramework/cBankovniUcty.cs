@@ -111,9 +111,9 @@ namespace CYVETO.CYVETOFramework
 		{
 			// A null partner id counts as having no main account, without asking the database.
 			if (cPartner_id == null) return false;	
-			// The id is pasted into the filter text, so its single quotes are doubled; the row
-			// count also includes rows flagged deleted, since the filter does not exclude them.
-			return cBaseDataCommunication.VratPocetRadkuZSQL("cBankovniUcet", session, "[hlavniUcet]=1 and [idObjektu]='" + cPartner_id.Replace("'", "''") + "'") > 0;
+			// The id is pasted into the filter text, so its single quotes are doubled; rows
+			// flagged deleted are excluded from the count.
+			return cBaseDataCommunication.VratPocetRadkuZSQL("cBankovniUcet", session, "[hlavniUcet]=1 and ([deleted] is null or [deleted]=0) and [idObjektu]='" + cPartner_id.Replace("'", "''") + "'") > 0;
 		}
 		
 		// Ulozime data
