@@ -128,7 +128,7 @@ namespace CYVETO.CYVETOFramework
                     catch (System.Net.WebException exception2)
                     {
                         pokusCislo++;
-                        if (Prizpusobeni.CYVETOAplication.MessageBox.Show("Při odesílání požadavku na server došlo k chybě. Přejete si akci opakovat? " + pokusCislo.ToString() + "\r\n" + exception2.ToString(), "Dotaz", Prizpusobeni.CYVETOMessageBoxButtons.YesNo, Prizpusobeni.CYVETOMessageBoxIcon.Question) == Prizpusobeni.CYVETODialogResult.No)
+                        if (pokusCislo >= num2 || Prizpusobeni.CYVETOAplication.MessageBox.Show("Při odesílání požadavku na server došlo k chybě. Přejete si akci opakovat? " + pokusCislo.ToString() + "\r\n" + exception2.ToString(), "Dotaz", Prizpusobeni.CYVETOMessageBoxButtons.YesNo, Prizpusobeni.CYVETOMessageBoxIcon.Question) == Prizpusobeni.CYVETODialogResult.No)
                         {
                             throw;
                         }
