@@ -40,7 +40,7 @@ namespace CYVETO.CYVETOFramework
         /// Static table shared by every call. A key of the form "computer$database" marks a
         /// regeneration in progress, and its value is not used.
         /// </summary>
-        private static Hashtable coSePravePregenerovava = new Hashtable();
+        private static Hashtable coSePravePregenerovava = Hashtable.Synchronized(new Hashtable());
 
 
         private bool probihaPregenerovani(DBGuid sId)
@@ -161,7 +161,13 @@ namespace CYVETO.CYVETOFramework
 
                     // Another call is already regenerating, so wait for it and then read its fresh
                     // results instead of running the work twice.
-                    if (coSePravePregenerovava.ContainsKey(vCompName + "$" + vDBExposedName))
+                    bool obsazeno;
+                    lock (coSePravePregenerovava.SyncRoot)
+                    {
+                        obsazeno = coSePravePregenerovava.ContainsKey(vCompName + "$" + vDBExposedName);
+                        if (!obsazeno) coSePravePregenerovava.Add(vCompName + "$" + vDBExposedName, true);
+                    }
+                    if (obsazeno)
                     {
                         int citac = 0;
                         while (coSePravePregenerovava.ContainsKey(vCompName + "$" + vDBExposedName))
@@ -186,10 +192,7 @@ namespace CYVETO.CYVETOFramework
                     }
                     else
                     {
-                        // The check and this Add are not one atomic step. Two calls arriving
-                        // together can both pass the check, and the second Add then throws on the
-                        // duplicate key.
-                        coSePravePregenerovava.Add(vCompName + "$" + vDBExposedName, true);
+                        // The mark was taken above together with the check, as one atomic step.
                         try
                         {
                             parametry["pregenerovat"] = true;
