@@ -94,7 +94,7 @@ namespace CYVETO.CYVETOFramework
 		public override void ServerSave()
 		{
 			//nacture nove informace do DB
-			if (Hodnota.ToString() != StaraHodnota.ToString())
+			if ((object)StaraHodnota == null || Hodnota.ToString() != StaraHodnota.ToString())
 			{
 				CYVETO.Sys.Data.DataSetMain dataSet = FillEmpty();
 				DataRow row = dataSet.Tables[0].Rows[0];
