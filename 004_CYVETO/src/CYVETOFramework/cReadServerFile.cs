@@ -237,7 +237,7 @@ namespace CYVETO.CYVETOFramework
 		{
 			FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read);
 			BinaryReader br = new BinaryReader(fs);
-            buffer = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));			
+            byte[] buffer = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));			
 			fs.Close();
 			br.Close();
 			MD5CryptoServiceProvider alg = new MD5CryptoServiceProvider();
@@ -265,7 +265,7 @@ namespace CYVETO.CYVETOFramework
 		{
 			FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read);
 			BinaryReader br = new BinaryReader(fs);
-			buffer = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));			
+			byte[] buffer = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));			
 			fs.Close();
 			br.Close();
 			return buffer;
