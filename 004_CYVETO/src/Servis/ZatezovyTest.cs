@@ -66,18 +66,14 @@ namespace CYVETO.Servis
 			{
 				datamaZacatek=DateTime.Now;
 				data=cPingPongSingl_Proxy.AJedem(data);
-				// One full round trip, client to server and back.
-				cyklusSC=DateTime.Now-datamaZacatek;
+				// One full round trip, client to server and back; each direction is taken as half of it.
+				cyklusSC=TimeSpan.FromMilliseconds((DateTime.Now-datamaZacatek).TotalMilliseconds/2);
 				cyklusCStemp+=cyklusSC;
+				cyklusSCtemp+=cyklusSC;
 				if(cyklusCSMax<cyklusSC)
 					cyklusCSMax=cyklusSC;
 				if(cyklusCSMin>cyklusSC)
 					cyklusCSMin=cyklusSC;
-
-				// Halved after every cycle, so after n cycles the extreme is divided by 2^n, not
-				// just once.
-				cyklusCSMax=TimeSpan.FromMilliseconds(cyklusCSMax.TotalMilliseconds/2);
-				cyklusCSMin=TimeSpan.FromMilliseconds(cyklusCSMin.TotalMilliseconds/2);
 
 				cyklusMin=cyklusCSMin;
 				cyklusMax=cyklusCSMax;
