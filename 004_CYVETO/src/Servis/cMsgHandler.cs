@@ -44,15 +44,21 @@ namespace CYVETO.Servis
         [MethodSingl()]
         public void OdregistrujNonStatic(string cUzivatel_id)
         {
-            if (MsgTable.ContainsKey(cUzivatel_id))
-                MsgTable.Remove(cUzivatel_id);
+            lock (MsgTable.SyncRoot)
+            {
+                if (MsgTable.ContainsKey(cUzivatel_id))
+                    MsgTable.Remove(cUzivatel_id);
+            }
         }
 
         [MethodSingl()]
         public void PridejNovouZpravuNonStatic(string cUzivatel_id)
         {
-            if (!MsgTable.ContainsKey(cUzivatel_id))
-                MsgTable.Add(cUzivatel_id, true);
+            lock (MsgTable.SyncRoot)
+            {
+                if (!MsgTable.ContainsKey(cUzivatel_id))
+                    MsgTable.Add(cUzivatel_id, true);
+            }
         }
         #endregion
 
