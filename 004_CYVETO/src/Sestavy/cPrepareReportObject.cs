@@ -84,6 +84,8 @@ namespace CYVETO.Sestavy
                 }
             }
  
+            try
+            {
             LoadReportData(ref reportDefinition, definiceSestavy, dataSource);
 
             SetFormulaFields(ref reportDefinition, definiceSestavy);
@@ -190,6 +192,12 @@ namespace CYVETO.Sestavy
                             throw ex;
                     }
                 }
+            }
+            }
+            finally
+            {
+                if (reportDefinition != null)
+                    reportDefinition.Close();
             }
             AvTrace.WriteToTrace("End PrevodSestavyDoCilovehoFormatu", this, definiceSestavy.SessionId.ToString());
             AvTrace.WriteToTrace("End ReturnReportFromDefiniceSestavy", this, definiceSestavy.SessionId.ToString());
