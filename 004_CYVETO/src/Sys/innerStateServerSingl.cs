@@ -177,6 +177,8 @@ namespace CYVETO.Sys
         public CYVETO.Sys.StateServer.SemaforState NastavSemaforVizPuvodni(CYVETO.Sys.StateServer.SemaforKey key, CYVETO.Sys.StateServer.SemaforState state, CYVETO.Sys.StateServer.SemaforState currenState, TimeSpan lifetime)
         {
             string id = keyToId(key);
+            lock (semaforLock)
+            {
             System.Data.DataSet dsData = CYVETO.CYVETOFramework.innerStateServerSingl_Proxy.GetDataRow("cSemafor", id.ToLower(), true);
             System.Data.DataTable dt = dsData.Tables[0];
             System.Data.DataRow dr = dt.Rows[0];
@@ -190,7 +192,10 @@ namespace CYVETO.Sys
                 InsertUpdateDataRow("cSemafor", dsData);
             }
             return currentState;
+            }
         }
+
+        private static readonly object semaforLock = new object();
 
         private string keyToId(CYVETO.Sys.StateServer.SemaforKey key)
         {
@@ -272,6 +277,7 @@ namespace CYVETO.Sys
                 lock (typeof(innerStateServerSingl))
                 {
                     seznamTabulek.Clear();
+                    seznamAdapteru.Clear();
                     using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(getConnectionString()))
                     {
                         System.Data.SqlClient.SqlCommand com = new System.Data.SqlClient.SqlCommand(sqlS, connection);
