@@ -94,9 +94,9 @@ namespace CYVETO.DBCore.DbSvr {
           result = false;
         }
       }
-      // Resetting here makes the next failure start a fresh 60 second window. reconnectCount is
-      // not reset here or anywhere else in this class, so retries counted against MaxPoolCount add
-      // up over the object's whole life.
+      // Resetting here makes the next failure start a fresh 60 second window. A successful call
+      // resets both the window and reconnectCount, so retries counted against MaxPoolCount add
+      // up only within one series of failures.
       if (!result) reconnectBeginTime = System.DateTime.MinValue;
       return result;
     }
@@ -276,6 +276,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         int pocetRadek = 0;
         vysledek = (int)dbServ.ProvedSQLOperaciSQLReader("GetTableRowCountFromSrv", true, dataSetName, id, where, additionalParms, false, 0,0, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
         // Calls from the client leave CasPosledniAkce alone, so only server-side activity moves
         // the last action time.
         if (!callFromClient) nastavCasPosledniAkce();
@@ -315,6 +316,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (object[])dbServ.ProvedSQLOperaciSQLReader("GetTableStringFromSrvInArray", true, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
         if (!callFromClient) nastavCasPosledniAkce();
       }
       catch (Exception exc) {
@@ -347,6 +349,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (DataTable)dbServ.ProvedSQLOperaciSQLReader("GetTableFromSrv", true, dataSetName, id, where, additionalParms, false, 0, 0, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -384,6 +387,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (DataSet)dbServ.ProvedSQLOperaciSQLReader("GetDataSetFromSrv", true, dataSetName, id, where, additionalParms, false, 0, 0, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -421,6 +425,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (DataSet)dbServ.ProvedSQLOperaciSQLReader("GetDataSetFromSrv", false, dataSetName, id, where, additionalParms, false, 0, 0, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -454,6 +459,7 @@ namespace CYVETO.DBCore.DbSvr {
 
 
         vysledek = (ArrayList)dbServ.ProvedSQLOperaciSQLReader("GetDataSetStringFromSrvInArray", true, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -487,6 +493,7 @@ namespace CYVETO.DBCore.DbSvr {
         // Reuses the "GetDataSetStringFromSrvInArray" operation name with the flag set to false,
         // as in GetExecuteDataSetFromSrv.
         vysledek = (ArrayList)dbServ.ProvedSQLOperaciSQLReader("GetDataSetStringFromSrvInArray", false, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -523,6 +530,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Execute. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Execute(what, id, where, additionalParams);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
         CYVETO.Sys.AvTrace.WriteToTrace("End Execute. (" + what + ") Returning data.... ", this, sessionid);
         nastavCasPosledniAkce();
       }
@@ -557,6 +565,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Load. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Load(what, id, where, additionalParams);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
         CYVETO.Sys.AvTrace.WriteToTrace("End Load. (" + what + ") Returning data.... ", this, sessionid);
 
 
@@ -592,6 +601,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Delete. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Delete(what, id);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
         CYVETO.Sys.AvTrace.WriteToTrace("End Delete. (" + what + ")", this, sessionid);
         nastavCasPosledniAkce();
       }
@@ -629,6 +639,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Save. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Save(what, chDataSet);
+        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
         CYVETO.Sys.AvTrace.WriteToTrace("End Save. (" + what + ")", this, sessionid);
         nastavCasPosledniAkce();
       }
