@@ -518,6 +518,7 @@ namespace CYVETO.DBCore.DbSvr {
                     } catch (Exception err) {
                         sqlTransactionCount = 0;
                         jmenoTridyZeKtereVolanoStrBuilder = err.Message;
+                        if (command == "commit") throw;
                     }
                     #endregion
                 } finally {
