@@ -162,7 +162,22 @@ namespace CYVETO.Sys.Obj
                 dbs.Connect(stateServer);
                 // Stored only after Connect returns, so a Connect that throws leaves no entry for
                 // the session.
-                connections.Add(sessionid, dbs);
+                lock (typeof(ConnectionStack))
+                {
+                    if (connections.Contains(sessionid))
+                    {
+                        dbs.Disconnect();
+                        dbs = null;
+                    }
+                    else
+                    {
+                        System.Collections.Hashtable copy = (System.Collections.Hashtable)connections.Clone();
+                        copy.Add(sessionid, dbs);
+                        connections = copy;
+                    }
+                }
+                if (dbs == null)
+                    dbs = GetDbServerOneServer(sessionid);
             }
             return dbs;
         }
@@ -543,7 +558,12 @@ namespace CYVETO.Sys.Obj
                 }
                 // The removal runs after the enumeration ends, because changing a Hashtable while
                 // enumerating it makes the enumerator throw.
-                connections.Remove(sessionid);
+                lock (typeof(ConnectionStack))
+                {
+                    System.Collections.Hashtable copy = (System.Collections.Hashtable)connections.Clone();
+                    copy.Remove(sessionid);
+                    connections = copy;
+                }
             }
         }
         /// <summary>
@@ -582,7 +602,12 @@ namespace CYVETO.Sys.Obj
             {
                 // Keys are removed only after the foreach finishes, since removing inside it would
                 // make the enumeration throw.
-                connections.Remove(keysToDel[i]);
+                lock (typeof(ConnectionStack))
+                {
+                    System.Collections.Hashtable copy = (System.Collections.Hashtable)connections.Clone();
+                    copy.Remove(keysToDel[i]);
+                    connections = copy;
+                }
             }
         }
         #endregion
