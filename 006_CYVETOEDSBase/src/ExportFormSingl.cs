@@ -30,8 +30,8 @@ namespace CYVETO.EDS.Base
 				self.CompressionMethod = CompressionMethodEnum.Deflate64;
 				self.DefaultDestUnzipFolder = XceedArchiv.GetSpecialFolderPlaceholder(XceedArchiv.SpecialFolderPlaceholderEnum.ApplicationData) + Path.DirectorySeparatorChar + @"CYVETO" + Path.DirectorySeparatorChar + "EDSForm";
 				// After extraction the installer runs EDSformular.exe, passing it the data file
-				// name and the move switch.
-				self.ExecuteAfter.Add(new XceedArchiv.SFXExecuteAfter("EDSformular.exe", dataFileName + " moveEDSFileToDocuments"));
+				// name (quoted when it holds a space) and the move switch.
+				self.ExecuteAfter.Add(new XceedArchiv.SFXExecuteAfter("EDSformular.exe", (dataFileName.Contains(" ") ? "\"" + dataFileName + "\"" : dataFileName) + " moveEDSFileToDocuments"));
 
 				self.ExtToAssociateWithExe.Add(new XceedArchiv.SFXExtensionsToAssociateWithExe("eds", "EDSformular.exe", "EDS formulář"));
 				self.StartMenuProgramGroup.Title = "EDS";
