@@ -35,7 +35,7 @@ namespace CYVETO.EDS.Base
 				else
 				{
 					//Rodné číslo před rokem 1954
-					if (RC.Substring(0, 2).CompareTo("54") < 0)
+					if (RC.Substring(0, 2).CompareTo("54") < 0 && RC.Length == 9)
 					{
 						if (RC.Length != 9)
 							i = false;
@@ -49,7 +49,8 @@ namespace CYVETO.EDS.Base
 						{
 							// The first nine digits mod 11 give the check digit, a remainder of 10
 							// counts as 0; e.g. 123456789 mod 11 = 5.
-							k = Convert.ToInt32(RC.Substring(0, 9));
+							if (!int.TryParse(RC.Substring(0, 9), out k))
+								return false;
 							j = k / 11;
 							j = k - j * 11;
 
