@@ -256,6 +256,22 @@ namespace CYVETO.EDS.Base
                     writer.Write(Encoding.ASCII.GetString((byte[])obj).Trim().Replace("\"", "").Replace(char10, ','));
                     writer.Write("\"");
                     return;
+
+                case "Boolean":
+                    writer.Write((bool)obj ? "1" : "0");
+                    return;
+
+                case "SByte":
+                case "Byte":
+                case "Int16":
+                case "UInt16":
+                case "UInt32":
+                case "Int64":
+                case "UInt64":
+                case "Single":
+                case "Double":
+                    writer.Write(Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture));
+                    return;
             }
 
             // Int32 and Decimal fall back to the SQL formatting; other types throw there.
