@@ -74,7 +74,7 @@ namespace CYVETO.EDS.Base
 				else
 				{
 					string zamek =  dt.Rows[0]["zamklUzivatel_ID"].ToString();
-					if (zamek == null || zamek == "")
+					if (zamek == null || zamek == "" || zamek == ServerSession.GetUserID(sessionId).ToString())
 						return "";
 					else
 						return " Titul zamknut uživatelem " + dt.Rows[0]["login"].ToString().Trim() + ".";
