@@ -193,6 +193,8 @@ namespace JalveVex.Basics.Drawing
                     p = inactive;
 
                 PaintSegment (g, pos, p, i);
+                active.Dispose();
+                inactive.Dispose();
                 // Shifting right brings the next flag into the lowest bit for the next segment.
                 segment >>= 1;
             }
@@ -353,12 +355,12 @@ namespace JalveVex.Basics.Drawing
         }
 
         /// <summary>
-        /// The designer serializes ActiveColor only when it differs from Lime, which is not the
-        /// field's starting value of Black.
+        /// The designer serializes ActiveColor only when it differs from the field's starting
+        /// value of Black.
         /// </summary>
         public bool ShouldSerializeActiveColor()
         {
-            return this.activeColor != Color.Lime;
+            return this.activeColor != Color.Black;
         }
 
         [Description ("Ininactive color"),
@@ -379,12 +381,12 @@ namespace JalveVex.Basics.Drawing
         }
 
         /// <summary>
-        /// InactiveColor is serialized only when it differs from DarkGreen; the field starts as
-        /// Black.
+        /// InactiveColor is serialized only when it differs from Black, the field's starting
+        /// value.
         /// </summary>
         public bool ShouldSerializeInactiveColor()
         {
-            return this.inactiveColor != Color.DarkGreen;
+            return this.inactiveColor != Color.Black;
         }
         #endregion
     }
