@@ -164,7 +164,7 @@ namespace JalveVex.Basics.Serialization
 		private MethodInfo FindAddMethod(Type t)
 		{
 			MethodInfo add = t.GetMethod("Add");
-			if( add.GetParameters().Length == 1 )
+			if( add != null && add.GetParameters().Length == 1 )
 				return add;
 			else
 				return null;
@@ -225,12 +225,14 @@ namespace JalveVex.Basics.Serialization
 						if( r.NodeType == XmlNodeType.Element )
 						{
 							PropertyInfo propInfo = type.GetProperty( r.Name );
+							bool handled = false;
 							if( propInfo != null )
 							{
 								if( propInfo.PropertyType.GetInterface( "IEnumerable" ) != null )
 								{
 									MethodInfo AddMethod = FindAddMethod( propInfo.PropertyType );
 									object collection = propInfo.GetValue( o , null );
+									handled = AddMethod != null && collection != null;
 									if( AddMethod != null && collection != null )
 										if( ! r.IsEmptyElement  )
 										{
@@ -246,8 +248,9 @@ namespace JalveVex.Basics.Serialization
 											}
 										}
 								}
-								if( propInfo.PropertyType.IsSubclassOf( typeof( Atom ) ) )
+								if( propInfo.PropertyType == typeof( Atom ) || propInfo.PropertyType.IsSubclassOf( typeof( Atom ) ) )
 								{
+									handled = true;
 									object val = DeSerializeGenieObject();
 									propInfo.SetValue( o , val , null );
 								}
@@ -257,9 +260,16 @@ namespace JalveVex.Basics.Serialization
 									propInfo.PropertyType == typeof( System.Drawing.Image ) 
 									)
 								{
+									handled = true;
 									object val = DeSerializeImage();
 									propInfo.SetValue( o , val , null );
 								}
+							}
+							if( ! handled && ! r.IsEmptyElement )
+							{
+								int depth = r.Depth;
+								while( r.Read() && !( r.NodeType == XmlNodeType.EndElement && r.Depth == depth ) )
+									;
 							}
 						}					
 					}
