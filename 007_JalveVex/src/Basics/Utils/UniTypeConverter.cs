@@ -80,7 +80,7 @@ namespace JalveVex.Basics.Utils
 			if(type.IsClass)
 				newObject = type.GetConstructor(new Type[]{}).Invoke(null);
 			else
-				newObject = type.TypeInitializer.Invoke(null);
+				newObject = Activator.CreateInstance(type);
 			PropertyInfo []properties = type.GetProperties();
 			foreach(PropertyInfo pi in properties)
 			{
