@@ -195,7 +195,8 @@ namespace JalveVex.Reporting.Components {
 				// StandardPrintController prints without showing a progress dialog.
 				pd.PrintController = new StandardPrintController();
 
-				// Other ranges, such as Selection, leave printMaxPage from the previous print.
+				// Other ranges, such as Selection, print all pages.
+				printMaxPage = Document.Pages.Count - 1;
 				switch (ps.PrintRange) {
 					case System.Drawing.Printing.PrintRange.AllPages:
 						printingPageNumber = 0;
@@ -205,7 +206,7 @@ namespace JalveVex.Reporting.Components {
 						// Page numbers in PrinterSettings start at 1; the document index starts at
 						// 0.
 						printingPageNumber = ps.FromPage - 1;
-						printMaxPage = ps.ToPage - 1;
+						printMaxPage = Math.Min(ps.ToPage - 1, Document.Pages.Count - 1);
 						break;
 				}
 				try {
