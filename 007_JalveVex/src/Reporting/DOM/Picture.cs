@@ -161,6 +161,8 @@ namespace JalveVex.Reporting.DOM {
                     case PictureSizeMode.Normal: {
                         // Normal keeps the image's own size and places it with GetImagePosition.
                         Vector position=GetImagePosition();
+                        position.X += rect.X;
+                        position.Y += rect.Y;
                         g.DrawImage(image, position);
                         break;
                     }
