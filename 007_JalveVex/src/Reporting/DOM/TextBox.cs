@@ -190,7 +190,7 @@ namespace JalveVex.Reporting.DOM
 				if (DataBindings.FindBinding("Value")!=null)
 					text="<"+DataBindings.FindBinding("Value").Expression+">";
 			}else
-				if (TextFormat != null) text = TextFormat.FormatValue(text);
+				if (TextFormat != null) text = TextFormat.FormatValue(Value);
 
 			// libgdiplus (Mono) lays a string's rectangle out in device pixels under
 			// GraphicsUnit.Document but clips it in document units, so the text fell outside its
