@@ -28,12 +28,6 @@ namespace JalveVex.Reporting.Data
 					rel = dataRelation;
 					break;
 				}
-				// The search stops at the first relation whose parent is this table, so child
-				// relations listed after it are never examined.
-				if (dataRelation.ParentTable == dataRow.Table)
-				{
-					break;
-				}
 			}
 			if (rel != null)
 			{
