@@ -109,8 +109,9 @@ namespace JalveVex.Reporting.Designer {
 					// the first '.'; e.g. "Text1$Value" gives object "Text1" and property "Value".
 					int index = fileName.LastIndexOf("\\");
 					fileName = fileName.Substring(index + 1).Replace("$", ".");
-					er.ObjectName = fileName.Substring(0, fileName.IndexOf("."));
-					er.PropertyName = fileName.Substring(fileName.IndexOf(".") + 1);
+					int dotIndex = fileName.IndexOf(".");
+					er.ObjectName = dotIndex < 0 ? fileName : fileName.Substring(0, dotIndex);
+					er.PropertyName = dotIndex < 0 ? string.Empty : fileName.Substring(dotIndex + 1);
 					er.Line = error.Line;
 					er.Column = error.Column;
 					er.ErrorText = error.ErrorText;
@@ -136,8 +137,8 @@ namespace JalveVex.Reporting.Designer {
 			PropertyInfo pi;
 			if (control != null) {
 				pi = control.GetType().GetProperty(er.PropertyName, BindingFlags.Public | BindingFlags.Instance);
-				if (pi != null) {
-					ReportDataBinding db = control.DataBindings.FindBinding(er.PropertyName);
+				ReportDataBinding db = pi != null ? control.DataBindings.FindBinding(er.PropertyName) : null;
+				if (db != null) {
 					using (ScriptEditorForm form = new ScriptEditorForm(Designer)) {
 						string oldValue = db.Expression;
 						form.textBox.Text = db.Expression;
