@@ -78,9 +78,9 @@ namespace JalveVex.Reporting.Designer
 		                
                 // Paint using preferer document units
 				g.PageUnit = GraphicsUnit.Document;
-				// Document units are 1/300 inch, so a screen-pixel origin is scaled by 300/96 (for
-				// example 96 px becomes 300 units).
-				double ratio =  300.0 / 96.0;
+				// Document units are 1/300 inch, so a screen-pixel origin is scaled by 300/DpiX (for
+				// example 96 px becomes 300 units at 96 DPI).
+				double ratio =  300.0 / g.DpiX;
 
 				// Translate comes before scale, so the origin stays in screen pixels and is not
 				// scaled by the zoom.

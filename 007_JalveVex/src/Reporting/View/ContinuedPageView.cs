@@ -75,9 +75,9 @@ namespace JalveVex.Reporting.View
 				// сохраняем контекст graphics
 				System.Drawing.Drawing2D.GraphicsContainer containerState = g.BeginContainer();
 				g.PageUnit = System.Drawing.GraphicsUnit.Document;
-				// Offsets are screen pixels, divided by ScaleFactor to get document units before
+				// Offsets are screen pixels, multiplied by 300/DPI to get document units before
 				// the zoom is applied.
-				g.TranslateTransform(offset.X / ScaleFactor, offset.Y / ScaleFactor);
+				g.TranslateTransform(offset.X * 300 / g.DpiX, offset.Y * 300 / g.DpiY);
 				g.ScaleTransform(Zoom.Scale, Zoom.Scale);
 				g.TranslateTransform(longSum, 0);
 				System.Drawing.Brush backBrush = System.Drawing.Brushes.White;

@@ -33,7 +33,7 @@ namespace JalveVex.Reporting.View
 				g.PageUnit = GraphicsUnit.Document;
 
 				// Calculate Origin in 1/300""
-				g.TranslateTransform(Origin.X*300/96, Origin.Y*300/96);
+				g.TranslateTransform(Origin.X*300/g.DpiX, Origin.Y*300/g.DpiY);
 				g.ScaleTransform(Zoom.Scale, Zoom.Scale);
 				
 				Brush contentBrush = Brushes.White;
