@@ -86,13 +86,13 @@ namespace JalveVex.Reporting.Designer{
 		{
 			get
 			{
-				// Folds the page bounds together with the & operator, which intersects, so the
-				// result is the shared area and is empty when the controls do not overlap.
+				// Folds the page bounds together with the | operator, which unites, so the
+				// result is the box enclosing every selected control.
 				if(Selection.Count > 0)
 				{
 					VectorRect r = Main.PageBounds;
 					foreach(ReportControl c in Selection)
-						r &= c.PageBounds;
+						r |= c.PageBounds;
 					return r;
 				}
 				else
