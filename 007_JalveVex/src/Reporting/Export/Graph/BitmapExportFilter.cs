@@ -34,8 +34,8 @@ namespace JalveVex.Reporting.Export.Graph
 		/// <returns></returns>
 		protected override System.Drawing.Imaging.ImageFormat GetImageFormat()
 		{
-			// This bitmap filter writes TIFF, not BMP, which allows several pages in one file.
-			return System.Drawing.Imaging.ImageFormat.Tiff;
+			// This bitmap filter writes BMP, matching its file extension and format label.
+			return System.Drawing.Imaging.ImageFormat.Bmp;
 		}
 		/// <summary>
 		/// The instance of factory class for this export filter.
