@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Web.UI;
 using JalveVex.Reporting.Data;
@@ -63,10 +64,10 @@ namespace JalveVex.Reporting.Export.Html.Adapters
 			Box box = this.Control as Box;
 			int RESOLUTION = 96;
 			// Size is in 1/300-inch document units and is scaled to 96 dpi pixels, truncating: a
-			// width of 600 gives 600 / 300 * 96 = 192 px. Below 1/96 inch this is 0, and the
-			// Bitmap constructor rejects it.
-			int width = (int)(box.Size.Width / 300f * RESOLUTION);
-			int height = (int)(box.Size.Height / 300f * RESOLUTION);
+			// width of 600 gives 600 / 300 * 96 = 192 px. Below 1/96 inch this would be 0, which
+			// the Bitmap constructor rejects, so each side is kept at least 1 px.
+			int width = Math.Max (1, (int)(box.Size.Width / 300f * RESOLUTION));
+			int height = Math.Max (1, (int)(box.Size.Height / 300f * RESOLUTION));
 			// Without image support no img tag is written. Only the position, fill and border
 			// styles remain.
 			if (Context.SupportImages)

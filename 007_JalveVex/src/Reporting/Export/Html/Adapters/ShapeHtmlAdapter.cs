@@ -54,8 +54,8 @@ namespace JalveVex.Reporting.Export.Html.Adapters
 				// Sizes are in 1/300 inch; at 96 DPI a 600-unit width gives 600/300*96 = 192
 				// pixels.
 				int DpiX = 96;
-				int width = (int)(shape.Size.Width/300*DpiX);
-				int height = (int)(shape.Size.Height/300*DpiX);
+				int width = System.Math.Max(1, (int)(shape.Size.Width/300*DpiX));
+				int height = System.Math.Max(1, (int)(shape.Size.Height/300*DpiX));
 
 				// Render all shapes, excluding rectangles of course
 				if(Context.SupportImages) // "write" shape to Image
