@@ -99,10 +99,25 @@ namespace JalveVex.Reporting.Rendering
 
 			// The render runs on a background thread, so site callbacks such as ShowProgress,
 			// ShowError and DocumentCompleted arrive on that thread, not the caller's.
-			thread = new Thread(new ThreadStart(InternalRenderDocument));
+			thread = new Thread(new ThreadStart(AsyncRenderDocument));
 			thread.Start();
 			site.ProgressStart();
 		} // StartRender()
+
+		/// <summary>
+		/// Vstupní bod vlákna asynchronního vykreslení; the site has already received
+		/// DocumentCompleted with a null result when the render ends early.
+		/// </summary>
+		private void AsyncRenderDocument()
+		{
+			try
+			{
+				InternalRenderDocument();
+			}
+			catch(Exception)
+			{
+			}
+		} // AsyncRenderDocument()
 		
 		/// <summary>
 		/// synchronní plán vykreslení sestavy
