@@ -311,7 +311,7 @@ namespace CYVETO.CYVETOFramework
                     PerformanceCounterCategory pcc = new PerformanceCounterCategory(PerformanceCounterCategoryName);
 
                     // Pokud byl přidán nebo odstaněn čítač, je nutné prvět odstranit původní kategorii
-                    if (pcc.GetCounters().Length < avPerformanceCounters.Length)
+                    if (pcc.ReadCategory().Count < avPerformanceCounters.Length)
                         PerformanceCounterCategory.Delete(PerformanceCounterCategoryName);
                 }
             }
