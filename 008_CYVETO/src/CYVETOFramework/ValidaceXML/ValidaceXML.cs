@@ -52,12 +52,11 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
                 ((System.Xml.Xsl.XslCompiledTransform)parpole[0]).Transform((XmlReader)parpole[1], null, (StreamWriter)parpole[2]);
             }
             catch (ThreadAbortException) { }
-            catch
+            catch (Exception ex)
             {
-                // The rethrown exception is raised on the worker thread and is not caught by
-                // transformace.
+                // The exception is kept and raised again by transformace on the calling thread.
+                chybaVlakna = ex;
                 transfBezi = false;
-                throw;
             }
             finally
             {
@@ -83,6 +82,10 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
         /// Určuje, zda běží transformace
         /// </summary>
         private bool transfBezi = false;
+        /// <summary>
+        /// Výjimka zachycená ve vlákně transformace
+        /// </summary>
+        private Exception chybaVlakna = null;
         /// <summary>
         /// Maximální počet vypsaných oznámení
         /// </summary>
@@ -135,6 +138,7 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
 
                     // Transformace probíhá v samostatném vlákně
                     transfBezi = true; // První návěští, že bude spuštěna transformace
+                    chybaVlakna = null;
                     Thread thread = null;
                     try
                     {
@@ -160,7 +164,10 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
                             {
                                 transfBezi = false;
                                 if (thread != null)
+                                {
                                     thread.Abort();
+                                    thread.Join();
+                                }
                                 sw.WriteLine();
                                 sw.WriteLine();
                                 // Integer division gives whole megabytes, for example 22020096
@@ -190,6 +197,8 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
                         transfBezi = false;
                         sw.Flush();
                     }
+                    if (chybaVlakna != null)
+                        throw chybaVlakna;
                     // Pokud se pozice shoduje, soubor je prázdný
                     retval = (sw.BaseStream.Position == posStart);
                     sw.Close();
