@@ -14,9 +14,9 @@ namespace CYVETO.Tests.Part008
     [Collection("AvTrace settings")]
     public class ConfigWatcherTests
     {
-        // Under Mono the config watcher fires on every read of client.config (its last access), its own reloads
-        // included, so its runs overlap as soon as the program reads its settings: none of them may end in an error
-        // box (a run loading the program's folder instead of the file).
+        // The config watcher fires on every save of client.config (its last write), so its runs overlap as soon as
+        // the file is saved several times in a row: none of them may end in an error box (a run loading the
+        // program's folder instead of the file).
         [Fact]
         public void PrekryvajiciSeNacteniNastaveniNekonciChybou()
         {
@@ -30,10 +30,11 @@ namespace CYVETO.Tests.Part008
             AvTrace.ZmenaConfigEvent += pocitej;
             try
             {
-                // (several screens read the settings, each read starts reloads of its own)
+                // (the file is saved again and again, each save starts a reload of its own)
+                byte[] obsah = File.ReadAllBytes(config);
                 for (int i = 0; i < 40; i++)
                 {
-                    File.ReadAllBytes(config);
+                    File.WriteAllBytes(config, obsah);
                     Thread.Sleep(37);
                 }
                 DateTime konec = DateTime.Now.AddSeconds(15);

@@ -1168,9 +1168,9 @@ namespace CYVETO.Sys
                         // created later is not picked up.
                         FileSystemWatcher f = new FileSystemWatcher(SharedFramework.GetAppPath(), clientVsServer);
                         f.Changed += new FileSystemEventHandler(zmenaConfig);
-                        // Only the last-access time is watched, so a change event depends on the
-                        // file system updating access times.
-                        f.NotifyFilter = NotifyFilters.LastAccess;
+                        // The last-write time is watched, so saving the file raises a change
+                        // event.
+                        f.NotifyFilter = NotifyFilters.LastWrite;
                         f.EnableRaisingEvents = true;
                     }
                     catch {}
