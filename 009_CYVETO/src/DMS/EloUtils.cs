@@ -256,6 +256,7 @@ namespace CYVETO.DMS
                     tempDir = System.IO.Path.Combine(System.IO.Path.Combine(Enviroment.GetTempPath(), "EloTemp"), System.Guid.NewGuid() + System.IO.Path.GetExtension(((EloDocumentContainer)cont).Filename));
                     if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(tempDir))) System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(tempDir));
                     EloDocument.SaveDocFileAsBack eloDocTempDir = SaveEloDocToFile(cdoc, tempDir, false, EloDocument.UlozitDokumentEnum.TemplateAPodepsany);
+                    if (eloDocTempDir == null) return ret;
                     string tempFile = null;
                     // The original file is preferred. The signed file is used only when no
                     // original is returned.
