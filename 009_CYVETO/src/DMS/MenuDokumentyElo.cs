@@ -218,7 +218,11 @@ namespace CYVETO.DMS
 						}
 					case "PRIDEJ_PRINTER":
 						{
-							form = new frmDokumentyEloPrinter(agenda.ParamProPridani());
+							if (Session.Current.Rights.IsAccessExecute(guidProPravo + "_Printer")) {
+								form = new frmDokumentyEloPrinter(agenda.ParamProPridani());
+							} else {
+								AvMessageBox.Show("Přístup k funkci odmítnut.");
+							}
 							break;
 						}
 					case "PRIDEJ_PRILOHU_DISK":
@@ -639,9 +643,8 @@ namespace CYVETO.DMS
 				this.SetEnableOnMenuItem(id, "OPRAV_MAIL", hl && agenda.addFromMailVisible && addFromMailVisible);
 				this.SetEnableOnMenuItem(id, "OPRAV_PRINTER", hl && agenda.addFromPrinterVisible && addFromPrinterVisible);
 				this.SetEnableOnMenuItem(id, "PREJMENOVAT", hl);
-				// With a row selected, SMAZ is enabled even when readOnly is set, which overrides
-				// the value set above.
-				this.SetEnableOnMenuItem(id, "SMAZ", true);
+				// With a row selected, SMAZ is enabled unless readOnly is set.
+				this.SetEnableOnMenuItem(id, "SMAZ", !readOnly);
 				if (bSmazatVazbu)
 					this.SetEnableOnMenuItem(id, "SMAZVAZBU", hl);
 				// Viewing and saving need deleted to be "N", compared without regard to case. Any
