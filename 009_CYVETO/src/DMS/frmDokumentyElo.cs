@@ -330,11 +330,14 @@ namespace CYVETO.DMS
     private int poradiDokumentu = 0;
 
     private bool itemUlozOrUlozAPridej_Clicked = false;
+    private bool dokumentUlozen = false;
     public void ItemUlozAPridej_Click(object ignored1, EventArgs ignored2)
     {
       if (this.Validate())
       {
         this.ProcessDokument();
+        if (!dokumentUlozen)
+          return;
         itemUlozOrUlozAPridej_Clicked = true;
         // StartNewAcquiring runs before the parameters are reset, so the derived form can start
         // the next capture. After the reset the form is in "new attachment" mode and the number
@@ -354,6 +357,8 @@ namespace CYVETO.DMS
       if (Validate())
       {
         ProcessDokument();
+        if (!dokumentUlozen)
+          return;
         itemUlozOrUlozAPridej_Clicked = true;
         // Closes the host window when there is one. Otherwise the form disposes itself.
         if (Thisform != null)
@@ -375,6 +380,7 @@ namespace CYVETO.DMS
     /// </summary>
     private void ProcessDokument()
     {
+      dokumentUlozen = false;
       string cekaciOkno = CekaciOkno.NahodOkno("Probíhá ukládání dokumentu...");
       EloDocument doc = null;
       BaseDocContainer thisContainer = null;
@@ -557,6 +563,7 @@ namespace CYVETO.DMS
               edfp.activeContainer = thisContainer;
               break;
           }
+          dokumentUlozen = true;
         }
         catch (Exception ex)
         {
