@@ -70,9 +70,12 @@ namespace CYVETO.LanbeVan.GlobalniCiselniky {
             // A rate that equals the given amount ends here with no prompt; otherwise a missing
             // rate or a differing amount leads to the offer below.
             if (kur != null) { // pokud polozka existuje a je zadana castka, a pokud neni shodna, tak nabidnu editaci kurzovniho listku
+                if (castka.IsNull) {
+                    return; // castka neni zadana
+                }
                 if (kur["kurz"].ToString() != null) {
                     // Parses the stored rate as text, so the comparison follows the current
-                    // culture's decimal format; a null amount reaches ToDecimal here too.
+                    // culture's decimal format.
                     if (decimal.Parse(kur["kurz"].ToString()) == castka.ToDecimal()) {
                         return; // beze zmeny
                     }
