@@ -1445,12 +1445,11 @@ namespace CYVETO.LanbeVan.ObchodniPripad
             param.Add("ucet", txtUcet.Text);
             if (txtSpecS.Text == null) param.Add("specSymbol", null);
             else { if (!txtSpecS.Text.Equals("")) param.Add("specSymbol", txtSpecS.Text); }
-            // On ADD the field is still null, and a new Guid stands in for it. Note that the
-            // parameter passed in shadows this field, so the call is still made with the value the
-            // caller read.
+            // On ADD the field is still null, and a new Guid stands in for it. The query is given
+            // the field's value, not the parameter that shadows it.
             if (this.cPobocka_id.IsNull) this.cPobocka_id = Guid.NewGuid();
             if (ciselnikBanka.Key != null) param.Add("cBanka_id", ciselnikBanka.Key); else param.Add("cBanka_id", Guid.NewGuid());
-            param.Add("cObject_id", cPobocka_id);
+            param.Add("cObject_id", this.cPobocka_id.ToString());
             if (this._cBankovniUcty.ID != null) param.Add("cBankovniUcet_id", this._cBankovniUcty.ID); else param.Add("cBankovniUcet_id", Guid.NewGuid());
             param.Add("cObjectName", "cPobocka");
 
