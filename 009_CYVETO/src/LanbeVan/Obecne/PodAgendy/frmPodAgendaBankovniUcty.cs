@@ -479,8 +479,8 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
 
         public void Nacti(string uid, DataRow dr)
         {
-            // A new random guid is passed as the object id here, so the row's own id is not used.
-            NactiData(uid, Guid.NewGuid().ToString(), dr["cObjectName"].ToString());
+            // The row's own idObjektu (the object the account belongs to) is passed as the object id.
+            NactiData(uid, dr["idObjektu"].ToString(), dr["cObjectName"].ToString());
         }
 
         public void NactiData(string uid, string idObjektu, string cObjectName)
