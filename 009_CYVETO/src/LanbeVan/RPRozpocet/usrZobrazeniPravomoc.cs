@@ -163,6 +163,12 @@ namespace CYVETO.LanbeVan.RPRozpocet
                 this.lblDim6Kod.Text = "XXX";
                 this.lblDim7Kod.Text = "XXX";
                 this.lblDim8Kod.Text = "XXX";
+                this.lblCastkaCerpana.Text = "XXX";
+                this.lblCastkaRozpocet.Text = "XXX";
+                this.lblCastkaSchvalena.Text = "XXX";
+                this.lblCastkaUpravena.Text = "XXX";
+                this.lblCastkaUvolnena.Text = "XXX";
+                this.lblCastkaZapojena.Text = "XXX";
             }
             else
             {

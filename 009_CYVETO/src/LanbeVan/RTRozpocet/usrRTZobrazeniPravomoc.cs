@@ -129,8 +129,8 @@ namespace CYVETO.LanbeVan.RTRozpocet
         }
 
         /// <summary>
-        /// A null row clears the code, cost centre and dimension values; the amount labels keep
-        /// whatever they showed last.
+        /// A null row clears the code, cost centre and dimension values and puts the amount labels
+        /// back to "---".
         /// </summary>
         public void ZobrazDataRowZAgendaPravomoc(DataRow dr)
         {
@@ -150,6 +150,13 @@ namespace CYVETO.LanbeVan.RTRozpocet
                     if (c is AvLabel)
                         ((AvLabel)c).Text = "";
                 }
+                lblCastkaCerpana.Text = "---";
+                lblCastkaRozpocet.Text = "---";
+                lblCastkaSchvalena.Text = "---";
+                lblCastkaUpravena.Text = "---";
+                lblCastkaUvolnena.Text = "---";
+                lblCastkaZapojena.Text = "---";
+                lblCastkaDisponibilni.Text = "---";
                 return;
             }
 
