@@ -173,7 +173,7 @@ namespace CYVETO.LanbeVan.SharedClasses
             "case IsNull(cast(DPH_Z.[cObject_id_Zdroj] as varchar(36)),'') " +
             " when '' then 0 else (select IsNull(Sum(IsNull([castkaBezDph],0)),0) from dbo." + typDokladu.ToString() +
             "  where [id]=DPH_Z.[cObject_id_Zdroj]) - (select IsNull(Sum(IsNull([castkaBezDph],0)),0) from dbo." + typDokladu.ToString() +
-            "Object  where [cObject_id]=DPH_Z.[cObject_id_Zdroj] and ['+@cObject_name+'_id] = DPH_Z.[cObject_id]  ) end ",
+            "Object  where [cObject_id]=DPH_Z.[cObject_id_Zdroj] and [" + typDokladu.ToString() + "_id] = DPH_Z.[cObject_id]  ) end ",
             "case IsNull(cast(DPH_Z.[cObject_id_Zdroj] as varchar(36)),'') " +
             " when '' then 0 else (select IsNull(Sum(IsNull([castkaZaklad],0)),0) from dbo.cFaDPHZdroj  where [cObject_id_Zdroj]=DPH_Z.[cObject_id_Zdroj]) + (select IsNull(Sum(IsNull([castkaBezDph],0)),0) from dbo." + typDokladu.ToString() +
             "Object  where [cObject_id]=DPH_Z.[cObject_id_Zdroj] and [" + typDokladu.ToString() + "_id] = DPH_Z.[cObject_id]  ) end",
