@@ -219,7 +219,7 @@ namespace CYVETO.LanbeVan.SharedClasses
                 columnsDataSetAlias.Add("schvalovatel");
                 // Shows the named approver when one is set and falls back to the general approver
                 // otherwise.
-                SQLColumnMapping.Add("case WFK.[schvalovatelKonkretne] is not null then " +
+                SQLColumnMapping.Add("case when WFK.[schvalovatelKonkretne] is not null then " +
                   "  WFK.[schvalovatelKonkretne] else " +
                 "  WFK.[schvalovatelObecne] end");
             }
