@@ -74,7 +74,7 @@ namespace CYVETO.Text.PrinterSupport
             WindowInfo.SetMessage("Otevírání XcvMonitoru...");
 
             Win32Exception ex = new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
-            if (ex.Message == "The operation completed successfully" || ex.Message == "Operace byla dokončena úspěšně")
+            if (ex.NativeErrorCode == 0)
                 result = true;
 
             if (result)
@@ -150,7 +150,7 @@ namespace CYVETO.Text.PrinterSupport
                 NativePrintUI.PrintUIEntryW(IntPtr.Zero, IntPtr.Zero, parameters, 0);
 
                 Win32Exception ex = new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
-                if (ex.Message == "The operation completed successfully" || ex.Message == "Operace byla dokončena úspěšně")
+                if (ex.NativeErrorCode == 0)
                 {
                     result = true;
                     WindowInfo.SetMessage("Přidání GhostScript tiskárny bylo úspěšné.");
@@ -182,7 +182,7 @@ namespace CYVETO.Text.PrinterSupport
             NativePrintUI.PrintUIEntryW(IntPtr.Zero, IntPtr.Zero, parameters, 0);
 
             Win32Exception ex = new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
-            if (ex.Message == "The operation completed successfully" || ex.Message == "Operace byla dokončena úspěšně")
+            if (ex.NativeErrorCode == 0)
                 result = true;
 
             return result;
@@ -199,7 +199,7 @@ namespace CYVETO.Text.PrinterSupport
             string parameters = "/Xs /q /n " + DefaultName + " comment \" PostScript \" ";
             NativePrintUI.PrintUIEntryW(IntPtr.Zero, IntPtr.Zero, parameters, 0);
             Win32Exception ex = new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
-            if (ex.Message == "The operation completed successfully" || ex.Message == "Operace byla dokončena úspěšně")
+            if (ex.NativeErrorCode == 0)
                 result = true;
 
             return result;
@@ -251,7 +251,7 @@ namespace CYVETO.Text.PrinterSupport
                 psettings.PrintToFile = true;
                 printFile.Start();
                 long t = 0;
-                while (!File.Exists(TempPSFile))
+                while (!File.Exists(TempPSFile) || !IsFileReady(TempPSFile))
                 {
                     System.Threading.Thread.Sleep(1000);
                     t += 1000;
@@ -320,7 +320,8 @@ namespace CYVETO.Text.PrinterSupport
             if (pdfIsSigned)
             {
                 //printing
-                PrintFile(Path, TempPSFile);
+                if (!PrintFile(Path, TempPSFile))
+                    return null;
 
                 FileInfo fileInfo = new FileInfo(TempPSFile);
                 double fileSizeMB = (double)(fileInfo.Length / 1048576.0);
@@ -445,8 +446,10 @@ namespace CYVETO.Text.PrinterSupport
 
                 if (CertificateWindow.SelectedCertificates != null && CertificateWindow.SelectedCertificates.Length > 0)
                 {
+                    int signatureIndex = 0;
                     foreach (X509Certificate2 certificate in CertificateWindow.SelectedCertificates)
                     {
+                        signatureIndex++;
                         Org.BouncyCastle.X509.X509CertificateParser cp = new Org.BouncyCastle.X509.X509CertificateParser();
                         Org.BouncyCastle.X509.X509Certificate[] chain1 = new Org.BouncyCastle.X509.X509Certificate[] { cp.ReadCertificate(certificate.RawData) };
                         PdfReader reader = new PdfReader(body);
@@ -469,7 +472,7 @@ namespace CYVETO.Text.PrinterSupport
                             iTextSharp.text.Font font = new iTextSharp.text.Font(bf, 10, iTextSharp.text.Font.NORMAL);
                             appearance.Layer2Font = font;
                             appearance.Layer2Text = ConvertMulti.GetLayer2Text(DateTime.Now.ToShortDateString(), ConvertMulti.GetCN(subjectName), ConvertMulti.GetTitle(subjectName));
-                            appearance.SetVisibleSignature(new iTextSharp.text.Rectangle(PodpisRect.X, PodpisRect.Y, PodpisRect.Size.Width, PodpisRect.Size.Height), pageNumber, "SIGNATURE" + 1);
+                            appearance.SetVisibleSignature(new iTextSharp.text.Rectangle(PodpisRect.X, PodpisRect.Y, PodpisRect.X + PodpisRect.Size.Width, PodpisRect.Y + PodpisRect.Size.Height), pageNumber, "SIGNATURE" + signatureIndex);
                             appearance.SetCrypto(null, chain1, null, null);
                             appearance.Reason = null;
                             appearance.Location = null;
@@ -544,6 +547,13 @@ namespace CYVETO.Text.PrinterSupport
                                     Thread.Sleep(1000);
                                 }
 
+                                if (pk == null)
+                                {
+                                    SignedCms signedCms = new SignedCms(contentInfo, false);
+                                    signedCms.ComputeSignature(cmsSigner, false);
+                                    pk = signedCms.Encode();
+                                }
+
                                 PdfDictionary dic2 = new PdfDictionary();
                                 Array.Copy(pk, 0, outc, 0, pk.Length);
                                 dic2.Put(PdfName.Contents, new PdfString(outc).SetHexWriting(true));
@@ -596,6 +606,21 @@ namespace CYVETO.Text.PrinterSupport
             }
 
             return body;
+        }
+
+        private static bool IsFileReady(string path)
+        {
+            try
+            {
+                using (FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    return true;
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
