@@ -21,6 +21,7 @@ namespace CYVETO.WinControls.Ciselniky
 		private int iTopStatPopis = 0;
 		private int iTopStatText = 0;
 		private int iTopObecText = 0;
+		private int iTopPostaText = 0;
 		private System.Collections.Hashtable additionalParms;
 		private string object_name;
 		private string object_id;
@@ -108,6 +109,7 @@ namespace CYVETO.WinControls.Ciselniky
 			try 
 			{
 				iTopObecText = ciselnikObecPSC.Top;
+				iTopPostaText = txtPosta.Top;
 			} 
 			catch{}
 			// The original tops are recorded after layout; ChangePositionObecStat restores them
@@ -663,9 +665,10 @@ namespace CYVETO.WinControls.Ciselniky
 			{
 				try
 				{
-					lblStat.Top = ciselnikObecPSC.Top;
-					txtPosta.Top = ciselnikObecPSC.Top;
-					ciselnikStat.Top = txtPosta.Top;
+					lblStat.Top = iTopPostaText;
+					lblPosta.Top = iTopObecText;
+					txtPosta.Top = iTopObecText;
+					ciselnikStat.Top = iTopPostaText;
 					ciselnikObecPSC.Top = txtCastObce.Top;
 				}
 				catch{}
@@ -679,6 +682,8 @@ namespace CYVETO.WinControls.Ciselniky
 					ciselnikObecPSC.Top = iTopObecText;
 				}
 				catch{}
+				lblPosta.Top = iTopPostaText;
+				txtPosta.Top = iTopPostaText;
 				lblStat.Top = iTopStatPopis;
 				ciselnikStat.Top = iTopStatText;
 				if (!multiView)
@@ -893,6 +898,7 @@ namespace CYVETO.WinControls.Ciselniky
 						drAdresa["cStat_id"] = System.DBNull.Value;
 					else
 						drAdresa["cStat_id"] = ciselnikStat.Key;
+					drAdresa["stat"] = ciselnikStat.Display == null ? (object)System.DBNull.Value : ciselnikStat.Display;
 					drAdresa["zakladni"] = zakladni;
 					drAdresa["typ"] = typ;
 					this.cZaznam_id = drAdresa["ID"].ToString();
@@ -942,11 +948,16 @@ namespace CYVETO.WinControls.Ciselniky
 			}
 			else
 			{
-				foreach (DataRow dr in dtAdresa.Rows)
+				foreach (DataRow dr in dtAdresa.Select(null, null, DataViewRowState.CurrentRows | DataViewRowState.Deleted))
 				{
 					drAdresa = dr;
-					this.cZaznam_id = drAdresa["ID"].ToString();
-					drAdresa.Delete();
+					if (drAdresa.RowState == DataRowState.Deleted)
+						this.cZaznam_id = drAdresa["ID", DataRowVersion.Original].ToString();
+					else
+					{
+						this.cZaznam_id = drAdresa["ID"].ToString();
+						drAdresa.Delete();
+					}
 					this.fillSaveAdresy(cObject_id, cZaznam_id);
 				}
 			}
