@@ -195,6 +195,7 @@ namespace CYVETO.WinControls.Ciselniky
         private System.ComponentModel.Container components = null;
         public CiselnikUtvaru()
         {
+            InitializeComponent();
             this.ButtonClick += new EventHandler(CiselnikUtvaru_ButtonClick);
         }
         protected override void Dispose(bool disposing)
