@@ -171,6 +171,7 @@ namespace CYVETO.PseudoTridyXaml
             // parsing.
             doc.XmlResolver = null;
             doc.InnerXml = sr.ReadToEnd();
+            while (doc.FirstChild != null && doc.FirstChild.NodeType != XmlNodeType.Element) doc.RemoveChild(doc.FirstChild);
             return doc;
         }
 
