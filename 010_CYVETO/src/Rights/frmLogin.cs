@@ -412,6 +412,19 @@ namespace CYVETO.Rights
                     { ret = Convert.ToBoolean(m_subKey.GetValue("AutoLogin", false));
                         m_subKey.Close();
                     }
+                    string prefix = System.Environment.UserDomainName + "_" + System.Environment.UserName;
+                    foreach (char c in System.IO.Path.GetInvalidFileNameChars()) prefix = prefix.Replace(c, '_');
+                    string file = System.IO.Path.Combine(System.IO.Path.Combine(Sys.SharedFramework.GetAndCreatePermanentDirectory, "TempData"), prefix + "cacheCrc.mem");
+                    if (System.IO.File.Exists(file))
+                    {
+                        string txt = new Cryptography().DecryptRijndael(System.IO.File.ReadAllText(file), "<RIJNDAEL_PASSPHRASE>");
+                        System.Xml.XmlDocument x = new System.Xml.XmlDocument();
+                        x.XmlResolver = null;
+                        x.LoadXml(txt.Substring(1));
+                        System.Xml.XmlNodeList root = x.GetElementsByTagName("data");
+                        if (root.Count == 1 && root[0].Attributes["AutoLogin"] != null)
+                            ret = Convert.ToBoolean(root[0].Attributes["AutoLogin"].Value);
+                    }
                 }
                 catch { }
 
