@@ -194,6 +194,7 @@ namespace CYVETO.WinControls.Agendy
                 SeznamSCudly.ObjektProLoad.PermanentConnection = permCon;
                 SeznamSCudly.ObjektProLoad.Where = pomWhere;
                 SeznamSCudly.NahoditWorkingOkno = workingWindow;
+                dt = SeznamSCudly.GetDataTable();
             }
 
             string[,] mapping = SeznamSCudly.GetColumnMapping();
