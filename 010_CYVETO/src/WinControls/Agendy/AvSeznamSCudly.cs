@@ -1216,9 +1216,14 @@ namespace CYVETO.WinControls.Agendy
 
                         CYVETO.WinControls.Utils.Utils.AvApplicationDoEvents();
 
-                        requeryThread();
-
-                        objektProLoad.Where = puvodniWhere;
+                        try
+                        {
+                            requeryThread();
+                        }
+                        finally
+                        {
+                            objektProLoad.Where = puvodniWhere;
+                        }
                         
                         CYVETO.WinControls.Utils.Utils.AvApplicationDoEvents();
                         if (maxCountProVlakno > -1)
@@ -2077,8 +2082,14 @@ namespace CYVETO.WinControls.Agendy
                         string puvodniWhere = objektProLoad.Where;
                         objektProLoad.Where = " 1=2 ";
                         maxCountProVlakno = -1;
-                        requeryThread();
-                        objektProLoad.Where = puvodniWhere;
+                        try
+                        {
+                            requeryThread();
+                        }
+                        finally
+                        {
+                            objektProLoad.Where = puvodniWhere;
+                        }
 
                         veVlakne = true;
 
@@ -2520,7 +2531,7 @@ namespace CYVETO.WinControls.Agendy
         {
             string certinaSyntax = null;
             if (objektProLoad != null)
-                if (objektProLoad.Where.Length > 0)
+                if (objektProLoad.Where != null && objektProLoad.Where.Length > 0)
                 {
                     cDefiniceFiltru pomDefinice = new cDefiniceFiltru();
                     AvFilterTabPage.NaplnDefiniciFiltru(ref pomDefinice, this, true);
@@ -2585,7 +2596,7 @@ namespace CYVETO.WinControls.Agendy
                     }
                     catch (Exception e)
                     {
-                        CYVETO.CYVETOFramework.CYVETOErrors.UserErrors(e, CYVETO.CYVETOFramework.Session.Current.ID, CYVETO.CYVETOFramework.Session.Current.LoginName, null, true, 0, true, false, objektProLoad.Where.Length > 7000);
+                        CYVETO.CYVETOFramework.CYVETOErrors.UserErrors(e, CYVETO.CYVETOFramework.Session.Current.ID, CYVETO.CYVETOFramework.Session.Current.LoginName, null, true, 0, true, false, objektProLoad.Where != null && objektProLoad.Where.Length > 7000);
                     }
                     finally
                     {
