@@ -62,7 +62,8 @@ namespace CYVETO.WinControls.Agendy
 
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			if (this.Handle!=IntPtr.Zero) hasHandle=true; else this.HandleCreated +=new EventHandler(AvSeznamSCudly_HandleCreated);
+			if (this.Handle!=IntPtr.Zero) hasHandle=true;
+			this.HandleCreated +=new EventHandler(AvSeznamSCudly_HandleCreated);
 			this.HandleDestroyed+=new EventHandler(AvTreeViewSCudly_HandleDestroyed);
 
 		}
@@ -375,9 +376,15 @@ namespace CYVETO.WinControls.Agendy
 				// and the detail views are synchronized with no row. The real filter is restored
 				// before the thread reads it, so the thread loads with the caller's Where.
 				objektProLoad.Where = " 1=2 ";
-				Utils.Utils.AvApplicationDoEvents();
-				Requery();
-				objektProLoad.Where = where;
+				try
+				{
+					Utils.Utils.AvApplicationDoEvents();
+					Requery();
+				}
+				finally
+				{
+					objektProLoad.Where = where;
+				}
 				Utils.Utils.AvApplicationDoEvents();
 				// The worker thread only fills tableProVlakno. The tree itself is rebuilt on the
 				// UI thread by refreshniVInvoke, and veVlakne stays true so that requery() takes
@@ -425,23 +432,33 @@ namespace CYVETO.WinControls.Agendy
 				if (this.hasHandle) this.BeginInvoke(new EventHandler(this.refreshniVInvoke));
 				else this.zavolejBeginInvoke=true;
 			}
-			catch (InvalidOperationException) {if (guidForThread==guid) nastavProbihaNacitaniDat(false,null);}
+			catch (InvalidOperationException) {if (guidForThread==guid) ukonciNacitaniZVlakna();}
 			catch (System.Threading.ThreadAbortException) 
 			{
 				//Když se ThreadAbortException spouští explicitně v rámci programu je nutné na konci obsluhy
 				// zavolat metodu Thread.ResetAbort, jinak jsou automaticky spouštěny výjimky ThreadAbortException
 				//v operacích, které vyžadují spuštění nového kódu (jako blokování).
 				CYVETO.Sys.SharedFramework.ResetAbort();
-				if (guidForThread==guid) nastavProbihaNacitaniDat(false,null);
+				if (guidForThread==guid) ukonciNacitaniZVlakna();
 			}
 			catch (Exception ex)
 			{
 				if (guidForThread==guid)
 				{
-					nastavProbihaNacitaniDat(false,null);
+					ukonciNacitaniZVlakna();
 					CYVETOErrors.UserErrors(ex);
 				}
 			}
+		}
+
+		private void ukonciNacitaniZVlakna()
+		{
+			try
+			{
+				if (this.hasHandle) this.BeginInvoke(new MethodInvoker(delegate { nastavProbihaNacitaniDat(false,null); }));
+				else nastavProbihaNacitaniDat(false,null);
+			}
+			catch (InvalidOperationException) {}
 		}
 
 		private void AvTreeViewSCudly_HandleDestroyed(object sender, EventArgs e)
@@ -451,7 +468,11 @@ namespace CYVETO.WinControls.Agendy
 		private void AvSeznamSCudly_HandleCreated(object sender, EventArgs e)
 		{
 			hasHandle=true;
-			if (zavolejBeginInvoke) this.BeginInvoke(new EventHandler(this.refreshniVInvoke));
+			if (zavolejBeginInvoke)
+			{
+				zavolejBeginInvoke=false;
+				this.BeginInvoke(new EventHandler(this.refreshniVInvoke));
+			}
 		}
 		private void refreshniVInvoke(object sender, EventArgs e)
 		{
@@ -827,11 +848,17 @@ namespace CYVETO.WinControls.Agendy
 			if (this.ObjektProSynchronizaci != null) 
 			{
 				// BLock stays on while the linked object synchronizes, and TreeView_BeforeSelect
-				// cancels any selection change during that time. If Synchronize throws, the lock
-				// is not released.
+				// cancels any selection change during that time. The lock is released even if
+				// Synchronize throws.
 				this.BLock = true;
-				this.ObjektProSynchronizaci.Synchronize(UID,dr);
-				this.BLock = false;
+				try
+				{
+					this.ObjektProSynchronizaci.Synchronize(UID,dr);
+				}
+				finally
+				{
+					this.BLock = false;
+				}
 			}
 			if (SynchronizeEvent != null) SynchronizeEvent(UID, dr);
 		}
@@ -1052,8 +1079,9 @@ namespace CYVETO.WinControls.Agendy
 
 		private void nastavTimer()
 		{
-			// A second row change while a timer is running creates another timer without stopping
-			// the first one.
+			// A second row change while a timer is running stops the first timer and creates
+			// a new one.
+			zlikvidujTimer();
 			timerProSeznam = new System.Windows.Forms.Timer();
 			timerProSeznam.Interval = 100;
 			timerProSeznam.Tick +=new EventHandler(this.timerProSeznam_Tick);
@@ -1065,6 +1093,7 @@ namespace CYVETO.WinControls.Agendy
 			if (timerProSeznam!=null)
 			{
 				timerProSeznam.Stop();
+				timerProSeznam.Dispose();
 				timerProSeznam = null;
 			}
 		}
