@@ -196,7 +196,7 @@ namespace CYVETO.WinControls.Agendy
 					lblPopisek.Width = this.Width-2;
 					// Estimated line count: preferred width 150 and label width 70 give 1 + 2.14 =
 					// 3.14, rounded up to 4 lines of preferred height.
-					double poleRadku = 1+Convert.ToDouble(lblPopisek.PreferredWidth) / Convert.ToDouble(lblPopisek.Width);
+					double poleRadku = 1+Convert.ToDouble(lblPopisek.PreferredWidth) / Convert.ToDouble(Math.Max(lblPopisek.Width, 1));
 					lblPopisek.Height = lblPopisek.PreferredHeight*Convert.ToInt32(Math.Ceiling(poleRadku));
 					if (lblPopisek.PreferredHeight > lblPopisek.Height) lblPopisek.Height = lblPopisek.PreferredHeight;
 					// With the list docked top or bottom the tile keeps its height; otherwise it
