@@ -253,9 +253,9 @@ namespace CYVETO.WinControls.Basic{
 						FileSystemWatcher fsw = new FileSystemWatcher(CYVETO.CYVETOFramework.Enviroment.GetAppPath() + "\\" + Enviroment.AdresarKterySeNemaze, "additional.config");
 
 						fsw.Changed += new FileSystemEventHandler(zmenaAddConfig);
-						// Only last-access changes raise Changed; write and size changes are not
+						// Only write and size changes raise Changed; last-access changes are not
 						// in the filter.
-						fsw.NotifyFilter =  NotifyFilters.LastAccess;
+						fsw.NotifyFilter =  NotifyFilters.LastWrite | NotifyFilters.Size;
 						fsw.EnableRaisingEvents = true;
 						pannaFSW = false;
 					}
@@ -349,10 +349,12 @@ namespace CYVETO.WinControls.Basic{
 			XmlNode attribut = null;
 			bool nasel;
 
-			// Child nodes of any type are matched by Name, so text and comment nodes are matched
-			// too.
+			// Only element child nodes are matched by Name and merged; text and comment nodes
+			// are skipped here.
 			foreach(XmlNode zdrojNody in zdroj.ChildNodes)//configuration
 			{
+				if(zdrojNody.NodeType != XmlNodeType.Element)
+					continue;
 				nasel = false;
 				//najde stejnojmennou nodu v cilovem a ulozi ji do cilNodu
 				foreach(XmlNode nott in cil.ChildNodes)//konfigurace
