@@ -518,8 +518,9 @@ namespace CYVETO.WinControls.Basic
 
 				}
 				// Assigning Text to itself reruns the Text setter so the access-denied text is
-				// shown or removed for the new access level.
-				string s = Text;
+				// shown or removed for the new access level; while that text is shown, the value
+				// held in text is assigned instead.
+				string s = base.Text == CYVETO.CYVETOFramework.DBString.AccessDenyText ? this.text : Text;
 				Text = s;
 			}
 		}
