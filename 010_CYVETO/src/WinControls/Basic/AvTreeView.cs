@@ -412,7 +412,7 @@ namespace CYVETO.WinControls.Basic{
         #endregion
       
         /// <summary>
-        /// Matches on a column literally named "id", not on IDIdentifier. A null newRow deletes the
+        /// Matches on the IDIdentifier column. A null newRow deletes the
         /// first match. Otherwise the values are copied column by column by position, so newRow
         /// must have the same column layout.
         /// </summary>
@@ -422,7 +422,7 @@ namespace CYVETO.WinControls.Basic{
             System.Data.DataTable dt = GetDataTable();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                if (dt.Rows[i]["id"].ToString() == uid)
+                if (dt.Rows[i][this.IDIdentifier].ToString() == uid)
                 {
                     nenalezen = false;
                     if (newRow == null)
