@@ -163,6 +163,8 @@ namespace CYVETO.WinControls.BasicForms
 						if (c.Text == "")
 						{
 							vyplnenoSpravne = false;
+							Form hostitel = this.FindForm();
+							if (hostitel != null) hostitel.DialogResult = DialogResult.None;
 							AvMessageBox.Show("Popisek nemůže být prázdný.\n\rPůvodní popisek: "+c.Tag.ToString(), "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							c.Focus();
 						}
