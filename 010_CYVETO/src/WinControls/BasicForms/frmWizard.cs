@@ -526,6 +526,8 @@ namespace CYVETO.WinControls.BasicForms
             // Closing is skipped when a DokoncitClicked handler cancels, so the wizard stays open.
             if (!eArgs.Cancel)
                 Close();
+            else
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
 
         }
         #endregion
