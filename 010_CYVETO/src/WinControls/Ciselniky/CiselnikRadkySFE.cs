@@ -83,12 +83,12 @@ namespace CYVETO.WinControls.Ciselniky
       string filter = base.VratRowFilter();
       if (akce.Equals("ADD"))
       {
-        // If a base filter exists, rows with predkontace_stav > -1 are kept. If it does not, only
-        // rows equal to -1 are kept. The two branches select different rows.
+        // If a base filter exists, rows with predkontace_stav > -1 are kept. If it does not, the
+        // same rows above -1 are kept. Both branches select the same rows.
         if(filter!="")
           filter += " AND predkontace_stav > -1";
         else
-          filter += " predkontace_stav = -1";
+          filter += " predkontace_stav > -1";
       }
       return filter;
     }
