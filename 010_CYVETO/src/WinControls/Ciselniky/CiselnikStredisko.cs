@@ -25,7 +25,7 @@ namespace CYVETO.WinControls.Ciselniky
 
     /// <summary>
     /// Unlike the employee lookup, report codes "15" and "17" also map to "PU". An unknown code
-    /// sets vsechny to true directly and leaves the module unchanged. A missing report changes
+    /// clears the module, which sets Vsechny to true. A missing report changes
     /// nothing.
     /// </summary>
     private void setniSeAModul()
@@ -94,9 +94,9 @@ namespace CYVETO.WinControls.Ciselniky
             Modul = "UT";
             break;
           default:
-            // This writes the field, not the Vsechny property, so the "vsechny" parameter is not
-            // updated here.
-            vsechny = true;
+            // A null module goes through the Modul property, so the "vsechny" parameter is
+            // updated here as well.
+            Modul = null;
             break;
         }
         if (modul != puvudniModul)
