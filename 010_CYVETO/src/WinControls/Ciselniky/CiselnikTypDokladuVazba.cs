@@ -17,8 +17,7 @@ namespace CYVETO.WinControls.Ciselniky
 	{
 		#region Vlastnoti
 		/// <summary>
-		/// The setters only forward the value as a parameter; the backing fields stay false, so the
-		/// getters always return false.
+		/// The setters store the value and forward it as a parameter.
 		/// </summary>
 		public bool Vse 
 		{
@@ -28,6 +27,7 @@ namespace CYVETO.WinControls.Ciselniky
 			}
 			set 
 			{
+				vse = value;
 				PridejAdditionalParms("vse", value);
 			}
 		}
@@ -40,6 +40,7 @@ namespace CYVETO.WinControls.Ciselniky
 			}
 			set
 			{
+				kurzovyRozdil = value;
 				PridejAdditionalParms("kurzovyRozdil", value);
 			}
 		}
