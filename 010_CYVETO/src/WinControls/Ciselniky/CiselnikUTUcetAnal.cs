@@ -181,9 +181,8 @@ namespace CYVETO.WinControls.Ciselniky
             if (customerfilter.Length > 0)
             {
                 customerfilter = customerfilter.Remove(customerfilter.Length - " and ".Length, " and ".Length);
-                // The existing filter is wrapped in brackets; if it is empty the expression starts
-                // with "()", so a base filter should exist.
-                this.CurrentDataView.RowFilter = "(" + this.CurrentDataView.RowFilter + ") and " + customerfilter;
+                // The existing filter, if any, is wrapped in brackets.
+                this.CurrentDataView.RowFilter = string.IsNullOrEmpty(this.CurrentDataView.RowFilter) ? customerfilter : "(" + this.CurrentDataView.RowFilter + ") and " + customerfilter;
             }
         }
 
@@ -205,7 +204,7 @@ namespace CYVETO.WinControls.Ciselniky
             if (customerfilter.Length > 0)
             {
                 customerfilter = customerfilter.Remove(customerfilter.Length - " or ".Length, " or ".Length);
-                this.CurrentDataView.RowFilter = "(" + this.CurrentDataView.RowFilter + ") and (" + customerfilter + ")";
+                this.CurrentDataView.RowFilter = string.IsNullOrEmpty(this.CurrentDataView.RowFilter) ? "(" + customerfilter + ")" : "(" + this.CurrentDataView.RowFilter + ") and (" + customerfilter + ")";
             }
         }
 
