@@ -175,7 +175,7 @@ namespace CYVETO.WinControls.Ciselniky
         {
             // Cuts the trailing " and " left by the loop.
             f = f.Remove(f.Length-" and ".Length, " and ".Length);
-            CurrentDataView.RowFilter = "(" + CurrentDataView.RowFilter + ") and " + f;
+            CurrentDataView.RowFilter = string.IsNullOrEmpty(CurrentDataView.RowFilter) ? f : "(" + CurrentDataView.RowFilter + ") and " + f;
         }
     }
 
@@ -191,7 +191,7 @@ namespace CYVETO.WinControls.Ciselniky
         if (f.Length > 0)
         {
             f = f.Remove(f.Length - " or ".Length, " or ".Length);
-            CurrentDataView.RowFilter = "(" + CurrentDataView.RowFilter + ") and (" + f + ")";
+            CurrentDataView.RowFilter = string.IsNullOrEmpty(CurrentDataView.RowFilter) ? "(" + f + ")" : "(" + CurrentDataView.RowFilter + ") and (" + f + ")";
         }
     }
 
