@@ -79,11 +79,11 @@ namespace CYVETO.WinControls.Ciselniky
 		public override string VratRowFilter ()
 		{
 			string result = base.VratRowFilter();
-			// The extra filter is appended only when the base filter is non-empty; with an empty
-			// base filter it is dropped. Example: base "a=1" and filter "b=2" give "a=1 and
+			// The extra filter is appended when the base filter is non-empty; with an empty
+			// base filter it is used alone. Example: base "a=1" and filter "b=2" give "a=1 and
 			// (b=2)".
-			if(!String.IsNullOrEmpty(result) && !String.IsNullOrEmpty(this.rowFilter))
-				result += " and (" + this.rowFilter + ")";
+			if(!String.IsNullOrEmpty(this.rowFilter))
+				result = String.IsNullOrEmpty(result) ? this.rowFilter : result + " and (" + this.rowFilter + ")";
 			return result;
 		}
 
