@@ -232,7 +232,8 @@ namespace CYVETO.WinControls.CiselnikyVyber
 			// Any earlier selection is cleared after each call, so callers must reselect through
 			// SelectRows or SelectAll.
 			grid.ClearSelection();
-      uzProbehRequery = true;
+      if (sWhere == null)
+        uzProbehRequery = true;
 		}
 
 
