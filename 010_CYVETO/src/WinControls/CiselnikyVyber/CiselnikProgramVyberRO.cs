@@ -201,6 +201,7 @@ namespace CYVETO.WinControls.CiselnikyVyber
 					for (int i = 0; i < pom.Rows.Count; i++)
 					{
 						region[i] = pom.Rows[i]["ID"].ToString();
+						regionPopis[i] = pom.Rows[i]["nazev"].ToString();
 					}
 			}
 
