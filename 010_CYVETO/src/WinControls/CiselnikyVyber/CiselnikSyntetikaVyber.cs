@@ -92,6 +92,7 @@ namespace CYVETO.WinControls.CiselnikyVyber
 						// Selected holds the cisloUctu values, which SaveSelected later writes row
 						// by row.
 						pole[i]		= dtTemp.Rows[i]["cisloUctu"].ToString();
+						poleParam[i]	= pole[i];
 					}
 				}
 			}
