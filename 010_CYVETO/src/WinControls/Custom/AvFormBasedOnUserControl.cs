@@ -279,11 +279,10 @@ namespace CYVETO.WinControls.Custom
           // return until the dialog closes.
           if (this.zmensiFormPokudSeNevejdeNaObrazovku) this.Thisform.Shown += new EventHandler(Thisform_Shown_zkontrolujVelikostVsScreen);
           result = this.Thisform.ShowDialog();
-          if (this.closeWithDialogResultVolano)
+          if (this.closeWithDialogResultVolano && Enum.IsDefined(typeof(DialogResult), this.CYVETODialogResult.ToString()))
           {
-            // CYVETODialogResult is converted by name, so every value used here must have a
-            // DialogResult member with the same name. Otherwise Enum.Parse throws
-            // ArgumentException.
+            // CYVETODialogResult is converted by name. A value without a DialogResult member of
+            // the same name keeps the result returned by ShowDialog.
             result = (DialogResult) Enum.Parse(typeof(DialogResult), this.CYVETODialogResult.ToString());
           }
         }
@@ -335,7 +334,7 @@ namespace CYVETO.WinControls.Custom
         if (Sys.AvTrace.UserType != Sys.AvTrace.UserTypeEnum.testerGUI)
         {
           result = this.Thisform.ShowDialog();
-          if (this.closeWithDialogResultVolano)
+          if (this.closeWithDialogResultVolano && Enum.IsDefined(typeof(DialogResult), this.CYVETODialogResult.ToString()))
           {
             result = (DialogResult)Enum.Parse(typeof(DialogResult), this.CYVETODialogResult.ToString());
           }
