@@ -653,6 +653,7 @@ namespace CYVETO.WinControls.Custom
         }
         protected override void OnCellValidated(DataGridViewCellEventArgs e)
         {
+            base.OnCellValidated(e);
         }
         protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
         {
@@ -1762,10 +1763,6 @@ namespace CYVETO.WinControls.Custom
                                 else
                                 {
                                     //doactioncolor other
-                                    if (dd == 0)
-                                    {
-                                        DoActionColor(RowIndex, barva);
-                                    }
                                     if (dd == 1)
                                     {
                                         DoActionReadOnly(RowIndex, ROSloupec, ColumnToCompare, false);
