@@ -103,8 +103,16 @@ namespace CYVETO.WinControls.Custom
 
           else if (this.DataGridView.EditingControl != null && this.DataGridView.EditingControl.GetType() == typeof(AvTextBoxDatum))
           {
-              ((AvTextBoxDatum)this.DataGridView.EditingControl).Datum = (DBDateTime)System.DateTime.Now;
-              ((AvTextBoxDatum)this.DataGridView.EditingControl).EditingControlValueChanged = true;
+              object storedValue = this.GetValue(rowIndex);
+              if (storedValue is DateTime)
+              {
+                  ((AvTextBoxDatum)this.DataGridView.EditingControl).Datum = (DBDateTime)(DateTime)storedValue;
+              }
+              else
+              {
+                  ((AvTextBoxDatum)this.DataGridView.EditingControl).Datum = (DBDateTime)System.DateTime.Now;
+                  ((AvTextBoxDatum)this.DataGridView.EditingControl).EditingControlValueChanged = true;
+              }
           }
           else
           {
@@ -192,12 +200,12 @@ namespace CYVETO.WinControls.Custom
 
       public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
       {
-          // The key is read straight from the DataTable row, so the grid's DataSource must be a
-          // DataTable and the editor an AvCiselnik.
+          // The key is read from the row's bound DataRowView, and the editor must be an AvCiselnik.
           if (this.DataGridView != null && rowIndex!=-1 && this.ColumnIndex != -1)
           {
               ((AvCiselnik)this.DataGridView.EditingControl).PrepareEditingControlForEdit(false);
-              ((AvCiselnik)this.DataGridView.EditingControl).Key = ((DataTable)this.DataGridView.DataSource).Rows[rowIndex][this.OwningColumn.DataPropertyName].ToString();
+              DataRowView boundRow = this.DataGridView.Rows[rowIndex].DataBoundItem as DataRowView;
+              ((AvCiselnik)this.DataGridView.EditingControl).Key = boundRow != null ? boundRow[this.OwningColumn.DataPropertyName].ToString() : "";
           }
 
           base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
