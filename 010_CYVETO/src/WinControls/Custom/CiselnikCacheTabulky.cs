@@ -606,13 +606,13 @@ namespace CYVETO.WinControls.Custom
             StringBuilder result = new StringBuilder();
             // NactiCacheZDisku reads these attributes back by name, and the header must end at the
             // first '>' of the fragment.
-            result.Append(string.Format(@"<jedenCache id=""{0}"" where=""{1}"" addParams=""{2}"" verze=""{3}"" kratkeID=""{4}"">" + "\r\n", this.objektID, this.where, this.addParams, this.verze, this.kratkeID));
+            result.Append(string.Format(@"<jedenCache id=""{0}"" where=""{1}"" addParams=""{2}"" verze=""{3}"" kratkeID=""{4}"">" + "\r\n", this.objektID, System.Security.SecurityElement.Escape(this.where), System.Security.SecurityElement.Escape(this.addParams), this.verze, this.kratkeID));
             XmlSerializer xmlSer = new XmlSerializer(typeof(DataSet));
             DataSet set = new DataSet();
             set.Tables.Add(this.tabulka.Copy());
             MemoryStream outStream = new MemoryStream();
             xmlSer.Serialize(outStream, set);
-            string xml = Encoding.UTF8.GetString(outStream.GetBuffer());
+            string xml = Encoding.UTF8.GetString(outStream.ToArray()).TrimStart('\uFEFF');
             // The declaration is removed because the file carries a single one at its start.
             xml = xml.Replace(@"<?xml version=""1.0""?>", "");
             result.Append(xml);
