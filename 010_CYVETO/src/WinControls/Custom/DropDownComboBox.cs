@@ -142,7 +142,7 @@ namespace CYVETO.WinControls.Custom
 		/// <param name="ktery">pole kodu polozek k pridani</param>
 		public void PridejKody(string[] ktery)
 		{
-			if (ComboBox.Items != null)
+			if (ComboBox.Items != null && ddItems != null)
 			{
 				DropDownSeznam.DDItem[] fieldsToMove = new DropDownSeznam.DDItem[ComboBox.Items.Count];
 
@@ -161,8 +161,8 @@ namespace CYVETO.WinControls.Custom
 				}
 
 				//samotne pridavani polozek
-				foreach (DropDownSeznam.DDItem polozka in fieldsToMove)
-					if (polozka != null)
+				foreach (DropDownSeznam.DDItem polozka in ddItems.Items)
+					if (Array.IndexOf(ktery, polozka.Kod, 0)>-1 && Array.IndexOf(fieldsToMove, polozka) < 0)
 						ComboBox.Items.Add(polozka);
 
 			}
@@ -200,6 +200,8 @@ namespace CYVETO.WinControls.Custom
 		public void Obnovit(DropDownSeznam seznam)
 		{
 			ComboBox.Items.Clear();
+			if (povolitPrazdne)
+				ComboBox.Items.Add(EmptyValue);
 			DDItems = seznam;
 		}
 
@@ -262,7 +264,9 @@ namespace CYVETO.WinControls.Custom
 		{
 			set
 			{
-				((DropDownSeznam.DDItem)this.ComboBox.SelectedItem).ZobrazPopis = value;
+				DropDownSeznam.DDItem vybrana = this.ComboBox.SelectedItem as DropDownSeznam.DDItem;
+				if (vybrana != null)
+					vybrana.ZobrazPopis = value;
 				this.ComboBox.Refresh();
 			}
 		}
