@@ -120,7 +120,7 @@ namespace CYVETO.WinControls.Custom
 			// A Thread can be started only once, so a new one is made whenever the field has been
 			// cleared.
 			if(threadTimers == null) threadTimers = new System.Threading.Thread(spustTimery);
-			threadTimers.Start();
+			if(!threadTimers.IsAlive) threadTimers.Start();
 		}
 
 		private void spustTimery()
@@ -164,7 +164,7 @@ namespace CYVETO.WinControls.Custom
 					// ms); reaching 0.33 takes 3 steps (0.45).
 					while (this.Opacity < maxZobOpacity)
 					{
-						this.opacity015Refresh();
+						AvInvoke(new CYVETO.WinControls.Utils.InvokeDelegates.EmptyDelegate(opacity015Refresh));
 						System.Threading.Thread.Sleep(50);
 					}
 
