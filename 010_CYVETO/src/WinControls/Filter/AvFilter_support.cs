@@ -246,15 +246,15 @@ namespace CYVETO.WinControls.Filter
 				arVyraz = sVyraz.Split('|');
 				arLogOperator = sLogOperator.Split('|');
 				//udelam pole
-				Items = new cDefiniceFiltru[arVyraz.Length];
+				Items = new cDefiniceFiltru[arNazev.Length];
 				for (int i=0; i<arNazev.Length; i++)
 				{
 					Items[i] = new cDefiniceFiltru();
 					Items[i].Nazev = arNazev[i];
-					Items[i].Vyraz = arVyraz[i];
-					// Settings with no stored operators get " and " for every item. Otherwise the
-					// operator list must have at least as many parts as the name list.
-					if (sLogOperator == "")
+					Items[i].Vyraz = (i < arVyraz.Length) ? arVyraz[i] : "";
+					// Settings with no stored operators get " and " for every item, as do items past
+					// the end of the operator list.
+					if (sLogOperator == "" || i >= arLogOperator.Length)
 						Items[i].LogicOperator = " and ";
 					else
 						Items[i].LogicOperator = arLogOperator[i];
