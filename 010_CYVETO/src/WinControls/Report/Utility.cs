@@ -72,7 +72,7 @@ namespace CYVETO.WinControls.Report
 		/// </summary>
 		public static void TextChanged_TextChanged (System.Object sender, System.EventArgs e)
 		{
-			string vstup = "0123456789";
+			string vstup = "0123456789/";
 			string vystup = "";
 			int pocet = 0;
 			int pozice=-3;
@@ -88,8 +88,8 @@ namespace CYVETO.WinControls.Report
 			{
 				if (vstup.IndexOf(puvodniString.Substring(i,1)) != -1)
 				{
-					// Only digits get through the check above, so the slash branch is never
-					// reached. pozice is where the first '/' sits in the original text: when it is
+					// Digits and slashes get through the check above, and only the first slash is
+					// kept. pozice is where the first '/' sits in the original text: when it is
 					// at position 0 every digit is dropped, and otherwise digits more than two
 					// characters after the slash are cut off.
 					pozice = puvodniString.IndexOf("/");
@@ -1387,8 +1387,8 @@ namespace CYVETO.WinControls.Report
 					try
 					{
 						numOfAttempts++;
-						// After 100 failed tries fs stays null; the write then fails, and Close in
-						// the finally block throws NullReferenceException.
+						// After 100 failed tries fs stays null; the write then fails and null is
+						// returned.
 						if (numOfAttempts > 100) { break; }
 						fileNameToFree = ReturnUniqueFileName(path, fileName);
 						fs = new FileStream(fileNameToFree, FileMode.Create, FileAccess.Write);
@@ -1413,7 +1413,7 @@ namespace CYVETO.WinControls.Report
 			}
 			finally
 			{
-				fs.Close();
+				if (fs != null) fs.Close();
 			}
 			return fileNameToFree;
 		}
