@@ -721,8 +721,9 @@ namespace CYVETO.WinControls.Report
             {
                 CYVETO.WinControls.Custom.CekaciOkno.ShodOkno(CekaciOkno);
             }
-            // Also raised when BeforePrint cancelled the export, and the success prompt is still
+            // Not raised when BeforePrint cancelled the export, and the success prompt is then not
             // shown.
+            if (ce.Cancel) return;
             onAfterPrint(this, new EventArgs());
 
             string cislo = "";
@@ -753,7 +754,7 @@ namespace CYVETO.WinControls.Report
                 // Hands the file to the shell's PrintTo verb for its file type, with the printer
                 // name as argument.
                 p.StartInfo.Verb = "PrintTo";
-                p.StartInfo.Arguments = printerName;
+                p.StartInfo.Arguments = "\"" + printerName + "\"";
                 p.StartInfo.CreateNoWindow = true;
                 p.Start();
                 try
