@@ -1262,6 +1262,8 @@ namespace CYVETO.WinControls.Report
                     sf.Reset();
 
                 }
+                else
+                    return;
 
             }
             catch (Exception ex)
@@ -1464,6 +1466,8 @@ namespace CYVETO.WinControls.Report
 
                     sf.Reset();
                 }
+                else
+                    return;
             }
             catch (Exception ex)
             {
