@@ -1069,11 +1069,13 @@ namespace CYVETO.WinControls.Report
 														{
 															if (frmFilter.AfterPrint != null)
 															{
+																((frmReportPreviewRpt)this.FrmReportPreviewWindow).AfterPrint -=  frmFilter.AfterPrint;
 																((frmReportPreviewRpt)this.FrmReportPreviewWindow).AfterPrint +=  frmFilter.AfterPrint;
 															}
 
 															if (frmFilter.BeforePrint != null)
 															{
+																((frmReportPreviewRpt)this.FrmReportPreviewWindow).BeforePrint -=  frmFilter.BeforePrint;
 																((frmReportPreviewRpt)this.FrmReportPreviewWindow).BeforePrint +=  frmFilter.BeforePrint;
 															}
 														}
@@ -1083,11 +1085,13 @@ namespace CYVETO.WinControls.Report
 													{
 														if (frmFilter.AfterPrint != null)
 														{
+															((frmReportPreviewBrowser)this.FrmReportPreviewWindow).AfterPrint -=  frmFilter.AfterPrint;
 															((frmReportPreviewBrowser)this.FrmReportPreviewWindow).AfterPrint +=  frmFilter.AfterPrint;
 														}
 
 														if (frmFilter.BeforePrint != null)
 														{
+															((frmReportPreviewBrowser)this.FrmReportPreviewWindow).BeforePrint -=  frmFilter.BeforePrint;
 															((frmReportPreviewBrowser)this.FrmReportPreviewWindow).BeforePrint +=  frmFilter.BeforePrint;
 														}
 													}
