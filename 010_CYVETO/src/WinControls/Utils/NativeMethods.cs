@@ -27,10 +27,10 @@ namespace CYVETO.WinControls.Utils
 		#endregion
 		#region DLLs
 		[DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-		static extern long SetWindowLong(
+		static extern int SetWindowLong(
 			IntPtr hwnd, 
 			int index, 
-			long val);
+			int val);
 		[DllImport("user32.dll", EntryPoint = "SendMessage")]
 		private static extern int SendMessage(IntPtr hwnd,int msg,int wParam,string lParam);
 		[DllImport("user32.dll", EntryPoint = "SendMessage")]
@@ -46,7 +46,7 @@ namespace CYVETO.WinControls.Utils
 			NativeWindow nativeWindow = GetNativeWindow(toolTip);
 			// Replaces the whole window style with popup, balloon and no-fade bits; any other
 			// style bits the tooltip had are dropped.
-			SetWindowLong(nativeWindow.Handle, GWL_STYLE, WS_POPUP | TTS_BALLOON | TTS_NOFADE);
+			SetWindowLong(nativeWindow.Handle, GWL_STYLE, unchecked((int)(WS_POPUP | TTS_BALLOON | TTS_NOFADE)));
 		}
 		public static void DestroyBalloon(ToolTip toolTip)
 		{
