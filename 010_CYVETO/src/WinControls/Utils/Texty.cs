@@ -335,6 +335,8 @@ namespace CYVETO.WinControls.Utils {
 							ctrl = null;
 							resetCount = true;
 						}
+						else
+							resetCount=false;
 					}
 					else
 						resetCount=false;
