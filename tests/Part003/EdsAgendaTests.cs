@@ -54,11 +54,12 @@ namespace CYVETO.Tests.Part003
             EdsAgenda.Klik(harmonogram, "Smazat");
             Assert.Equal(harmonogramRadky, radkyHarmonogramu(a));
             // Parameters: a Závaznost entered and left keeps its code, one typed as the item's shown text is stored as
-            // its code (an interval then needs Min and Max); an indicator's date cell entered and left stays empty.
+            // its code (an interval then needs Min and Max), a Hodnota left at its 0 is missing; an indicator's date cell
+            // entered and left stays empty.
             a.Zalozka("tabParametry");
             Control parametrPanel = a.Panel<Control>("parametrPavel1");
             DataGridView parametry = EdsAgenda.Pole<DataGridView>(parametrPanel, "gridParametr1");
-            EdsAgenda.Radek(parametrPanel, "gridParametr1", "parametr", "Délka", "jednotka", "m", "hodnota", "12,5", "zavaznost", null);
+            EdsAgenda.Radek(parametrPanel, "gridParametr1", "parametr", "Délka", "jednotka", "m", "zavaznost", null);
             EdsAgenda.Radek(parametrPanel, "gridParametr1", "parametr", "Šířka", "jednotka", "m", "hodnota", "3", "zavaznost", "Interval");
             EdsAgenda.Bunka(parametry, 1, "zavaznost", null);
             Assert.Equal("min,int", zavaznosti(parametry, false));
@@ -67,6 +68,8 @@ namespace CYVETO.Tests.Part003
             string protokol = Assert.Single(a.Dialogy);
             Assert.Contains("Na řádku 2 není zadaná Min.", protokol);
             Assert.Contains("Na řádku 2 není zadaná Max.", protokol);
+            Assert.Contains("Na řádku 1 není zadaná Hodnota.", protokol);
+            EdsAgenda.Bunka(parametry, 0, "hodnota", "12,5");
             EdsAgenda.Bunka(parametry, 1, "zavaznost", "pre");
             a.Zalozka("tabIndikatory");
             Control indikatorPanel = a.Panel<Control>("indikatorPanel1");
