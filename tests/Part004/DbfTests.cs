@@ -56,5 +56,39 @@ namespace CYVETO.Tests.Part004
                 if (Path.DirectorySeparatorChar != '\\' && Directory.Exists(windowsCesta)) Directory.Delete(windowsCesta, true);
             }
         }
+
+        [Fact]
+        public void NumberLongerThanItsFieldLeavesTheNextFieldsInPlace()
+        {
+            string adresar = "dbf_" + Guid.NewGuid().ToString("N");
+            try
+            {
+                DataTable dt = new DataTable();
+                dt.Columns.Add("R", typeof(decimal));
+                dt.Columns.Add("Nazev", typeof(string));
+                dt.Rows.Add(1234567m, "Most");
+                dt.Rows.Add(12m, "Škola");
+                List<FieldDescription> pole = new List<FieldDescription>
+                {
+                    new FieldDescription("R", "R", 'N', 4),
+                    new FieldDescription("NAZEV", "Nazev", 'C', 10),
+                };
+                Directory.CreateDirectory(Path.Combine(Enviroment.GetAppPath(), Enviroment.AdresarKterySeNemaze, adresar));
+                DBF_worker_Proxy.VytvorSoubor(dt, "akce.dbf", adresar, pole, Encoding.GetEncoding(852));
+
+                string soubor = Path.Combine(Enviroment.GetAppPath(), Enviroment.AdresarKterySeNemaze, adresar, "akce.dbf");
+                DataTable nacteno = DBF_worker_Proxy.VratTabulkuZDBF(soubor, true, null, false);
+                Assert.Equal("Most", nacteno.Rows[0]["NAZEV"]);
+                Assert.Equal(12m, nacteno.Rows[1]["R"]);
+                Assert.Equal("Škola", nacteno.Rows[1]["NAZEV"]);
+            }
+            finally
+            {
+                string cesta = Path.Combine(Enviroment.GetAppPath(), Enviroment.AdresarKterySeNemaze, adresar);
+                if (Directory.Exists(cesta)) Directory.Delete(cesta, true);
+                string windowsCesta = Enviroment.GetAppPath() + "\\" + Enviroment.AdresarKterySeNemaze;
+                if (Path.DirectorySeparatorChar != '\\' && Directory.Exists(windowsCesta)) Directory.Delete(windowsCesta, true);
+            }
+        }
     }
 }
