@@ -36,5 +36,24 @@ namespace CYVETO.Tests.Part004
                 AvClientUserConfigSingl.SledovatZmenyVUserConfig = false;
             }
         }
+
+        [Fact]
+        public void ChangesAreTrackedAgainAfterTheTrackedListIsCleared()
+        {
+            string cesta = "/Test/" + System.Guid.NewGuid().ToString("N") + "/sirka";
+            AvClientUserConfigSingl.SledovatZmenyVUserConfig = true;
+            try
+            {
+                AvClientUserConfigSingl.VymazSledovaneZmeny();
+                AvClientUserConfigSingl.SetProperty(cesta, "120");
+                Assert.Equal("120", AvClientUserConfigSingl.GetProperty(cesta, "80"));
+                Assert.Equal("120", AvClientUserConfigSingl.VratSledovaneZmeny()[cesta]);
+            }
+            finally
+            {
+                AvClientUserConfigSingl.OdeberSledovaneZmeny(cesta);
+                AvClientUserConfigSingl.SledovatZmenyVUserConfig = false;
+            }
+        }
     }
 }
