@@ -37,5 +37,14 @@ namespace CYVETO.Tests.Part004
             Assert.Equal("Stará 1", adresa.Ulice.ToString());
             Assert.Equal("Praha", adresa.Obec.ToString());
         }
+
+        [Fact]
+        public void RollbackOfObjectWithoutHistoryLeavesItAsItIs()
+        {
+            cAdresa adresa = new cAdresa(DBGuid.Null) { Ulice = "Nová 5" };
+            SmallHistoricObject objekt = adresa;
+            SmallHistoricObjectUtils.VratStavNaDatum(ref objekt, new DateTime(2024, 1, 1), new SmallHistoricItemCollection());
+            Assert.Equal("Nová 5", adresa.Ulice.ToString());
+        }
     }
 }
