@@ -47,6 +47,7 @@ namespace CYVETO.Tests.Part002
 		[InlineData("7801011230", true)]
 		[InlineData("7801011231", false)]
 		[InlineData("451231123", true)]
+		[InlineData("0501011236", true)]
 		[InlineData("78010112", false)]
 		public void BirthNumberIsChecked(string zadano, bool platne)
 		{
