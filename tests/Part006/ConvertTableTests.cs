@@ -46,6 +46,19 @@ namespace CYVETO.Tests.Part006
 		}
 
 		[Fact]
+		public void FoxProInsertWritesBoolLongAndDoubleColumns()
+		{
+			DataTable dt = new DataTable("t");
+			dt.Columns.Add("priznak", typeof(bool));
+			dt.Columns.Add("velke", typeof(long));
+			dt.Columns.Add("podil", typeof(double));
+			dt.Rows.Add(true, 7L, 0.25);
+			StringWriter w = new StringWriter();
+			cConvertTable.GetFoxInserts(dt.Rows[0], w);
+			Assert.Equal("1, 7, 0.25)", w.ToString());
+		}
+
+		[Fact]
 		public void UnsupportedValuesAndLongFoxProNamesAreRefused()
 		{
 			DataTable dt = new DataTable("t");
