@@ -30,5 +30,20 @@ namespace CYVETO.Tests.Part007
             reloaded.LoadDocument(rsd);
             Assert.Equal(generator.Document.Pages.Count, reloaded.Document.Pages.Count);
         }
+
+        /// <summary>An element the library does not know, with content of its own, is passed over and the pages after it still load.</summary>
+        [Fact]
+        public void TemplateWithUnknownElementStillLoadsItsPages()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName;
+            string file = SampleReport.SaveTemplate(dir);
+            string xml = File.ReadAllText(file);
+            File.WriteAllText(file, xml.Insert(xml.IndexOf('>', xml.IndexOf("<root")) + 1, "<Extra><Inner /></Extra>"));
+            var generator = new ReportGenerator();
+            generator.LoadTemplate(file);
+            generator.DataSources = new ObjectPointerCollection(new[] { "DataSource" }, new object[] { SampleReport.People(5) });
+            generator.RenderDocument();
+            Assert.True(generator.IsPrepared);
+        }
     }
 }
