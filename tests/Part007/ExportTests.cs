@@ -73,6 +73,17 @@ namespace CYVETO.Tests.Part007
             Assert.True(dark > 20, "dark pixels in the field: " + dark);
         }
 
+        /// <summary>A box thinner than a screen pixel, such as a rule, goes into the HTML export with the rest of the page.</summary>
+        [Fact]
+        public void HtmlExportTakesABoxThinnerThanAPixel()
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rep007_" + Path.GetRandomFileName())).FullName, "out.html");
+            var doc = Rendered();
+            doc.Pages[0].Controls.Add(new Box { Name = "Rule", Location = new JalveVex.Basics.Drawing.Vector(200, 180), Size = new JalveVex.Basics.Drawing.Vector(900, 2) });
+            new HtmlExportFilter().Export(doc, file);
+            Assert.Contains("Osoba 30", File.ReadAllText(file));
+        }
+
         /// <summary>While the library is a trial, every PDF page carries the trial line the painted pages carry.</summary>
         [Fact]
         public void TrialPdfCarriesTheTrialLine()
