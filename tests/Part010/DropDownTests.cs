@@ -26,5 +26,18 @@ namespace CYVETO.Tests.Part010
             c.PovolitPrazdne = true;
             Assert.Equal(2, c.VisibleCount);
         }
+
+        // A list reloaded while an empty value is allowed offers the empty value again, and a blank code selects it.
+        [Fact]
+        public void ObnovenySeznamSPrazdnouHodnotou()
+        {
+            DropDownComboBox c = new DropDownComboBox();
+            c.PovolitPrazdne = true;
+            c.DDItems = new cPohlavi();
+            c.Obnovit(new cPohlavi());
+            Assert.Equal(3, c.VisibleCount);
+            c.Kod = DropDownComboBox.EmptyValue;
+            Assert.Equal(DropDownComboBox.EmptyValue, c.Kod);
+        }
     }
 }
