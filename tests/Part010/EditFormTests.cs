@@ -18,6 +18,15 @@ namespace CYVETO.Tests.Part010
             public frmPartner() : base(null) { }
         }
 
+        // The same markup on a form without a business object (nested, so it takes frmPartner.xaml).
+        public static class BezObjektu
+        {
+            public class frmPartner : CYVETOFormUlozAPridej<CYVETO.CYVETOFramework.SmallBaseObject>
+            {
+                public frmPartner() : base(null) { }
+            }
+        }
+
         [Fact]
         public void FormularZPseudoXaml()
         {
@@ -26,6 +35,16 @@ namespace CYVETO.Tests.Part010
             Assert.Equal(40, f.chkAktivni.Top);
             Assert.Same(f.HorniPanel, f.chkAktivni.Parent.Parent);
             Assert.Equal(90 + 45, f.Height);
+        }
+
+        // OK saves and closes the dialog, which then returns to the code that opened it.
+        [Fact]
+        public void OkUloziAZavreDialog()
+        {
+            BezObjektu.frmPartner f = new BezObjektu.frmPartner();
+            using (new Dialogy(o => f.btnUloz.ItemOK.PerformClick()))
+                f.ShowAsDialog();
+            Assert.Equal(CYVETO.Prizpusobeni.CYVETODialogResult.Zavri, f.CYVETODialogResult);
         }
     }
 }
