@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using CYVETO.WinControls.Ciselniky;
 using CYVETO.WinControls.Custom;
@@ -38,6 +39,20 @@ namespace CYVETO.Tests.Part010
             CiselnikStat dalsi = new CiselnikStat();
             Assert.Equal(2, dalsi.Data.Rows.Count);
             CiselnikCacheTabulky.SmazCache();
+        }
+
+        // The account look-up: an account the form excludes is no longer offered, the others stay.
+        [Fact]
+        public void VynechanyUcetSeNenabizi()
+        {
+            DataTable t = new DataTable("cCiselnikUcetAnal");
+            t.Columns.Add("id"); t.Columns.Add("cisloUctu"); t.Columns.Add("nazevUctu");
+            t.Rows.Add("a", "211000", "Pokladna");
+            t.Rows.Add("b", "221000", "Bankovní účty");
+            CiselnikUcetAnal c = new CiselnikUcetAnal();
+            c.LoadSeznam(t);
+            c.VynechUcty(new[] { "a" });
+            Assert.Equal("b", Assert.Single(c.CurrentDataView.Cast<DataRowView>())["id"]);
         }
     }
 }
