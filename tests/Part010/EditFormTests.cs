@@ -46,5 +46,19 @@ namespace CYVETO.Tests.Part010
                 f.ShowAsDialog();
             Assert.Equal(CYVETO.Prizpusobeni.CYVETODialogResult.Zavri, f.CYVETODialogResult);
         }
+
+        // A box whose access was denied shows the access-denied text; once the form's security check grants access
+        // (local mode grants all), the box shows its value again.
+        [Fact]
+        public void PoPovoleniPristupuBoxUkazeHodnotu()
+        {
+            AvTextBox t = new AvTextBox();
+            t.Pristup = CYVETO.CYVETOFramework.Security.Pristupnosti.Zakaz;
+            t.Text = "Novák";
+            Assert.Equal(CYVETO.CYVETOFramework.DBString.AccessDenyText, t.Text);
+            t.GuidProPravo = "prijmeni";
+            CYVETO.WinControls.Custom.AvFormBasedOnUserControl.CheckSecurity(t);
+            Assert.Equal("Novák", t.Text);
+        }
     }
 }
