@@ -27,6 +27,12 @@ namespace CYVETO.Tests.Part010
             }
         }
 
+        public class frmPartnerSDeklaraci : CYVETOFormUlozAPridej<AgendaTests.Partner>
+        {
+            public AvLabel lblNazev;
+            public frmPartnerSDeklaraci() : base(null) { }
+        }
+
         [Fact]
         public void FormularZPseudoXaml()
         {
@@ -45,6 +51,15 @@ namespace CYVETO.Tests.Part010
             using (new Dialogy(o => f.btnUloz.ItemOK.PerformClick()))
                 f.ShowAsDialog();
             Assert.Equal(CYVETO.Prizpusobeni.CYVETODialogResult.Zavri, f.CYVETODialogResult);
+        }
+
+        // Markup that starts with an XML declaration and a comment builds the same controls.
+        [Fact]
+        public void PseudoXamlSDeklaraci()
+        {
+            frmPartnerSDeklaraci f = new frmPartnerSDeklaraci();
+            Assert.NotNull(f.lblNazev);
+            Assert.Equal("Název partnera", f.lblNazev.Text);
         }
 
         // A box whose access was denied shows the access-denied text; once the form's security check grants access
