@@ -35,5 +35,22 @@ namespace CYVETO.Tests.Part004
                 File.Delete(xslPath);
             }
         }
+
+        [Fact]
+        public void MalformedXmlIsReportedToTheCaller()
+        {
+            string xmlPath = Path.GetTempFileName(), xslPath = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(xmlPath, "<doklad><polozka id=\"1\"></doklad>", Encoding.Unicode);
+                File.WriteAllText(xslPath, Kontrola);
+                Assert.Throws<System.Xml.XmlException>(() => new XSLTransform(xmlPath, xslPath).Transform());
+            }
+            finally
+            {
+                File.Delete(xmlPath);
+                File.Delete(xslPath);
+            }
+        }
     }
 }
