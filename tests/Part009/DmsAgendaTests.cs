@@ -20,6 +20,8 @@ namespace CYVETO.Tests.Part009
             {
                 okno.Soubor = soubor;
                 SqlServerJob.DojdeKPripojeni(() => okno.ItemUloz_Click(null, null));
+                // (the save stopped at the connection, so the form stays open)
+                Assert.False(okno.IsDisposed);
             }
             File.Delete(soubor);
         }
