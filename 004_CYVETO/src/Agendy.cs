@@ -321,7 +321,7 @@ namespace CYVETO
 
 					// The module closes only when no dependent window or child module is open and
 					// its own pre-close checks pass.
-					if (controlDependency==null && podagenda==null)//P269/2004 [15725]
+					if (controlDependency==null && podagenda==null)
 					{
 						//je mozne vypnout agendu 
 						if (((PraAgenda)agenda).SpustKontrolyPredUkoncenim())
