@@ -79,7 +79,7 @@ namespace CYVETO.EDS.Base
 				if (IsAccessRead("eProjekt_ID"))		
 					return eProjekt_ID;
 				else
-					return (DBString)DBString.AccessDeny;
+					return DBString.AccessDeny;
 
 			}
 			set

@@ -45,7 +45,7 @@ namespace CYVETO.Servis
 
 		public override void ServerSave()
 		{
-			DataSetMain ds = (DataSetMain)this.FillEmpty();
+			DataSetMain ds = this.FillEmpty();
 			//non sql
             ds.Tables[0].Columns["odlogin"].ReadOnly = true;
             ds.Tables[0].Columns["odjmeno"].ReadOnly = true;
@@ -63,49 +63,49 @@ namespace CYVETO.Servis
 
         public DBString Telo
 		{
-			get{ if (this.IsAccessRead("telo")) return this.telo; else return (DBString)DBString.AccessDeny;}
+			get{ if (this.IsAccessRead("telo")) return this.telo; else return DBString.AccessDeny;}
 			set{ if (this.IsAccessWrite("telo")) this.telo= value;}
 		}
 
 		public DBString Odlogin
 		{
-			get{ if (this.IsAccessRead("odlogin")) return this.odlogin; else return (DBString)DBString.AccessDeny;}
+			get{ if (this.IsAccessRead("odlogin")) return this.odlogin; else return DBString.AccessDeny;}
 			set{ if (this.IsAccessWrite("odlogin")) this.odlogin= value;}
 		}
 
 		public DBString Odjmeno
 		{
-			get{ if (this.IsAccessRead("odjmeno")) return this.odjmeno; else return (DBString)DBString.AccessDeny;}
+			get{ if (this.IsAccessRead("odjmeno")) return this.odjmeno; else return DBString.AccessDeny;}
 			set{ if (this.IsAccessWrite("odjmeno")) this.odjmeno= value;}
 		}
 
 		public DBString Odprijmeni
 		{
-			get{ if (this.IsAccessRead("odprijmeni")) return this.odprijmeni; else return (DBString)DBString.AccessDeny;}
+			get{ if (this.IsAccessRead("odprijmeni")) return this.odprijmeni; else return DBString.AccessDeny;}
 			set{ if (this.IsAccessWrite("odprijmeni")) this.odprijmeni= value;}
 		}
 
 		public DBDateTime Vytvoreno
 		{
-			get{ if (this.IsAccessRead("vytvoreno")) return this.vytvoreno; else return (DBDateTime)DBDateTime.AccessDeny;}
+			get{ if (this.IsAccessRead("vytvoreno")) return this.vytvoreno; else return DBDateTime.AccessDeny;}
 			set{ if (this.IsAccessWrite("vytvoreno")) this.vytvoreno= value;}
 		}
 
 		public DBDateTime Odeslano
 		{
-			get{ if (this.IsAccessRead("odeslano")) return this.odeslano; else return (DBDateTime)DBDateTime.AccessDeny;}
+			get{ if (this.IsAccessRead("odeslano")) return this.odeslano; else return DBDateTime.AccessDeny;}
 			set{ if (this.IsAccessWrite("odeslano")) this.odeslano= value;}
 		}
 
 		public DBDateTime Platnostdo
 		{
-			get{ if (this.IsAccessRead("platnostdo")) return this.platnostdo; else return (DBDateTime)DBDateTime.AccessDeny;}
+			get{ if (this.IsAccessRead("platnostdo")) return this.platnostdo; else return DBDateTime.AccessDeny;}
 			set{ if (this.IsAccessWrite("platnostdo")) this.platnostdo= value;}
 		}
 
         public DBGuid CUzivatel_id
         {
-            get { if (this.IsAccessRead("cUzivatel_id")) return this.cUzivatel_id; else return (DBGuid)DBGuid.AccessDeny; }
+            get { if (this.IsAccessRead("cUzivatel_id")) return this.cUzivatel_id; else return DBGuid.AccessDeny; }
             set { if (this.IsAccessWrite("cUzivatel_id")) this.cUzivatel_id = value; }
         }
         #endregion

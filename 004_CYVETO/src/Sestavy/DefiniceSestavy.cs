@@ -151,7 +151,7 @@ namespace CYVETO.Sestavy {
 		public override void ServerSave() {
 			// Writes into the row FillEmpty prepares; haveReport, sideProcessing and the run-time
 			// settings are not saved.
-			CYVETO.Sys.Data.DataSetMain ds = (DataSetMain)FillEmpty();
+			CYVETO.Sys.Data.DataSetMain ds = FillEmpty();
 
 			DataRow r = ds.Tables[0].Rows[0];
 

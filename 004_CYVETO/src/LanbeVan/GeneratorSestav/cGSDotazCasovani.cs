@@ -47,7 +47,7 @@ namespace CYVETO.LanbeVan.GeneratorSestav
 		public override void ServerSave()
 		{
 			DataSetMain ds=this.FillEmpty();
-			DataRow dr=((DataSet)ds).Tables[0].Rows[0];
+			DataRow dr=ds.Tables[0].Rows[0];
 			dr["SQLText"]=this.sQLText.Value;
 			dr["parametry"]=this.parametry.Value;
 			dr["cGSDotaz_id"]=this.cGSDotaz_id.Value;

@@ -87,7 +87,7 @@ namespace CYVETO.LanbeVan.SmlouvyAObjednavky
         {
             // Reads and writes are guarded per column. A denied read yields the AccessDeny marker,
             // and a denied write is ignored without an error.
-            get { return IsAccessRead("sazba") ? this.sazba : (DBDecimal) DBDecimal.AccessDeny;}
+            get { return IsAccessRead("sazba") ? this.sazba : DBDecimal.AccessDeny;}
             set { if(IsAccessWrite("sazba")) this.sazba = value;  }
         }
         
@@ -96,7 +96,7 @@ namespace CYVETO.LanbeVan.SmlouvyAObjednavky
         /// </summary>
         public DBDateTime PlatnostOd
         {
-            get { return IsAccessRead("platnostOd") ? this.platnostOd : (DBDateTime) DBDateTime.AccessDeny;}
+            get { return IsAccessRead("platnostOd") ? this.platnostOd : DBDateTime.AccessDeny;}
             set { if(IsAccessWrite("platnostOd")) this.platnostOd = value;  }
         }
         
@@ -105,7 +105,7 @@ namespace CYVETO.LanbeVan.SmlouvyAObjednavky
         /// </summary>
         public DBDateTime PlatnostDo
         {
-            get { return IsAccessRead("platnostDo") ? this.platnostDo : (DBDateTime) DBDateTime.AccessDeny;}
+            get { return IsAccessRead("platnostDo") ? this.platnostDo : DBDateTime.AccessDeny;}
             set { if(IsAccessWrite("platnostDo")) this.platnostDo = value;  }
         }
         
@@ -114,7 +114,7 @@ namespace CYVETO.LanbeVan.SmlouvyAObjednavky
         /// </summary>
         public DBString Poznamka
         {
-            get { return IsAccessRead("poznamka") ? this.poznamka : (DBString) DBString.AccessDeny;}
+            get { return IsAccessRead("poznamka") ? this.poznamka : DBString.AccessDeny;}
             set { if(IsAccessWrite("poznamka")) this.poznamka = value;  }
         }
             
@@ -122,7 +122,7 @@ namespace CYVETO.LanbeVan.SmlouvyAObjednavky
         /// 0- základní / 1- Snížená				
         /// </summary>
         public DBString TypSazby {
-            get { return IsAccessRead("typSazby") ? this.typSazby : (DBString) DBString.AccessDeny;}
+            get { return IsAccessRead("typSazby") ? this.typSazby : DBString.AccessDeny;}
             set { if(IsAccessWrite("typSazby")) this.typSazby = value;  }
         }
     }

@@ -65,7 +65,7 @@ namespace CYVETO.WinControls.Utils
                 sLocalPath = sDir.FullName.ToString().Replace(@"\"+sDir.Name, "");
                 FileStream fs = new FileStream(sLocalPath + @"\" + sDir.Name, FileMode.Open, FileAccess.Read);
                 BinaryReader dataReader = new BinaryReader(fs);
-                Byte[] big = dataReader.ReadBytes(Convert.ToInt32(Convert.ToInt32(dataReader.BaseStream.Length)));
+                Byte[] big = dataReader.ReadBytes(Convert.ToInt32(dataReader.BaseStream.Length));
                 fs.Close();
                 dataReader.Close();
                 cReadServerFile_Proxy.SaveToDisk(newFileName, sServerPath, big, !replaceDirectory);
@@ -76,7 +76,7 @@ namespace CYVETO.WinControls.Utils
             using (FileStream fs = new FileStream(sLocalFileNameWithFullPath, FileMode.Open, FileAccess.Read))
             using (BinaryReader dataReader = new BinaryReader(fs))
             {
-                Byte[] big = dataReader.ReadBytes(Convert.ToInt32(Convert.ToInt32(dataReader.BaseStream.Length)));
+                Byte[] big = dataReader.ReadBytes(Convert.ToInt32(dataReader.BaseStream.Length));
                 cReadServerFile_Proxy.SaveToDiskToNemazat(sServerFileName, sServerRelPath, big, createDirectory);
             }
         }
@@ -113,7 +113,7 @@ namespace CYVETO.WinControls.Utils
             {
                 FileStream fs = new FileStream(sLocalPath + @"\" + sDir.Name, FileMode.Open, FileAccess.Read);
                 BinaryReader dataReader = new BinaryReader(fs);
-                Byte[] big = dataReader.ReadBytes(Convert.ToInt32(Convert.ToInt32(dataReader.BaseStream.Length)));
+                Byte[] big = dataReader.ReadBytes(Convert.ToInt32(dataReader.BaseStream.Length));
                 fs.Close();
                 dataReader.Close();
 
