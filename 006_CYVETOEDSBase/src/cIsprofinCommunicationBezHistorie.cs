@@ -24,7 +24,7 @@ namespace CYVETO.EDS.Base
 			DBString[] kody = new DBString[sloupce.Length];
 			if (data.Tables[0].Rows.Count == 1)
 				for (int i = 0; i < sloupce.Length; i++)
-					kody[i] = (DBString)data.Tables[0].Rows[0][sloupce[i]].ToString();
+					kody[i] = data.Tables[0].Rows[0][sloupce[i]].ToString();
 			ID = guid;
 			return kody;
 		}

@@ -32,15 +32,15 @@ namespace CYVETO.Servis
 		{
 			System.Data.DataSet ds = this.LoadDataset(Guid); 
 			this.ID = ds.Tables[0].Rows[0]["id"].ToString();
-			this.telo= (DBString)ds.Tables[0].Rows[0]["telo"].ToString(); 
-			this.vytvoreno= (DBDateTime)ds.Tables[0].Rows[0]["vytvoreno"].ToString(); 
-			this.odeslano= (DBDateTime)ds.Tables[0].Rows[0]["odeslano"].ToString(); 
-			this.platnostdo= (DBDateTime)ds.Tables[0].Rows[0]["platnostdo"].ToString();
-            this.cUzivatel_id = (DBGuid)ds.Tables[0].Rows[0]["cUzivatel_id"].ToString();
+			this.telo= ds.Tables[0].Rows[0]["telo"].ToString(); 
+			this.vytvoreno= ds.Tables[0].Rows[0]["vytvoreno"].ToString(); 
+			this.odeslano= ds.Tables[0].Rows[0]["odeslano"].ToString(); 
+			this.platnostdo= ds.Tables[0].Rows[0]["platnostdo"].ToString();
+            this.cUzivatel_id = ds.Tables[0].Rows[0]["cUzivatel_id"].ToString();
 			//non sql
-			this.odlogin= (DBString)ds.Tables[0].Rows[0]["odlogin"].ToString();
-			this.odjmeno= (DBString)ds.Tables[0].Rows[0]["odjmeno"].ToString();
-			this.odprijmeni= (DBString)ds.Tables[0].Rows[0]["odprijmeni"].ToString();
+			this.odlogin= ds.Tables[0].Rows[0]["odlogin"].ToString();
+			this.odjmeno= ds.Tables[0].Rows[0]["odjmeno"].ToString();
+			this.odprijmeni= ds.Tables[0].Rows[0]["odprijmeni"].ToString();
 		}
 
 		public override void ServerSave()
