@@ -36,13 +36,11 @@ namespace CYVETO
 
 					set
 					{
-						object objectProUlozeni=value;
-
 						if (table.ContainsKey(id))
 							table.Remove(id);
 
 						if (value != null)
-							table.Add(id,objectProUlozeni);
+							table.Add(id,value);
 					}
 				}
 

@@ -145,10 +145,9 @@ namespace CYVETO.Sys
         {
             System.Data.DataTable dt = getDataTableFromSQL(tableName);
             // kontrola stejneho klice
-            object _id2 = _id;
             lock (typeof(innerStateServerSingl))
             {
-                System.Data.DataRowView[] drvs = dt.DefaultView.FindRows(_id2);
+                System.Data.DataRowView[] drvs = dt.DefaultView.FindRows(_id);
                 if (drvs != null && drvs.Length > 0) drvs[0].Row.Delete();
             }
             necoSeZmenilo = true;

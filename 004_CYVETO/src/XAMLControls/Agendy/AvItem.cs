@@ -567,7 +567,6 @@ namespace CYVETO.XAMLControls.Agendy
 			e = new CancelEventArgs(false);
 			OnAction(this, e);
 			if (e.Cancel) return;
-			EventArgs ea = new EventArgs();
 			OnAfterAction(this, e);
 		}
 
