@@ -169,7 +169,7 @@ namespace CYVETO
                         // Reset before each start because it is static; code run while the module
                         // opens adds to it, and the finally block subtracts it from the total.
                         DobaZobrazeniFiltru = new TimeSpan(0);
-                        TimeSpan dotaceSpusteniProceduryAgendy;
+                        TimeSpan dobaSpusteniProceduryAgendy;
                         DateTime zacatekSpusteni = DateTime.Now;
 						PraAgenda ag=null;
 
@@ -260,8 +260,8 @@ namespace CYVETO
                             // Filter display time is subtracted so the reported start time covers
                             // only the module itself. Example: 4.50 s total with 1.20 s of filter
                             // gives 3.30 s "bez filtru".
-                            dotaceSpusteniProceduryAgendy = DateTime.Now - zacatekSpusteni;
-                            TimeSpan dotaceSpusteni = dotaceSpusteniProceduryAgendy - DobaZobrazeniFiltru;
+                            dobaSpusteniProceduryAgendy = DateTime.Now - zacatekSpusteni;
+                            TimeSpan dobaSpusteni = dobaSpusteniProceduryAgendy - DobaZobrazeniFiltru;
                             CYVETOAplication.CekaciOkno.ShodOkno(guidNovehoOkna);
 
 							// Only when timing display is on and a module was created and not torn
@@ -272,19 +272,19 @@ namespace CYVETO
                                 string s1 = "";
                                 if (DobaZobrazeniFiltru > new TimeSpan(0))
                                 {
-                                    s = "Spuštění agendy " + agenda.Label + " [bez filtru]: " + dotaceSpusteni.TotalSeconds.ToString("F2") + " [s].";
+                                    s = "Spuštění agendy " + agenda.Label + " [bez filtru]: " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
                                     s1 = "\r\n Agenda: " + agenda.Label;
                                     if (record != -1) s1 += "\r\n\r\n Počet záznamů: " + record.ToString();
-                                    s1 += "\r\n\r\n Spuštění agendy [bez filtru]: " + dotaceSpusteni.TotalSeconds.ToString("F2");
+                                    s1 += "\r\n\r\n Spuštění agendy [bez filtru]: " + dobaSpusteni.TotalSeconds.ToString("F2");
                                     s1 += " [s]\r\n\r\n Filter zobrazen: " + DobaZobrazeniFiltru.TotalSeconds.ToString("F2");
-                                    s1 += " [s]\r\n\r\n Celková doba spuštění: " + dotaceSpusteniProceduryAgendy.TotalSeconds.ToString("F2") + " [s]";
+                                    s1 += " [s]\r\n\r\n Celková doba spuštění: " + dobaSpusteniProceduryAgendy.TotalSeconds.ToString("F2") + " [s]";
                                 }
                                 else
                                 {
-                                    s = "Spuštění agendy " + agenda.Label + ": " + dotaceSpusteni.TotalSeconds.ToString("F2") + " [s].";
+                                    s = "Spuštění agendy " + agenda.Label + ": " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
                                     s1 = "\r\n Agenda: " + agenda.Label;
                                     if (record != -1) s1 += "\r\n\r\n Počet záznamů: " + record.ToString();
-                                    s1 += "\r\n\r\n Spuštění agendy: " + dotaceSpusteni.TotalSeconds.ToString("F2") + " [s].";
+                                    s1 += "\r\n\r\n Spuštění agendy: " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
                                 }
 							    CYVETOAplication.InfoWindow.UserInfo(s,s1,Session.Current.ID);
 							}

@@ -365,9 +365,9 @@ namespace CYVETO.Sys
             string connectionString = null;
             if (conf != null)
             {
-                int timeout2 = 100;
-                int timeout3 = 100;
-                connectionString = DbC.ConfigCollection.GetConnectionString(conf.DBServer, conf.DBName, ref timeout2, ref timeout3);
+                int maxPoolCount = 100;
+                int commandTimeout = 100;
+                connectionString = DbC.ConfigCollection.GetConnectionString(conf.DBServer, conf.DBName, ref maxPoolCount, ref commandTimeout);
             }
             return connectionString;
         }

@@ -583,8 +583,8 @@ namespace CYVETO.Sys.Obj
                 // app. 10 hour
                 DateTime dt1 = System.DateTime.Now;
                 DateTime dt2 = dbs.LastUse.AddHours(10);
-                int diferenceTwoDays = System.DateTime.Compare(dt1, dt2);
-                if (diferenceTwoDays > 0)
+                int idleLimitComparison = System.DateTime.Compare(dt1, dt2);
+                if (idleLimitComparison > 0)
                 {
                     // time to close
                     dbs.Disconnect();
