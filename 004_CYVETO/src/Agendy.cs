@@ -268,25 +268,25 @@ namespace CYVETO
 							// down; a failed or already-running start shows no timing window.
 							if (ZobrazovatCasSpusteniAgendy && ag != null && !ag.OdstranSiObjektyVolano)
 							{
-                                string s = "";
-                                string s1 = "";
+                                string kratkaZprava = "";
+                                string podrobnaZprava = "";
                                 if (DobaZobrazeniFiltru > new TimeSpan(0))
                                 {
-                                    s = "Spuštění agendy " + agenda.Label + " [bez filtru]: " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
-                                    s1 = "\r\n Agenda: " + agenda.Label;
-                                    if (record != -1) s1 += "\r\n\r\n Počet záznamů: " + record.ToString();
-                                    s1 += "\r\n\r\n Spuštění agendy [bez filtru]: " + dobaSpusteni.TotalSeconds.ToString("F2");
-                                    s1 += " [s]\r\n\r\n Filter zobrazen: " + DobaZobrazeniFiltru.TotalSeconds.ToString("F2");
-                                    s1 += " [s]\r\n\r\n Celková doba spuštění: " + dobaSpusteniProceduryAgendy.TotalSeconds.ToString("F2") + " [s]";
+                                    kratkaZprava = "Spuštění agendy " + agenda.Label + " [bez filtru]: " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
+                                    podrobnaZprava = "\r\n Agenda: " + agenda.Label;
+                                    if (record != -1) podrobnaZprava += "\r\n\r\n Počet záznamů: " + record.ToString();
+                                    podrobnaZprava += "\r\n\r\n Spuštění agendy [bez filtru]: " + dobaSpusteni.TotalSeconds.ToString("F2");
+                                    podrobnaZprava += " [s]\r\n\r\n Filter zobrazen: " + DobaZobrazeniFiltru.TotalSeconds.ToString("F2");
+                                    podrobnaZprava += " [s]\r\n\r\n Celková doba spuštění: " + dobaSpusteniProceduryAgendy.TotalSeconds.ToString("F2") + " [s]";
                                 }
                                 else
                                 {
-                                    s = "Spuštění agendy " + agenda.Label + ": " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
-                                    s1 = "\r\n Agenda: " + agenda.Label;
-                                    if (record != -1) s1 += "\r\n\r\n Počet záznamů: " + record.ToString();
-                                    s1 += "\r\n\r\n Spuštění agendy: " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
+                                    kratkaZprava = "Spuštění agendy " + agenda.Label + ": " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
+                                    podrobnaZprava = "\r\n Agenda: " + agenda.Label;
+                                    if (record != -1) podrobnaZprava += "\r\n\r\n Počet záznamů: " + record.ToString();
+                                    podrobnaZprava += "\r\n\r\n Spuštění agendy: " + dobaSpusteni.TotalSeconds.ToString("F2") + " [s].";
                                 }
-							    CYVETOAplication.InfoWindow.UserInfo(s,s1,Session.Current.ID);
+							    CYVETOAplication.InfoWindow.UserInfo(kratkaZprava,podrobnaZprava,Session.Current.ID);
 							}
 						}
 

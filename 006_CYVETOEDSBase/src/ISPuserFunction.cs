@@ -23,7 +23,7 @@ namespace CYVETO.EDS.Base
 		///</return>
 		public static bool KontrolaRodneCislo(string RC)
 		{
-			bool i = true;
+			bool platne = true;
 			int j = 0;
 			int k = 0;
 
@@ -31,20 +31,20 @@ namespace CYVETO.EDS.Base
 			{
 				// Fewer than nine characters is invalid; an empty string counts as valid.
 				if (RC.Length < 9)
-					i = false;
+					platne = false;
 				else
 				{
 					//Rodné číslo před rokem 1954
 					if (RC.Substring(0, 2).CompareTo("54") < 0 && RC.Length == 9)
 					{
 						if (RC.Length != 9)
-							i = false;
+							platne = false;
 					}
 						//Rodné číslo po roce 1954		
 					else
 					{
 						if (RC.Length != 10)
-							i = false;
+							platne = false;
 						else
 						{
 							// The first nine digits mod 11 give the check digit, a remainder of 10
@@ -58,13 +58,13 @@ namespace CYVETO.EDS.Base
 								j = 0;
 
 							if (j.ToString() != RC.Substring(9, 1))
-								i = false;
+								platne = false;
 						}
 					}
 				}
 			}
 
-			return i;
+			return platne;
 		}
 	}
 }

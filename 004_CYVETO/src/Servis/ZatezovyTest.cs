@@ -371,9 +371,9 @@ namespace CYVETO.Servis
 			row["casTrvaniSQL"]=trvaniSQL.ToString();
 
 			DateTime casSS=DateTime.Now;
-			string sipek="";
+			string odpoved="";
 			for(int i=0;i<pocetOpakovaniSS;i++)
-				sipek=StateServer.TestRychlosti(DateTime.Now.ToShortDateString());
+				odpoved=StateServer.TestRychlosti(DateTime.Now.ToShortDateString());
 			TimeSpan trvaniSS=DateTime.Now-casSS;
 			row["pocetOpakovaniSS"]=pocetOpakovaniSS;
 			row["pocetZaSecSS"]=0;

@@ -37,12 +37,12 @@ namespace CYVETO.Sestavy
 
             AvTrace.WriteToTrace("End ReturnReportObjectServer", this, definiceSestavy.SessionId.ToString());                                    
 
-            NH_Object_String_Bool tmpObject = new NH_Object_String_Bool();
-            tmpObject.Sestava = sestava;
-            tmpObject.PaperSize = paperSize;
-            tmpObject.IsFilterOnReport = isFilterOnReport;
+            NH_Object_String_Bool vysledek = new NH_Object_String_Bool();
+            vysledek.Sestava = sestava;
+            vysledek.PaperSize = paperSize;
+            vysledek.IsFilterOnReport = isFilterOnReport;
 
-            return tmpObject;
+            return vysledek;
         }
 
         private void pc_pocetSestav_Increment()

@@ -313,12 +313,12 @@ namespace CYVETO.Sys
 
                         lock (typeof(innerStateServerSingl))
                         {
-                            System.Data.DataTable ds2 = ds.Tables[keyS].GetChanges(System.Data.DataRowState.Deleted);
-                            if (ds2 != null)
+                            System.Data.DataTable smazaneRadky = ds.Tables[keyS].GetChanges(System.Data.DataRowState.Deleted);
+                            if (smazaneRadky != null)
                             {
                                 try
                                 {
-                                    foreach (System.Data.DataRow dr in ds2.Rows)
+                                    foreach (System.Data.DataRow dr in smazaneRadky.Rows)
                                         dbo.Delete(myPseudoSessionID, keyS, dr["id", System.Data.DataRowVersion.Original].ToString());
                                 }
                                 catch (System.Threading.ThreadAbortException)

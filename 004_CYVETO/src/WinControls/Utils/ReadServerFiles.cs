@@ -120,10 +120,10 @@ namespace CYVETO.WinControls.Utils
                 //compute hashcode from existing file, this hashcode I send to the server with filename
                 //pokud se soubory na disku a na serveru lisi (kontrola podle MD5 hashcode), 
                 //sahnu si na server pro aktualni soubor
-                MD5CryptoServiceProvider md5Hasher2 = new MD5CryptoServiceProvider();
-                byte[] build2 = md5Hasher2.ComputeHash(big);
+                MD5CryptoServiceProvider md5Hasher = new MD5CryptoServiceProvider();
+                byte[] hash = md5Hasher.ComputeHash(big);
                 big = null;
-                bNewFile = cReadServerFile_Proxy.ReadFile(sFileName, build2, sServerPath);
+                bNewFile = cReadServerFile_Proxy.ReadFile(sFileName, hash, sServerPath);
                 if (bNewFile.Length > 1)
                     saveToDisk(sLocalPath + @"\" + sDir.Name, ref bNewFile);
             }
@@ -137,11 +137,11 @@ namespace CYVETO.WinControls.Utils
                 if ((System.IO.File.GetAttributes(sPath) & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
                     System.IO.File.SetAttributes(sPath, System.IO.File.GetAttributes(sPath) ^ System.IO.FileAttributes.ReadOnly);
 
-            System.IO.FileStream fs2 = new System.IO.FileStream(sPath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-            System.IO.BinaryWriter dataWriter = new System.IO.BinaryWriter(fs2);
+            System.IO.FileStream fs = new System.IO.FileStream(sPath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+            System.IO.BinaryWriter dataWriter = new System.IO.BinaryWriter(fs);
             dataWriter.Write(buffer);
             dataWriter.Close();
-            fs2.Close();
+            fs.Close();
             buffer = null;
         }
 

@@ -1809,7 +1809,7 @@ namespace CYVETO.DBCore.DbSvr {
         public bool Delete(string dataSetName, string id) {
             #region sestaveni stringu - Delete
             string sSqlSelectCommand = null;
-            int xxresult = 0;
+            int count = 0;
 
             if (sqlConn.State == System.Data.ConnectionState.Open) {
                 switch (dataSetName.ToLower()) {
@@ -1835,7 +1835,7 @@ namespace CYVETO.DBCore.DbSvr {
                     CYVETO.Sys.AvTrace.WriteToTrace("Execute SQL cmd : \"" + "dsp_" + dataSetName + "_delete" + "\"", this, sessionId);
                     SqlCommand myCommandSqlSelect = GetSqlCommand(sSqlSelectCommand, sqlConn);
                     myCommandSqlSelect.CommandTimeout = sqlCommandTimeOut;
-                    xxresult = smd_ExecuteNonQuery_with_counters(myCommandSqlSelect);
+                    count = smd_ExecuteNonQuery_with_counters(myCommandSqlSelect);
                     myCommandSqlSelect.Dispose();
                     #region useCounters
                     sHistorie = "dsp_" + dataSetName + "_delete" + sHistorie + "|" + vratTedString();
@@ -2063,7 +2063,7 @@ namespace CYVETO.DBCore.DbSvr {
         private bool updateActiveUser() {
             string sSqlSelectCommand = null;
             if (sessionId == null) return false;
-            int xxresult = 0;
+            int count = 0;
             if (sqlConn.State == System.Data.ConnectionState.Open) {
                 sSqlSelectCommand = "ssp_cActiveUserUpdate @sessionid=[" + sessionId.Replace("]", "]]") + "]";
                 CYVETO.Sys.AvTrace.WriteToTrace("Execute SQL cmd : \"" + "ssp_cActiveUserUpdate" + "\"", this, sessionId);
@@ -2073,7 +2073,7 @@ namespace CYVETO.DBCore.DbSvr {
                     #region kontrolaHTLESC
                     zkontrolujHTLESC();
                     #endregion
-                    xxresult = smd_ExecuteNonQuery_with_counters(myCommandSqlSelect);
+                    count = smd_ExecuteNonQuery_with_counters(myCommandSqlSelect);
                 } catch {
                     naplnHashLastExecSqlCommand(sessionId, sSqlSelectCommand);
                     throw;
