@@ -105,8 +105,8 @@ namespace JalveVex.Reporting.Rendering
 		} // StartRender()
 
 		/// <summary>
-		/// Vstupní bod vlákna asynchronního vykreslení; the site has already received
-		/// DocumentCompleted with a null result when the render ends early.
+		/// Vstupní bod vlákna asynchronního vykreslení; skončí-li vykreslení předčasně, site už
+		/// obdržel DocumentCompleted s výsledkem null.
 		/// </summary>
 		private void AsyncRenderDocument()
 		{
