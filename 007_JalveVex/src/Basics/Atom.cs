@@ -50,10 +50,10 @@ namespace JalveVex.Basics
 					}
 
 					// hodnota, kterou ShouldSerialize vylučuje, se nekopíruje
-					MethodInfo pmODV = GetType().GetMethod("ShouldSerialize" + pi.Name);
+					MethodInfo shouldSerialize = GetType().GetMethod("ShouldSerialize" + pi.Name);
 					// The ShouldSerialize<Name> method is looked up by reflection and must be
 					// public, parameterless and return bool, or the cast throws.
-					if(pmODV != null && !((bool)pmODV.Invoke(this, null)))
+					if(shouldSerialize != null && !((bool)shouldSerialize.Invoke(this, null)))
 						continue;
 
 					if(got == null)
