@@ -335,21 +335,21 @@ namespace JalveVex.Reporting.DOM
         if (control is IRegularBand)
           array.Add(control);
       }
-      IRegularBand[] objArray = (IRegularBand[])array.ToArray(typeof(IRegularBand));
-      for (int i = 0; i < objArray.Length; i++) {
-        int num2 = i + 1;
-        while (num2 < objArray.Length) {
-          if ((objArray[i].SortPriority > objArray[num2].SortPriority) ||
-            ((objArray[i].SortPriority == objArray[num2].SortPriority) &&
-            (((ReportControl)objArray[i]).Location.Y > ((ReportControl)objArray[num2]).Location.Y))) {
-            IRegularBand band = objArray[i];
-            objArray[i] = objArray[num2];
-            objArray[num2] = band;
+      IRegularBand[] bands = (IRegularBand[])array.ToArray(typeof(IRegularBand));
+      for (int i = 0; i < bands.Length; i++) {
+        int j = i + 1;
+        while (j < bands.Length) {
+          if ((bands[i].SortPriority > bands[j].SortPriority) ||
+            ((bands[i].SortPriority == bands[j].SortPriority) &&
+            (((ReportControl)bands[i]).Location.Y > ((ReportControl)bands[j]).Location.Y))) {
+            IRegularBand band = bands[i];
+            bands[i] = bands[j];
+            bands[j] = band;
           }
-          num2++;
+          j++;
         }
       }
-      return objArray;
+      return bands;
     }
 
     #endregion
