@@ -31,7 +31,7 @@ namespace JalveVex.Reporting.DOM
 
 		[Stored( StoredModes.Value )]
 		[ReportBindable]
-		[DefaultValue( (int)0 )]
+		[DefaultValue( 0 )]
 		[Category( "Appearance" )]
 		public int Angle
 		{
@@ -39,7 +39,7 @@ namespace JalveVex.Reporting.DOM
 			set { barCode.Angle = value ; }
 		}
 
-		[DefaultValue( (bool)true )]
+		[DefaultValue( true )]
 		[Category( "Appearance" )]
 		[Stored( StoredModes.Value )]
 		[ReportBindable]

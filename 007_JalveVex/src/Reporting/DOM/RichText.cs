@@ -156,7 +156,7 @@ namespace JalveVex.Reporting.DOM {
 			int minimalHeight = (int) Page.Size.Height;
 			int minT = 0;
 
-			int maxT = (int) (minimalHeight - minT)/2;
+			int maxT = (minimalHeight - minT)/2;
 			int currentCharIndex = 0;
 			Vector sizeRect = new Vector(ContentRectangle.Width, maxT);
 					
@@ -168,11 +168,11 @@ namespace JalveVex.Reporting.DOM {
 				// text length means everything fit.
 				if (currentCharIndex-1 == box.Text.Length) {
 					minimalHeight = maxT;
-					maxT -= (int) (minimalHeight - minT)/2;
+					maxT -= (minimalHeight - minT)/2;
 				}
 				else {
 					minT = maxT;
-					maxT += (int) (minimalHeight - minT)/2;
+					maxT += (minimalHeight - minT)/2;
 				}
 			} while (minimalHeight - minT > 1);
 			

@@ -80,7 +80,7 @@ namespace JalveVex.Reporting.Designer
 			if (newObject == null)
 				return;
 			int index = parent.Controls.IndexOf(newObject);
-			Designer.AddCommand(new AddCommand(newObject, (System.Collections.IList)parent.Controls, index));
+			Designer.AddCommand(new AddCommand(newObject, parent.Controls, index));
 			Designer.Selection.Select(newObject);
 			Designer.MouseMode = new SelectMouseMode();
 			Designer.UpdateView();

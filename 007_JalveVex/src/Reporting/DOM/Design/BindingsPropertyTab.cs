@@ -192,7 +192,7 @@ namespace JalveVex.Reporting.DOM.Design
 				return binding;
 			ReportControl control = (ReportControl)component;
 			ReportDataBindingCollection bindings = control.DataBindings;
-			binding = (ReportDataBinding)bindings.Add(new ReportDataBinding());
+			binding = bindings.Add(new ReportDataBinding());
 			binding.PropertyName = Name;
 			return binding;
 		}
