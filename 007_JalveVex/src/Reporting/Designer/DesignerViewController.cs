@@ -375,7 +375,7 @@ namespace JalveVex.Reporting.Designer
 		}
 		public override void MouseWheel(bool upDownFlag)
 		{
-			PageScroll(upDownFlag, 8);
+			PageScroll(upDownFlag, WheelStep);
 		}
     }
 }

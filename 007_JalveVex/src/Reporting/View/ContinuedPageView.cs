@@ -325,11 +325,11 @@ namespace JalveVex.Reporting.View
 			if (upDownFlag)
 			{
 			    // Each wheel step scrolls an eighth of the client height.
-			    Origin += new Vector(0, ClientSize.Height / 8);
+			    Origin += new Vector(0, ClientSize.Height / WheelStep);
 			}
 			else
 			{
-			    Origin -= new Vector(0, ClientSize.Height / 8); 
+			    Origin -= new Vector(0, ClientSize.Height / WheelStep); 
 			}
 		}
 	}

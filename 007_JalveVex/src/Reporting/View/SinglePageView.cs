@@ -404,7 +404,7 @@ namespace JalveVex.Reporting.View
 		public override void MouseWheel(bool upDownFlag)
 		{
 			// A step of 8 moves one eighth of the client height per notch.
-			PageScroll(upDownFlag, 8);
+			PageScroll(upDownFlag, WheelStep);
 		}
 		#endregion
 	}
