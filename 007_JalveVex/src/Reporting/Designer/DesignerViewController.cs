@@ -269,7 +269,7 @@ namespace JalveVex.Reporting.Designer
 			{
 				// The 4-pixel margin, above and below, decides whether the page fits; a
 				// zero-height client also turns the bar on.
-				return ClientSize.Height - 4 < VisibleAreaSizeToScreen.Height || ClientSize.Height <= 0;
+				return ClientSize.Height - MinMargin < VisibleAreaSizeToScreen.Height || ClientSize.Height <= 0;
 			}
 		}
 
@@ -311,7 +311,7 @@ namespace JalveVex.Reporting.Designer
 		{
 			get
 			{
-				if(VScrollBarActive) return Math.Max((4 - Origin.Y) * GetVScrollK(), 0);
+				if(VScrollBarActive) return Math.Max((MinMargin - Origin.Y) * GetVScrollK(), 0);
 				else return 0;
 			}
 			set
@@ -321,7 +321,7 @@ namespace JalveVex.Reporting.Designer
 					if(value < 0) value = 0;
 					if(value > VScrollBarMaximum) value = VScrollBarMaximum;
 					// Inverse of the getter: position 0 puts the page top at a y origin of 4.
-					Origin = new Vector(Origin.X, 4 - value / GetVScrollK());
+					Origin = new Vector(Origin.X, MinMargin - value / GetVScrollK());
 				}
 			}
 		}
@@ -339,12 +339,12 @@ namespace JalveVex.Reporting.Designer
 			{
 				if(flag)
 				{
-					if(Origin.Y < 4) Origin = Origin + new Vector(0, ClientSize.Height / step);
+					if(Origin.Y < MinMargin) Origin = Origin + new Vector(0, ClientSize.Height / step);
 					else PageHome();
 				} 
 				else
 				{
-					if(Origin.Y + 4 > ClientSize.Height - VisibleAreaSizeToScreen.Height) 
+					if(Origin.Y + MinMargin > ClientSize.Height - VisibleAreaSizeToScreen.Height) 
 						Origin = Origin - new Vector(0, ClientSize.Height / step);
 					else
                         PageEnd();
@@ -366,12 +366,12 @@ namespace JalveVex.Reporting.Designer
 		
 		public override void PageHome()
 		{
-			Origin = new Vector(Origin.X, 4);
+			Origin = new Vector(Origin.X, MinMargin);
 		}
 		public override void PageEnd()
 		{
 			// Aligns the page bottom 4 pixels above the client's lower edge.
-			Origin = new Vector(Origin.X, ClientSize.Height - 4 - VisibleAreaSizeToScreen.Height);
+			Origin = new Vector(Origin.X, ClientSize.Height - MinMargin - VisibleAreaSizeToScreen.Height);
 		}
 		public override void MouseWheel(bool upDownFlag)
 		{
