@@ -37,7 +37,7 @@ namespace JalveVex.Reporting.Designer
 			Vector p = PagePoint(e);
 			start = p;
 			moved = false;
-			float rad = HandleRadius / (ViewController.Zoom.Scale * 0.32f);
+			float rad = HandleRadius / (ViewController.Zoom.Scale * DesignerViewController.ScaleFactor);
 			ReportControl c;
 			DragMode t;
 			if (Designer.Selection.IsControllerPoint(p, out c, out t, rad))
