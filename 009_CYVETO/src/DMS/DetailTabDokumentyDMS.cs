@@ -90,7 +90,7 @@ namespace CYVETO.DMS
 			else
 			{
 				//	nastaví pøíslušný ID dom·cího objektu do naèítání
-				((DataProSeznam)(object) treeDMS.ObjektProLoad).ID = UID;
+				((DataProSeznam) treeDMS.ObjektProLoad).ID = UID;
 
 				// A missing table means nothing has been loaded yet. Later calls only refresh the
 				// data.

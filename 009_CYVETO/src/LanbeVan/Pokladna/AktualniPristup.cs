@@ -54,7 +54,7 @@ namespace CYVETO.LanbeVan.Pokladna
           // A row is accepted only when one is current and a period has been founded for that cash
           // desk; otherwise nothing is stored and false is returned.
           if (frm.GridSeznamPristupu.AvROGrid1.CurrentRowNumber>-1
-           && cPoObdobiSingl_Proxy.JeZalozenoObdobi(Session.Current.ID, (string)Drow["PR$cPokladna_id"].ToString(),true ))
+           && cPoObdobiSingl_Proxy.JeZalozenoObdobi(Session.Current.ID, Drow["PR$cPokladna_id"].ToString(),true ))
           {
             string cPokladna_id=Drow["PR$cPokladna_id"].ToString();
             string cStavZpracovani_id=Drow["cStavZpracovani_id"].ToString();

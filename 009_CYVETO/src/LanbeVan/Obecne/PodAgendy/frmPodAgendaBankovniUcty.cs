@@ -879,22 +879,22 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
             if (this.txtUcet != null)
             {
                 //máme existující účet
-                if (((TextBox)this.txtUcet).Text.Length > 0)
+                if (this.txtUcet.Text.Length > 0)
                 {
                     const int minAccDelka = 2;
                     // With minAccDelka of 2 a single character is refused outright, while longer
                     // invalid numbers only warn and may still be saved.
-                    if (((TextBox)this.txtUcet).Text.Length < minAccDelka)
+                    if (this.txtUcet.Text.Length < minAccDelka)
                     {
                         AvMessageBox.Show("Nesprávně zadaný bankovní účet." +
                         "\nBankovní účet musí mít délku minimálně dva znaky", "Bankovní účet", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        this.ActiveControl = (Control)this.txtUcet;
-                        ((TextBox)this.txtUcet).Focus();
+                        this.ActiveControl = this.txtUcet;
+                        this.txtUcet.Focus();
                         txtUcet.Zvyraznit = true;
                         return false;
                     }
 
-                    vyplnenoOK = CYVETO.CYVETOFramework.UserFunction.KontrolaBankovniUcet(((TextBox)this.txtUcet).Text);
+                    vyplnenoOK = CYVETO.CYVETOFramework.UserFunction.KontrolaBankovniUcet(this.txtUcet.Text);
                     if (!vyplnenoOK)
                     {
                         string mess = null;
@@ -902,8 +902,8 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
                         if (AvMessageBox.Show(mess + "\nMám pokračovat v ukládání ? ", "Bankovní účet",
                             MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                         {
-                            this.ActiveControl = (Control)this.txtUcet;
-                            ((TextBox)this.txtUcet).Focus();
+                            this.ActiveControl = this.txtUcet;
+                            this.txtUcet.Focus();
                             txtUcet.Zvyraznit = true;
                             return false;
                         }
@@ -922,15 +922,15 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
                 string zahranicniBanka = this.ciselnikBanka.CurrentDataRow["zahranicniBanka"].ToString();
                 if (!bool.Parse(string.IsNullOrEmpty(zahranicniBanka) ? "False" : zahranicniBanka))
                 {//pouze domácí banky o proti zahraničním řeším jinak
-                    if (((TextBox)this.txtUcetIBAN).Text.Length > 0)
+                    if (this.txtUcetIBAN.Text.Length > 0)
                     {
                         vyplnenoOK = false;
                         // Only two letters followed by exactly 22 digits go on to the checksum
                         // test; e.g. a 24-character value with spaces or letters past the country
                         // code fails here and goes straight to the warning.
-                        isInternationalAccountNo = Regex.IsMatch(((TextBox)this.txtUcetIBAN).Text, @"^[a-zA-Z]{2}[0-9]{22}$");//první dva jen znaky a další 22 jsou již čísla
+                        isInternationalAccountNo = Regex.IsMatch(this.txtUcetIBAN.Text, @"^[a-zA-Z]{2}[0-9]{22}$");//první dva jen znaky a další 22 jsou již čísla
                         if (isInternationalAccountNo)
-                            vyplnenoOK = CYVETO.CYVETOFramework.UserFunction.KontrolaBankovniUcetIBAN(((TextBox)this.txtUcetIBAN).Text);
+                            vyplnenoOK = CYVETO.CYVETOFramework.UserFunction.KontrolaBankovniUcetIBAN(this.txtUcetIBAN.Text);
 
                         if (!vyplnenoOK)
                         {
@@ -939,8 +939,8 @@ namespace CYVETO.LanbeVan.Obecne.PodAgendy
                             if (AvMessageBox.Show(mess + "\nMám pokračovat v ukládání ? ", "BIC kód/SWIFT kód",
                                 MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                             {
-                                this.ActiveControl = (Control)this.txtUcetIBAN;
-                                ((TextBox)this.txtUcetIBAN).Focus();
+                                this.ActiveControl = this.txtUcetIBAN;
+                                this.txtUcetIBAN.Focus();
                                 txtUcetIBAN.Zvyraznit = true;
                                 return false;
                             }
