@@ -155,9 +155,6 @@ namespace CYVETO.CYVETOFramework
                 // RemoteCall in slot 11.
                 CounterCreationDataCollection ccdc = new CounterCreationDataCollection();
 
-                // Nastaví se času a vynulování dat čítaů po nečinnosti serveru
-                int nonActivityResetTime = NonActivityResetTime;
-
                 // Nejprve odstraním všechny čítače pod touto kategorii
                 OdstranKategoriiServerovychCitacu();
 
@@ -251,7 +248,7 @@ namespace CYVETO.CYVETOFramework
 
                 // Counts get the 1800000 ms (30 minute) inactivity reset; the user counter and the
                 // two time counters are created without it.
-                Pc_pocetDotazu = new AvPerformanceCounter(pocetDotazuNaServer.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetDotazu = new AvPerformanceCounter(pocetDotazuNaServer.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[1] = Pc_pocetDotazu;
 
                 // Created without the reset time, so this running sum is not cleared after
@@ -260,33 +257,33 @@ namespace CYVETO.CYVETOFramework
                 Pc_casDotazu = new AvPerformanceCounter(casDotazuNaServer.CounterName, nazevInstance);
                 avPerformanceCounters[2] = Pc_casDotazu;
 
-                Pc_pocetTransakci = new AvPerformanceCounter(pocetTransakciNaServer.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetTransakci = new AvPerformanceCounter(pocetTransakciNaServer.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[3] = Pc_pocetTransakci;
 
                 Pc_casTransakci = new AvPerformanceCounter(casTransakciNaServer.CounterName, nazevInstance);
                 avPerformanceCounters[4] = Pc_casTransakci;
 
-                Pc_pocetVracenychRadku = new AvPerformanceCounter(pocetVracenychRadku.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetVracenychRadku = new AvPerformanceCounter(pocetVracenychRadku.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[5] = Pc_pocetVracenychRadku;
 
-                Pc_pocetUlozenychRadku = new AvPerformanceCounter(pocetUlozenychRadku.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetUlozenychRadku = new AvPerformanceCounter(pocetUlozenychRadku.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[6] = Pc_pocetUlozenychRadku;
 
-                Pc_pocetSestav = new AvPerformanceCounter(pocetSestav.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetSestav = new AvPerformanceCounter(pocetSestav.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[7] = Pc_pocetSestav;
 
-                Pc_pocetZahajenychTransakci = new AvPerformanceCounter(pocetZahajenychTransakci.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetZahajenychTransakci = new AvPerformanceCounter(pocetZahajenychTransakci.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[8] = Pc_pocetZahajenychTransakci;
 
-                Pc_pocetCommit = new AvPerformanceCounter(pocetCommit.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetCommit = new AvPerformanceCounter(pocetCommit.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[9] = Pc_pocetCommit;
 
-                Pc_pocetRollback = new AvPerformanceCounter(pocetRollback.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetRollback = new AvPerformanceCounter(pocetRollback.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[10] = Pc_pocetRollback;
 
                 // Stored in the last slot although it was added ninth to the collection; code
                 // iterating the array by index must use these slot numbers.
-                Pc_pocetInvoke = new AvPerformanceCounter(pocetInvoke.CounterName, nazevInstance, nonActivityResetTime);
+                Pc_pocetInvoke = new AvPerformanceCounter(pocetInvoke.CounterName, nazevInstance, NonActivityResetTime);
                 avPerformanceCounters[11] = Pc_pocetInvoke;
             }
             catch

@@ -990,8 +990,7 @@ namespace CYVETO.Sys
 				string[] ag1 = new string[htAgendy.Count];						
 				foreach (object o in htAgendy.Values)
 				{
-					object o1 = o;
-					ag1[cntr] = o1.ToString();
+					ag1[cntr] = o.ToString();
 					cntr += 1;
 				}
 				automat.Agendy = ag1;
@@ -1001,8 +1000,7 @@ namespace CYVETO.Sys
 				string[] ag2 = new string[htSestavy.Count];						
 				foreach (object o in htSestavy.Values)
 				{
-					object o1 = o;
-					ag2[cntr] = o1.ToString();
+					ag2[cntr] = o.ToString();
 					cntr += 1;
 				}
 				automat.Sestavy = ag2;
