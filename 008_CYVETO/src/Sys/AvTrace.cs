@@ -987,23 +987,23 @@ namespace CYVETO.Sys
 				cntr = 0;
 				// Hashtable gives no order for its values, so Agendy and Sestavy need not follow
 				// the order of the document.
-				string[] ag1 = new string[htAgendy.Count];						
+				string[] agendy = new string[htAgendy.Count];						
 				foreach (object o in htAgendy.Values)
 				{
-					ag1[cntr] = o.ToString();
+					agendy[cntr] = o.ToString();
 					cntr += 1;
 				}
-				automat.Agendy = ag1;
+				automat.Agendy = agendy;
 
 
 				cntr = 0;
-				string[] ag2 = new string[htSestavy.Count];						
+				string[] sestavy = new string[htSestavy.Count];						
 				foreach (object o in htSestavy.Values)
 				{
-					ag2[cntr] = o.ToString();
+					sestavy[cntr] = o.ToString();
 					cntr += 1;
 				}
-				automat.Sestavy = ag2;
+				automat.Sestavy = sestavy;
 
 			}
 
@@ -1040,8 +1040,8 @@ namespace CYVETO.Sys
 
 							string typname = n.ChildNodes[cntr].Attributes["type"].Value.Substring(0, n.ChildNodes[cntr].Attributes["type"].Value.IndexOf(",")).Trim();
 							
-							Assembly a1 = System.Reflection.Assembly.LoadWithPartialName(assemblyName);
-							object o11;
+							Assembly assembly = System.Reflection.Assembly.LoadWithPartialName(assemblyName);
+							object listener;
 
 							if (n.ChildNodes[cntr].Attributes["initializeData"] != null)
 							{
@@ -1098,14 +1098,14 @@ namespace CYVETO.Sys
 
                                 // The initializeData string is passed as the only constructor
                                 // argument.
-                                o11 = a1.CreateInstance(typname, true, BindingFlags.Default, null, new object[] { ss }, null, null);
+                                listener = assembly.CreateInstance(typname, true, BindingFlags.Default, null, new object[] { ss }, null, null);
 							}
 							else
 							{
-                                o11 = a1.CreateInstance(typname, true, BindingFlags.CreateInstance, null, new object[] {}, null, null);
+                                listener = assembly.CreateInstance(typname, true, BindingFlags.CreateInstance, null, new object[] {}, null, null);
 							}
 							
-							Trace.Listeners.Add((TraceListener)o11);
+							Trace.Listeners.Add((TraceListener)listener);
 						}
 					}
 				}
