@@ -1498,9 +1498,9 @@ namespace CYVETO.DMS
         private void avButton1_Click(object sender, EventArgs e)
         {
             String mojeID = "driver_chipset_nforce4_xp64.ex_";
-            String znamiMihovak = "C:\\_install\\driver_chipset_nforce4_xp64.exe";
+            String zdrojovySoubor = "C:\\_install\\driver_chipset_nforce4_xp64.exe";
 
-            String vysledek = CYVETO.CYVETOFramework.ServerFileStream.WriteFileToServer(mojeID, ServerFileStreamFileMode.fsForgetClient, znamiMihovak);
+            String vysledek = CYVETO.CYVETOFramework.ServerFileStream.WriteFileToServer(mojeID, ServerFileStreamFileMode.fsForgetClient, zdrojovySoubor);
             AvMessageBox.Show(vysledek);
             vysledek = CYVETO.CYVETOFramework.ServerFileStream.WriteFileToClient(mojeID, "smaz__.exe", true, ServerFileStreamFileMode.fsForgetClient);
             AvMessageBox.Show(vysledek);

@@ -171,8 +171,8 @@ namespace CYVETO.LanbeVan.Pokladna
 
 				// The slash is placed only when both house numbers exist, e.g. street "Dlouha", 12
 				// and 3 gives "Dlouha 12/3", while 12 alone gives "Dlouha 12".
-				string mellat = (adresa.CisloDomovni.IsNull == false && adresa.CisloOrientacni.IsNull == false) ? "/" : "";
-				radek["ulice"] = adresa.Ulice.ToString() + " " + adresa.CisloDomovni.ToString() + mellat + adresa.CisloOrientacni.ToString();
+				string lomitko = (adresa.CisloDomovni.IsNull == false && adresa.CisloOrientacni.IsNull == false) ? "/" : "";
+				radek["ulice"] = adresa.Ulice.ToString() + " " + adresa.CisloDomovni.ToString() + lomitko + adresa.CisloOrientacni.ToString();
 				radek["mesto"] = adresa.Obec.ToString();
 				radek["PSC"] = adresa.Psc.ToString();
 

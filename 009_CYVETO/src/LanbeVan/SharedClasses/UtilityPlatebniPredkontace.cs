@@ -139,11 +139,11 @@ namespace CYVETO.LanbeVan.SharedClasses
                 else
                 {
                     //musim najit platbu
-                    StykSBankou.cPlatba Plategba = new StykSBankou.cPlatba(Session.Current.ID);
+                    StykSBankou.cPlatba platba = new StykSBankou.cPlatba(Session.Current.ID);
                     // The payment is loaded only to read its state.
-                    Plategba = (StykSBankou.cPlatba)Plategba.ClientLoad(cPlatba_id);
+                    platba = (StykSBankou.cPlatba)platba.ClientLoad(cPlatba_id);
                     string idStav_ZAUCTOVANY_PLATBA = StykSBankou.cPlatbaSingl_Proxy.GetCPlatbaStavZPismenka("U", Session.Current.ID);
-                    if (Plategba.CPlatbaStav_id.ToString() == idStav_ZAUCTOVANY_PLATBA) { NavratovaAkce.IsAgendaReadOnly = true; }
+                    if (platba.CPlatbaStav_id.ToString() == idStav_ZAUCTOVANY_PLATBA) { NavratovaAkce.IsAgendaReadOnly = true; }
                 }
 
                 NavratovaAkce.PopisekDokladu = popisek;

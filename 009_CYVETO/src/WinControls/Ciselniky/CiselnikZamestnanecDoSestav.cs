@@ -29,11 +29,11 @@ namespace CYVETO.WinControls.Ciselniky
                     if (CYVETO.LanbeVan.VystrojniSklad.VsAktualniPristup.Sklad != null)
                     {
                         string pouzeZamVSkladu = "VsZobrazeni";
-                        string kouderz = (string)VsBusEnvironment.GetValueFromTable("cVsParametr", " cVsSklad_id = ''" + VsAktualniPristup.Sklad.ID + "'' and [key] = ''" + pouzeZamVSkladu + "''", "hodnota", Session.Current.ID.ToString());
+                        string hodnotaPouzeZamVSkladu = (string)VsBusEnvironment.GetValueFromTable("cVsParametr", " cVsSklad_id = ''" + VsAktualniPristup.Sklad.ID + "'' and [key] = ''" + pouzeZamVSkladu + "''", "hodnota", Session.Current.ID.ToString());
                         // Only the exact parameter value "P" narrows the list to employees whose
                         // employment has not yet ended; any other value, or no value, clears the
                         // filter.
-                        if (kouderz == "P")
+                        if (hodnotaPouzeZamVSkladu == "P")
                         {
                             this.WHEre = "( ukonceniPPV is null or getdate() <= ukonceniPPV )";
                             this.CVsSklad_id = VsAktualniPristup.Sklad.ID;
