@@ -200,16 +200,16 @@ namespace CYVETO.LanbeVan.UcetniSklad
 
           // When the single allowed warehouse differs from the current one, answering No aborts
           // the whole sign-in.
-          if (Prihlaseni_UsSklad.ID_Skladu!=null && Prihlaseni_UsSklad.ID_Skladu != "" && Prihlaseni_UsSklad.ID_Skladu != ((System.Data.DataRow)dt.Rows[0])["id"].ToString().ToLower())
+          if (Prihlaseni_UsSklad.ID_Skladu!=null && Prihlaseni_UsSklad.ID_Skladu != "" && Prihlaseni_UsSklad.ID_Skladu != dt.Rows[0]["id"].ToString().ToLower())
           {
-            if (CYVETO.WinControls.Basic.AvMessageBox.Show("K přihlášenému skladu již nemáte přístup.\n\r\n\rMáte přístup k jedinému skladu : " + ((System.Data.DataRow)dt.Rows[0])["cisloSkladu"] + ", " + ((System.Data.DataRow)dt.Rows[0])["nazev"] + "\n\rChcete se k němu přihlásit?","Info", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No){ throw new CYVETO.CYVETOFramework.Exceptions.InvisibleException(); }
+            if (CYVETO.WinControls.Basic.AvMessageBox.Show("K přihlášenému skladu již nemáte přístup.\n\r\n\rMáte přístup k jedinému skladu : " + dt.Rows[0]["cisloSkladu"] + ", " + dt.Rows[0]["nazev"] + "\n\rChcete se k němu přihlásit?","Info", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No){ throw new CYVETO.CYVETOFramework.Exceptions.InvisibleException(); }
           }
 
           if (veSkvIdent)
           {
             // Switching warehouses is refused while dependent agendas are open; signing in again
             // to the same warehouse is allowed.
-            if (seznamOtevrenychZavislychAgend != null && (Prihlaseni_UsSklad.ID_Skladu == null || Prihlaseni_UsSklad.ID_Skladu == "" || Prihlaseni_UsSklad.ID_Skladu != ((System.Data.DataRow)dt.Rows[0])["id"].ToString().ToLower()))
+            if (seznamOtevrenychZavislychAgend != null && (Prihlaseni_UsSklad.ID_Skladu == null || Prihlaseni_UsSklad.ID_Skladu == "" || Prihlaseni_UsSklad.ID_Skladu != dt.Rows[0]["id"].ToString().ToLower()))
             {
               string seznZAtxt = "";
               foreach(string s in seznamOtevrenychZavislychAgend)
@@ -219,9 +219,9 @@ namespace CYVETO.LanbeVan.UcetniSklad
               throw new CYVETO.CYVETOFramework.Exceptions.InvisibleException();
             }
 
-            Prihlaseni_UsSklad.ID_Skladu = ((System.Data.DataRow)dt.Rows[0])["id"].ToString();
+            Prihlaseni_UsSklad.ID_Skladu = dt.Rows[0]["id"].ToString();
             uspesnyrezim = true;
-            AvDefinicePopiskuKModulumAgendam.NastavPopisek("US", "Přihlášen ke skladu : " + ((System.Data.DataRow)dt.Rows[0])["cisloSkladu"] + ", " + ((System.Data.DataRow)dt.Rows[0])["nazev"]);
+            AvDefinicePopiskuKModulumAgendam.NastavPopisek("US", "Přihlášen ke skladu : " + dt.Rows[0]["cisloSkladu"] + ", " + dt.Rows[0]["nazev"]);
           }
           break;
         default:

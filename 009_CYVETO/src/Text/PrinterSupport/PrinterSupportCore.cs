@@ -324,7 +324,7 @@ namespace CYVETO.Text.PrinterSupport
                     return null;
 
                 FileInfo fileInfo = new FileInfo(TempPSFile);
-                double fileSizeMB = (double)(fileInfo.Length / 1048576.0);
+                double fileSizeMB = fileInfo.Length / 1048576.0;
                 string fileB64 = Convert.ToBase64String(System.IO.File.ReadAllBytes(TempPSFile));
 
                 WindowInfo.Show();
