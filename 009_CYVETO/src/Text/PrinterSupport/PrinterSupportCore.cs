@@ -305,19 +305,19 @@ namespace CYVETO.Text.PrinterSupport
             DefaultPSPrinterVista = "\"" + multiConverterParams.Win7PS.ToString() + "\"";
 
             //check PDF file => no print
-            bool pdfIsSigned = true;
+            bool isNotPdf = true;
             FileStream stream = System.IO.File.OpenRead(Path);
             using (stream)
             {
                 byte[] b = new byte[4];
                 stream.Read(b, 0, 4);
 
-                if (b[0] == 0x25 && b[1] == 0x50 && b[2] == 0x44 && b[3] == 0x46) pdfIsSigned = false;
+                if (b[0] == 0x25 && b[1] == 0x50 && b[2] == 0x44 && b[3] == 0x46) isNotPdf = false;
 
                 stream.Close();
             }
 
-            if (pdfIsSigned)
+            if (isNotPdf)
             {
                 //printing
                 if (!PrintFile(Path, TempPSFile))
