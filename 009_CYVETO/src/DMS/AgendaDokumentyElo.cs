@@ -41,7 +41,7 @@ namespace CYVETO.DMS
             DataTable detail = null;
             DataRow drDetail = null;
 
-            bool allItemsSigned = false;
+            bool mainDocumentSigned = false;
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -50,9 +50,9 @@ namespace CYVETO.DMS
                 if (dr["cSsElektronickaVypravnaDokumentDMS_id"] != DBNull.Value)
                 {
                     // The flag is set by any single row that is a main document (no parent id) and
-                    // signed; despite the name, not every item is checked.
+                    // signed.
                     if (dr["cDokumentDMS_id"] == DBNull.Value && dr["elektronickyPodpis"] != DBNull.Value && (bool)dr["elektronickyPodpis"])
-                        allItemsSigned = true;
+                        mainDocumentSigned = true;
                     // The detail table is created lazily, so it stays null when no row qualifies,
                     // which selects the "no documents" message below.
                     if (detail == null)
@@ -76,7 +76,7 @@ namespace CYVETO.DMS
 
             if (detail != null && detail.Rows.Count > 0)
             {
-                if (allItemsSigned)
+                if (mainDocumentSigned)
                 {
                     // No is the default button, so dispatch needs an explicit Yes.
                     if (DialogResult.Yes == AvMessageBoxDetail.Show("Písemnost obsahuje tyto dokumenty zařazené do elektronické výpravny, " +
