@@ -193,20 +193,18 @@ namespace CYVETO.LanbeVan.Rozpocet
         {
             get
             {
-                // The local is named ...Casta but holds the ...Castka key; both accessors use this
-                // same string.
-                string KeyneviMezirocniSrovSeskupCasta = "Rozpocet\\MezirocniSrovSeskupCastka";
+                string KeyneviMezirocniSrovSeskupCastka = "Rozpocet\\MezirocniSrovSeskupCastka";
 
                 // Defaults to true when unset, unlike the GRC and aggregation switches.
-                bool tMezirocniSrovSeskupCastka = Convert.ToBoolean(CYVETO.CYVETOFramework.TransparentProxy.AvClientUserConfigSingl.GetProperty(KeyneviMezirocniSrovSeskupCasta, "true"));
+                bool tMezirocniSrovSeskupCastka = Convert.ToBoolean(CYVETO.CYVETOFramework.TransparentProxy.AvClientUserConfigSingl.GetProperty(KeyneviMezirocniSrovSeskupCastka, "true"));
 
                 return tMezirocniSrovSeskupCastka;
             }
             set
             {
                 bool tMezirocniSrovSeskupCastka = value;
-                string KeyneviMezirocniSrovSeskupCasta = "Rozpocet\\MezirocniSrovSeskupCastka";
-                CYVETO.CYVETOFramework.TransparentProxy.AvClientUserConfigSingl.SetProperty(KeyneviMezirocniSrovSeskupCasta, tMezirocniSrovSeskupCastka.ToString());
+                string KeyneviMezirocniSrovSeskupCastka = "Rozpocet\\MezirocniSrovSeskupCastka";
+                CYVETO.CYVETOFramework.TransparentProxy.AvClientUserConfigSingl.SetProperty(KeyneviMezirocniSrovSeskupCastka, tMezirocniSrovSeskupCastka.ToString());
             }
         }
 	}
