@@ -44,7 +44,7 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
         /// StreamWriter in that order, and the flag is cleared on every exit so the polling loop in
         /// transformace ends.
         /// </summary>
-        private void inThreat(object par)
+        private void inThread(object par)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace CYVETO.CYVETOFramework.ValidaceXML
                     try
                     {
                         // Vytvoří se nová instance třídy Thread a dodáva se do ní název funkce pro vlákno
-                        thread = new Thread(new ParameterizedThreadStart(inThreat));
+                        thread = new Thread(new ParameterizedThreadStart(inThread));
                         thread.Start(new object[] { myXslTrans, xr, sw });
                         // Cyklem se čeká do skončení vlákna transformace
                         FileInfo fi = null;
