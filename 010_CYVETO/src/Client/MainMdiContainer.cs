@@ -1362,11 +1362,11 @@ namespace CYVETO.Client
 		{
             cUcetniRok param = new cUcetniRok(Session.Current.ID);
 			param = cUcetniRokSingl_Proxy.PrepnoutNa(param, id);
-			Session.Current.CUcetniRok_id	 = (DBGuid)((SmallBaseObject)param).ID;
+			Session.Current.CUcetniRok_id	 = (DBGuid)param.ID;
 			Session.Current.UcetniRok		 = (DBString)param.PlatiOd.ToDateTime().Year.ToString();
 			// The year counts as current unless its state is "S".
 			Session.Current.IsUcetniRokAktual = (DBBool)(param.Stav.ToString() != "S");
-			id = ((SmallBaseObject)param).ID;
+			id = param.ID;
 			// Switching back to the session's original year stores an empty string, so no year is
 			// forced at the next login.
 			if (id == puvodniUcetniRok_id)
@@ -2464,13 +2464,13 @@ namespace CYVETO.Client
 				// With exactly one available agenda it starts at once, with no dialog.
 				if (frmSezAg.OnlyOneItem != null)
 				{
-					Agendy.SpustAgendu((IDefiniceAgendy)frmSezAg.OnlyOneItem, HlavniOknoAplikace);
+					Agendy.SpustAgendu(frmSezAg.OnlyOneItem, HlavniOknoAplikace);
 				}
 				else
 				{
 					frmSezAg.ShowDialog();
 					if (frmSezAg.SelectedItem != null)
-						Agendy.SpustAgendu((IDefiniceAgendy)frmSezAg.SelectedItem, HlavniOknoAplikace);
+						Agendy.SpustAgendu(frmSezAg.SelectedItem, HlavniOknoAplikace);
 				}
 			}
 			catch (Exception ex)
@@ -3757,7 +3757,7 @@ namespace CYVETO.Client
 						try
 						{
 							DateTime casAkce = DateTime.Now;
-							Agendy.SpustAgendu((IDefiniceAgendy)definice, this);
+							Agendy.SpustAgendu(definice, this);
 							CYVETO.Sys.AvTrace.WriteToAutomatLog(idAgendy, "spusteni", casAkce);
 						}
 						catch (Exception exSpust)
@@ -4021,7 +4021,7 @@ namespace CYVETO.Client
 			if (ag.Seznam is ISeznamSCudlySeVsemaVlastnostma)
 			{
 				ISeznamSCudlySeVsemaVlastnostma seznam = (ISeznamSCudlySeVsemaVlastnostma)ag.Seznam;
-				int pocetRadku = ((CYVETO.WinControls.Interfaces.ISeznamProMenu)seznam).GetDataTable().Rows.Count;
+				int pocetRadku = seznam.GetDataTable().Rows.Count;
 				if (pocetRadku > 0)
 				{
 					Random nahoda = new Random();
@@ -4094,8 +4094,8 @@ namespace CYVETO.Client
 						// on later passes.
 						iDIdentifier = "kuk";
 						ISeznamSCudlySeVsemaVlastnostma seznam = (ISeznamSCudlySeVsemaVlastnostma)agenda.Seznam;
-						iDIdentifier = ((CYVETO.Prizpusobeni.IDataGridProAgendu)seznam).IDIdentifier;
-						tableOfSeznam = ((CYVETO.WinControls.Interfaces.ISeznamProMenu)seznam).GetDataTable();
+						iDIdentifier = seznam.IDIdentifier;
+						tableOfSeznam = seznam.GetDataTable();
 					}
 				}
 				catch (Exception ex)

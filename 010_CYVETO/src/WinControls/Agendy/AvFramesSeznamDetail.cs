@@ -121,7 +121,7 @@ namespace CYVETO.WinControls.Agendy
 					object o= TabulkaObjektu[(UID+"S")];
 					if (o is ISeznamSCudlySeVsemaVlastnostmaWin) ((ISeznamSCudlySeVsemaVlastnostmaWin)o).MainFrame=null;
 					if (o is AvTreeViewSCudly) ((AvTreeViewSCudly)o).MainFrame=null;
-					if (o is ISeznamSCudlySeVsemaVlastnostmaWin) ((ISeznamSCudlySeVsemaVlastnostma)(ISeznamSCudlySeVsemaVlastnostmaWin)o).ProbihaNacitaniDatEvent -= new ProbihaNacitaniDatDelegate(AvFramesSeznamDetail_ProbihaNacitaniDatEvent);
+					if (o is ISeznamSCudlySeVsemaVlastnostmaWin) ((ISeznamSCudlySeVsemaVlastnostmaWin)o).ProbihaNacitaniDatEvent -= new ProbihaNacitaniDatDelegate(AvFramesSeznamDetail_ProbihaNacitaniDatEvent);
 				}
 			}catch(Exception err){CYVETO.CYVETOFramework.CYVETOErrors.UserErrorsDeveloperOnly(err);}
 		}
@@ -420,7 +420,7 @@ namespace CYVETO.WinControls.Agendy
 						((ISeznamSCudlySeVsemaVlastnostma)o).ProbihaNacitaniDatEvent += new ProbihaNacitaniDatDelegate(AvFramesSeznamDetail_ProbihaNacitaniDatEvent);
 						// Pulls the list's current loading state immediately, so the title and
 						// cursor match a list that is already loading.
-						AvFramesSeznamDetail_ProbihaNacitaniDatEvent(null, ((CYVETO.Prizpusobeni.IDataGridProAgendu)(ISeznamSCudly)o).ProbihaNacitaniDat, null);
+						AvFramesSeznamDetail_ProbihaNacitaniDatEvent(null, ((ISeznamSCudly)o).ProbihaNacitaniDat, null);
 					}
 
 					o.Dock = DockStyle.Fill;
@@ -550,7 +550,7 @@ namespace CYVETO.WinControls.Agendy
 						foreach (object o in avm.MenuItems)
 						{
 							AvMenuItem mi=o as AvMenuItem;
-							if (mi!=null) SetEnableOnMenuItem(uid, ((AvMenuItem)mi).UID, false);
+							if (mi!=null) SetEnableOnMenuItem(uid, mi.UID, false);
 						}
 				}
 				else
@@ -559,7 +559,7 @@ namespace CYVETO.WinControls.Agendy
 						foreach (object o in avm.MenuItems)
 						{
 							AvMenuItem mi=o as AvMenuItem;
-							if (mi!=null) SetEnableOnMenuItem(uid, ((AvMenuItem)mi).UID, true);
+							if (mi!=null) SetEnableOnMenuItem(uid, mi.UID, true);
 						}
 				}
 			}
@@ -612,9 +612,9 @@ namespace CYVETO.WinControls.Agendy
 								if (!((AvISynchronize)agenda.Detail).PrvniSynchronizaceProbehla)
 								{
 									DataRow dr = ((ISeznamProMenu)(ISeznamSCudly)seznam).CurrentDataRow;
-									if (dr!=null && dr[((IDataGridProAgendu)(ISeznamSCudly)seznam).IDIdentifier] !=null
-										&& dr[((IDataGridProAgendu)(ISeznamSCudly)seznam).IDIdentifier]!=DBNull.Value)
-										((AvISynchronize)agenda.Detail).Synchronize(dr[((IDataGridProAgendu)(ISeznamSCudly)seznam).IDIdentifier].ToString(), dr);
+									if (dr!=null && dr[((ISeznamSCudly)seznam).IDIdentifier] !=null
+										&& dr[((ISeznamSCudly)seznam).IDIdentifier]!=DBNull.Value)
+										((AvISynchronize)agenda.Detail).Synchronize(dr[((ISeznamSCudly)seznam).IDIdentifier].ToString(), dr);
 									else
 									{
 										((AvISynchronize)agenda.Detail).Synchronize(null, null);
@@ -674,7 +674,7 @@ namespace CYVETO.WinControls.Agendy
 				if (SeznamPanel.Controls.Count>0)
 				{
 					foreach (Control o in SeznamPanel.Controls)
-						if (o!=(Control)this.AvButtonGroup1) o.ContextMenuStrip = cmenu;
+						if (o!=this.AvButtonGroup1) o.ContextMenuStrip = cmenu;
 				}
 				else
 					SeznamPanel.ContextMenuStrip = cmenu;

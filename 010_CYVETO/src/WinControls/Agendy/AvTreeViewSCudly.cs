@@ -1106,7 +1106,7 @@ namespace CYVETO.WinControls.Agendy
 				{
 					this.zlikvidujTimer();
 					this.Seznam.LoadKeyValue=loadKeyValue;
-					((IDataGridProAgendu)this.Seznam).RequeryVeVlakne();
+					this.Seznam.RequeryVeVlakne();
 					this.Seznam.ReadOptionFromXML();
 				}
 			}

@@ -79,7 +79,7 @@ namespace CYVETO.WinControls.Basic
                     checkable.PictureBoxProNevyplneny.Skryta = false;
                     // Shows only if the control itself is visible.
                     checkable.PictureBoxProNevyplneny.Visible = ctrl.Visible;
-                    checkable.PictureBoxProNevyplneny.Image = (Image)icon.ToBitmap();
+                    checkable.PictureBoxProNevyplneny.Image = icon.ToBitmap();
 
                     // The tooltip comes from the nearest frmUlozAPridej ancestor; without one, the
                     // icon has no tooltip.

@@ -65,7 +65,7 @@ namespace CYVETO.WinControls.Basic
 		{
 			base.OnPaint (e);
 			
-			System.Drawing.Pen pen = new Pen(ForeColor, (float)TloustkaCary);
+			System.Drawing.Pen pen = new Pen(ForeColor, TloustkaCary);
 			// Draws through the middle of the thickness; with thickness 3 the pen centre is at y =
 			// 1.
 			e.Graphics.DrawLine(pen, 0, TloustkaCary / 2, this.Width, TloustkaCary / 2);

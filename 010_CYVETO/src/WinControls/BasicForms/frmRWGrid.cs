@@ -251,7 +251,7 @@ namespace CYVETO.WinControls.BasicForms
 				// The change flag is read before SaveNew, since saving may reset it.
 				WasChanged = Grid.WasChanged();
 				Grid.SaveNew();
-				((ISeznamProMenu)ObjektProRefresh).RefreshDataset();
+				ObjektProRefresh.RefreshDataset();
 				Thisform.Close();
 			}
 			catch (System.Exception ex)

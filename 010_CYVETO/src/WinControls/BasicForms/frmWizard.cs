@@ -566,7 +566,7 @@ namespace CYVETO.WinControls.BasicForms
         /// </summary>
         public void ZmenObrazek(string AssemblyName, string bitMapName)
         {
-            picWizard.Image = (Image)IcoManager.LoadBitmapFromResource(AssemblyName, bitMapName);
+            picWizard.Image = IcoManager.LoadBitmapFromResource(AssemblyName, bitMapName);
         }
 
     }

@@ -65,7 +65,7 @@ namespace CYVETO.WinControls.Ciselniky
            if (NotDesignMode)
            {
                if (base.JsemVeFiltru)
-                   base.PridejAdditionalParms("vsechnyZaznamyDoFiltru", (object)true);
+                   base.PridejAdditionalParms("vsechnyZaznamyDoFiltru", true);
      
               this.PridejAdditionalParms("cUzivatel_id", Session.Current.CUzivatel_id.ToString());
 
