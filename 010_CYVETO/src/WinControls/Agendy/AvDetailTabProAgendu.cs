@@ -75,7 +75,7 @@ namespace CYVETO.WinControls.Agendy
 
         private bool probihaDisposing = false;
         /// <summary>Objekty detailu se uvolňují (OdstranSiObjekty); synchronizace se už neprovádí.</summary>
-        private bool g = false;
+        private bool synchronizaceZastavena = false;
 
         #region Konstruktory
         public AvDetailTabProAgendu() : base()
@@ -226,12 +226,12 @@ namespace CYVETO.WinControls.Agendy
         
  
         /// <summary>
-        /// Sets g and detaches both handlers so no further loads run while the base removes its
+        /// Sets synchronizaceZastavena and detaches both handlers so no further loads run while the base removes its
         /// objects.
         /// </summary>
         public override void OdstranSiObjekty()
         {
-            g = true;
+            synchronizaceZastavena = true;
             this.AvTabControl1.SelectedIndexChanged-=new EventHandler(AvTabControl1_SelectedIndexChanged);
             SynchronizeEvent -= new CYVETO.WinControls.Interfaces.SynchronizeDelegate(AvDetailTabProAgendu_SynchronizeEvent);
             base.OdstranSiObjekty();
@@ -336,7 +336,7 @@ namespace CYVETO.WinControls.Agendy
         /// </summary>
         public void AvDetailTabProAgendu_SynchronizeEvent(string UID,DataRow dr)
         {
-            if (!this.g)
+            if (!this.synchronizaceZastavena)
             {
                 string guidCO=CekaciOkno.NahodOkno("Probíhá načítání záložky.", false);
                 lastUid = UID;

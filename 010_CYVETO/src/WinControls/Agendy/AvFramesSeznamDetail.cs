@@ -42,7 +42,7 @@ namespace CYVETO.WinControls.Agendy
 		private bool jeToSeznamSCudly=true;
 		private Hashtable TabulkaObjektu = new Hashtable();
 
-		private CYVETO.CYVETOFramework.AvSeznamMenu.ClickDelegate dx;
+		private CYVETO.CYVETOFramework.AvSeznamMenu.ClickDelegate endButtonClick;
 
 		/// <summary>
 		/// Required designer variable.
@@ -1033,12 +1033,12 @@ namespace CYVETO.WinControls.Agendy
 					TabulkaObjektu.Remove(UID+"M");
 					if (removeVse)
 					{
-						AvMenuItem mXX = (AvMenuItem)anObject;
-						for (i=0;i<mXX.MenuItems.Count;i++)
-							if (mXX.MenuItems[i] is AvMenuItem) ((AvMenuItem)mXX.MenuItems[i]).Click -= new EventHandler(MenuClick);
-						mXX.MenuItems.Clear();
+						AvMenuItem menuItem = (AvMenuItem)anObject;
+						for (i=0;i<menuItem.MenuItems.Count;i++)
+							if (menuItem.MenuItems[i] is AvMenuItem) ((AvMenuItem)menuItem.MenuItems[i]).Click -= new EventHandler(MenuClick);
+						menuItem.MenuItems.Clear();
 						
-						mXX=null;
+						menuItem=null;
 						anObject=null;
 						
 					}
@@ -1075,13 +1075,13 @@ namespace CYVETO.WinControls.Agendy
 			anObject = TabulkaObjektu[UID+"T"];
 			if (anObject!=null)
 			{
-				AvToolBar mXXX = (AvToolBar)anObject;
-				this.controlProAddToToolbar.Controls.Remove(mXXX);
+				AvToolBar toolBar = (AvToolBar)anObject;
+				this.controlProAddToToolbar.Controls.Remove(toolBar);
 				TabulkaObjektu.Remove(UID+"T");
 				if (removeVse)
 				{
-					mXXX.ItemClicked -= new ToolStripItemClickedEventHandler(ToolBarClick);
-					mXXX=null;
+					toolBar.ItemClicked -= new ToolStripItemClickedEventHandler(ToolBarClick);
+					toolBar=null;
 					anObject=null;
 				}
 			}
@@ -1532,19 +1532,19 @@ namespace CYVETO.WinControls.Agendy
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				dx += value;
+				endButtonClick += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				dx -= value;
+				endButtonClick -= value;
 			}
 		}
 		
 		private void btnClose_Click(object sender, EventArgs e)
 		{
 			// Passes this panel's UID to EndButtonClick subscribers.
-			if (!odstranSiObjektyVolano) if (dx!=null) dx(this.uid);
+			if (!odstranSiObjektyVolano) if (endButtonClick!=null) endButtonClick(this.uid);
 		}
 
 }

@@ -22,7 +22,7 @@ namespace CYVETO.WinControls.Basic
 		private bool puvodniEnabled;
 		private frmTextBoxMoneyAdd frmTBMA;
 		private bool povolPridavatVNovymTextBoxu = true;
-        private event EventHandler bz;
+        private event EventHandler valueChanged;
         private bool nulaJeValidni = false;
 		public AvTextBoxMoney()
 			: base()
@@ -215,16 +215,16 @@ namespace CYVETO.WinControls.Basic
 
         public event EventHandler ValueChanged
         {
-            add { bz += value; }
-            remove { bz -= value; }
+            add { valueChanged += value; }
+            remove { valueChanged -= value; }
         }      
         /// <summary>
         /// ValueChanged fires on every text change, including changes made through Hodnota.
         /// </summary>
         private void AvTextBoxMoney_TextChanged(object sender, EventArgs e)
         {
-            if (bz != null)
-                bz(this, e);
+            if (valueChanged != null)
+                valueChanged(this, e);
         }
 
         [DefaultValue(false)]

@@ -21,7 +21,7 @@ namespace CYVETO.WinControls.Basic{
         private string idText;
         private string idParentIdentifier;
         private DataRow currentDataRow;
-        private EventHandlerUID bs;
+        private EventHandlerUID rowChange;
         private System.Data.DataTable source;
         private string picture;
         private string selectedPicture;
@@ -202,7 +202,7 @@ namespace CYVETO.WinControls.Basic{
             }
             // Copies nothing: if a listener removes itself while this runs, the multicast delegate
             // already being invoked is unaffected.
-            if (this.bs != null) this.bs(UID, currentDataRow);
+            if (this.rowChange != null) this.rowChange(UID, currentDataRow);
         }
         #endregion
         #region delegate
@@ -215,12 +215,12 @@ namespace CYVETO.WinControls.Basic{
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                bs += value;
+                rowChange += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                bs -= value;
+                rowChange -= value;
             }
             #endregion
         }

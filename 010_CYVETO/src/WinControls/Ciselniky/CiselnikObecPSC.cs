@@ -18,17 +18,17 @@ namespace CYVETO.WinControls.Ciselniky
 		{
 			add
 			{
-				gf += value;
+				pscChanged += value;
 			}
 			remove
 			{
-				gf -= value;
+				pscChanged -= value;
 			}
 		}
 		protected virtual void OnPSCChanged(object sender, string key)
 		{
-			if (gf != null)
-				gf(sender, key);
+			if (pscChanged != null)
+				pscChanged(sender, key);
 		}
 
 		public CYVETO.WinControls.Basic.AvLabel lblObec;
@@ -37,7 +37,7 @@ namespace CYVETO.WinControls.Ciselniky
 		public CYVETO.WinControls.Basic.AvTextBox txtObec;
 
 		public delegate void PSCChangedHandler(object sender, string key);
-		private PSCChangedHandler gf = null;
+		private PSCChangedHandler pscChanged = null;
 	
 		private bool fillTextPSC = false;
 		private bool fillTextObec = false;
