@@ -111,8 +111,7 @@ namespace CYVETO.WinControls.Basic
         {
             // One pixel right of the control, vertically centred. For Left 10, Width 100, Top 20,
             // Height 24 the result is (111, 23).
-            Point location = new Point(ctrl.Left + ctrl.Width + 1, ctrl.Top - ikonaHeight / 2 + ctrl.Height / 2);
-            return location;
+            return new Point(ctrl.Left + ctrl.Width + 1, ctrl.Top - ikonaHeight / 2 + ctrl.Height / 2);
         }
 
         /// <summary>

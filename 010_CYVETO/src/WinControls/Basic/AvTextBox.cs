@@ -363,8 +363,7 @@ namespace CYVETO.WinControls.Basic
 		/// </summary>
 		public virtual bool IsValid()
 		{
-			bool b = ( this.Text.Trim().Length > 0);
-			return b;
+			return ( this.Text.Trim().Length > 0);
 		}
 
 		/// <summary>

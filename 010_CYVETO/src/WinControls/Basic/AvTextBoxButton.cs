@@ -162,8 +162,7 @@ namespace CYVETO.WinControls.Basic {
 		/// <returns>Vraci logickou promennou podle toho, jestli je validace v poradku</returns>
 		public virtual bool IsValid()
 		{
-			bool result = this.locButtonEdit.IsValid();
-			return result;
+			return this.locButtonEdit.IsValid();
 		}
 
 		/// <summary>
@@ -467,8 +466,7 @@ namespace CYVETO.WinControls.Basic {
 		{
 			// Any non-empty text counts as filled, spaces included. Povinne is not consulted here,
 			// so callers have to combine the two.
-			bool result = this.Text.Length > 0;
-			return result;
+			return this.Text.Length > 0;
 		}
 
 		/// <summary>

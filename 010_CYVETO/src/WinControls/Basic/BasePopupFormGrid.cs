@@ -268,10 +268,9 @@ namespace CYVETO.WinControls.Basic
 					// "nazev ASC, popis DESC" gives {nazev, popis} with {Ascending, Descending}.
 					// Any direction other than ASC (any case) sorts descending, and each part
 					// needs a direction after one space or t[1] throws.
-					string test = ObjektCiselnik.SortStr;
 					char[] spliter = {Convert.ToChar(",")};
 					char[] spliter1 = {Convert.ToChar(" ")};
-					string[] part = test.Split(spliter);
+					string[] part = ObjektCiselnik.SortStr.Split(spliter);
 					string[] od = new string[part.Length];
 					ColumnSortOrder[] o = new ColumnSortOrder[part.Length];
 
