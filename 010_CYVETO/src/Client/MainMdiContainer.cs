@@ -3324,7 +3324,7 @@ namespace CYVETO.Client
 		/// <param name="e">Event args.</param>
 		private void MainMdiContainer_Load(object sender, System.EventArgs e)
 		{
-            DBGuid idPueu = Session.Current.ID;
+            DBGuid puvodniSessionId = Session.Current.ID;
             CekaciOkno.ZobrazovatFrmWorking = true;
             string formIDWorking;
             formIDWorking = CekaciOkno.NahodOkno("Probíhá přihlášení...");
@@ -3358,7 +3358,7 @@ namespace CYVETO.Client
                             if (CYVETOFramework.Enviroment.LogujOdhlasovani)
                                 System.IO.File.AppendAllText(System.IO.Path.Combine(System.IO.Path.Combine(Enviroment.GetAppPath(), Enviroment.AdresarKterySeNemaze), "odhlasovani_client.txt"),
                                     string.Format("MainMdiContainer_Load now: {0} | sessionid: {1} | old sessionid: {2} | MachineName: {3} | UserName: {4} | GetAppPath: {5} | CurrentDirectory: {6}\r\n",
-                                    DateTime.Now, Session.Current.ID.IsNull ? "null" : Session.Current.ID.ToString(), idPueu.IsNull ? "null" : idPueu.ToString(),
+                                    DateTime.Now, Session.Current.ID.IsNull ? "null" : Session.Current.ID.ToString(), puvodniSessionId.IsNull ? "null" : puvodniSessionId.ToString(),
                                         System.Environment.MachineName, System.Environment.UserName,
                                         Enviroment.GetAppPath(), System.Environment.CurrentDirectory));
                         }

@@ -1278,11 +1278,11 @@ namespace CYVETO.WinControls.Agendy
 
 		private void hideOrShow(string UID)
 		{
-			bool zjerod=false;
+			bool detailJeVPanelu=false;
 			if(!detailIsHidden)
 				foreach(Control o in DetailPanel.Controls)
 					if (o.Equals(TabulkaObjektu[UID+"D"]))
-						zjerod=true;
+						detailJeVPanelu=true;
 		}
 
 		private void nastavSiXPStyle()
