@@ -57,7 +57,7 @@ namespace CYVETO.WinControls.Agendy
 
 
 
-		[DefaultValue("NO_TABLE_DEFINED")]
+		[DefaultValue(frmHistorieDoDetailu.BezTabulky)]
 		public string ObjectTable
 		{
 			get { return frmHistorie.ObjectTable; }
@@ -65,7 +65,7 @@ namespace CYVETO.WinControls.Agendy
 		}
 
 
-		[DefaultValue("NO_TABLE_DEFINED")]
+		[DefaultValue(frmHistorieDoDetailu.BezTabulky)]
 		public string SQLObjectName
 		{
 			get { return frmHistorie.SQLObjectName; }
