@@ -205,15 +205,15 @@ namespace CYVETO.WinControls.CiselnikyVyber
 
 		#endregion
 
-        private event EventHandler ft;
+        private event EventHandler afterValueChangeHandler;
 
 		/// <summary>
 		/// Udalost AfterValueChange
 		/// </summary>
 		public event EventHandler AfterValueChange
 		{
-			add{ ft = (EventHandler) Delegate.Combine(ft, value); }
-			remove{ ft = (EventHandler) Delegate.Remove(ft, value); }
+			add{ afterValueChangeHandler = (EventHandler) Delegate.Combine(afterValueChangeHandler, value); }
+			remove{ afterValueChangeHandler = (EventHandler) Delegate.Remove(afterValueChangeHandler, value); }
 		}
 
 		private CYVETO.WinControls.Agendy.DataProSeznam sezPohyby;
@@ -230,8 +230,8 @@ namespace CYVETO.WinControls.CiselnikyVyber
         /// <param name="dr"></param>
 		private void roGrid_RowChange(string UID, DataRow dr)
 		{
-			if (ft != null)
-				ft(this,new EventArgs());
+			if (afterValueChangeHandler != null)
+				afterValueChangeHandler(this,new EventArgs());
 		}
 
 		/// <summary>
@@ -240,8 +240,8 @@ namespace CYVETO.WinControls.CiselnikyVyber
 		/// <param name="iPocet"></param>
 		private void roGrid_SelectionChange(int iPocet)
 		{
-			if (ft != null)
-				ft(this,new EventArgs());
+			if (afterValueChangeHandler != null)
+				afterValueChangeHandler(this,new EventArgs());
 		}
 
 		/// <summary>

@@ -58,12 +58,12 @@ namespace CYVETO.WinControls.CiselnikyVyber
 
 		public delegate void EventHandlerSelectChange(int iPocet);
 
-		private EventHandlerSelectChange ff;
+		private EventHandlerSelectChange onSelectionChange;
 
 		public event EventHandlerSelectChange SelectionChange 
 		{
-			add{ff += value;}
-			remove {ff -= value;}
+			add{onSelectionChange += value;}
+			remove {onSelectionChange -= value;}
 		}
 
 		/// <summary>
@@ -101,14 +101,14 @@ namespace CYVETO.WinControls.CiselnikyVyber
 
 			// Multi-select listeners receive the count of selected rows; single-select listeners
 			// receive the current row number instead.
-			if (ff != null)
+			if (onSelectionChange != null)
 				if (isMultiSelect)
 				{
-					ff(intPocet);
+					onSelectionChange(intPocet);
 				}
 				else
 				{
-					ff(grid.AvROGrid1.CurrentRowNumber);
+					onSelectionChange(grid.AvROGrid1.CurrentRowNumber);
 				}
 		}
 

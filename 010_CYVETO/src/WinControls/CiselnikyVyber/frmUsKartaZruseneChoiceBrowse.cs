@@ -32,12 +32,12 @@ namespace CYVETO.WinControls.CiselnikyVyber
 			}
 		}
 
-		private EventHandler fe;
+		private EventHandler afterValueChangeHandler;
 
 		public event System.EventHandler AfterValueChange 
 		{
-			add{fe += value;}
-			remove {fe -= value;}
+			add{afterValueChangeHandler += value;}
+			remove {afterValueChangeHandler -= value;}
 		}
 
 
@@ -331,7 +331,7 @@ namespace CYVETO.WinControls.CiselnikyVyber
         /// </summary>
         protected virtual void avTreeViewSCudly_SynchronizeEvent(string uid, DataRow dr)
 		{
-			if (fe != null) fe(this, new EventArgs());
+			if (afterValueChangeHandler != null) afterValueChangeHandler(this, new EventArgs());
 		}
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace CYVETO.WinControls.Custom
 		}
 
 		public delegate void EventHandlerPanelDataChange();
-		private EventHandlerPanelDataChange da;
+		private EventHandlerPanelDataChange selectDataChange;
 
 		protected DataProSeznam sezLeft = null;
 		protected DataProSeznam sezRight = null;
@@ -197,12 +197,12 @@ namespace CYVETO.WinControls.Custom
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add 
 			{
-				da += value;
+				selectDataChange += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove 
 			{
-				da -= value;
+				selectDataChange -= value;
 			}
 		}
 				
@@ -774,9 +774,9 @@ namespace CYVETO.WinControls.Custom
 			if(this.btnR2L.Enabled == true)
 			{
 				Right2Left();
-				if(da != null)
+				if(selectDataChange != null)
 				{ 
-					da();
+					selectDataChange();
 				}
 			}
 		}
@@ -787,9 +787,9 @@ namespace CYVETO.WinControls.Custom
 			if(this.btnL2R.Enabled == true)
 			{
 				Left2Right();
-				if(da != null)
+				if(selectDataChange != null)
 				{ 
-					da();
+					selectDataChange();
 				}
 			}
 		}
@@ -798,9 +798,9 @@ namespace CYVETO.WinControls.Custom
 		{
 			// The event fires even when Right2LeftBefore rejected the move.
 			Right2Left();
-			if(da != null)
+			if(selectDataChange != null)
 			{ 
-				da();
+				selectDataChange();
 			}
 		}
 
@@ -808,9 +808,9 @@ namespace CYVETO.WinControls.Custom
 		private void btnL2R_Click(object sender, System.EventArgs e)
 		{
 			Left2Right();
-			if(da != null)
+			if(selectDataChange != null)
 			{ 
-				da();
+				selectDataChange();
 			}
 		}
 

@@ -199,25 +199,25 @@ namespace CYVETO.WinControls.Custom
 		/// Backing delegate for AfterDialogResultOK; kept separate so the public event can use
 		/// explicit add and remove.
 		/// </summary>
-		event EventHandler hn;
+		event EventHandler afterDialogResultOK;
 
 		public event EventHandler AfterDialogResultOK
 		{
 			add
 			{
-				hn += value;
+				afterDialogResultOK += value;
 			}
 
 			remove
 			{
-				hn -= value;
+				afterDialogResultOK -= value;
 			}
 		}
 
 		private void onAfterDialogResultOK()
 		{
-			if (hn != null)
-				hn(this, new EventArgs());
+			if (afterDialogResultOK != null)
+				afterDialogResultOK(this, new EventArgs());
 		}
 
 		/// <summary>
