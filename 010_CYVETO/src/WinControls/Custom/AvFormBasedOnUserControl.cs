@@ -503,11 +503,11 @@ namespace CYVETO.WinControls.Custom
     }
 
     // Set when the form tears down its objects; nothing reloads afterwards.
-    private bool g = false;
+    private bool objektyOdstraneny = false;
 
     public override void OdstranSiObjekty()
     {
-      g = true;
+      objektyOdstraneny = true;
       try
       {
         this.agenda = null;
