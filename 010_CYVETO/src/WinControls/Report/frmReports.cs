@@ -1262,10 +1262,10 @@ namespace CYVETO.WinControls.Report
 								// Stored options use "0" for off and any other value for on. A
 								// missing orientation keeps the current setting, a missing link or
 								// border means off, and a missing showFilter means on.
-								string tmp = Utility.ReadOptionFromXML(agenda, "General", "orientace");
-								if (tmp != null)
+								string orientace = Utility.ReadOptionFromXML(agenda, "General", "orientace");
+								if (orientace != null)
 								{
-									if (tmp.Equals("0"))
+									if (orientace.Equals("0"))
 									{
 										definiceSestavy.ReportPaperOrientation = ReportUtility.ReportPaperOrientations.Portrait;
 									}
@@ -1278,10 +1278,10 @@ namespace CYVETO.WinControls.Report
 								GeneralReport greport = new GeneralReport();
 								greport = definiceSestavy.GeneralReport;
 	
-								string tmp2 = Utility.ReadOptionFromXML(agenda, "General", "link");
-							 	if(tmp2 != null)
+								string link = Utility.ReadOptionFromXML(agenda, "General", "link");
+							 	if(link != null)
 								{
-									if (tmp2.Equals("0"))
+									if (link.Equals("0"))
 									{
 										greport.ShowReportGrid = false;
 									}
@@ -1295,10 +1295,10 @@ namespace CYVETO.WinControls.Report
 									greport.ShowReportGrid = false;
 								}
 
-								string tmp3 = Utility.ReadOptionFromXML(agenda, "General", "border");
-								if(tmp3 != null)
+								string border = Utility.ReadOptionFromXML(agenda, "General", "border");
+								if(border != null)
 								{
-									if (tmp3.Equals("0"))
+									if (border.Equals("0"))
 									{
 										greport.ShowReportFrames = false;
 									}
