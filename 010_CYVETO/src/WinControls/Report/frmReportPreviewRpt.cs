@@ -1181,44 +1181,44 @@ namespace CYVETO.WinControls.Report
 
             ExportFormatType eft = ExportFormatType.NoFormat;
 
-            bool add_ext = true;
+            bool has_ext = true;
             // An extension matching the format is appended only when the chosen name has no
             // extension at all. A name with any other extension is kept as it is.
             if (Path.GetExtension(_fileName) == null || Path.GetExtension(_fileName).Length == 0)
-                add_ext = false;
+                has_ext = false;
             string ceka = null;
 
             switch (sf.FilterIndex.ToString())
             {
                 case "1":
                     eft = ExportFormatType.PortableDocFormat;
-                    if (!add_ext)
+                    if (!has_ext)
                         _fileName = _fileName + ".pdf";
                     break;
                 case "3":
                     eft = ExportFormatType.Excel;
-                    if (!add_ext)
+                    if (!has_ext)
                         _fileName = _fileName + ".xls";
                     break;
                 case "4":
                     eft = ExportFormatType.WordForWindows;
-                    if (!add_ext)
+                    if (!has_ext)
                         _fileName = _fileName + ".doc";
                     break;
                 case "5":
                     eft = ExportFormatType.RichText;
-                    if (!add_ext)
+                    if (!has_ext)
                         _fileName = _fileName + ".rtf";
                     break;
                 case "2": //PDF s digitálním podpisem
                     eft = ExportFormatType.PortableDocFormat;
-                    if (!add_ext)
+                    if (!has_ext)
                         _fileName = _fileName + ".pdf";
                     signed = true;
                     break;
                 case "6": //HTML
                     eft = ExportFormatType.HTML40;
-                    if (!add_ext)
+                    if (!has_ext)
                         _fileName = _fileName + ".html";
                     break;
             }
