@@ -596,7 +596,7 @@ namespace CYVETO.WinControls.Custom
         {
             // Each column's total is restarted at zero and values that fail to parse as decimal
             // are skipped, e.g. 1, "x", 2 gives 3.
-            decimal x = (decimal)0;
+            decimal x = 0;
             foreach (string item in p_SumListColumns)
             {
                 // DataSource must be a DataTable and each summed column must exist in it.
@@ -612,7 +612,7 @@ namespace CYVETO.WinControls.Custom
                         x = x;
                     }
                 }
-                x = (decimal)0;
+                x = 0;
             }
 
         }

@@ -429,7 +429,7 @@ namespace CYVETO.WinControls.Custom
             if (objekt != null)
             {
                 // A copy is returned so callers cannot change the cached table.
-                tabulka = ((jedenCache)objekt).Tabulka.Copy();
+                tabulka = objekt.Tabulka.Copy();
             }
             return tabulka;
         }

@@ -180,7 +180,7 @@ namespace CYVETO.WinControls.Utils {
 						element.SetAttribute("popis", "");
 						element.SetAttribute("Text", sText);
 						XmlElement root = Texty.textyXml.DocumentElement;
-						root.AppendChild((XmlNode)element);
+						root.AppendChild(element);
 					}
 					Texty.textyXml.Save(Texty.fileName);	// ulozit lokalni kopii
 					Texty.textyLocation = new ReadServerFiles();
