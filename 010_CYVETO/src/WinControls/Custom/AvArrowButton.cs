@@ -136,7 +136,6 @@ namespace CYVETO.WinControls.Custom
 			if (!odstranSiObjektyVolano)
 			{
 				AvMenuItem item = (AvMenuItem)sender;
-				string result = item.UID;
 				// Hovering an item already puts it on the button, before it is clicked.
 				napchejItemDoCudlu(item);
 			}

@@ -198,11 +198,8 @@ namespace CYVETO.WinControls.Utils {
 
 			if (nacitatPopiskyZTextyXml) {
 				if (Texty.textyXml != null) {
-					string n;
 					//cycle through childnodes of the element.
 					foreach (System.Xml.XmlNode xmlNode in Texty.textyXml.DocumentElement.ChildNodes) {
-						 n = xmlNode.Name; //end tag name
-
 						if (xmlNode.Name == "Item") {
 							if (xmlNode.Attributes.GetNamedItem("UID").Value == uid) {
 								try {
@@ -279,7 +276,7 @@ namespace CYVETO.WinControls.Utils {
 				if (nacitatPopiskyZTextyXml) {
 					try {
 						ReadServerFiles fileServer = new ReadServerFiles();
-						string rptTempFile = fileServer.ReturnLocation("texty.xml", "", "");
+						fileServer.ReturnLocation("texty.xml", "", "");
 					}
 					catch (WebException) {
 						//soubor neexistuje na serveru
