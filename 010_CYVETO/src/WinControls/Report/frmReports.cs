@@ -1589,7 +1589,7 @@ namespace CYVETO.WinControls.Report
 				this.frmSort.Dispose();
 				this.frmSort = null;
 			}
-			//	WINCURDEV-394 problem se zaverem sestavy, popr. parametru sestavy (jinak probiha dvojí Dispose frmFiltr.)
+			//	problem se zaverem sestavy, popr. parametru sestavy (jinak probiha dvojí Dispose frmFiltr.)
 			if (frmFilter != null)
 			{
 				// The filter is disposed here and then set to null, so that later cleanup does not
