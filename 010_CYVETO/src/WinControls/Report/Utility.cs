@@ -1781,13 +1781,13 @@ namespace CYVETO.WinControls.Report
 		/// </summary>
 		public static decimal PrevedStringNaDecimal(string cislo)
 		{
-			decimal uspesnost = 0;
+			decimal vysledek = 0;
 			// FV5 amounts may use either a comma or a dot as the decimal separator; both are
 			// turned into a dot and parsed with the invariant culture, so "12,50" gives 12.50
 			// whatever the workstation locale. A thousands separator would break the parse.
 			cislo = cislo.Replace(',', '.');
-			uspesnost = Decimal.Parse(cislo, CultureInfo.InvariantCulture);
-			return uspesnost;
+			vysledek = Decimal.Parse(cislo, CultureInfo.InvariantCulture);
+			return vysledek;
 		}
 
 		/// <summary>
@@ -1796,7 +1796,7 @@ namespace CYVETO.WinControls.Report
 		/// </summary>
 		public static string OtrimujUcet(string cisloUctu)
 		{
-			string neco = "";
+			string vysledek = "";
 			// Padding to 16 lets the first six characters always be the prefix. For example
 			// "1230000059222" becomes "0001230000059222", which gives "123-59222"; an all-zero
 			// prefix leaves only the number. An all-zero input gives an empty account part.
@@ -1807,13 +1807,13 @@ namespace CYVETO.WinControls.Report
 			ucet = cisloUctu.Substring(6).TrimStart('0');
 			if (cp == string.Empty)
 			{
-				neco = ucet; 
+				vysledek = ucet; 
 			}
 			else
 			{
-				neco = cp + "-" + ucet; 
+				vysledek = cp + "-" + ucet; 
 			}
-			return neco;
+			return vysledek;
 		}
 		#endregion Pomocné metody
 
