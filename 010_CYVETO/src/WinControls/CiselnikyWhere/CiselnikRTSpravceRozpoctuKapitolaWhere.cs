@@ -2,8 +2,7 @@
 namespace CYVETO.WinControls.CiselnikyWhere
 {
 	/// <summary>
-	/// Filter condition for the column type CiselnikRTSpravceRozpoctuKapitolaWhere. The code list it names is not among the first
-	/// commit's code lists, so the value is typed as text.
+	/// Filter condition for the column type CiselnikRTSpravceRozpoctuKapitolaWhere; the value is typed as text.
 	/// </summary>
 	public class CiselnikRTSpravceRozpoctuKapitolaWhere : TextBoxWhere
 	{
