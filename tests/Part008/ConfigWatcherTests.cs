@@ -30,12 +30,13 @@ namespace CYVETO.Tests.Part008
             AvTrace.ZmenaConfigEvent += pocitej;
             try
             {
-                // (the file is saved again and again, each save starts a reload of its own)
+                // (the file is saved several times within the pause a reload waits for its writer, each save starts
+                // a reload of its own)
                 byte[] obsah = File.ReadAllBytes(config);
-                for (int i = 0; i < 40; i++)
+                for (int i = 0; i < 5; i++)
                 {
                     File.WriteAllBytes(config, obsah);
-                    Thread.Sleep(37);
+                    Thread.Sleep(5);
                 }
                 DateTime konec = DateTime.Now.AddSeconds(15);
                 while (DateTime.Now < konec)
