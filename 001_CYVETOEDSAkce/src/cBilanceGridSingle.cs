@@ -344,8 +344,8 @@ namespace CYVETO.EDS.Akce
                     // of an existing record.
                     if (dr.RowState == DataRowState.Modified || ulozVsechno)
                     {
-                        string zer = dr["id"].ToString();
-                        if (zer.Length == 36)
+                        string id = dr["id"].ToString();
+                        if (id.Length == 36)
                             ((SmallBaseObject)bil).ServerLoad(dr["id"].ToString());
                     }
 

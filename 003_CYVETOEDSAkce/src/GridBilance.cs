@@ -264,8 +264,8 @@ namespace CYVETO.EDS.Akce
             }
             else // v pøípadì nového záznamu promazat tabulku bilance
             {
-                DataTable aa = GetDataTable();
-                if (aa != null)
+                DataTable tabulka = GetDataTable();
+                if (tabulka != null)
                     GetDataTable().Clear();
                 else
                 {
@@ -987,10 +987,10 @@ namespace CYVETO.EDS.Akce
         {
             if (sender is CYVETO.EDS.Ciselniky.CiselnikKodyDruhoveTrideniTree)
             {
-                ciselnikPredek temp = (ciselnikPredek)sender;
+                ciselnikPredek ciselnikDruhoveTrideni = (ciselnikPredek)sender;
                 string eKodyRadku_ID = CurrentDataRow["eKodyRadku_ID"].ToString();
-                if (temp.CurrentDataView != null)
-                    temp.CurrentDataView.RowFilter = cisKodyDruhoveTrideniTree.VratRowFilter() + " and eKodyRadku_ID = '" + eKodyRadku_ID + "'";
+                if (ciselnikDruhoveTrideni.CurrentDataView != null)
+                    ciselnikDruhoveTrideni.CurrentDataView.RowFilter = cisKodyDruhoveTrideniTree.VratRowFilter() + " and eKodyRadku_ID = '" + eKodyRadku_ID + "'";
                 else
                     SetRowFilterForColumn("eKodyDruhoveTrideni_ID", cisKodyDruhoveTrideniTree.VratRowFilter() + " and eKodyRadku_ID = '" + eKodyRadku_ID + "'");
             }
@@ -1016,10 +1016,10 @@ namespace CYVETO.EDS.Akce
                             + " and kodyka_ID = '" + ObjDataZalozek.Kapitola_id
                             + "' and eKodyFunkceStatu_ID = '" + ObjDataZalozek.DotacniTitul_id + "'");
 
-                        DataView aodta = CiselnikDataView("ekodyUcelovyZnak_ID", true); // donacteni ciselniku ucelovych znaceni
+                        DataView dvUcelovyZnak = CiselnikDataView("ekodyUcelovyZnak_ID", true); // donacteni ciselniku ucelovych znaceni
                         // If there is no match for the chapter plus title, the filter falls back
                         // to the chapter alone.
-                        if (aodta.Count == 0)
+                        if (dvUcelovyZnak.Count == 0)
                             SetRowFilterForColumn(columnName,
                             cisUcelZnak.VratRowFilter()
                             + " and kodyka_ID = '" + ObjDataZalozek.Kapitola_id + "'");

@@ -155,15 +155,15 @@ namespace CYVETO.EDS.Akce
 
 		private void setReadOnlyColumns()
 		{
-			string[] rosyn = new string[5] { "eKodyHarmonogram_id", "datumZahajeni", "zavaznostDatumZahajeni", "datumUkonceni", "zavaznostDatumUkonceni" };
-			List<ReadOnlyConditions> rosynConditions = new List<ReadOnlyConditions>();
+			string[] columnNames = new string[5] { "eKodyHarmonogram_id", "datumZahajeni", "zavaznostDatumZahajeni", "datumUkonceni", "zavaznostDatumUkonceni" };
+			List<ReadOnlyConditions> readOnlyConditions = new List<ReadOnlyConditions>();
 
-			foreach (string mpnName in rosyn)
+			foreach (string columnName in columnNames)
 			{
 				// Each editable column becomes read-only on rows whose editKod_ra equals "N".
-				rosynConditions.Add(new ReadOnlyConditions(ColumnsConditionsEnum.Equals, "N", null, "editKod_ra", mpnName));
+				readOnlyConditions.Add(new ReadOnlyConditions(ColumnsConditionsEnum.Equals, "N", null, "editKod_ra", columnName));
 			}
-			ColumnsConditions = rosynConditions.ToArray();
+			ColumnsConditions = readOnlyConditions.ToArray();
 		}//setReadOnlyColumns
 
 		private void InitializeComponent()
