@@ -261,7 +261,7 @@ namespace CYVETO.EDS.Akce
 				// match the one used in ServerLoad and ServerSave. All the properties below follow
 				// this pattern.
 				if (this.IsAccessRead("cisloJendaci")) return cisloJendaci;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -276,7 +276,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("poradi")) return poradi;
-				else return (DBInt) DBInt.AccessDeny;
+				else return DBInt.AccessDeny;
 			}
 			set 
 			{
@@ -288,7 +288,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("rok")) return rok;
-				else return (DBInt) DBInt.AccessDeny;
+				else return DBInt.AccessDeny;
 			}
 			set 
 			{
@@ -300,7 +300,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("cisloEDS")) return cisloEDS;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -312,7 +312,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("nazevProjektu")) return nazevProjektu;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -324,7 +324,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("naVrubKodBanky")) return naVrubKodBanky;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -336,7 +336,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("naVrubNazevBanky")) return naVrubNazevBanky;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -348,7 +348,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("naVrubBankovniUcet")) return naVrubBankovniUcet;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -360,7 +360,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("obchodniJmeno")) return obchodniJmeno;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -372,7 +372,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("ic")) return ic;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -384,7 +384,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("dic")) return dic;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -396,7 +396,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("jmeno")) return jmeno;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -408,7 +408,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("prijmeni")) return prijmeni;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -420,7 +420,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("ucastnikTitulPred")) return ucastnikTitulPred;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -432,7 +432,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("ucastnikTitulZa")) return ucastnikTitulZa;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -444,7 +444,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("rodneCislo")) return rodneCislo;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -456,7 +456,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("icZahranici")) return icZahranici;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -468,7 +468,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("prijemceKodBanky")) return prijemceKodBanky;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -480,7 +480,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("prijemceNazevBanky")) return prijemceNazevBanky;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -492,7 +492,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("prijemceBankovniUcet")) return prijemceBankovniUcet;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -504,7 +504,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("prijemceIban")) return prijemceIban;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -516,7 +516,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("prijemceSwift")) return prijemceSwift;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -528,7 +528,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("variabilniSymbol")) return variabilniSymbol;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -540,7 +540,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("konstantniSymbol")) return konstantniSymbol;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -552,7 +552,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("specifickySymbol")) return specifickySymbol;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -564,7 +564,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("ulice")) return ulice;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -576,7 +576,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("cisloPopisne")) return cisloPopisne;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -588,7 +588,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("cisloEvidencni")) return cisloEvidencni;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -600,7 +600,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("cisloOrientacni")) return cisloOrientacni;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -612,7 +612,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("obec")) return obec;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -624,7 +624,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("dorucovaciPosta")) return dorucovaciPosta;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -636,7 +636,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("psc")) return psc;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -648,7 +648,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("stat")) return stat;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -660,7 +660,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("kontaktUcastnika")) return kontaktUcastnika;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -672,7 +672,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("telefonUcastnika")) return telefonUcastnika;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -684,7 +684,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("emailUcastnika")) return emailUcastnika;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -696,7 +696,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("statutarUcastnika")) return statutarUcastnika;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -708,7 +708,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("vypracoval")) return vypracoval;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -720,7 +720,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("vypracovalTelefon")) return vypracovalTelefon;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -732,7 +732,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("vypracovalEmail")) return vypracovalEmail;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -744,7 +744,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("utvar")) return utvar;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -756,7 +756,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("poskytovatel")) return poskytovatel;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -768,7 +768,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("schvalil")) return schvalil;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -780,7 +780,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("schvalilFunkce")) return schvalilFunkce;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -792,7 +792,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("datumSchvaleniRD")) return datumSchvaleniRD;
-				else return (DBDateTime) DBDateTime.AccessDeny;
+				else return DBDateTime.AccessDeny;
 			}
 			set 
 			{
@@ -804,7 +804,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("datumUlozeni")) return datumUlozeni;
-				else return (DBDateTime) DBDateTime.AccessDeny;
+				else return DBDateTime.AccessDeny;
 			}
 			set 
 			{
@@ -816,7 +816,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("datumSchvaleni")) return datumSchvaleni;
-				else return (DBDateTime) DBDateTime.AccessDeny;
+				else return DBDateTime.AccessDeny;
 			}
 			set 
 			{
@@ -828,7 +828,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("poznamkaPokynySpravce")) return poznamkaPokynySpravce;
-				else return (DBString) DBString.AccessDeny;
+				else return DBString.AccessDeny;
 			}
 			set 
 			{
@@ -840,7 +840,7 @@ namespace CYVETO.EDS.Akce
 			get 
 			{
 				if (this.IsAccessRead("limit")) return limit;
-				else return (DBBool) DBBool.AccessDeny;
+				else return DBBool.AccessDeny;
 			}
 			set 
 			{
@@ -854,7 +854,7 @@ namespace CYVETO.EDS.Akce
 				// A denied read of the project id returns the DBGuid AccessDeny marker. Code that
 				// follows the link to the project must check for that marker first.
 				if (this.IsAccessRead("eProjekt_id")) return eProjekt_id;
-				else return (DBGuid) DBGuid.AccessDeny;
+				else return DBGuid.AccessDeny;
 			}
 			set 
 			{

@@ -65,9 +65,9 @@ namespace CYVETO.EDS.Akce
         private CYVETOFramework.DBInt lastVersion;
 
 
-        public CYVETOFramework.DBInt PoradoveCislo { get { return IsAccessRead( "poradoveCislo" ) ? poradoveCislo : ( CYVETOFramework.DBInt ) CYVETOFramework.DBInt.AccessDeny; } set { if ( IsAccessWrite( "poradoveCislo" ) ) poradoveCislo = value; } }
-        public CYVETOFramework.DBString Poznamka { get { return IsAccessRead( "poznamka" ) ? poznamka : ( CYVETOFramework.DBString ) CYVETOFramework.DBString.AccessDeny; } set { if ( IsAccessWrite( "poznamka" ) ) poznamka = value; } }
-        public CYVETOFramework.DBInt LastVersion { get { return IsAccessRead( "lastVersion" ) ? lastVersion : ( CYVETOFramework.DBInt ) CYVETOFramework.DBInt.AccessDeny; } set { if ( IsAccessWrite( "lastVersion" ) ) lastVersion = value; } } 
+        public CYVETOFramework.DBInt PoradoveCislo { get { return IsAccessRead( "poradoveCislo" ) ? poradoveCislo : CYVETOFramework.DBInt.AccessDeny; } set { if ( IsAccessWrite( "poradoveCislo" ) ) poradoveCislo = value; } }
+        public CYVETOFramework.DBString Poznamka { get { return IsAccessRead( "poznamka" ) ? poznamka : CYVETOFramework.DBString.AccessDeny; } set { if ( IsAccessWrite( "poznamka" ) ) poznamka = value; } }
+        public CYVETOFramework.DBInt LastVersion { get { return IsAccessRead( "lastVersion" ) ? lastVersion : CYVETOFramework.DBInt.AccessDeny; } set { if ( IsAccessWrite( "lastVersion" ) ) lastVersion = value; } } 
         #endregion
     }
 }

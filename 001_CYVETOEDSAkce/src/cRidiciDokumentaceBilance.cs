@@ -222,7 +222,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("kodRadku"))
 					return kodRadku;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			// An ignored write leaves the old value, and ServerSave then stores that old value.
 			set {
@@ -236,7 +236,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("nazevRadku"))
 					return nazevRadku;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("nazevRadku"))
@@ -249,7 +249,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("rok"))
 					return rok;
 				else 
-					return (DBInt) DBInt.AccessDeny;
+					return DBInt.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("rok"))
@@ -267,7 +267,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPredR_1"))
 					return castkaPredR_1;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPredR_1"))
@@ -280,7 +280,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPredR_1Skutecne"))
 					return castkaPredR_1Skutecne;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPredR_1Skutecne"))
@@ -293,7 +293,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPredR_1Vyhovuje"))
 					return castkaPredR_1Vyhovuje;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPredR_1Vyhovuje"))
@@ -306,7 +306,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR_1"))
 					return castkaR_1;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR_1"))
@@ -319,7 +319,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR_1Skutecne"))
 					return castkaR_1Skutecne;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR_1Skutecne"))
@@ -332,7 +332,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR_1Vyhovuje"))
 					return castkaR_1Vyhovuje;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR_1Vyhovuje"))
@@ -349,7 +349,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR"))
 					return castkaR;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR"))
@@ -362,7 +362,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaSkutecnostR"))
 					return castkaSkutecnostR;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaSkutecnostR"))
@@ -375,7 +375,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaRSkutecne"))
 					return castkaRSkutecne;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaRSkutecne"))
@@ -388,7 +388,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaRVyhovuje"))
 					return castkaRVyhovuje;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaRVyhovuje"))
@@ -401,7 +401,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR1"))
 					return castkaR1;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR1"))
@@ -414,7 +414,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR1Skutecne"))
 					return castkaR1Skutecne;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR1Skutecne"))
@@ -427,7 +427,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR1Vyhovuje"))
 					return castkaR1Vyhovuje;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR1Vyhovuje"))
@@ -440,7 +440,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR2"))
 					return castkaR2;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR2"))
@@ -453,7 +453,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR3"))
 					return castkaR3;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR3"))
@@ -466,7 +466,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR4"))
 					return castkaR4;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR4"))
@@ -479,7 +479,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaR5"))
 					return castkaR5;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaR5"))
@@ -492,7 +492,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPoR5"))
 					return castkaPoR5;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPoR5"))
@@ -505,7 +505,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPoR3"))
 					return castkaPoR3;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPoR3"))
@@ -518,7 +518,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPoR1"))
 					return castkaPoR1;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPoR1"))
@@ -531,7 +531,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPoR1Skutecne"))
 					return castkaPoR1Skutecne;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPoR1Skutecne"))
@@ -544,7 +544,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaPoR1Vyhovuje"))
 					return castkaPoR1Vyhovuje;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaPoR1Vyhovuje"))
@@ -557,7 +557,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaCelkem"))
 					return castkaCelkem;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaCelkem"))
@@ -570,7 +570,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaCelkemSkutecne"))
 					return castkaCelkemSkutecne;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaCelkemSkutecne"))
@@ -583,7 +583,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("castkaCelkemVyhovuje"))
 					return castkaCelkemVyhovuje;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("castkaCelkemVyhovuje"))
@@ -599,7 +599,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("zavaznost"))
 					return zavaznost;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("zavaznost"))
@@ -615,7 +615,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("minHodnota"))
 					return minHodnota;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("minHodnota"))
@@ -628,7 +628,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("maxHodnota"))
 					return maxHodnota;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("maxHodnota"))
@@ -641,7 +641,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("rpd"))
 					return rpd;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("rpd"))
@@ -654,7 +654,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("ucelovyZnak"))
 					return ucelovyZnak;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("ucelovyZnak"))
@@ -667,7 +667,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("spolufinancovani"))
 					return spolufinancovani;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("spolufinancovani"))
@@ -680,7 +680,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("mena"))
 					return mena;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("mena"))
@@ -697,7 +697,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("kurz"))
 					return kurz;
 				else 
-					return (DBDecimal) DBDecimal.AccessDeny;
+					return DBDecimal.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("kurz"))
@@ -710,7 +710,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("zobrazeniVKc"))
 					return zobrazeniVKc;
 				else 
-					return (DBString) DBString.AccessDeny;
+					return DBString.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("zobrazeniVKc"))
@@ -727,7 +727,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("eRidiciDokumentace_id"))
 					return eRidiciDokumentace_id;
 				else 
-					return (DBGuid) DBGuid.AccessDeny;
+					return DBGuid.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("eRidiciDokumentace_id"))
@@ -740,7 +740,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("eKodyRadku_id"))
 					return eKodyRadku_id;
 				else 
-					return (DBGuid) DBGuid.AccessDeny;
+					return DBGuid.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("eKodyRadku_id"))
@@ -753,7 +753,7 @@ namespace CYVETO.EDS.Akce
 				if (this.IsAccessRead("eBilance_id"))
 					return eBilance_id;
 				else 
-					return (DBGuid) DBGuid.AccessDeny;
+					return DBGuid.AccessDeny;
 			}
 			set {
 				if (this.IsAccessWrite("eBilance_id"))
