@@ -102,14 +102,14 @@ namespace CYVETO.EDS.Akce
             {
                 case CYVETOAplication.ApplicationIdentifierEnum.EDS:
                 case CYVETOAplication.ApplicationIdentifierEnum.EDSiSKKOV:
-                    pictureBox1.Image = (Image) IcoManager.LoadBitmapFromResource("EDSImages", "EDS_lista.jpg");
+                    pictureBox1.Image = IcoManager.LoadBitmapFromResource("EDSImages", "EDS_lista.jpg");
                     break;
                 case CYVETOAplication.ApplicationIdentifierEnum.SMVS:
                 case CYVETOAplication.ApplicationIdentifierEnum.SMVSiSKKOV:
-                    pictureBox1.Image = (Image) IcoManager.LoadBitmapFromResource("EDSImages", "SMVS_lista.jpg");
+                    pictureBox1.Image = IcoManager.LoadBitmapFromResource("EDSImages", "SMVS_lista.jpg");
                     break;
             }
-            analogClock1.BackgroundImage = (Image) IcoManager.LoadBitmapFromResource("EDSImages", "Pod_hodiny.jpg");
+            analogClock1.BackgroundImage = IcoManager.LoadBitmapFromResource("EDSImages", "Pod_hodiny.jpg");
 
             // Starts with empty IDs, which represents a new project until Nacti fills them in.
             objDataZalozek.eProjektID = new DBGuid();
