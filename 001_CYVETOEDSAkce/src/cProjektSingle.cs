@@ -124,9 +124,9 @@ namespace CYVETO.EDS.Akce
             {
                 // Single quotes are doubled because the value is placed straight into the SQL
                 // filter text.
-                DataTable dt_podstatneJmenoCS = cBaseDataCommunication.VratTabulkuZSQL("cStredisko", SessionId, "isp_kodyKa_id = '" + projekt.Kodyka_ID.ToString().Replace("'", "''") + "'");
-                if (dt_podstatneJmenoCS.Rows.Count == 1)
-                    projekt.CStredisko_ID = dt_podstatneJmenoCS.Rows[0]["id"].ToString();
+                DataTable dtStrediska = cBaseDataCommunication.VratTabulkuZSQL("cStredisko", SessionId, "isp_kodyKa_id = '" + projekt.Kodyka_ID.ToString().Replace("'", "''") + "'");
+                if (dtStrediska.Rows.Count == 1)
+                    projekt.CStredisko_ID = dtStrediska.Rows[0]["id"].ToString();
             }
 
             // The order matters. The object is reset, given the target ID, and the stored record
