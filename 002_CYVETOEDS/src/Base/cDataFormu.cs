@@ -457,8 +457,7 @@ namespace CYVETO.EDS.Base
             // With no project ID, the filter uses the all-zero Guid text, so the query still has a
             // well-formed condition.
             string autoIDProUkladani;
-            Guid ugID = Guid.Empty;
-            autoIDProUkladani = ugID.ToString();
+            autoIDProUkladani = Guid.Empty.ToString();
             if (!projektID.IsNull)
                 autoIDProUkladani = projektID.ToString();
 
@@ -506,8 +505,7 @@ namespace CYVETO.EDS.Base
         public NH_DT_DT_Int_Int_Int_Int VratTabulkyBilance(int rokProPrazdnouBilanci)
         {
             string autoIDProUkladani;
-            Guid ugID = Guid.Empty;
-            autoIDProUkladani = ugID.ToString();
+            autoIDProUkladani = Guid.Empty.ToString();
             if (!projektID.IsNull)
                 autoIDProUkladani = projektID.ToString();
             NH_DT_DT_Int_Int_Int_Int retVal = new NH_DT_DT_Int_Int_Int_Int();
