@@ -219,7 +219,7 @@ namespace CYVETO.CYVETOFramework.Security
             }
             return results;
         }
-        private static MailMessage arseMessageBasic(String rawData)
+        private static MailMessage parseMessageBasic(String rawData)
         {
             MailMessage msg = new MailMessage();
             List<FieldRFC822> data = Get_RFC822_Fields(rawData);
@@ -394,7 +394,7 @@ namespace CYVETO.CYVETOFramework.Security
                     {
                         if (!delete)
                         {
-                            mailBox.Add(i, arseMessageBasic(sb));
+                            mailBox.Add(i, parseMessageBasic(sb));
                             reportEml.Add(i, sb);
                         }
 
