@@ -227,19 +227,19 @@ namespace CYVETO.CYVETOFramework
                 {
                     string UserGuidStr = Session.Current.CUzivatel_id.ToString().ToLower();
 
-                    string povuCHodn;
+                    string puvodniHodnota;
 
                     if (sledovatZmenyVUserConfig)
                     {
 
                         // The sentinel default tells a missing setting apart from one that is
                         // stored; any text that could never be a real value would do.
-                        povuCHodn = GetProperty(FullNodePath, "!$!neobsahujeToCoHledam!$!");
+                        puvodniHodnota = GetProperty(FullNodePath, "!$!neobsahujeToCoHledam!$!");
 
                         // A path is recorded when its value differs or when it did not exist
                         // before. Example: setting "A" to "1" while it holds "1" is not tracked,
                         // but it is tracked if "A" is missing.
-                        if (povuCHodn != NewText || povuCHodn == "!$!neobsahujeToCoHledam!$!")
+                        if (puvodniHodnota != NewText || puvodniHodnota == "!$!neobsahujeToCoHledam!$!")
                         {
                             // Only the latest value per path is kept; writing the same path twice
                             // leaves one entry.

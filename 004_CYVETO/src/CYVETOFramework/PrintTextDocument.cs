@@ -26,7 +26,7 @@ namespace CYVETO.CYVETOFramework
 			base.OnPrintPage (ev);
 
 			float nlines = 0;
-			float rloat = 0;
+			float yPos = 0;
 			int lines = 0;
 			float leftMargin = ev.MarginBounds.Left;
 			float topMargin  = ev.MarginBounds.Top;
@@ -35,9 +35,9 @@ namespace CYVETO.CYVETOFramework
 
 			while (lines < nlines && ((line = streamToPrint.ReadLine()) != null))
 			{
-				rloat = topMargin + (lines * printFont.GetHeight(ev.Graphics));
+				yPos = topMargin + (lines * printFont.GetHeight(ev.Graphics));
 				ev.Graphics.DrawString( line, printFont, Brushes.Black,
-					leftMargin, rloat, new StringFormat());
+					leftMargin, yPos, new StringFormat());
 				lines++;
 			}
 			if (line != null)

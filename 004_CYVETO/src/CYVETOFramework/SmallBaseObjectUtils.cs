@@ -412,12 +412,12 @@ namespace CYVETO.CYVETOFramework
             pridejPodrizeneDoDataTable(vrchniSmall.ID, _sloupecProFiltr, dtsrc, dtSeznamUtOperaci);
             DataView dv = new DataView(dtSeznamUtOperaci);
             dv.Sort = "poradi desc";
-            Int32 carkodekr = 0;
+            Int32 poradi = 0;
             foreach (DataRowView dr in dv)
             {
                 SmallBaseObject x = (SmallBaseObject)vrchniSmall.Clone();
                 SmallBaseObject sm = x.ClientLoad(dr["id"].ToString());
-                _sortedDictionaryPodrizenych.Add(carkodekr++, sm);
+                _sortedDictionaryPodrizenych.Add(poradi++, sm);
             }
             return _sortedDictionaryPodrizenych;
         }
