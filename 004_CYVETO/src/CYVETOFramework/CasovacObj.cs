@@ -1068,8 +1068,7 @@ namespace CYVETO.CYVETOFramework
 		public virtual string SaveAll(System.Data.DataTable dt)
 		{
             //chreni pred vkladanim tabulek, na ktere neim pravo!!!
-            string result  = cHlavickaDokladuSingle_Proxy.SaveAll(this, dt);
-            return result;
+            return cHlavickaDokladuSingle_Proxy.SaveAll(this, dt);
 		}
 
 

@@ -187,8 +187,7 @@ namespace CYVETO.CYVETOFramework
 		{
 			DataSet ds=new DataSet();
 			ds.ReadXml(fileDateTable);
-			DataTable dt=ds.Tables[0];
-			return dt;
+			return ds.Tables[0];
 		}
 
 		/// <summary>

@@ -15,8 +15,7 @@ namespace CYVETO.CYVETOFramework
             string cDriver = "SQL Server";
             IntPtr iParentHwnd = IntPtr.Zero;
             string cDsnStr = "DSN=" + DSName + "\0Description=" + description + "\0Trusted_Connection=" + (trustedConn ? "yes" : "no") + "\0Server=" + serverName + "\0Database=" + dbName + "\0";
-            bool b = SQLConfigDataSource(iParentHwnd, nRequestType, cDriver, cDsnStr);
-            return b;
+            return SQLConfigDataSource(iParentHwnd, nRequestType, cDriver, cDsnStr);
         }
 
         public static bool EditSystemDSN_SQLServer(string DSName, string description, string serverName, string dbName, bool trustedConn)
@@ -25,8 +24,7 @@ namespace CYVETO.CYVETOFramework
             string cDriver = "SQL Server";
             IntPtr iParentHwnd = IntPtr.Zero;
             string cDsnStr = "DSN=" + DSName + "\0Description=" + description + "\0Trusted_Connection=" + (trustedConn ? "yes" : "no") + "\0Server=" + serverName + "\0Database=" + dbName + "\0";
-            bool b = SQLConfigDataSource(iParentHwnd, nRequestType, cDriver, cDsnStr);
-            return b;
+            return SQLConfigDataSource(iParentHwnd, nRequestType, cDriver, cDsnStr);
         }
 
         public static bool RemoveSystemDSN_SQLServer(string DSName)
@@ -36,8 +34,7 @@ namespace CYVETO.CYVETOFramework
             IntPtr iParentHwnd = IntPtr.Zero;
             string cDsnStr = "DSN=" + DSName + "\0";
 
-            bool b = SQLConfigDataSource(iParentHwnd, nRequestType, cDriver, cDsnStr);
-            return b;
+            return SQLConfigDataSource(iParentHwnd, nRequestType, cDriver, cDsnStr);
         }
 
     }

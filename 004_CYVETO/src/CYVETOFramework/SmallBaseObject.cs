@@ -583,8 +583,7 @@ namespace CYVETO.CYVETOFramework
 
         public virtual bool CreateConditions(ref ConditionList condList)
         {
-            bool rc = false;
-            return rc;
+            return false;
         }
 
         /// <summary>

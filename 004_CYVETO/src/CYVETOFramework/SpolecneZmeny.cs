@@ -42,26 +42,22 @@ namespace CYVETO.CYVETOFramework
 
         private static CYVETO.CYVETOFramework.CInterfaces.ICPKDoklad getPKDoklad(DBGuid sId)
         {
-                CYVETO.CYVETOFramework.CInterfaces.ICPKDoklad pokl = (CYVETO.CYVETOFramework.CInterfaces.ICPKDoklad)createClass(sId, @"baPKPokladna", @"CYVETO.LanbeVan.PKPokladna.cPKDoklad");
-                return pokl;
+                return (CYVETO.CYVETOFramework.CInterfaces.ICPKDoklad)createClass(sId, @"baPKPokladna", @"CYVETO.LanbeVan.PKPokladna.cPKDoklad");
         }
        
         private static CYVETO.CYVETOFramework.CInterfaces.ICZadanka getZadanka(DBGuid sId)
         {
-                CYVETO.CYVETOFramework.CInterfaces.ICZadanka zadanka = (CYVETO.CYVETOFramework.CInterfaces.ICZadanka)createClass(sId, @"baSmlouvyAObjednavky", @"CYVETO.LanbeVan.SmlouvyAObjednavky.cZadanka");
-                return zadanka;
+                return (CYVETO.CYVETOFramework.CInterfaces.ICZadanka)createClass(sId, @"baSmlouvyAObjednavky", @"CYVETO.LanbeVan.SmlouvyAObjednavky.cZadanka");
         }
 
         public static CYVETO.CYVETOFramework.CInterfaces.ICFaPrijatyDoklad getFaPrijatyDoklad(DBGuid sId)
         {
-                CYVETO.CYVETOFramework.CInterfaces.ICFaPrijatyDoklad doklad = (CYVETO.CYVETOFramework.CInterfaces.ICFaPrijatyDoklad)createClass(sId, @"baFakturace.dll", @"CYVETO.LanbeVan.Fakturace.cFaPrijatyDoklad");
-                return doklad;
+                return (CYVETO.CYVETOFramework.CInterfaces.ICFaPrijatyDoklad)createClass(sId, @"baFakturace.dll", @"CYVETO.LanbeVan.Fakturace.cFaPrijatyDoklad");
         }
 
         public static CYVETO.CYVETOFramework.CInterfaces.ICFaVydanyDoklad getFaVydanyDoklad(DBGuid sId)
         {
-                CYVETO.CYVETOFramework.CInterfaces.ICFaVydanyDoklad doklad = (CYVETO.CYVETOFramework.CInterfaces.ICFaVydanyDoklad)createClass(sId, @"baFakturace.dll", @"CYVETO.LanbeVan.Fakturace.cFaVydanyDoklad");
-                return doklad;
+                return (CYVETO.CYVETOFramework.CInterfaces.ICFaVydanyDoklad)createClass(sId, @"baFakturace.dll", @"CYVETO.LanbeVan.Fakturace.cFaVydanyDoklad");
         }
 
         private static object createClass(DBGuid sId, string _assembly, string _typ)

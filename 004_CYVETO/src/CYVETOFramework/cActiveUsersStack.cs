@@ -54,8 +54,7 @@ namespace CYVETO.CYVETOFramework
         /// </summary>
         public static DataTable GetActiveUsers()
         {
-            DataTable result = StateServer.GetDataTableCopy(jmenoStateTabulky);
-            return (result);
+            return StateServer.GetDataTableCopy(jmenoStateTabulky);
         }
 
         /// <summary>

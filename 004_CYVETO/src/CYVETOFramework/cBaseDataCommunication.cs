@@ -430,8 +430,7 @@ namespace CYVETO.CYVETOFramework
 		}
 		public static int VratPocetRadkuZSQL(string uid, string nazevProcedury, DBGuid sId, string where, Hashtable additionalParms, bool permanentConnection)
 		{
-			int retVal = SQLDataObjectSingl_Proxy.VratPocetRadku(uid, nazevProcedury, sId.ToString(), where, additionalParms, permanentConnection, Session.IsClient && Enviroment.BezimClientServer);
-			return retVal;
+			return SQLDataObjectSingl_Proxy.VratPocetRadku(uid, nazevProcedury, sId.ToString(), where, additionalParms, permanentConnection, Session.IsClient && Enviroment.BezimClientServer);
 		}
 
 		public static DataSet SpustSQLProceduru(string nazevProcedury, DBGuid sId)

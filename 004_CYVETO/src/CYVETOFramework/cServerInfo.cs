@@ -114,8 +114,7 @@ namespace CYVETO.CYVETOFramework
 		[MethodSinglAttribute()]
 		public string GetMemoryRAMStatic(string compName)
 		{
-			string ret = getMemoryRAMStatic(compName);
-			return ret;
+			return getMemoryRAMStatic(compName);
 		}
 		public static string getMemoryRAMStatic(string compName)
 		{
@@ -138,8 +137,7 @@ namespace CYVETO.CYVETOFramework
 		[MethodSinglAttribute()]
 		public string GetMemorySQLUsedRAMStatic(string compName)
 		{
-			string ret = getMemorySQLUsedRAMStatic(compName);
-			return ret;
+			return getMemorySQLUsedRAMStatic(compName);
 		}
 		private static string getInstName(string compName)
 		{
@@ -164,8 +162,7 @@ namespace CYVETO.CYVETOFramework
 			{
 				am = new System.Diagnostics.PerformanceCounter("MSSQL$" + instName + ":Memory Manager","Total Server Memory (KB)",null,compName);
 			}
-			string ret = Convert.ToInt32((float)am.NextValue()/(1024)).ToString()+"MB";
-			return ret;
+			return Convert.ToInt32((float)am.NextValue()/(1024)).ToString()+"MB";
 		}
 
 		
@@ -173,8 +170,7 @@ namespace CYVETO.CYVETOFramework
 		[MethodSinglAttribute()]
 		public string GetProcessorTotalTimeStatic(string compName)
 		{
-			string ret = getProcessorTotalTimeStatic(compName);
-			return ret;
+			return getProcessorTotalTimeStatic(compName);
 		}
 		public static string getProcessorTotalTimeStatic(string compName)
 		{
@@ -186,8 +182,7 @@ namespace CYVETO.CYVETOFramework
 			{
 				number = am.NextValue();
 			}
-			string ret = number + "%";
-			return ret;
+			return number + "%";
 		}
 
 		[MethodSinglAttribute()]

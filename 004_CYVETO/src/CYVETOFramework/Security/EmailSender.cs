@@ -156,11 +156,9 @@ namespace CYVETO.CYVETOFramework.Security
 
             MailMessage m = new MailMessage();
 
-            String wha;
             foreach (String _to in to)
             {
-                wha = _to;
-                m.To.Add(wha);
+                m.To.Add(_to);
             }
 
             m.SubjectEncoding = System.Text.Encoding.UTF8;
@@ -175,8 +173,7 @@ namespace CYVETO.CYVETOFramework.Security
             {
                 foreach (String _attach in attachments)
                 {
-                    wha = _attach;
-                    m.Attachments.Add(new Attachment(wha));
+                    m.Attachments.Add(new Attachment(_attach));
                 }
             }
             m.IsBodyHtml = isBodyHtml;
