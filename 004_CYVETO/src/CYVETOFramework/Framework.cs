@@ -425,7 +425,7 @@ namespace CYVETO.CYVETOFramework{
 					if (bmpGreen == null)
 						bmpGreen = EmptyBitmap(Color.Green, nWidth);
 					imageSize = nWidth;
-					return ( Bitmap )bmpGreen;
+					return bmpGreen;
 				}
 				return bitmap; //navraceni bitmapy
 			} catch {
@@ -434,7 +434,7 @@ namespace CYVETO.CYVETOFramework{
 				if (bmpRed == null)
 					bmpRed = EmptyBitmap(Color.Red, nWidth);
 				imageSize = nWidth;
-				return ( Bitmap )bmpRed;
+				return bmpRed;
 			}
 		} 
 

@@ -283,7 +283,7 @@ namespace CYVETO.CYVETOFramework
         /// </summary>
         public static void ZapisObjektDoTabulky(string guid, string popis)
         {
-            Monitor.Enter((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+            Monitor.Enter(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             try
             {
                 inicializujView();
@@ -308,13 +308,13 @@ namespace CYVETO.CYVETOFramework
             }
             finally
             {
-                Monitor.Exit((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+                Monitor.Exit(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             }
         }
 
         public static void ObnovPopisVTabulce(string guid, string popis)
         {
-            Monitor.Enter((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+            Monitor.Enter(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             try
             {
                 inicializujView();
@@ -328,13 +328,13 @@ namespace CYVETO.CYVETOFramework
             }
             finally
             {
-                Monitor.Exit((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+                Monitor.Exit(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             }
         }
 
         public static void VymazCelouTabulku()
         {
-            Monitor.Enter((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+            Monitor.Enter(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             try
             {
                 inicializujView();
@@ -344,13 +344,13 @@ namespace CYVETO.CYVETOFramework
             }
             finally
             {
-                Monitor.Exit((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+                Monitor.Exit(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             }
         }
 
         public static void OdmazniObjektZTabulky(string guid)
         {
-            Monitor.Enter((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+            Monitor.Enter(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             try
             {
                 // Any error from the lookup or the delete is swallowed; the lock is still released
@@ -372,7 +372,7 @@ namespace CYVETO.CYVETOFramework
             }
             finally
             {
-                Monitor.Exit((object) typeof(CYVETO.CYVETOFramework.KontrolaPameti));
+                Monitor.Exit(typeof(CYVETO.CYVETOFramework.KontrolaPameti));
             }
         }
 

@@ -80,7 +80,7 @@ namespace CYVETO.CYVETOFramework
 
 		public override void ServerSave()
 		{
-			CYVETO.Sys.Data.DataSetMain ds = (CYVETO.Sys.Data.DataSetMain)this.FillEmpty(); 
+			CYVETO.Sys.Data.DataSetMain ds = this.FillEmpty(); 
 			System.Data.DataRow newRow = ds.Tables[0].Rows[0];
 						newRow["klic"]= this.klic.Value; 
 						newRow["hodnota"]= this.hodnota.Value; 

@@ -55,7 +55,7 @@ namespace CYVETO.CYVETOFramework
 		public override void ServerSave()
 		{
 			DataSetMain ds=this.FillEmpty();
-			DataRow dr=((DataSet)ds).Tables[0].Rows[0];
+			DataRow dr=ds.Tables[0].Rows[0];
 			dr["cislo"]=this.cislo.Value;
 			dr["nazev"]=this.nazev.Value;
 			dr["cUcet_id"]=this.cUcet_id.Value;
