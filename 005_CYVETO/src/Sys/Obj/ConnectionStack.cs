@@ -598,16 +598,14 @@ namespace CYVETO.Sys.Obj
             }
 
             // delete
-            for (int i = 0; i < keyCount; i++)
+            // Keys are removed only after the foreach finishes, since removing inside it would
+            // make the enumeration throw; they all go from one copy, which then replaces the table.
+            lock (typeof(ConnectionStack))
             {
-                // Keys are removed only after the foreach finishes, since removing inside it would
-                // make the enumeration throw.
-                lock (typeof(ConnectionStack))
-                {
-                    System.Collections.Hashtable copy = (System.Collections.Hashtable)connections.Clone();
+                System.Collections.Hashtable copy = (System.Collections.Hashtable)connections.Clone();
+                for (int i = 0; i < keyCount; i++)
                     copy.Remove(keysToDel[i]);
-                    connections = copy;
-                }
+                connections = copy;
             }
         }
         #endregion
