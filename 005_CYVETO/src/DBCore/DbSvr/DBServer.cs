@@ -101,6 +101,15 @@ namespace CYVETO.DBCore.DbSvr {
       return result;
     }
 
+    /// <summary>
+    /// A successful call ends the current series of failures: the next failure opens a new window
+    /// and counts its retries from zero.
+    /// </summary>
+    private void resetReconnect() {
+      reconnectBeginTime = DateTime.MinValue;
+      reconnectCount = 0;
+    }
+
     public static string OddelovacRadkuStringDef {
       get { return DBServis.OddelovacRadkuStringDef; }
     }
@@ -276,7 +285,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         int pocetRadek = 0;
         vysledek = (int)dbServ.ProvedSQLOperaciSQLReader("GetTableRowCountFromSrv", true, dataSetName, id, where, additionalParms, false, 0,0, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
         // Calls from the client leave CasPosledniAkce alone, so only server-side activity moves
         // the last action time.
         if (!callFromClient) nastavCasPosledniAkce();
@@ -316,7 +325,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (object[])dbServ.ProvedSQLOperaciSQLReader("GetTableStringFromSrvInArray", true, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
         if (!callFromClient) nastavCasPosledniAkce();
       }
       catch (Exception exc) {
@@ -349,7 +358,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (DataTable)dbServ.ProvedSQLOperaciSQLReader("GetTableFromSrv", true, dataSetName, id, where, additionalParms, false, 0, 0, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -387,7 +396,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (DataSet)dbServ.ProvedSQLOperaciSQLReader("GetDataSetFromSrv", true, dataSetName, id, where, additionalParms, false, 0, 0, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -425,7 +434,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
 
         vysledek = (DataSet)dbServ.ProvedSQLOperaciSQLReader("GetDataSetFromSrv", false, dataSetName, id, where, additionalParms, false, 0, 0, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -459,7 +468,7 @@ namespace CYVETO.DBCore.DbSvr {
 
 
         vysledek = (ArrayList)dbServ.ProvedSQLOperaciSQLReader("GetDataSetStringFromSrvInArray", true, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -493,7 +502,7 @@ namespace CYVETO.DBCore.DbSvr {
         // Reuses the "GetDataSetStringFromSrvInArray" operation name with the flag set to false,
         // as in GetExecuteDataSetFromSrv.
         vysledek = (ArrayList)dbServ.ProvedSQLOperaciSQLReader("GetDataSetStringFromSrvInArray", false, dataSetName, id, where, additionalParms, komprimovat, odJakeVelikosti, rozdelitNaVelikosti, ref pocetRadek);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
 
         if (!callFromClient) nastavCasPosledniAkce();
       }
@@ -530,7 +539,7 @@ namespace CYVETO.DBCore.DbSvr {
         dbServ.init(sessionid);
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Execute. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Execute(what, id, where, additionalParams);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
         CYVETO.Sys.AvTrace.WriteToTrace("End Execute. (" + what + ") Returning data.... ", this, sessionid);
         nastavCasPosledniAkce();
       }
@@ -565,7 +574,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Load. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Load(what, id, where, additionalParams);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
         CYVETO.Sys.AvTrace.WriteToTrace("End Load. (" + what + ") Returning data.... ", this, sessionid);
 
 
@@ -601,7 +610,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Delete. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Delete(what, id);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
         CYVETO.Sys.AvTrace.WriteToTrace("End Delete. (" + what + ")", this, sessionid);
         nastavCasPosledniAkce();
       }
@@ -639,7 +648,7 @@ namespace CYVETO.DBCore.DbSvr {
 
         CYVETO.Sys.AvTrace.WriteToTrace("Begin Save. (" + what + ") ", this, sessionid);
         vysledek = dbServ.Save(what, chDataSet);
-        reconnectBeginTime = DateTime.MinValue; reconnectCount = 0;
+        resetReconnect();
         CYVETO.Sys.AvTrace.WriteToTrace("End Save. (" + what + ")", this, sessionid);
         nastavCasPosledniAkce();
       }
