@@ -412,9 +412,7 @@ namespace CYVETO.Rights
                     { ret = Convert.ToBoolean(m_subKey.GetValue("AutoLogin", false));
                         m_subKey.Close();
                     }
-                    string prefix = System.Environment.UserDomainName + "_" + System.Environment.UserName;
-                    foreach (char c in System.IO.Path.GetInvalidFileNameChars()) prefix = prefix.Replace(c, '_');
-                    string file = System.IO.Path.Combine(System.IO.Path.Combine(Sys.SharedFramework.GetAndCreatePermanentDirectory, "TempData"), prefix + "cacheCrc.mem");
+                    string file = System.IO.Path.Combine(System.IO.Path.Combine(Sys.SharedFramework.GetAndCreatePermanentDirectory, "TempData"), u_file_prefix + "cacheCrc.mem");
                     if (System.IO.File.Exists(file))
                     {
                         string txt = new Cryptography().DecryptRijndael(System.IO.File.ReadAllText(file), "<RIJNDAEL_PASSPHRASE>");
@@ -451,7 +449,7 @@ namespace CYVETO.Rights
         }
 		
 
-		private string u_file_prefix
+		private static string u_file_prefix
 		{
 			get
 			{
