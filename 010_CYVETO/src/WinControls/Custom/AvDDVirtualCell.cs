@@ -69,16 +69,19 @@ namespace CYVETO.WinControls.Custom
         /// </summary>
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
-            ISupportDDAvGridView dd = formattedValue == null || DataGridView.EditingControl is ISupportDDAvGridView ? null : Activator.CreateInstance(EditType) as ISupportDDAvGridView;
-            using (dd as IDisposable)
+            if (formattedValue != null && !(DataGridView.EditingControl is ISupportDDAvGridView))
             {
-                // DDDItems builds its map anew on each read.
-                Dictionary<string, string> items = dd == null ? null : dd.DDDItems;
-                string text = items == null ? null : formattedValue.ToString().Trim();
-                if (items != null)
-                    foreach (KeyValuePair<string, string> item in items)
-                        if (text.Equals(item.Key.Trim(), StringComparison.OrdinalIgnoreCase) || text.Equals(item.Value.Trim(), StringComparison.OrdinalIgnoreCase))
-                            formattedValue = item.Key;
+                ISupportDDAvGridView dd = Activator.CreateInstance(EditType) as ISupportDDAvGridView;
+                using (dd as IDisposable)
+                {
+                    // DDDItems builds its map anew on each read.
+                    Dictionary<string, string> items = dd == null ? null : dd.DDDItems;
+                    string text = formattedValue.ToString().Trim();
+                    if (items != null)
+                        foreach (KeyValuePair<string, string> item in items)
+                            if (text.Equals(item.Key.Trim(), StringComparison.OrdinalIgnoreCase) || text.Equals(item.Value.Trim(), StringComparison.OrdinalIgnoreCase))
+                                formattedValue = item.Key;
+                }
             }
             return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         }
