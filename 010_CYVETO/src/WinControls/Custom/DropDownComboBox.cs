@@ -144,25 +144,9 @@ namespace CYVETO.WinControls.Custom
 		{
 			if (ComboBox.Items != null && ddItems != null)
 			{
-				DropDownSeznam.DDItem[] fieldsToMove = new DropDownSeznam.DDItem[ComboBox.Items.Count];
-
-				//inicializace pole
-				int j = 0;
-				for (int i = 0; i < ComboBox.Items.Count; i++)
-				{
-					// Skips the EmptyValue entry, which is a string and not a DDItem, so the cast
-					// below would fail on it.
-					if (ComboBox.Items[i].ToString() != EmptyValue)
-					{
-						if (Array.IndexOf(ktery, ((DropDownSeznam.DDItem)ComboBox.Items[i]).Kod, 0)>-1)
-							fieldsToMove[j] = (DropDownSeznam.DDItem)ComboBox.Items[i];
-						j++;
-					}
-				}
-
-				//samotne pridavani polozek
+				//samotne pridavani polozek (ty, ktere v combo boxu uz jsou, se nepridavaji znovu)
 				foreach (DropDownSeznam.DDItem polozka in ddItems.Items)
-					if (Array.IndexOf(ktery, polozka.Kod, 0)>-1 && Array.IndexOf(fieldsToMove, polozka) < 0)
+					if (Array.IndexOf(ktery, polozka.Kod, 0)>-1 && !ComboBox.Items.Contains(polozka))
 						ComboBox.Items.Add(polozka);
 
 			}
