@@ -3,11 +3,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using System.Xml;
 using CYVETO.Client;
 using CYVETO.CYVETOFramework;
-using CYVETO.Prizpusobeni;
-using CYVETO.Sys;
 using Xunit;
 
 namespace CYVETO.Tests.Part004
@@ -42,12 +39,6 @@ namespace CYVETO.Tests.Part004
             volny.Start();
             int port = ((IPEndPoint)volny.LocalEndpoint).Port;
             volny.Stop();
-            string dodany = CYVETOAplication.ClientConfigCache;
-            XmlDocument config = new XmlDocument();
-            config.LoadXml("<configuration><misc onlyOneProxyWS=\"true\" bezimBezDatabaze=\"false\" /><appSettings>" +
-                "<add key=\"CYVETO.Sys.CYVETOWebProxy.CYVETOOneProxyService\" value=\"http://localhost:" + port + "/CYVETOOneProxyService.asmx\" /></appSettings></configuration>");
-            bool klient = Session.IsClient, zakazano = AvTrace.ZakazatRemoting;
-            IWebProxy puvodniProxy = WebRequest.DefaultWebProxy;
             Program.registrujSluzby();
             Timer odpovidac = new Timer { Interval = 200 };
             odpovidac.Tick += delegate
@@ -55,26 +46,18 @@ namespace CYVETO.Tests.Part004
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
                     f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes")?.PerformClick();
             };
-            try
+            using (new AppServerClientConfig("http://localhost:" + port + "/CYVETOOneProxyService.asmx"))
             {
-                AvTrace.NactiConfigZXML(config);
-                CYVETOAplication.ClientConfigCache = config.OuterXml;
-                Session.IsClient = true;
-                AvTrace.ZakazatRemoting = false;
                 WebRequest.DefaultWebProxy = null;
                 odpovidac.Start();
-                Assert.Throws<WebException>(() => cServerGuid_Proxy.GetCurrentID());
-            }
-            finally
-            {
-                odpovidac.Stop();
-                WebRequest.DefaultWebProxy = puvodniProxy;
-                Session.IsClient = klient;
-                AvTrace.ZakazatRemoting = zakazano;
-                CYVETOAplication.ClientConfigCache = dodany;
-                XmlDocument puvodni = new XmlDocument();
-                puvodni.LoadXml(dodany);
-                AvTrace.NactiConfigZXML(puvodni);
+                try
+                {
+                    Assert.Throws<WebException>(() => cServerGuid_Proxy.GetCurrentID());
+                }
+                finally
+                {
+                    odpovidac.Stop();
+                }
             }
         }
     }

@@ -95,13 +95,7 @@ namespace CYVETO.Tests.Part010
             t.IsBackground = true;
             t.Start();
             AvTrace.WriteToTrace("ProgramStartTests", this, AvTrace.TraceType.TraceOn);
-            string dodany = CYVETOAplication.ClientConfigCache;
-            XmlDocument config = new XmlDocument();
-            config.LoadXml("<configuration><misc onlyOneProxyWS=\"true\" bezimBezDatabaze=\"false\" /><appSettings>" +
-                "<add key=\"CYVETO.Sys.CYVETOWebProxy.CYVETOOneProxyService\" value=\"http://aplikacni-server/CYVETOOneProxyService.asmx\" /></appSettings></configuration>");
-            bool klient = Session.IsClient, zakazano = AvTrace.ZakazatRemoting;
             string nastaveniProxy = Environment.GetEnvironmentVariable("http_proxy");
-            IWebProxy puvodniProxy = WebRequest.DefaultWebProxy;
             List<string> okna = new List<string>();
             HlavniTrida.Instance = new ViditelnePrvky();
             Program.registrujSluzby();
@@ -119,14 +113,10 @@ namespace CYVETO.Tests.Part010
                     else f.Close();
                 }
             };
-            // A client that calls its application server (also again after each reload of client.config by the config watcher).
-            EventHandler nastav = delegate { AvTrace.NactiConfigZXML(config); CYVETOAplication.ClientConfigCache = config.OuterXml; };
+            // A client that calls its application server.
+            AppServerClientConfig klient = new AppServerClientConfig("http://aplikacni-server/CYVETOOneProxyService.asmx");
             try
             {
-                AvTrace.ZmenaConfigEvent += nastav;
-                nastav(null, null);
-                Session.IsClient = true;
-                AvTrace.ZakazatRemoting = false;
                 // The machine's proxy setting, as the client takes it.
                 Environment.SetEnvironmentVariable("http_proxy", "http://localhost:" + port + "/");
                 WebRequest.DefaultWebProxy = new WebProxy("http://localhost:" + port + "/");
@@ -136,15 +126,8 @@ namespace CYVETO.Tests.Part010
             finally
             {
                 odpovidac.Stop();
-                AvTrace.ZmenaConfigEvent -= nastav;
                 Environment.SetEnvironmentVariable("http_proxy", nastaveniProxy);
-                WebRequest.DefaultWebProxy = puvodniProxy;
-                Session.IsClient = klient;
-                AvTrace.ZakazatRemoting = zakazano;
-                CYVETOAplication.ClientConfigCache = dodany;
-                XmlDocument puvodni = new XmlDocument();
-                puvodni.LoadXml(dodany);
-                AvTrace.NactiConfigZXML(puvodni);
+                klient.Dispose();
                 proxy.Stop();
             }
             // (the server's error window: the start then ends, the retry questions and the proxy's answer aside)
