@@ -174,11 +174,11 @@ namespace CYVETO.Rights
                     valueFin = strLogin.Remove(0,1);              
             }
 
-            // The stored login is the stripped name for trusted logins. Heslo holds the hash and
-            // hesloOld holds the decrypted value.
+            // The stored login is the stripped name for trusted logins. Heslo holds the hash; the
+            // decrypted value is not stored.
             row["login"] = valueFin.Value;
             row["heslo"] = hash.Value;
-            row["hesloOld"] = base64HashPass.Value;
+            row["hesloOld"] = DBNull.Value;
             row["trusted"] = trusted.Value;
             row["lastLogin"] = DateTime.Now;
             row["lastActivity"] = DateTime.Now;
