@@ -300,7 +300,7 @@ namespace CYVETO.CYVETOFramework.Security
 			Generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(KeyUsage.DataEncipherment | KeyUsage.DigitalSignature));
 			// The authority key identifier is computed from the authority's public key so clients
 			// can find the issuing key.
-			Generator.AddExtension(X509Extensions.AuthorityKeyIdentifier, false, new SubjectKeyIdentifierStructure(certificate.GetPublicKey()));
+			Generator.AddExtension(X509Extensions.AuthorityKeyIdentifier, false, new AuthorityKeyIdentifierStructure(certificate.GetPublicKey()));
 			Generator.AddExtension(X509Extensions.SubjectKeyIdentifier, false, new SubjectKeyIdentifierStructure(PublicKey));
 		}
 
