@@ -40,7 +40,7 @@ namespace CYVETO.EDS.Akce
             EDSWebForm.FormSync webService = DejKlienta();
             DateTime time = DateTime.Now;
 
-            return webService.UlozData(null, null, null, investTable, neinvestTable, ai_minRokI, ai_maxRokI, ai_minRokN, ai_maxRokN, harmonogramTable, parametryTable, cileTable, indikatoryTable, poznamkyTable);
+            return webService.UlozData(eProjekt_ID.ToString(), projekt, ucastnik, investTable, neinvestTable, ai_minRokI, ai_maxRokI, ai_minRokN, ai_maxRokN, harmonogramTable, parametryTable, cileTable, indikatoryTable, poznamkyTable);
         }
         /// <summary>
         /// With these defaults no credentials or proxy are set and the client uses its standard
