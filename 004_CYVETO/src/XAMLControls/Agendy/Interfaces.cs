@@ -41,7 +41,7 @@ namespace CYVETO.XAMLControls.Agendy
         /// <summary>
         /// GRC_ a Ciselniky 
         /// </summary>
-        GRC = 3,
+        GRC = 32,
 
         /// <summary>
         /// UFDR_ a Ciselniky 
