@@ -573,8 +573,8 @@ namespace CYVETO.EDS.Akce
             bool isSchvspDokAkt = false;
 
 
-            iLastColIndex = Math.Max(ii_maxRok, ii_AktualniRok);
-            // The array has (max(maxRok, AktualniRok) - minRok + 5) slots. Six fixed conditions
+            iLastColIndex = Math.Max(ii_maxRok, ii_AktualniRok + 1);
+            // The array has (max(maxRok, AktualniRok + 1) - minRok + 5) slots. Six fixed conditions
             // come first, then the past-year locks, then the locks for years from AktualniRok + 2
             // on, which share index i - minRok + 4 with the past-year slot formula.
             ColumnsConditions = new ReadOnlyConditions[iLastColIndex - ii_minRok + 8 - 3];

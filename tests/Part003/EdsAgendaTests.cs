@@ -202,6 +202,16 @@ namespace CYVETO.Tests.Part003
             }
         }
 
+        // A budget whose last year is the proposal year (a project opened in its last year) loads.
+        [Fact]
+        public void BilanceSNavrhemVPoslednimRoce()
+        {
+            GridBilancePanel bilance = new GridBilancePanel();
+            bilance.AktualniRok = 2028;
+            bilance.Nacti(CYVETO.EDS.Akce.cBilanceGridSingle_Proxy.VytvorPrazdnouTabulku(2025), 2024, 2028);
+            Assert.True(EdsAgenda.Pole<DataGridView>(bilance, "gridBilance2").Columns.Contains("R2028"));
+        }
+
         [Fact]
         public void OAplikaci()
         {
