@@ -90,8 +90,8 @@ namespace CYVETO.EDS.Akce
         {
             try
             {
-                // The mapping crosses names: URM test identifiers give DOTACE_URM and DOTACE_URM
-                // gives the TEST_AKCE type. createMapping hides columns only for DOTACE_URM.
+                // Each URM identifier gives the project type of the same name. createMapping hides
+                // columns only for DOTACE_URM (the grant system).
                 switch (CYVETOAplication.Instance.ApplicationIdentifier)
                 {
                     case CYVETOAplication.ApplicationIdentifierEnum.ISPROFIN_SOFTWARE_URM:
@@ -99,12 +99,15 @@ namespace CYVETO.EDS.Akce
                         break;
 
                     case CYVETOAplication.ApplicationIdentifierEnum.ISPROFIN_SOFTWARE_URM_TEST_AKCE:
+                        projektType = ProjektType.ISPROFIN_SOFTWARE_URM_TEST_AKCE;
+                        break;
+
                     case CYVETOAplication.ApplicationIdentifierEnum.ISPROFIN_SOFTWARE_URM_PROJEKTY_TEST:
-                        projektType = ProjektType.DOTACE_URM;
+                        projektType = ProjektType.ISPROFIN_SOFTWARE_URM_PROJEKTY_TEST;
                         break;
 
                     case CYVETOAplication.ApplicationIdentifierEnum.DOTACE_URM:
-                        projektType = ProjektType.ISPROFIN_SOFTWARE_URM_TEST_AKCE;
+                        projektType = ProjektType.DOTACE_URM;
                         break;
                 }
 

@@ -212,6 +212,27 @@ namespace CYVETO.Tests.Part003
             Assert.True(EdsAgenda.Pole<DataGridView>(bilance, "gridBilance2").Columns.Contains("R2028"));
         }
 
+        // The grant system's budget shows no Závaznost or Účelový znak columns.
+        [Fact]
+        public void BilanceDotaciBezSkrytychSloupcu()
+        {
+            CYVETOAplication.ApplicationIdentifierEnum puvodni = CYVETOAplication.Instance.ApplicationIdentifier;
+            CYVETOAplication.Instance.ApplicationIdentifier = CYVETOAplication.ApplicationIdentifierEnum.DOTACE_URM;
+            try
+            {
+                GridBilancePanel bilance = new GridBilancePanel();
+                bilance.AktualniRok = 2026;
+                bilance.Nacti(CYVETO.EDS.Akce.cBilanceGridSingle_Proxy.VytvorPrazdnouTabulku(2026), 2025, 2029);
+                DataGridView grid = EdsAgenda.Pole<DataGridView>(bilance, "gridBilance2");
+                Assert.True(grid.Columns.Contains("R2029"));
+                Assert.DoesNotContain(grid.Columns.Cast<DataGridViewColumn>(), c => c.Visible && (c.Name == "zavaznost" || c.Name == "ekodyUcelovyZnak_ID"));
+            }
+            finally
+            {
+                CYVETOAplication.Instance.ApplicationIdentifier = puvodni;
+            }
+        }
+
         [Fact]
         public void OAplikaci()
         {
