@@ -66,7 +66,7 @@ namespace CYVETO.EDS.Akce
         private void InitializeComponent()
         {
             this.isPanel1 = new CYVETO.EDS.Base.IsPanel();
-            this.gridPredek = new CYVETO.EDS.Base.GridPredek();
+            this.gridPredek = this.gridPredek ?? new CYVETO.EDS.Base.GridPredek();
             this.isPanelPravy = new CYVETO.EDS.Base.IsPanel();
             this.isButtonPridat = new CYVETO.WinControls.Basic.AvButton();
             this.isButtonUlozit = new CYVETO.WinControls.Basic.AvButton();
