@@ -40,5 +40,19 @@ namespace CYVETO.Tests.Part010
                 f.Close();
             }
         }
+
+        // Closing the window the picker stands in tells whoever watches the picker that it is gone.
+        [Fact]
+        public void ZavrenimOknaSeOznamiUvolneni()
+        {
+            CiselnikTypMajetkuVyber v = new CiselnikTypMajetkuVyber();
+            Form f = new Form();
+            f.Controls.Add(v);
+            f.Show();
+            bool uvolnen = false;
+            v.Disposed += delegate { uvolnen = true; };
+            f.Close();
+            Assert.True(uvolnen);
+        }
     }
 }

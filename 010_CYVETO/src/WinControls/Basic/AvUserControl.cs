@@ -179,9 +179,9 @@ namespace CYVETO.WinControls.Basic
 				OdstranSiObjekty();
 			}
 
-			this.Events.Dispose();
-
 			base.Dispose(disposing);
+
+			this.Events.Dispose();
 						
 		}
 

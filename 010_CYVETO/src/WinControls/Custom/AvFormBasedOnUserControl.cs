@@ -1374,7 +1374,6 @@ namespace CYVETO.WinControls.Custom
         // base.Dispose.
         this.shodFrmWorking();
         this.OdstransiPredDispose();
-        this.Events.Dispose();
         KontrolaPameti.OdmazniObjektZTabulky(guid);
       }
       catch (System.Exception ex)
@@ -1389,6 +1388,7 @@ namespace CYVETO.WinControls.Custom
         }
       }
       base.Dispose(disposing);
+      this.Events.Dispose();
     }
 
     /// <summary>
