@@ -41,6 +41,21 @@ namespace CYVETO.Tests.Part010
             CiselnikCacheTabulky.SmazCache();
         }
 
+        // The report-sums look-up takes its rows from the code-list cache like the others.
+        [Fact]
+        public void SestavySeznamSouctyZCache()
+        {
+            DataTable t = new DataTable("cCiselnikSestavySeznamSoucty");
+            t.Columns.Add("id"); t.Columns.Add("text");
+            t.Rows.Add("a", "Součty podle středisek");
+            CiselnikSestavySeznamSoucty c = new CiselnikSestavySeznamSoucty();
+            CiselnikCacheTabulky.SmazCache();
+            c.LoadSeznam(t);
+            c.SetCacheNew(t);
+            Assert.Equal(1, new CiselnikSestavySeznamSoucty().Data.Rows.Count);
+            CiselnikCacheTabulky.SmazCache();
+        }
+
         // The account look-up: an account the form excludes is no longer offered, the others stay.
         [Fact]
         public void VynechanyUcetSeNenabizi()

@@ -38,15 +38,13 @@ namespace CYVETO.WinControls.Ciselniky
 			{
 					
 				InitializeComponent();
-				// The key and display fields are set before Init loads
+				// The key and display fields and the cache ID are set before Init loads
 				// "cCiselnikSestavySeznamSoucty", so they are in place for that first load.
 				KeyField = "id";
 				DisplayField = "text";
+				IDProCache = "CiselnikSestavySeznamSoucty";
 				Init("cCiselnikSestavySeznamSoucty");
 				AddPopupColumn("text", "Název sestavy",100);
-					
-				// The cache ID is assigned only after Init has already run.
-				IDProCache = "CiselnikSestavySeznamSoucty";
 			}
 			catch (System.Exception ex)
 			{
