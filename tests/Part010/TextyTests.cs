@@ -32,5 +32,26 @@ namespace CYVETO.Tests.Part010
                 File.Delete(soubor);
             }
         }
+
+        // additional.config (in the folder kept over updates) chooses the look with its documented VisualStyle Theme.
+        [Fact]
+        public void VzhledZAdditionalConfig()
+        {
+            string adresar = Path.Combine(Enviroment.GetAppPath(), Enviroment.AdresarKterySeNemaze);
+            Directory.CreateDirectory(adresar);
+            string soubor = Path.Combine(adresar, "additional.config");
+            File.WriteAllText(soubor, "<configuration><VisualStyle Theme=\"Adaptive256Colors\" /></configuration>");
+            Enviroment.VisualStyleEnum puvodni = Enviroment.VisualStyleClient;
+            try
+            {
+                CYVETO.WinControls.Basic.AvAdditionalConfig.NactiANastavAdditionalConfig();
+                Assert.Equal(Enviroment.VisualStyleEnum.Canonical, Enviroment.VisualStyleClient);
+            }
+            finally
+            {
+                Enviroment.VisualStyleClient = puvodni;
+                File.Delete(soubor);
+            }
+        }
     }
 }

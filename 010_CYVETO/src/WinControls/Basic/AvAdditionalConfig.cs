@@ -440,9 +440,9 @@ namespace CYVETO.WinControls.Basic{
 			{
 				if (pannaXPStyle)
 				{
-					// The lookup is case-sensitive: the key read here is "theme", so an attribute
-					// written as "Theme" is not found and the default "Standard" is used.
-					hodnota = AddConfig.VratHodnotu("VisualStyle","theme","Standard");
+					// The lookup is case-sensitive: the key read here is the documented "Theme";
+					// when it is missing the default "Standard" is used.
+					hodnota = AddConfig.VratHodnotu("VisualStyle","Theme","Standard");
 
 					//pouzita prizpusobeni
 					if (CYVETOAplication.Instance.CYVETOZobrazeni == CYVETOAplication.CYVETOTypZobrazeni.ZdelenaBarevnost) hodnota = "xpstyle";
