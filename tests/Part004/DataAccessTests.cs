@@ -44,5 +44,32 @@ namespace CYVETO.Tests.Part004
                 Assert.IsType<SqlException>(spojeni);
             }
         }
+
+        /// <summary>A record whose server-side deletes only note the id they were given.</summary>
+        private class Zaznam : CYVETO.CYVETOFramework.SmallHistoricObject
+        {
+            public readonly System.Collections.Generic.List<string> Smazano = new System.Collections.Generic.List<string>();
+            public override void ServerDelete(string guid) { Smazano.Add(guid); }
+            public override void ServerHardDelete(string guid) { Smazano.Add("hard " + guid); }
+        }
+
+        // On the client a loaded record asked to delete another id deletes that id, as the server path does.
+        [Fact]
+        public void ClientDeleteDeletesTheIdAskedFor()
+        {
+            Zaznam zaznam = new Zaznam { ID = "nacteny" };
+            bool klient = CYVETO.CYVETOFramework.Session.IsClient;
+            CYVETO.CYVETOFramework.Session.IsClient = true;
+            try
+            {
+                zaznam.ClientDelete("jiny");
+                zaznam.ClientHardDelete("treti");
+            }
+            finally
+            {
+                CYVETO.CYVETOFramework.Session.IsClient = klient;
+            }
+            Assert.Equal(new[] { "jiny", "hard treti" }, zaznam.Smazano);
+        }
     }
 }

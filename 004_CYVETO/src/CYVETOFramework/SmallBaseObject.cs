@@ -549,10 +549,8 @@ namespace CYVETO.CYVETOFramework
         {
             if (Session.IsClient)
             {
-                // The proxy sends the whole object, so the id to delete must be set on it; an id
-                // already set wins over pId.
-                if (id == null)
-                    id = pId;
+                // The proxy sends the whole object, so the id to delete must be set on it.
+                id = pId;
                 cBaseDataCommunicationSingle_Proxy.Delete(this);
             }
             else

@@ -169,7 +169,10 @@ namespace CYVETO.CYVETOFramework
 		{
 			// On the client the delete goes through the proxy; on the server it runs directly.
 			if (Session.IsClient)
+			{
+				ID = guid;
 				cBaseDataCommunicationSingle_Proxy.HardDelete(this);
+			}
 			else
 				ServerHardDelete(guid);
 		}
