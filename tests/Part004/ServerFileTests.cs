@@ -33,5 +33,22 @@ namespace CYVETO.Tests.Part004
                 if (naServeru != null) File.Delete(naServeru);
             }
         }
+
+        [Fact]
+        public void NewFileIsSavedIntoExistingServerFolder()
+        {
+            string slozka = "test_" + Guid.NewGuid().ToString("N");
+            string cesta = Path.Combine(Enviroment.GetAppPath(), slozka);
+            Directory.CreateDirectory(cesta);
+            try
+            {
+                cReadServerFile_Proxy.SaveToDisk("novy.txt", slozka, new byte[] { 1, 2, 3 });
+                Assert.Equal(new byte[] { 1, 2, 3 }, cReadServerFile_Proxy.ReadFile("novy.txt", slozka));
+            }
+            finally
+            {
+                Directory.Delete(cesta, true);
+            }
+        }
     }
 }

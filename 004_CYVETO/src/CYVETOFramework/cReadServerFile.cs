@@ -101,6 +101,9 @@ namespace CYVETO.CYVETOFramework
 			else
 			{
 				sSourceAddress = readPath(sFileName, sPath);
+				// A file not there yet is saved into its folder, which must exist.
+				if (sSourceAddress == "0" && DirectoryExists(sPath))
+					sSourceAddress = (0 <= sPath.IndexOf(':') ? "" : Enviroment.GetAppPath() + "\\") + sPath;
 			}
 						
 
