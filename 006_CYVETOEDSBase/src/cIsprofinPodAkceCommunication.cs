@@ -112,6 +112,15 @@ namespace CYVETO.EDS.Base
 		}
 
 		/// <summary>
+		/// Deletes without loading the record again and without the action lock check, for a
+		/// subclass that checks a lock of its own first.
+		/// </summary>
+		public void ServerDeleteObejdeTe(string guid)
+		{
+			base.ServerDelete(guid);
+		}
+
+		/// <summary>
 		/// neprovedu kontrolu jestli je akce zamcena - pouziva metoda SpecifikaceZmen.Aktualizace()
 		/// </summary>
 		/// <returns>DataSetMain</returns>

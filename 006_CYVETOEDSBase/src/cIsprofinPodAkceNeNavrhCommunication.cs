@@ -25,7 +25,7 @@ namespace CYVETO.EDS.Base
             }
             // ---- /Kontrola zámku proti navrhu ----
 
-            base.ServerDelete(guid);
+            base.ServerDeleteObejdeTe(guid);
         }
 
         public override DataSetMain FillEmpty()
