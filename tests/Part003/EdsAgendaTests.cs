@@ -210,6 +210,9 @@ namespace CYVETO.Tests.Part003
             bilance.AktualniRok = 2028;
             bilance.Nacti(CYVETO.EDS.Akce.cBilanceGridSingle_Proxy.VytvorPrazdnouTabulku(2025), 2024, 2028);
             Assert.True(EdsAgenda.Pole<DataGridView>(bilance, "gridBilance2").Columns.Contains("R2028"));
+            EdsAgenda.Klik(bilance, "Přidat");
+            EdsAgenda.Klik(bilance, "Přidat rok");
+            Assert.True(EdsAgenda.Pole<DataGridView>(bilance, "gridBilance2").Columns.Contains("R2029"));
         }
 
         // The grant system's budget shows no Závaznost or Účelový znak columns.
