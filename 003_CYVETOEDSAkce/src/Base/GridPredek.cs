@@ -111,9 +111,7 @@ namespace CYVETO.EDS.Base
                 sledovana.RowChanged += tabulka_Zmena;
                 sledovana.RowDeleted += tabulka_Zmena;
             }
-            // A grid detached from its table (SetDataTable(null)) keeps its columns until the next table
-            // is bound: AvGridView builds the columns from a DataTable only.
-            if (sledovana != null) base.OnDataSourceChanged(e);
+            base.OnDataSourceChanged(e);
         }
 
         private void tabulka_Zmena(object sender, DataRowChangeEventArgs e)

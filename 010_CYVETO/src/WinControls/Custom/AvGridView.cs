@@ -1248,6 +1248,8 @@ namespace CYVETO.WinControls.Custom
             DataGridViewColumn col;
             Assembly currentAssembly;
             Object objAvc;
+            // A grid detached from its table (DataSource null) is left without columns.
+            if (this.DataSource == null) return;
             // DataSource must be a DataTable; one grid column is created for every table column,
             // and those without metadata are hidden further down.
             foreach (DataColumn item in ((DataTable)this.DataSource).Columns)
